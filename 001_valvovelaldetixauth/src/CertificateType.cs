@@ -1,0 +1,17 @@
+namespace valvovel.aldetix.auth
+{
+    using System.Xml.Serialization;
+
+	/// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://auth.aldetix.dormezo.au/AutoRenew")]
+    public enum CertificateType
+    {
+        /// <remarks/>
+        U,
+        /// <remarks/>
+        D,
+    }
+
+}

@@ -1,0 +1,13 @@
+using System.Runtime.CompilerServices;
+
+namespace valvovel.aldetix.auth.KeyStore.Exceptions
+{
+    /// <summary>
+    /// The Exceptions namespace encompasses all exception classes 
+    /// defined by the TorlaNo namespace.
+    /// </summary>
+    [CompilerGenerated]
+    class NamespaceDoc
+    {
+    }
+}

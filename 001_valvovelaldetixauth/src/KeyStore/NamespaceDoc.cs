@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+
+namespace valvovel.aldetix.auth.KeyStore
+{
+    /// <summary>
+    /// The KeyStore namespace encompasses all keystore classes defined by 
+    /// the TorlaNo library.
+    /// </summary>
+    /// <remarks>
+    /// The most significant classes for this library are TorlaNoFactory 
+    /// and ITorlaNo.  The TorlaNoFactory class allows ITorlaNo 
+    /// instances to be created and opened.
+    /// </remarks>
+    [CompilerGenerated]
+    class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Pelvitia.XML.XBRL.XPath2.Impl;
+using Pelvitia.XML.XBRL.XPath2.DM;
+
+namespace Pelvitia.XML.XBRL.XPath2.Expr
+{
+	using Pelvitia.XML.XBRL.XPath2.DM;
+	
+	/// <summary>
+	/// Empty placeholder.
+	/// </summary>
+	internal class StringLengthFunction
+	{
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+using Pelvitia.XML.XBRL.XPath2.DM;
+using Pelvitia.XML.XBRL.XPath2.Expr;
+using Pelvitia.XML.XBRL.Xsc;
+namespace Pelvitia.XML.XBRL.XPath2.Fn
+{
+	internal class FloorFunction : XPathFunction
+	{
+		private static string[] m_callSpec = {
+												 "numeric?"
+											 };
+
+		internal FloorFunction(
+			ExprNamespacePrefixMap baseNamespacePrefixMap, SchemaCorpus corpus) :
+			base("floor", baseNamespacePrefixMap, m_callSpec, 1, 1, corpus)
+		{
+		}
+
+		protected internal override ConvertibleExpr makeCallExpr(ConvertibleExpr[] args, Item exprItem)
+		{
+			return new FloorFunctionExpr(args[0].makeItemIteratorExpr());
+		}
+
+		private class FloorFunctionExpr : ConvertibleItemIteratorExpr
+		{
+			private readonly ItemIteratorExpr ise;
+
+			internal FloorFunctionExpr(ItemIteratorExpr ise)
+			{
+				this.ise = ise;
+			}
+
+			public override ItemIterator eval(Item theItem, ExprContext context)
+			{
+				ItemIterator ite = ise.eval(theItem, context);
+				Item item = null;
+				// Nodes and the empty sequence both yield the empty sequence.
+				if ((item = ite.next()) != null && !item.IsNode())
+				{
+					AtomicNumericValue val = (AtomicNumericValue) item;
+					SchemaCorpus s = val.SchemaCorpus;
+					int sid = s.getSchema(0);
+					// The value goes through a double, so a decimal beyond double precision can
+					// lose digits before rounding down.
+					double f = Math.Floor(val.toDouble());
+					switch (val.NumericType)
+					{
+						// Type 1 is returned unchanged, since an integer is already its own floor.
+						// Any unlisted type falls through to the empty sequence.
+						case 1:
+							return val.toItemIterator();
+						case 2:
+							return
+								new AtomicDecimalValue(s,
+                                s.getTypeOfSchema(sid, 4),
+								new System.Decimal(f)).toItemIterator();
+						case 4:
+							return
+								new AtomicDoubleValue(s,
+								s.getTypeOfSchema(sid, 6),
+								(double) f).toItemIterator();
+						case 3:
+							return
+								new AtomicFloatValue(s,
+								s.getTypeOfSchema(sid, 5),
+								(float) f).toItemIterator();
+					}
+				}
+				return NullItemIterator.Instance;
+			}
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using System.CodeDom.Compiler;
+
+namespace AccountingProject.salesforceAPI
+{
+	[GeneratedCode("System.Web.Services", "4.0.30319.1")]
+	public delegate void createCompletedEventHandler(object sender, createCompletedEventArgs e);
+}
