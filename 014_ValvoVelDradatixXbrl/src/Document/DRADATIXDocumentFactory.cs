@@ -1,6 +1,5 @@
 using log4net;
 using ValvoVel.Dradatix.Xbrl;
-using ValvoVel.Dradatix.Xbrl.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using ValvoVel.Dradatix.Xbrl.Document.Impl;
 

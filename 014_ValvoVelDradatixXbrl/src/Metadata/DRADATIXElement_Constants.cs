@@ -1,5 +1,3 @@
-using ValvoVel.Dradatix.Xbrl.Taxonomy;
-using ValvoVel.Dradatix.Xbrl.Value;
 
 namespace ValvoVel.Dradatix.Xbrl.Metadata
 {

@@ -14,7 +14,6 @@ using Pelvitia.XML.XBRL.XWand.Processor;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 
 using ValvoVel.Dradatix.Xbrl.Error;
-using ValvoVel.Dradatix.Xbrl.Error.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using ValvoVel.Dradatix.Xbrl.Metadata;
 using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
@@ -25,6 +24,7 @@ using ValvoVel.Dradatix.Xbrl.Session.Impl.Utils;
 using Source = Pelvitia.XML.XBRL.Jaxp.Transform.Source;
 using StreamSource = Pelvitia.XML.XBRL.Jaxp.Transform.Stream.StreamSource;
 using DOMSource = Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMSource;
+using ConfigurationProperty = ValvoVel.Dradatix.Xbrl.Session.ConfigurationProperty;
 
 namespace ValvoVel.Dradatix.Xbrl.Document.Impl {
 

@@ -16,7 +16,6 @@ using Pelvitia.XML.XBRL.XWand.Instance;
 using Pelvitia.XML.XBRL.XWand.Processor;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 
-using ValvoVel.Dradatix.Xbrl.Common;
 using ValvoVel.Dradatix.Xbrl.Error;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using ValvoVel.Dradatix.Xbrl.Metadata;

@@ -15,12 +15,8 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
     using Pelvitia.XML.XBRL.XWand.Util;
     using Pelvitia.XML.XBRL.XWand.Rdf;
 
-	using ValvoVel.Dradatix.Xbrl.Exception;
-	using ValvoVel.Dradatix.Xbrl.Exception.Impl;
-	using ValvoVel.Dradatix.Xbrl.Instance;
 	using ValvoVel.Dradatix.Xbrl.Metadata;
 	using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
-	using ValvoVel.Dradatix.Xbrl.Constants.Impl;
 	using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 
     /// <summary>

@@ -28,14 +28,11 @@ using ValvoVel.Dradatix.Xbrl.Session;
 using ValvoVel.Dradatix.Xbrl.Document;
 using ValvoVel.Dradatix.Xbrl.Error;
 using ValvoVel.Dradatix.Xbrl.Session.Impl;
-using ValvoVel.Dradatix.Xbrl.Taxonomy;
 using ValvoVel.Dradatix.Xbrl.Logging;
 using ValvoVel.Dradatix.Xbrl.Session.Impl.Utils;
-using ValvoVel.Dradatix.Xbrl.Param.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using ValvoVel.Dradatix.Xbrl.Document.Impl;
 using ValvoVel.Dradatix.Xbrl.Session.Impl.Cache;
-using ValvoVel.Dradatix.Xbrl.Session.Impl.Store;
 using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
 
 using log4net;
@@ -106,7 +103,6 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 
 		private IDictionary<string, DRADATIXElement> unmodifiableElementsMap;
 		private IDictionary<string, DRADATIXElement> unmodifiableRootElementsMap;
-		public IDictionary<string, DRADATIXElement> ChildElementsMap {get { return unmodifiableRootElementsMap; }}
 
 		private IList<DRADATIXElement> elements;
 

@@ -1,8 +1,6 @@
-using ValvoVel.Dradatix.Xbrl.Error.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
 using ValvoVel.Dradatix.Xbrl.Metadata;
-using ValvoVel.Dradatix.Xbrl.Value;
 using ValvoVel.Dradatix.Xbrl.Document;
 
 namespace ValvoVel.Dradatix.Xbrl.Document.Impl

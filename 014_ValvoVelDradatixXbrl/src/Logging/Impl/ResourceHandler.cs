@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Resources;
 using System.Collections.Generic;
 using ValvoVel.Dradatix.Xbrl.Error;
-using ValvoVel.Dradatix.Xbrl.Error.Impl;
 using ValvoVel.Dradatix.Xbrl.Session.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using log4net;
@@ -43,7 +42,7 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
         * @param messageArguments The message arguments contained in the error message
         * @return String containing the message
         */
-        public static String GetMessage(String messageID, Object[] messageArguments)
+        public static String GetMessage(String messageID, params Object[] messageArguments)
         {
             return GetMessage(messageID, messageArguments, null);
         }
@@ -142,8 +141,13 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
         * @param args The message arguments contained in the error message
         * @exception DRADATIXException always thrown.
         */
-        public static void ThrowError(ILog logger, String sourceClassName, String sourceMethodName, String msgID, Object[] args)
+        public static void ThrowError(ILog logger, String sourceClassName, String sourceMethodName, String msgID, params Object[] args)
         {
+            // Java-style callers pass the message arguments one by one, the cause last.
+            if (args != null && args.Length > 0 && args[args.Length - 1] is Exception t)
+            {
+                ThrowError(logger, sourceClassName, sourceMethodName, msgID, args[..^1], t);
+            }
             ThrowError(logger, sourceClassName, sourceMethodName, msgID, args, null);
         }
 
@@ -203,7 +207,7 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
        * @param msgID The lookup ID for the message in the error message bundle
        * @param args The message arguments contained in the error message
        */
-        public static void LogWarning(ILog logger, String msgID, Object[] args)
+        public static void LogWarning(ILog logger, String msgID, params Object[] args)
         {
             String msg = GetOutputLine(null, null, msgID, args);
             // Unlike ThrowError, this method does not check for a null logger.
@@ -217,7 +221,7 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
          * @param msgID The lookup ID for the message in the error message bundle
          * @param args The message arguments contained in the error message
          */
-        public static void LogInfo(ILog logger, String msgID, Object[] args)
+        public static void LogInfo(ILog logger, String msgID, params Object[] args)
         {
             String msg = GetOutputLine(null, null, msgID, args);
             logger.Info(msg);
@@ -230,7 +234,7 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
          * @param msgID The lookup ID for the message in the error message bundle
          * @param args The message arguments contained in the error message
          */
-        public static void LogFatal(ILog logger, String msgID, Object[] args)
+        public static void LogFatal(ILog logger, String msgID, params Object[] args)
         {
             String msg = GetOutputLine(null, null, msgID, args);
             logger.Fatal(msg);
@@ -245,7 +249,7 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
          * @param msgID The lookup ID for the message in the error message bundle
          * @param args The message arguments contained in the error message
          */
-        public static void LogDebug(ILog logger, String sourceClassName, String sourceMethodName, String msgID, Object[] args)
+        public static void LogDebug(ILog logger, String sourceClassName, String sourceMethodName, String msgID, params Object[] args)
         {
             String msg = GetOutputLine(sourceClassName, sourceMethodName, msgID, args);
             logger.Debug(msg);

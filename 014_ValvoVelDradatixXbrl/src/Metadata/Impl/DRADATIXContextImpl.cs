@@ -3,7 +3,6 @@ using System.Xml;
 
 using log4net;
 
-using ValvoVel.Dradatix.Xbrl.Error.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 using ValvoVel.Dradatix.Xbrl.Session.Impl;
 

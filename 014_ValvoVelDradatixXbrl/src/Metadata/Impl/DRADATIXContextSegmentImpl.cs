@@ -7,7 +7,6 @@ using Pelvitia.XML.XBRL.XWand.Instance;
 using Pelvitia.XML.XBRL.XWand.Common;
 using ValvoVel.Dradatix.Xbrl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
-using ValvoVel.Dradatix.Xbrl.Impl;
 using ValvoVel.Dradatix.Xbrl.Metadata;
 
 namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl

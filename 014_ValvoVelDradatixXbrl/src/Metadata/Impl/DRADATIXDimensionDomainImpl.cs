@@ -1,6 +1,5 @@
 using System;
 using log4net;
-using ValvoVel.Dradatix.Xbrl.Api;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 
 namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl {

@@ -154,11 +154,11 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
             {
                 /* check the role used by presentation link base*/
                 XBRLDocumentList presentationBases = taxonomySet
-                        .getAllLinkbases(LinkType.PRESENTATION);
+                        .getAllLinkbases(LinkType.LINK_TYPE_PRESENTATION);
                 bool found = false;
                 for (int i = 0; i < presentationBases.size(); i++)
                 {
-                    Linkbase linkBase = (Linkbase)presentationBases.get(i);
+                    Pelvitia.XML.XBRL.XWand.Taxonomy.Linkbase linkBase = (Pelvitia.XML.XBRL.XWand.Taxonomy.Linkbase)presentationBases.get(i);
                     // The search stops at the first presentation linkbase that uses the role. If
                     // none uses it, an error is thrown.
                     found = linkBase.isRoleUsed(extendedLinkRole);

@@ -6,7 +6,6 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 	using System.Text;
 	using ValvoVel.Dradatix.Xbrl.Error;
 	using ValvoVel.Dradatix.Xbrl.Logging.Impl;
-	using ValvoVel.Dradatix.Xbrl.Utils.Impl;
 	using log4net;
 
 	/// <summary>

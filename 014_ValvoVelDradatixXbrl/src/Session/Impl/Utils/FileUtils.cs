@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using log4net;
 
-using ValvoVel.Dradatix.Xbrl.Error.Impl;
 using ValvoVel.Dradatix.Xbrl.Logging.Impl;
 
 namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
