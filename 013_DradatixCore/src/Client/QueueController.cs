@@ -44,10 +44,9 @@ namespace Dradatix.Core.Client
             List<StandardBusinessDocumentMessageType> list = new List<StandardBusinessDocumentMessageType>();
             while (true)
             {
-                if (Thread.CurrentThread.ThreadState == System.Threading.ThreadState.AbortRequested) break;
-
                 //Wait until this controllers signal state is TRUE
                 this.requestQueuedEvent.WaitOne(); // blocking wait
+                if (m_disposed) break;
 
                 //Copy current queue
                 lock (queueLock)
@@ -82,7 +81,7 @@ namespace Dradatix.Core.Client
         #region IDisposable தனிபாணி
 
         // Flag: Has Dispose already been called?
-        bool m_disposed = false;
+        volatile bool m_disposed = false;
 
         // Protected implementation of Dispose pattern.
         private void Dispose(bool calledByUserCode)
@@ -96,12 +95,11 @@ namespace Dradatix.Core.Client
                     // Dispose managed resources.
                 }
 
-                // Abort ends the worker even while it is blocked on the event, and Join waits
-                // until it has stopped. Anything still queued is not sent.
-                thread.Abort();
-                thread.Join();
-
+                // The flag and the signal end the worker even while it is blocked on the event,
+                // and Join waits until it has stopped. Anything still queued is not sent.
                 m_disposed = true;
+                requestQueuedEvent.Set();
+                thread.Join();
             }
         }
 

@@ -88,19 +88,19 @@ namespace Dradatix.Core.Lodge
 
     public Lodge02Client(string endpointConfigurationName)
         :
-            base(endpointConfigurationName)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<ILodge02>(endpointConfigurationName))
     {
     }
 
     public Lodge02Client(string endpointConfigurationName, string remoteAddress)
         :
-            base(endpointConfigurationName, remoteAddress)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<ILodge02>(endpointConfigurationName, new System.ServiceModel.EndpointAddress(remoteAddress)))
     {
     }
 
     public Lodge02Client(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)
         :
-            base(endpointConfigurationName, remoteAddress)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<ILodge02>(endpointConfigurationName, remoteAddress))
     {
     }
 

@@ -86,19 +86,19 @@ namespace Dradatix.Core.PreFill
 
     public PreFill02Client(string endpointConfigurationName)
         :
-            base(endpointConfigurationName)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<IPreFill02>(endpointConfigurationName))
     {
     }
 
     public PreFill02Client(string endpointConfigurationName, string remoteAddress)
         :
-            base(endpointConfigurationName, remoteAddress)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<IPreFill02>(endpointConfigurationName, new System.ServiceModel.EndpointAddress(remoteAddress)))
     {
     }
 
     public PreFill02Client(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)
         :
-            base(endpointConfigurationName, remoteAddress)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<IPreFill02>(endpointConfigurationName, remoteAddress))
     {
     }
 

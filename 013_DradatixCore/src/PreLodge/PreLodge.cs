@@ -84,19 +84,19 @@ namespace Dradatix.Core.PreLodge
 
     public PreLodge02Client(string endpointConfigurationName)
         :
-            base(endpointConfigurationName)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<IPreLodge02>(endpointConfigurationName))
     {
     }
 
     public PreLodge02Client(string endpointConfigurationName, string remoteAddress)
         :
-            base(endpointConfigurationName, remoteAddress)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<IPreLodge02>(endpointConfigurationName, new System.ServiceModel.EndpointAddress(remoteAddress)))
     {
     }
 
     public PreLodge02Client(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)
         :
-            base(endpointConfigurationName, remoteAddress)
+            base(Dradatix.Core.Configuration.ServiceEndpoints.Create<IPreLodge02>(endpointConfigurationName, remoteAddress))
     {
     }
 

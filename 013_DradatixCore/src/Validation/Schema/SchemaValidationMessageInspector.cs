@@ -110,7 +110,7 @@ namespace Dradatix.Core.Validation.Schema
       {
         // Return a fault
         reply = System.ServiceModel.Channels.Message.CreateMessage(reply.Version,
-          new FaultException("validation error in reply message").CreateMessageFault(),
+          new FaultException("validation error in reply message").Code, "validation error in reply message",
           reply.Headers.Action);
       }
     }

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+using System.Threading;
+using System.Xml;
+using System.Xml.Schema;
+using Dradatix.Core.Client;
+using Dradatix.Core.List;
+using Dradatix.Core.Lodge;
+using Dradatix.Core.PreFill;
+using Dradatix.Core.PreLodge;
+using Dradatix.Core.Services;
+using Dradatix.Core.Validation.Schema;
+using Xunit;
+using static Dradatix.Core.Tests.ServiceFixture;
+
+namespace Dradatix.Core.Tests
+{
+    [Collection("service")]
+    public class ClientTests
+    {
+        private readonly ServiceFixture service;
+
+        public ClientTests(ServiceFixture service)
+        {
+            this.service = service;
+        }
+
+        [Fact]
+        public void LodgedReportIsListedAndPreFilledBack()
+        {
+            Lodge02Client lodgeClient = new Lodge02Client("Lodge.02.Port");
+            lodgeClient.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            ResponseLodgeReport lodged = lodgeClient.LodgeReport(new RequestLodgeReport(Message("as.0001.lodge.request.02.00",
+                Instance("11000000001", "2024-07-01", "2024-09-30", "<pyin:IncomeTax.Amount contextRef='RP'>42</pyin:IncomeTax.Amount>"))));
+            lodgeClient.Close();
+            string identifier = Fact(lodged.StandardBusinessDocumentMessage, "BusinessDocument.GovernmentGeneratedIdentifier.Text");
+            Assert.NotNull(lodged.NonRepudiation);
+            Assert.Equal(MessageEventItemSeverityCodeType.Information, lodged.StandardBusinessDocumentMessage.StandardBusinessDocumentHeader.MessageEvent.Single().MessageEventItemSeverityCode);
+
+            List02Client listClient = new List02Client("List.02.Port");
+            listClient.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            ResponseList list = listClient.List(new RequestList(Message("as.0001.list.request.02.00", Instance("11000000001", "2024-07-01", "2025-06-30"))));
+            listClient.Close();
+            Assert.Equal("as.0001.list.response.02.00", list.StandardBusinessDocumentMessage.StandardBusinessDocumentHeader.MessageTypeText);
+            Assert.Equal(identifier, Fact(list.StandardBusinessDocumentMessage, "BusinessDocument.GovernmentGeneratedIdentifier.Text"));
+
+            PreFill02Client preFillClient = new PreFill02Client("PreFill.02.Port");
+            preFillClient.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            ResponsePreFillReport preFilled = preFillClient.PreFillReport(new RequestPreFillReport(Message("as.0001.prefill.request.02.00",
+                Instance("11000000001", "2024-07-01", "2024-09-30", "<pyin:BusinessDocument.GovernmentGeneratedIdentifier.Text contextRef='RP'>" + identifier + "</pyin:BusinessDocument.GovernmentGeneratedIdentifier.Text>"))));
+            preFillClient.Close();
+            Assert.Equal("42", Fact(preFilled.StandardBusinessDocumentMessage, "IncomeTax.Amount"));
+        }
+
+        [Fact]
+        public void PreLodgeReturnsTheInstanceFaultsAsErrorEvents()
+        {
+            PreLodge02Client client = new PreLodge02Client("PreLodge.02.Port");
+            client.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            ResponsePreLodgeReport response = client.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00",
+                Instance("11000000002", "2024-07-01", "2024-09-30", "<pyin:IncomeTax.Amount contextRef='OTHER'>1</pyin:IncomeTax.Amount>"))));
+            client.Close();
+
+            MessageEventItemType item = response.StandardBusinessDocumentMessage.StandardBusinessDocumentHeader.MessageEvent.Single();
+            Assert.Equal(MessageEventItemSeverityCodeType.Error, item.MessageEventItemSeverityCode);
+            Assert.Equal("XBRL.ContextRef", item.MessageEventItemErrorCode);
+        }
+
+        private const string ServiceSchema =
+            "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://dradatix.dormezo.au/comn/prelodge.02.service' elementFormDefault='qualified' xmlns:sbdm='http://dradatix.dormezo.au/comn/sbdm.02.data'>"
+            + "<xs:import namespace='http://dradatix.dormezo.au/comn/sbdm.02.data'/>"
+            + "<xs:element name='ResponsePreLodgeReport'><xs:complexType><xs:sequence><xs:element ref='sbdm:StandardBusinessDocumentMessage'/></xs:sequence></xs:complexType></xs:element></xs:schema>";
+
+        private const string MessageSchema =
+            "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://dradatix.dormezo.au/comn/sbdm.02.data' elementFormDefault='qualified'>"
+            + "<xs:element name='StandardBusinessDocumentMessage'><xs:complexType><xs:sequence>"
+            + "<xs:element name='StandardBusinessDocumentHeader'><xs:complexType><xs:sequence><xs:any processContents='skip' maxOccurs='unbounded'/></xs:sequence></xs:complexType></xs:element>"
+            + "<xs:element name='StandardBusinessDocumentBody'><xs:complexType><xs:sequence><xs:any processContents='skip' maxOccurs='unbounded'/></xs:sequence></xs:complexType></xs:element>"
+            + "</xs:sequence><xs:anyAttribute processContents='skip'/></xs:complexType></xs:element></xs:schema>";
+
+        private class SchemaValidation : IEndpointBehavior
+        {
+            public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
+            {
+                XmlSchemaSet schemas = new XmlSchemaSet();
+                schemas.Add(null, XmlReader.Create(new StringReader(ServiceSchema)));
+                schemas.Add(null, XmlReader.Create(new StringReader(MessageSchema)));
+                clientRuntime.ClientMessageInspectors.Add(new SchemaValidationMessageInspector(schemas));
+            }
+
+            public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters) { }
+            public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher) { }
+            public void Validate(ServiceEndpoint endpoint) { }
+        }
+
+        [Fact]
+        public void ReplyThatFailsSchemaValidationIsReportedAndStillDelivered()
+        {
+            // The schema asks for a message body, which a pre-lodgement reply does not carry.
+            PreLodge02Client client = new PreLodge02Client("PreLodge.02.Port");
+            client.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            client.Endpoint.EndpointBehaviors.Add(new SchemaValidation());
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            ResponsePreLodgeReport response;
+            try
+            {
+                response = client.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00", Instance("11000000003", "2024-07-01", "2024-09-30"))));
+                client.Close();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("Schema Validation  Error", output.ToString());
+            Assert.Contains("StandardBusinessDocumentBody", output.ToString());
+            Assert.Equal("as.0001.prelodge.response.02.00", response.StandardBusinessDocumentMessage.StandardBusinessDocumentHeader.MessageTypeText);
+        }
+
+        [Fact]
+        public void SingleThreadControllerRaisesBegunThenReceivedOrError()
+        {
+            StandardBusinessDocumentMessageType request = Message("as.0001.list.request.02.00", Instance("11000000004", "2024-07-01", "2025-06-30"));
+            List<string> events = new List<string>();
+            SingleThreadController controller = new SingleThreadController();
+            controller.RequestBegun += (sender, sbdm) => events.Add("begun:" + (sender == controller && sbdm == request));
+            controller.ResponseReceived += (sender, sbdm) => events.Add("received:" + sbdm.StandardBusinessDocumentHeader.MessageTypeText);
+            controller.ErrorReceived += (sender, exception) => events.Add("error:" + exception.GetType().Name);
+
+            controller.ClientCredential = service.Certificate;
+            controller.List(request);
+            // Without a certificate the request cannot be signed.
+            controller.ClientCredential = null;
+            controller.List(request);
+
+            Assert.Equal(new[] { "begun:True", "received:as.0001.list.response.02.00", "begun:True", "error:ArgumentNullException" }, events);
+        }
+
+        [Fact]
+        public void QueueControllerLodgesOnItsOwnThreadUntilDisposed()
+        {
+            List<string> events = new List<string>();
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            QueueController controller = new QueueController();
+            controller.ClientCredential = service.Certificate;
+            controller.RequestBegun += (sender, sbdm) => events.Add("begun");
+            controller.ResponseReceived += (sender, sbdm) => { events.Add("received:" + sbdm.StandardBusinessDocumentHeader.MessageTypeText); done.Set(); };
+            controller.ErrorReceived += (sender, exception) => { events.Add("error:" + exception.Message); done.Set(); };
+
+            controller.Lodge(Message("as.0001.lodge.request.02.00", Instance("11000000005", "2024-07-01", "2024-09-30")));
+            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+            controller.Dispose();
+
+            Assert.Equal(new[] { "begun", "received:as.0001.lodge.response.02.00" }, events);
+        }
+    }
+}
