@@ -13,5 +13,7 @@ namespace valvovel.aldetix.auth.Cfg
         file,
         /// <remarks/>
         stream,
+        /// <remarks>Not given in the preferences: the keystore is looked for on first load.</remarks>
+        NotSet,
     }
 }

@@ -308,7 +308,7 @@ namespace valvovel.aldetix.auth.KeyStore
         private void InitDefaultConfig(AldetixProfile cfg)
         {
             if (String.IsNullOrEmpty(cfg.id)) cfg.id = AldetixDefaults.Cfg.Id;
-            if (cfg.AldetixRequester == null) cfg.AldetixRequester =  new AldetixRequester();
+            if (cfg.AldetixRequester == null) cfg.AldetixRequester =  new Cfg.AldetixRequester();
             if (String.IsNullOrEmpty(cfg.AldetixRequester.sendEndpoint)) cfg.AldetixRequester.sendEndpoint = AldetixDefaults.Cfg.AldetixRequester_SendEndpoint;
             // Depends on the line above: by now sendEndpoint is never empty, so receiveEndpoint
             // always gets a usable value.

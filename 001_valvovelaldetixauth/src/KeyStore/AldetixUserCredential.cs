@@ -1,5 +1,4 @@
 using System.Security.Cryptography.X509Certificates;
-using valvovel.aldetix.auth.KeyStore.Impl;
 
 namespace valvovel.aldetix.auth.KeyStore
 {

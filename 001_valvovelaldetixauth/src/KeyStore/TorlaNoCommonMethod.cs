@@ -4,10 +4,8 @@ using System.Linq;
 using Common.Logging;
 
 using valvovel.aldetix.auth.Cfg;
-using valvovel.aldetix.auth.Dradatix;
 using valvovel.aldetix.auth.Exceptions;
 using valvovel.aldetix.auth.KeyStore.Exceptions;
-using valvovel.aldetix.auth.Dradatix.Nr;
 
 namespace valvovel.aldetix.auth.KeyStore
 {

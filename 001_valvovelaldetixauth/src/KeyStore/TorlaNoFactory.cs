@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using valvovel.aldetix.auth.CryptoOps;
 using valvovel.aldetix.auth.KeyStore.Exceptions;
-using valvovel.aldetix.auth.KeyStore.Util;
+using eTorlaNoLocationSource = valvovel.aldetix.auth.Cfg.KeystoreLocationSourcetype;
 using valvovel.aldetix.auth.Shared;
 
 using Common.Logging;

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Xml;
 using valvovel.aldetix.auth.CryptoOps;
 using valvovel.aldetix.auth.KeyStore.Exceptions;
-using valvovel.aldetix.auth.KeyStore.Impl;
+using valvovel.aldetix.auth.CryptoOps.Exceptions;
 using valvovel.aldetix.auth.Shared;
 
 using Common.Logging;
@@ -202,7 +202,7 @@ namespace valvovel.aldetix.auth.KeyStore
                         Config.Current.AldetixRequester.ntype, typeof(AldetixRequesterHttp).FullName, Assembly.GetExecutingAssembly().FullName);
                     if (type == null)
                     {
-                        throw new ConfigurationException(string.Format("AldetixRequester.ntype value of '{0}' cannot be resolved to a known type,assembly. ", Config.Current.AldetixRequester.ntype));
+                        throw new Exceptions.ConfigurationException(string.Format("AldetixRequester.ntype value of '{0}' cannot be resolved to a known type,assembly. ", Config.Current.AldetixRequester.ntype));
                     }
 
                     // The requester gets this store as its constructor argument, so a configured
@@ -879,7 +879,7 @@ namespace valvovel.aldetix.auth.KeyStore
         {
             // Returns early only for a non-original credential while renewal is disabled;
             // otherwise the validity and expiry checks run.
-            if (!cred.IsOriginal && !_isAutoRenewDisabled)
+            if (!cred.IsOriginal && _isAutoRenewDisabled)
             {
                 return;
             }

@@ -256,7 +256,7 @@ namespace valvovel.aldetix.auth.KeyStore
            cscc.protectedPrivateKey = aldetixCred.ProtectedPrivateKeys.Original.ByteArray;
            cscc.publicCertificate = aldetixCred.PublicCertificate.ByteArray;
            cscc.credentialType = CredentialTypeToStoreCredentialType(aldetixCred.CredentialType).ToString();
-           if (aldetixCred.CredentialType == CredentialType.User)
+           if (aldetixCred.CredentialType == CredentialType.UserCredential)
            {
                AldetixCredentialImplUser c = aldetixCred as AldetixCredentialImplUser;
 
