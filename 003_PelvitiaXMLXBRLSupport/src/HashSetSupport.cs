@@ -3,6 +3,7 @@ namespace Pelvitia.XML.XBRL.Support {
 	using System.Collections;
 	using System.Runtime.InteropServices;
 	
+	[Serializable]
 	[Guid("9C3A5529-2207-3F35-B4C2-E0A86D1002B8")]
 	public class HashSetSupport : SetSupport, ICollection, IEnumerable {
 		/// <summary>

@@ -3,6 +3,7 @@ namespace Pelvitia.XML.XBRL.Support {
 	using System.Collections;
 	using System.Runtime.InteropServices;
 	
+	[Serializable]
 	[Guid("D26E55FB-685E-3ECC-9E24-4F77E89197B7")]
 	public class SortedSetSupport : AbstractSetSupport {
 		public SortedSetSupport() : base() {
