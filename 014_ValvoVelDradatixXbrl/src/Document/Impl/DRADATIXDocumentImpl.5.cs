@@ -22,6 +22,7 @@ using ValvoVel.Dradatix.Xbrl.Metadata;
 using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
 using ValvoVel.Dradatix.Xbrl.Session.Impl.Cache;
 using ValvoVel.Dradatix.Xbrl.Session.Impl.Utils;
+using DOMResult = Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMResult;
 
 namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 {

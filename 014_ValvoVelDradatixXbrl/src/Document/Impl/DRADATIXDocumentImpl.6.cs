@@ -11,9 +11,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
     using Pelvitia.XML.XBRL.XWand;
     using Pelvitia.XML.XBRL.XWand.Instance;
     using Pelvitia.XML.XBRL.XWand.Exception;
-    using Pelvitia.XML.XBRL.XWand.Schema.Utils;
     using Pelvitia.XML.XBRL.XWand.Util;
-    using Pelvitia.XML.XBRL.XWand.Rdf;
 
 	using ValvoVel.Dradatix.Xbrl.Metadata;
 	using ValvoVel.Dradatix.Xbrl.Metadata.Impl;

@@ -4,25 +4,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-using Pelvitia.XML.Jaxp;
-using Pelvitia.XML.Jaxp.Transform;
-using Pelvitia.XML.Manifold.Xwand.Base;
-using Pelvitia.XML.Manifold.XMLSchema;
-using Pelvitia.XML.Manifold.MetaMarkup;
-using Pelvitia.XML.XBRL.Schema;
 using Pelvitia.XML.XBRL.Jaxp.Transform;
-using Pelvitia.XML.XBRL.Jaxp.Validation;
-using Pelvitia.XML.XBRL.XWand.Base;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 using Pelvitia.XML.XBRL.XWand.Instance;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Base;
-using Pelvitia.XML.XBRL.XWand.Instance.Base;
 using Pelvitia.XML.XBRL.XWand.Instance.Impl;
 using Pelvitia.XML.XBRL.XWand.Processor;
 using Pelvitia.XML.XBRL.Dimension;
-using Pelvitia.XML.XBRL.Dimension.Base;
 using Pelvitia.XML.XBRL.Dimension.Taxonomy;
-using Pelvitia.XML.XBRL.Dimension.Processor;
 using ValvoVel.Dradatix.Xbrl.Metadata;
 using ValvoVel.Dradatix.Xbrl.Session;
 using ValvoVel.Dradatix.Xbrl.Document;
@@ -36,6 +24,7 @@ using ValvoVel.Dradatix.Xbrl.Session.Impl.Cache;
 using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
 
 using log4net;
+using Source = Pelvitia.XML.XBRL.Jaxp.Transform.Source;
 
 using Tuple = Pelvitia.XML.XBRL.XWand.Instance.Tuple;
 
