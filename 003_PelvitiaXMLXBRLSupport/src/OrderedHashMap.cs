@@ -33,6 +33,14 @@ namespace Pelvitia.XML.XBRL.XWand.Util {
 			return old;
 		}
 		
+		/// <summary>
+		/// Puts every entry of the given map, in its order.
+		/// </summary>
+		public virtual void putAll(OrderedHashMap map) {
+			foreach (Object key in map.keyOrder)
+				put(key, map.table[key]);
+		}
+		
 		public virtual Object get(Object key) {
 			return key == null ? null : table[key];
 		}
