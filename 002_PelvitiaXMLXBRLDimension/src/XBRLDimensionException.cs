@@ -336,6 +336,13 @@ namespace Pelvitia.XML.XBRL.Dimension
 		/// namespace and "fje" prefix.
 		/// </summary>
 		internal const string FJE_DIFFERENT_TAXONOMY_SETS_REFERRED_NAME = "DifferentTaxonomySetsReferred";
+
+		// Names under which the instance checks raise the codes above.
+		public const int IC_DEFAULT_VALUE_USED = XBRLDIE_DEFAULT_VALUE_USED_IN_INSTANCE_ERROR;
+		public const int IC_ELEMENTS_OF_SAME_DIMENSION = XBRLDIE_REPEATED_DIMENSION_IN_INSTANCE_ERROR;
+		public const int IC_UNDEFINED_DOMAIN_MEMBER = XBRLDIE_EXPLICIT_MEMBER_UNDEFINED_QNAME_ERROR;
+		public const int IC_INVALIDVALUE_TYPEDMEMBER = XBRLDIE_ILLEGAL_TYPED_DIMENSION_CONTENT_ERROR;
+		public const int IL_UNKNOWN = XML_SCHEMA_ERROR;
 		#endregion
 
 		#region [Error Categories] 
@@ -463,6 +470,9 @@ namespace Pelvitia.XML.XBRL.Dimension
 		/// <param name="repStrs">strings, which will replace character strings which is defined within Message Resource</param>
 		/// <param name="srcObjs">Object array, providing specific information about an error</param>
 		public XBRLDimensionException(int code, object[] repStrs, object[] srcObjs) : this(code, repStrs, srcObjs, null) { }
+
+		/// <summary>Constucts XBRLDimensionException for an element of a context: the source objects are the context and the element</summary>
+		public XBRLDimensionException(int code, object[] repStrs, Pelvitia.XML.XBRL.XWand.Instance.Context context, System.Xml.XmlElement element) : this(code, repStrs, new object[] { context, element }, null) { }
 
 		/// <summary>Constucts XBRLDimensionException with the specified error code, replaced strings and source objects</summary>
 		public XBRLDimensionException(int code, object[] repStrs, object[] srcObjs, Exception ex) : base("", ex) {

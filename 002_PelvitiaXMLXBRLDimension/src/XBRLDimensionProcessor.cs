@@ -277,7 +277,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				// build. The per-stage checkArcTargetRoles calls then check only the arcs that
 				// building the trees did not already check.
 				targetRoleCheckedArcs.Clear();
-				relationLinkCache = new RelationLinkCache(taxSet, LinkType.DEFINITION, RelationLink_Fields.FILTER_RESOLVING_AND_ORDERING);
+				relationLinkCache = new RelationLinkCache(taxSet, LinkType.LINK_TYPE_DEFINITION, RelationLink_Fields.FILTER_RESOLVING_AND_ORDERING);
 				DimensionalTaxonomyImpl dimTax = new DimensionalTaxonomyImpl(taxSet);
 				reportMessage(msg.getMessage("msgProcessingDomainMembers"));
 				RootDomainMemberSet domainMemberSet = createDomainMemberSet(dimTax);
@@ -451,7 +451,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				}
 				foreach (string arcroleOfHasHypercube in HAS_HYPERCUBE_ARCROLE_LIST)
 				{
-					Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(dimTax.TaxonomySet, LinkType.DEFINITION, xlinkRole, arcroleOfHasHypercube);
+					Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(dimTax.TaxonomySet, LinkType.LINK_TYPE_DEFINITION, xlinkRole, arcroleOfHasHypercube);
 					j = 0;
                     while (j < models.size())
 					{
@@ -889,7 +889,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			for (int i = 0; i < xlinkRoles.Length; i++)
 			{
 				string xlinkRole = xlinkRoles[i];
-				Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(taxSet, LinkType.DEFINITION, xlinkRole, "http://xbrl.org/int/dim/arcrole/hypercube-dimension");
+				Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(taxSet, LinkType.LINK_TYPE_DEFINITION, xlinkRole, "http://xbrl.org/int/dim/arcrole/hypercube-dimension");
 				processedHypercubeDecl.Clear();
 				for (int j = 0; j < models.size(); j++)
 				{
@@ -1148,7 +1148,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			for (int i = 0, size = xlinkRoles.Length; i < size; i ++)
 			{
 				string xlinkRole = xlinkRoles[i];
-				Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(taxSet, LinkType.DEFINITION, xlinkRole, "http://xbrl.org/int/dim/arcrole/dimension-default");
+				Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(taxSet, LinkType.LINK_TYPE_DEFINITION, xlinkRole, "http://xbrl.org/int/dim/arcrole/dimension-default");
 				for (int j = 0; j < models.size(); j ++)
 				{
 					Pelvitia.XML.XBRL.XWand.Common.RelationLinkModel model = (Pelvitia.XML.XBRL.XWand.Common.RelationLinkModel) models.get(j);
@@ -1180,7 +1180,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			for (int i = 0, size = xlinkRoles.Length; i < size; i ++)
 			{
 				string xlinkRole = xlinkRoles[i];
-				Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(taxSet, LinkType.DEFINITION, xlinkRole, "http://xbrl.org/int/dim/arcrole/dimension-domain");
+				Pelvitia.XML.XBRL.XWand.Common.LinkModelList models = getAllRelationLinkModels(taxSet, LinkType.LINK_TYPE_DEFINITION, xlinkRole, "http://xbrl.org/int/dim/arcrole/dimension-domain");
 				createdElementDecls.Clear();
 				for (int j = 0; j < models.size(); j ++)
 				{
@@ -2297,7 +2297,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				return;
 			}
 
-			XBRLDocumentList allLinkbases = getAllLinkbases(taxSet, LinkType.DEFINITION);
+			XBRLDocumentList allLinkbases = getAllLinkbases(taxSet, LinkType.LINK_TYPE_DEFINITION);
 			for (int i = 0, size = allLinkbases.size(); i < size; i ++)
 			{
 				Linkbase linkbase = (Linkbase) allLinkbases.get(i);

@@ -2,7 +2,6 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
     using System;
     using System.Collections;
     using Pelvitia.XML.XBRL.Sax;
-    using Pelvitia.XML.XBRL.Xmlschema.Common;
     using Pelvitia.XML.XBRL.Xmlschema.Parser;
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Pelvitia.XML.XBRL.Xmlschema.Common;
 using Pelvitia.XML.XBRL.Xmlschema.Parser;
 using Pelvitia.XML.XBRL.Sax;
 

@@ -1,6 +1,5 @@
 using Pelvitia.XML.XBRL.Sax;
 using Pelvitia.XML.XBRL.Xmlschema.Parser;
-using Pelvitia.XML.XBRL.Xmlschema.Exception;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

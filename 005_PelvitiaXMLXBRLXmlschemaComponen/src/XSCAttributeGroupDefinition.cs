@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Pelvitia.XML.XBRL.Xmlschema.Xsd;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -1,7 +1,7 @@
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {
 
-	using XMLSchemaException = Pelvitia.XML.XBRL.Xmlschema.Exception.XMLSchemaException;
+	using XMLSchemaException = Pelvitia.XML.XBRL.Xmlschema.Util.XMLSchemaException;
 	using ISO8601DateFormat = Pelvitia.XML.XBRL.Xmlschema.Helpers.ISO8601DateFormat;
 	using NamespacePrefixMap = Pelvitia.XML.XBRL.Xmlschema.Util.NamespacePrefixMap;
 	using XSDateTime = Pelvitia.XML.XBRL.Xmlschema.Util.XSDateTime;

@@ -1,4 +1,3 @@
-using Pelvitia.XML.XBRL.Common;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 	/// <summary>Class XSCDecimalMaxInclusive.</summary>

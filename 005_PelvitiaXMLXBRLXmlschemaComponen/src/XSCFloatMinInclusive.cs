@@ -1,6 +1,5 @@
 using System;
 using Pelvitia.XML.XBRL.Xmlschema;
-using Pelvitia.XML.XBRL.Xmlschema.Index;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
 using Pelvitia.XML.XBRL.Xmlschema.Component;
 

@@ -1,5 +1,4 @@
 using Pelvitia.XML.XBRL.Xmlschema;
-using Pelvitia.XML.XBRL.Xmlschema.Index;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
 using Pelvitia.XML.XBRL.Xmlschema.Component;
 

@@ -1,6 +1,5 @@
 using Pelvitia.XML.XBRL.Xmlschema.Util;
 using Pelvitia.XML.XBRL.Xmlschema.Helpers;
-using Pelvitia.XML.XBRL.Xmlschema.Impl;
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {
     /// <summary>

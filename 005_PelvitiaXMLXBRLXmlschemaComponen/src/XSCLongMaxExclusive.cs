@@ -1,5 +1,3 @@
-using Pelvitia.XML.XBRL.Xmlschema.Validate.Facet;
-using Pelvitia.XML.XBRL.Xmlschema.Validate.PrimitiveType;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -1,4 +1,3 @@
-using Pelvitia.XML.XBRL.Xmlschema.Validate.Facet;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -2,9 +2,6 @@
 using System;
 
 using Pelvitia.XML.XBRL.Sax;
-using Pelvitia.XML.XBRL.Utils;
-using Pelvitia.XML.XBRL.Xerces.Parsers;
-using Pelvitia.XML.XBRL.Xerces.Framework;
 using Pelvitia.XML.XBRL.Xmlschema.Parser;
 using Pelvitia.XML.XBRL.Esax;
 #endregion

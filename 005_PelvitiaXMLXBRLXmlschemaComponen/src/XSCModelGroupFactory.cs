@@ -6,7 +6,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 	using Locator                         = Pelvitia.XML.XBRL.Sax.Locator;
 	using XMLSchemaParser                 = Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParser;
 	using XMLSchemaParsingContext         = Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParsingContext;
-	using XMLSchemaException              = Pelvitia.XML.XBRL.Xmlschema.XMLSchemaException;
+	using XMLSchemaException              = Pelvitia.XML.XBRL.Xmlschema.Util.XMLSchemaException;
 	
 	/// <summary>
 	/// Builds an all, choice or sequence particle from its attributes, then stays on the reader

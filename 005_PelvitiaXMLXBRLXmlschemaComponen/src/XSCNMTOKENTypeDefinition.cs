@@ -4,7 +4,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 	using FiXmlStringType            = Pelvitia.XML.XBRL.Xmlschema.Util.FiXmlStringType;
 	using NamespacePrefixMap         = Pelvitia.XML.XBRL.Xmlschema.Util.NamespacePrefixMap;
 	using XSQName                    = Pelvitia.XML.XBRL.Xmlschema.Util.XSQName;
-	using XMLSchemaException         = Pelvitia.XML.XBRL.Xmlschema.XMLSchemaException;
+	using XMLSchemaException         = Pelvitia.XML.XBRL.Xmlschema.Util.XMLSchemaException;
 	/// <summary>
 	/// Built-in xs:NMTOKEN: a token that must also pass the NMTOKEN check after the base
 	/// normalization.

@@ -3,7 +3,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 	
 	using NamespacePrefixMap     = Pelvitia.XML.XBRL.Xmlschema.Util.NamespacePrefixMap;
 	using XSQName                = Pelvitia.XML.XBRL.Xmlschema.Util.XSQName;
-	using XMLSchemaException     = Pelvitia.XML.XBRL.Xmlschema.XMLSchemaException;
+	using XMLSchemaException     = Pelvitia.XML.XBRL.Xmlschema.Util.XMLSchemaException;
 	/// <summary>
 	/// Built-in xs:nonPositiveInteger, an integer with an inclusive maximum of 0.
 	/// </summary>

@@ -1,7 +1,6 @@
 using System;
 using Pelvitia.XML.XBRL.Xmlschema.Parser;
 using Pelvitia.XML.XBRL.Sax;
-using Pelvitia.XML.XBRL.Xmlschema.Common;
 using Pelvitia.XML.XBRL.Xmlschema;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component

@@ -1,7 +1,6 @@
 using System;
 using Pelvitia.XML.XBRL.Xmlschema.Helpers;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
-using Pelvitia.XML.XBRL.Xmlschema.Common;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

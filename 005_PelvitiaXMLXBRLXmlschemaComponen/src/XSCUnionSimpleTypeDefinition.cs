@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Pelvitia.XML.XBRL.Xmlschema.Value;
-using Pelvitia.XML.XBRL.Xmlschema.Constants;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
 /// <summary>
 /// <p>It corresponds to a component XSUnionSimpleTypeDefinition.</p>

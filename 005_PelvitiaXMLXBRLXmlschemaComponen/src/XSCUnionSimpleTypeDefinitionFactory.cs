@@ -4,9 +4,7 @@ using Pelvitia.XML.XBRL.Xmlschema.Parser;
 using Pelvitia.XML.XBRL.Esax;
 using Pelvitia.XML.XBRL.Sax;
 using Pelvitia.XML.XBRL.Support;
-using Pelvitia.XML.XBRL.Xmlschema.Datatype;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
-using Pelvitia.XML.XBRL.Util;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -1,6 +1,4 @@
-using Pelvitia.XML.XBRL.Xmlschema.Datatype;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
-using Pelvitia.XML.XBRL.Xmlschema.Simctx;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -1,7 +1,5 @@
 using System;
-using Pelvitia.XML.XBRL.Xmlschema.Datatype;
 using Pelvitia.XML.XBRL.Xmlschema.Util;
-using Pelvitia.XML.XBRL.Xmlschema.Simctx;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -66,7 +66,7 @@ namespace Fn
 				// have a value to return.
 				if (sv1 == null)
 				{
-					sv1 = AtomicStringValue.getEmpty(BuiltInAtomicType.STRING);
+					sv1 = AtomicStringValue.getEmpty(XPathPrimitiveType.STRING);
 				}
 
 				// get pattern string
@@ -90,7 +90,7 @@ namespace Fn
 				// null.
 				if (sv4 == null)
 				{
-					sv4 = AtomicStringValue.getEmpty(BuiltInAtomicType.STRING);
+					sv4 = AtomicStringValue.getEmpty(XPathPrimitiveType.STRING);
 				}
 
 				// compile pattern
@@ -104,7 +104,7 @@ namespace Fn
 				{
 					// Compile errors are reported to the context and evaluation continues by
 					// returning the unchanged input instead of throwing.
-					XPathFuncException xfe = new XPathFuncException(ExceptionValue.INVALID_REGULAR_EXPRESSION,
+					XPathFuncException xfe = new XPathFuncException(XPathExprException.INVALID_REGEXP,
 					                                                new string[] { sv2.StringValue },
 					                                                sv2.toItemIterator(),
 					                                                sve);
@@ -121,7 +121,7 @@ namespace Fn
 				}
 				catch (RegexException re)
 				{
-					var xfe = new XPathFuncException(ExceptionValue.INVALID_REPLACEMENT_SYNTAX,
+					var xfe = new XPathFuncException(XPathExprException.INVALID_REPLACEMENT_STRING,
 					                                 new string[] { sv3.StringValue },
 					                                 sv3.toItemIterator(),
 					                                 re);
@@ -139,7 +139,7 @@ namespace Fn
 				{
 					// A failure during the replace step itself is reported against the pattern,
 					// not the replacement.
-					var xfe = new XPathFuncException(ExceptionValue.REPLACEMENT_ERROR,
+					var xfe = new XPathFuncException(XPathExprException.REGEXP_MATCHES_ZERO_LENGTH_STRING,
 					                                 new string[] { sv2.StringValue },
 					                                 sv2.toItemIterator(),
 					                                 re);

@@ -62,7 +62,7 @@ namespace Fn
 				}
 				catch (SchemaValidatorException sve)
 				{
-					XPathFuncException xfe = new XPathFuncException(ExceptionValue.INVALID_QNAME,
+					XPathFuncException xfe = new XPathFuncException(XPathExprException.INVALID_QNAME_LEXICAL_VALUE,
 					                                                new string[] { str },
 					                                                qname.toItemIterator(),
 					                                                sve);
@@ -87,7 +87,7 @@ namespace Fn
 				}
 				catch (XPathDataModelException dme)
 				{
-					XPathFuncException xfe = new XPathFuncException(ExceptionValue.INVALID_PREFIX_IN_QNAME,
+					XPathFuncException xfe = new XPathFuncException(XPathExprException.UNRESOLVABLE_QNAME,
 					                                                new string[] { str },
 					                                                qname.toItemIterator(),
 					                                                dme);

@@ -51,7 +51,7 @@ namespace Fn
 					// inputs need no base.
 					if ((baseUri = context.URI) == null)
 					{
-						XPathFuncException fe = new XPathFuncException(ExceptionValue.MISSING_BASEURI,
+						XPathFuncException fe = new XPathFuncException(XPathExprException.BASE_URI_UNDEFINED_IN_CONTEXT,
 																	   null,
 																	   NullItemIterator.Instance,
 																	   null);
@@ -73,7 +73,7 @@ namespace Fn
 					}
 					catch (System.UriFormatException)
 					{
-						XPathFuncException fe = new XPathFuncException(ExceptionValue.INVALID_BASEURI_SYNTAX,
+						XPathFuncException fe = new XPathFuncException(XPathExprException.INVALID_BASE_URI,
 						                                               new string[] { baseUriString.StringValue },
 						                                               NullItemIterator.Instance,
 						                                               null);
@@ -125,7 +125,7 @@ namespace Fn
 						}
 						catch (System.ArgumentException)
 						{
-							XPathFuncException fe = new XPathFuncException(ExceptionValue.COULD_NOT_MERGE_RELATIVE_URI,
+							XPathFuncException fe = new XPathFuncException(XPathExprException.INVALID_RELATIVE_URI,
 							                                               new string[] { inputString },
 							                                               NullItemIterator.Instance,
 							                                               null);
@@ -155,7 +155,7 @@ namespace Fn
 						// reported.
 						if (!hasInvalidBaseUri)
 						{
-							XPathFuncException fe = new XPathFuncException(ExceptionValue.COULD_NOT_MERGE_RELATIVE_URI,
+							XPathFuncException fe = new XPathFuncException(XPathExprException.INVALID_RELATIVE_URI,
 							                                               new string[] { inputString },
 							                                               NullItemIterator.Instance,
 							                                               null);

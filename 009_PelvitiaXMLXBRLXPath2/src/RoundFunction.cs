@@ -43,7 +43,7 @@ namespace Fn
 				avn = avn.negate();
 			}
 
-			if (avn.NumericType != AtomicValue.INTEGER)
+			if (avn.NumericType != AtomicNumericValue.NUMERIC_INTEGER)
 			{
 				AtomicIntegerValue intLow = AtomicIntegerValue.valueOf(avn.toInteger());
 				AtomicIntegerValue intHigh = AtomicIntegerValue.valueOf(avn.toInteger() + 1);
@@ -77,13 +77,13 @@ namespace Fn
 			// return result coerced to type of the numericValue argument
 			switch (numericValue.NumericType)
 			{
-				case AtomicValue.INTEGER:
+				case AtomicNumericValue.NUMERIC_INTEGER:
 					return AtomicIntegerValue.valueOf(avn.toInteger());
 
-				case AtomicValue.DECIMAL:
+				case AtomicNumericValue.NUMERIC_DECIMAL:
 					return AtomicDecimalValue.valueOf(avn.toDecimal());
 
-				case AtomicValue.FLOAT:
+				case AtomicNumericValue.NUMERIC_FLOAT:
 					// A negative input that rounds to zero gives a positive difference avn -
 					// numericValue and so returns negative zero. For example, -0.3 becomes -0.0.
 					if (avn.isZero() && ((AtomicFloatValue)avn.subtract(numericValue)).toFloat() > 0)
@@ -92,7 +92,7 @@ namespace Fn
 					}
 					return AtomicFloatValue.valueOf(avn.toFloat());
 
-				case AtomicValue.DOUBLE:
+				case AtomicNumericValue.NUMERIC_DOUBLE:
 					if (avn.isZero() && ((AtomicDoubleValue)avn.subtract(numericValue)).toDouble() > 0)
 					{
 						return AtomicDoubleValue.NEGATIVE_ZERO;

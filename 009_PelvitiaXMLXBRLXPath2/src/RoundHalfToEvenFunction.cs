@@ -105,7 +105,7 @@ namespace Fn
 				}
 
 				// Values that are already integer typed skip rounding and are only scaled back.
-				if (n.NumericType != AtomicValue.INTEGER)
+				if (n.NumericType != AtomicNumericValue.NUMERIC_INTEGER)
 				{
 					AtomicIntegerValue intLow = AtomicIntegerValue.valueOf(n.toInteger());
 					AtomicIntegerValue intHigh = AtomicIntegerValue.valueOf(n.toInteger() + 1);

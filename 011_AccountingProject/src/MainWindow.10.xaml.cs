@@ -4,13 +4,11 @@ using System.Windows.Controls.Primitives;
 using System.Data;
 using Xceed.Wpf.DataGrid;
 using Xceed.Wpf.DataGrid.Views;
-using Xceed.Wpf.DataGrid.ThemeManager;
-using AccountingProject.functions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using System.Threading;
 using System.Windows.Interop;
 
@@ -21,7 +19,7 @@ namespace AccountingProject
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : Microsoft.Windows.Controls.Ribbon.RibbonWindow
+    public partial class MainWindow : System.Windows.Controls.Ribbon.RibbonWindow
     {
         private void btnWBC_Click(object sender, RoutedEventArgs e)
         {

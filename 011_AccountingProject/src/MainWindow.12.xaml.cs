@@ -8,10 +8,7 @@ using Google.GData.Documents;
 using Google.GData.Extensions;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
-using Microsoft.Windows.Controls.Ribbon;
-using PixelLab.Common;
-using QuickZip.IO;
-using DRADATIX._2010.Reference.Library;
+using System.Windows.Controls.Ribbon;
 using SeriousBit.Licensing;
 using Spire.License;
 using System.CodeDom.Compiler;
@@ -34,12 +31,7 @@ using System.Windows.Threading;
 using System.Xml.Serialization;
 using Trackerbird.Tracker;
 using Xceed.Wpf.DataGrid;
-using Xceed.Wpf.DataGrid.Converters;
-using Xceed.Wpf.DataGrid.Export;
 using Xceed.Wpf.DataGrid.Settings;
-using Xceed.Wpf.DataGrid.Stats;
-using Xceed.Wpf.DataGrid.ThemeNames;
-using Xceed.Wpf.DataGrid.Themes;
 using Xceed.Wpf.DataGrid.Views;
 
 namespace AccountingProject

@@ -7,20 +7,15 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Windows.Data;
 using System.Diagnostics;
-using System.Web.Mail;
 using System.IO;
-using Microsoft.Windows.Controls;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Microsoft.Win32;
 using Xceed.Wpf.DataGrid;
 using Xceed.Wpf.DataGrid.Views;
-using Xceed.Wpf.DataGrid.Export;
-using Xceed.Wpf.DataGrid.Converters;
 using Xceed.Wpf.DataGrid.Settings;
 using Xceed.Wpf.DataGrid.Print;
 using System.Windows.Threading;
 using Microsoft.Win32.TaskScheduler;
-using Xceed.Wpf.DataGrid.Validation;
 using System.Collections.Specialized;
 using System.Web;
 using QifApi;
@@ -29,7 +24,6 @@ using SeriousBit.Licensing;
 using Google.GData.Extensions;
 using System.ServiceModel;
 using System.Windows.Markup;
-using Xceed.Wpf.DataGrid.Markup;
 
 namespace AccountingProject
 {

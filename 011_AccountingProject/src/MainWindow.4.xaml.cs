@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Microsoft.Win32;
 using Xceed.Wpf.DataGrid;
 using Xceed.Wpf.DataGrid.Settings;
@@ -21,7 +21,6 @@ using Microsoft.Win32.TaskScheduler;
 
 using System.Windows.Interop;
 using System.Windows.Threading;
-using AccountingProject.DbTable;
 using SeriousBit.Licensing;
 using System.Resources;
 
@@ -29,11 +28,9 @@ using System.Security.Cryptography;
 using System.Xml.Xsl;
 using System.Data.SqlClient;
 
-using Microsoft.Windows;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Net.Mail;
-using AccountingProject.Dashboards;
 
 
 namespace AccountingProject

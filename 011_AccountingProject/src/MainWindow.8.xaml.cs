@@ -9,8 +9,7 @@ using Xceed.Wpf.DataGrid;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Diagnostics.Contracts;
 using System.Windows.Input;
-using Microsoft.Windows.Controls.Ribbon;
-using InfoBox;
+using System.Windows.Controls.Ribbon;
 
 namespace AccountingProject
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.ComponentModel;
-using AccountingProject.Classes;
 using Microsoft.Win32;
 using System.Data;
 using FirebirdSql.Data.FirebirdClient;
@@ -18,25 +17,13 @@ using System.Xml.Serialization;
 using System.Windows.Interop;
 using System.Web;
 using System.Web.Services;
-using BankWestIBanking;
-using AccountingProject.INIReader;
-using AnzIBanking;
-using CBA;
-using Nominal;
 using QifApi;
 using QifApi.Transactions;
 using eBay.Service.Call;
 using eBay.Service.Core.Sdk;
 using eBay.Service.Core.Soap;
-using NABIbanking;
-using StGeorgeIBanking;
-using QuickBooksAccess;
-using Adjutant;
-using DocumentFormat.OpenXml.Wordprocessing;
 using AccountingProject.Helpers;
-using ICSharpCode;
 using Microsoft.Win32.TaskScheduler;
-using AccountingProject.Classes.CommonFunctions;
 
 namespace AccountingProject
 {

@@ -2,7 +2,6 @@ using System;
 using AccountingProject;
 using System.Web;
 using System.Security.Cryptography.X509Certificates;
-using ICSharpCode.SharpZipLib.Zip;
 namespace AccountingProject
 {
     /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Microsoft.Win32;
 using System.Windows.Threading;
-using Firebird.Net;
 using FirebirdSql.Data.FirebirdClient;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps;

@@ -22,7 +22,6 @@ using ValvoVel.Dradatix.Xbrl.Session;
 using ValvoVel.Dradatix.Xbrl.Error;
 using System.Web;
 using System.Xml.Linq;
-using modUtilities;
 using System.Windows.Media.Animation;
 using System.Windows.Interop;
 

@@ -19,7 +19,6 @@ using Microsoft.Win32;
 using System.Windows.Controls.Primitives;
 using System.Collections.ObjectModel;
 using Xceed.Wpf.DataGrid.FilterCriteria;
-using FinancerData;
 
 namespace AccountingProject
 {

@@ -7,8 +7,6 @@ using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using System.ServiceModel;
 using Xceed.Wpf.DataGrid;
-using Xceed.Wpf.DataGrid.Converters;
-using AccountingProject.chipsoft;
 using System.Data;
 using System.Reflection;
     

@@ -17,7 +17,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.Xml.Linq;
 
-using DocumentFormat.OpenXml.Packaging;
 using ValvoVel.Dradatix.Xbrl.Document;
 using ValvoVel.Dradatix.Xbrl.Metadata;
 using ValvoVel.Dradatix.Xbrl.Error;
@@ -36,7 +35,6 @@ using System.Web;
 using System.Web.Services.Protocols;
 using System.Collections;
 using System.Security.Cryptography.X509Certificates;
-using DocumentFormat.OpenXml.Packaging;
 
 
 

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Data.SqlClient;
 using System.Windows.Media.Effects;
 using System.Media;
-using Nominal;
 
 namespace AccountingProject
 {

@@ -1,4 +1,3 @@
-using Nominal;
 using System;
 using System.ComponentModel;
 using System.Windows;

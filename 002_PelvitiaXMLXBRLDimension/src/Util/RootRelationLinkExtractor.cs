@@ -147,15 +147,15 @@ namespace Pelvitia.XML.XBRL.Dimension.Util
 		{
 			switch (linkType)
 			{
-				case LinkType.PRESENTATION:
+				case LinkType.LINK_TYPE_PRESENTATION:
 				{
 					return taxSet.RootPresentationLinks;
 				}
-				case LinkType.DEFINITION:
+				case LinkType.LINK_TYPE_DEFINITION:
 				{
 					return taxSet.RootDefinitionLinks;
 				}
-				case LinkType.CALCULATION:
+				case LinkType.LINK_TYPE_CALCULATION:
 				{
 					return taxSet.RootCalculationLinks;
 				}

@@ -5,7 +5,6 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using System.Xml.Xsl;
-using Pelvitia.XML.XBRL.Util.File.URI;
 using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.XPath2.Sax;
 using Pelvitia.XML.XBRL.Sax;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Common = Pelvitia.XML.XBRL.XWand.Common;
 using Instance = Pelvitia.XML.XBRL.XWand.Instance;
 using Role = Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
 using Taxonomy = Pelvitia.XML.XBRL.XWand.Taxonomy;
@@ -11,6 +10,7 @@ using Content = Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
 using Pelvitia.XML.XBRL.Support;
 
 namespace Pelvitia.XML.XBRL.Util.XWand {
+	using Common = Pelvitia.XML.XBRL.XWand.Common;
 
 	/// <summary>
 	/// Provides utility for XWand.
@@ -295,13 +295,13 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 			// Document types other than linkbase, schema and instance leave this null, so the
 			// method returns null.
 			Taxonomy.TaxonomySet taxSet = null;
-			if(xbrlDoc.DocumentType == Common.XBRLDocumentType.LINKBASE) {
+			if(xbrlDoc.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_LINKBASE) {
 				Taxonomy.Linkbase lb = (Taxonomy.Linkbase)xbrlDoc;
 				taxSet = lb.OwnerTaxonomySet;
-			} else if(xbrlDoc.DocumentType == Common.XBRLDocumentType.XMLSCHEMA) {
+			} else if(xbrlDoc.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_XML_SCHEMA) {
 				Taxonomy.XMLSchema schema = (Taxonomy.XMLSchema)xbrlDoc;
 				taxSet = schema.OwnerTaxonomySet;
-			} else if(xbrlDoc.DocumentType == Common.XBRLDocumentType.INSTANCE) {
+			} else if(xbrlDoc.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_INSTANCE) {
 				Instance.Instance inst = (Instance.Instance)xbrlDoc;
 				taxSet = inst.TaxonomySet;
 			}
@@ -318,22 +318,22 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 		public static Taxonomy.Impl.TaxonomySetImpl getRelatedTaxonomySet(Common.Link link) {
 			// Link types not listed below give null.
 			Taxonomy.TaxonomySet taxSet = null;
-			if(link.LinkType == Common.LinkType.PRESENTATION) {
+			if(link.LinkType == Common.LinkType.LINK_TYPE_PRESENTATION) {
 				Taxonomy.PresentationLink pLink = (Taxonomy.PresentationLink)link;
 				taxSet = pLink.OwnerTaxonomySet;
-			} else if(link.LinkType == Common.LinkType.CALCULATION) {
+			} else if(link.LinkType == Common.LinkType.LINK_TYPE_CALCULATION) {
 				Taxonomy.CalculationLink cLink = (Taxonomy.CalculationLink)link;
 				taxSet = cLink.OwnerTaxonomySet;
-			} else if(link.LinkType == Common.LinkType.DEFINITION) {
+			} else if(link.LinkType == Common.LinkType.LINK_TYPE_DEFINITION) {
 				Taxonomy.DefinitionLink dLink = (Taxonomy.DefinitionLink)link;
 				taxSet = dLink.OwnerTaxonomySet;
-			} else if(link.LinkType == Common.LinkType.LABEL) {
+			} else if(link.LinkType == Common.LinkType.LINK_TYPE_LABEL) {
 				Taxonomy.LabelLink dLink = (Taxonomy.LabelLink)link;
 				taxSet = dLink.OwnerTaxonomySet;
-			} else if(link.LinkType == Common.LinkType.REFERENCE) {
+			} else if(link.LinkType == Common.LinkType.LINK_TYPE_REFERENCE) {
 				Taxonomy.ReferenceLink dLink = (Taxonomy.ReferenceLink)link;
 				taxSet = dLink.OwnerTaxonomySet;
-			} else if(link.LinkType == Common.LinkType.FOOTNOTE) {
+			} else if(link.LinkType == Common.LinkType.LINK_TYPE_FOOTNOTE) {
 				// Footnote links belong to an instance, not to a taxonomy. Their set is reached
 				// through the owning instance.
 				Instance.FootnoteLink fLink = (Instance.FootnoteLink)link;
@@ -405,7 +405,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 		
 		private static bool isChild(Taxonomy.XMLSchema schema, Common.XBRLDocument child) {
 			// A schema is a child of this one when it is included or is a base schema.
-			if (child.DocumentType == Common.XBRLDocumentType.XMLSCHEMA) {
+			if (child.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_XML_SCHEMA) {
 				Common.XBRLDocumentList schemas;
 
 				//is it included in the schema?
@@ -416,14 +416,14 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 				schemas = schema.BaseSchemas;
 				if (schemas.contains(child)) return true;
 
-			} else if(child.DocumentType == Common.XBRLDocumentType.LINKBASE) {
-				// This walks every link type from EXTENDED through REFERENCE, which relies on
+			} else if(child.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_LINKBASE) {
+				// This walks every link type from UNSPECIFIED through REFERENCE, which relies on
 				// those enum values being contiguous and ordered.
-				for(Common.LinkType type = Common.LinkType.EXTENDED; type <= Common.LinkType.REFERENCE; type ++) {
+				for(Common.LinkType type = Common.LinkType.LINK_TYPE_UNSPECIFIED; type <= Common.LinkType.LINK_TYPE_REFERENCE; type ++) {
 					Common.XBRLDocumentList links = schema.getLinkbases(type);
 					if (links.contains(child)) return true;
 				}
-			} else if(child.DocumentType == Common.XBRLDocumentType.INSTANCE) {
+			} else if(child.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_INSTANCE) {
 				// An instance counts as a child of each primary schema of its taxonomy set.
 				Instance.Instance inst = (Instance.Instance)child;
 				Taxonomy.TaxonomySet taxSet = inst.TaxonomySet;
@@ -496,7 +496,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 				// Generic linkbases are searched as well, because they can hold extended links of
 				// any type.
 				Common.XBRLDocumentList basicLinkbases = 
-					schema.getLinkbases(Common.LinkType.EXTENDED);
+					schema.getLinkbases(Common.LinkType.LINK_TYPE_UNSPECIFIED);
 				for(int k = 0, kmax = basicLinkbases.size(); k < kmax; k ++) {
 					roles = getXLinkRoles(basicLinkbases.get(k), linkType);
 					for(int j = 0; j < roles.Length; j ++) {
@@ -667,15 +667,15 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 			// Only presentation, calculation and definition links form relationship networks.
 			// Every other type falls through to the exception below.
 			switch(linkType) {
-			case Common.LinkType.PRESENTATION:
+			case Common.LinkType.LINK_TYPE_PRESENTATION:
 				
 				return taxonomySet.getRootPresentationLinks(filter, role, arcrole);
 
-			case Common.LinkType.CALCULATION:
+			case Common.LinkType.LINK_TYPE_CALCULATION:
 
 				return taxonomySet.getRootCalculationLinks(filter, role, arcrole);
 
-			case Common.LinkType.DEFINITION:
+			case Common.LinkType.LINK_TYPE_DEFINITION:
 
 				return taxonomySet.getRootDefinitionLinks(filter, role, arcrole);
 
@@ -944,7 +944,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 			}
 			path.Push(xbrlDoc);
 			try {
-				if(xbrlDoc.DocumentType == Common.XBRLDocumentType.XMLSCHEMA) {
+				if(xbrlDoc.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_XML_SCHEMA) {
 					Taxonomy.XMLSchema schema = (Taxonomy.XMLSchema)xbrlDoc;
 
 					//for schema's extended link elements
@@ -965,7 +965,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 						Common.XBRLDocument baseDoc = baseSchemas.get(j);
 						if (hasPreferredLabel(baseDoc, prefLabel, path)) return true;
 					}
-				} else if(xbrlDoc.DocumentType == Common.XBRLDocumentType.LINKBASE) {
+				} else if(xbrlDoc.DocumentType == Common.XBRLDocumentType.DOCUMENT_TYPE_LINKBASE) {
 					Taxonomy.Linkbase link = (Taxonomy.Linkbase)xbrlDoc;
 
 					//for linkbase's extended link elements
@@ -980,7 +980,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 				// document are searched after its own declarations and its included and base
 				// schemas.
 				Common.XBRLDocumentList basicLinkbases = xbrlDoc.
-					getLinkbases(Common.LinkType.PRESENTATION);
+					getLinkbases(Common.LinkType.LINK_TYPE_PRESENTATION);
 				for(int j=0, jmax=basicLinkbases.size(); j<jmax; j++) {
 					
 					Common.XBRLDocument baseLink = basicLinkbases.get(j);
@@ -1013,7 +1013,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 
 				// Only presentation arcs carry a preferred label, so arcs of any other type are
 				// skipped.
-				if(arc.ArcType == Common.LinkType.PRESENTATION) {
+				if(arc.ArcType == Common.LinkType.LINK_TYPE_PRESENTATION) {
 					
 					string myPrefLabel = ((Taxonomy.PresentationArc)arc).PreferredLabel;
 					

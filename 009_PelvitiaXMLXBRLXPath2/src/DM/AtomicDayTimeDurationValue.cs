@@ -14,7 +14,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 	    // Fields.
 		
 	    // This field holds the type of the conventional xdt:dayTimeDuration value.
-		private static readonly int m_vanillaDayTimeDuration = AtomicValue.m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, X3PType.Id.DAY_TIME_DURATION);
+		private static readonly int m_vanillaDayTimeDuration = AtomicValue.m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, XPathPrimitiveType.DAY_TIME_DURATION);
 		
 		// Factor and Divider.
 	    private static readonly decimal SECONDS_A_DAY = new decimal(60 * 60 * 24);
@@ -117,7 +117,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
 		    // Each constructor checks that the given type has xdt:dayTimeDuration as its primitive
 		    // type; any other type is rejected with a runtime exception.
-		    if(m_xpathPrimTypeId != X3PType.Id.DAY_TIME_DURATION)
+		    if(m_xpathPrimTypeId != XPathPrimitiveType.DAY_TIME_DURATION)
 		        throw new XPathRuntimeException("The primitive type of id " + m_xpathPrimTypeId + " is not a xdt:dayTimeDuration type.");
 		}
 
@@ -129,7 +129,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
         /// <param name="type">         schema type ID of this atomic value. </param>
         internal AtomicDayTimeDurationValue(XSDayTimeDuration val, SchemaCorpus corpus, int type) : base(val, corpus, type, XSDuration.DAY_TIME)
 		{
-		    if(m_xpathPrimTypeId != X3PType.Id.DAY_TIME_DURATION)
+		    if(m_xpathPrimTypeId != XPathPrimitiveType.DAY_TIME_DURATION)
 				throw new XPathRuntimeException("The primitive type of id " + m_xpathPrimTypeId + " is not a xdt:dayTimeDuration type.");
  		}
 
@@ -268,7 +268,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			// general duration class, and any other ancestor keeps the day-time class.
 			int toEngulf = corpus.getXPath2PrimitiveTypeOfAtomicSimpleType(ancestorType);
 			int toEngulfId = corpus.getSerialOfType(toEngulf);
-			if(toEngulfId == X3PType.Id.DURATION)
+			if(toEngulfId == XPathPrimitiveType.DURATION)
 				return new AtomicDurationValue(m_duration, corpus, ancestorType);
 			else
 				return new AtomicDayTimeDurationValue((XSDayTimeDuration) m_duration, corpus, ancestorType);
@@ -442,7 +442,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		public override AtomicYearMonthDurationValue toYearMonthDuration()
 		{
 			// The year-month result is always zero, with no years and no months.
-			int duration = m_corpus.getTypeOfSchema(m_schema, X3PType.Id.YEARMONTH_DURATION);
+			int duration = m_corpus.getTypeOfSchema(m_schema, XPathPrimitiveType.YEAR_MONTH_DURATION);
 			return new AtomicYearMonthDurationValue(new XSYearMonthDuration(false, 0, 0), m_corpus, duration);
 		}
 		

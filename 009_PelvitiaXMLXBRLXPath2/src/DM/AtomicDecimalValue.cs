@@ -71,7 +71,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
             // Only types whose XPath primitive type is xs:decimal are accepted; integer subtypes
             // are rejected here.
-            if(m_xpathPrimTypeId != X3PType.Id.DECIMAL)
+            if(m_xpathPrimTypeId != XPathPrimitiveType.DECIMAL)
 				throw new XPathRuntimeException("The primitive type of id " + m_xpathPrimTypeId + " is not a decimal type.");
 			m_value = val;
 		}
@@ -122,7 +122,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <since>1.5</since>
         internal AtomicDecimalValue(decimal val, SchemaCorpus corpus, int type) : base(corpus, type, NUMERIC_DECIMAL)
 		{
-            if(m_xpathPrimTypeId != X3PType.Id.DECIMAL)
+            if(m_xpathPrimTypeId != XPathPrimitiveType.DECIMAL)
                 throw new XPathRuntimeException("The primitive type of id " + m_xpathPrimTypeId + " is not a decimal type.");
 			m_value = val;
 		}

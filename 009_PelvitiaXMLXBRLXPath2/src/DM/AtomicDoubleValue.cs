@@ -68,7 +68,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <since>1.10</since>
 		public AtomicDoubleValue(SchemaCorpus corpus, int type, double val) : base(corpus, type, NUMERIC_DOUBLE, val)
 		{
-            if(m_xpathPrimTypeId != X3PType.Id.DOUBLE)
+            if(m_xpathPrimTypeId != XPathPrimitiveType.DOUBLE)
 				throw new XPathRuntimeException("The primitive type of id " + m_xpathPrimTypeId + " is not a double type.");
 			m_value = val;
 		}
@@ -126,7 +126,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <since>1.5</since>
         internal AtomicDoubleValue(double val, SchemaCorpus corpus, int type) : base(corpus, type, NUMERIC_DOUBLE)
 		{
-            if(m_xpathPrimTypeId != X3PType.Id.DOUBLE)
+            if(m_xpathPrimTypeId != XPathPrimitiveType.DOUBLE)
 				throw new XPathRuntimeException("The primitive type of id " + m_xpathPrimTypeId + " is not a double type.");
 		    m_value = val;
 		}
@@ -145,7 +145,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <param name="val">          reference to the double value
 		/// </param>
 		/// <since>1.5</since>
-        private AtomicDoubleValue(ref double val) : this(val, m_vanillaCorpus, m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, X3PType.Id.DOUBLE)) {}
+        private AtomicDoubleValue(ref double val) : this(val, m_vanillaCorpus, m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, XPathPrimitiveType.DOUBLE)) {}
 	
 
         /// <summary>   

@@ -183,7 +183,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                 return (AtomicNumericValue) atomicValue;
             
             // boolean
-            if(atomicValue.XPathPrimTypeId == X3PType.Id.BOOLEAN)
+            if(atomicValue.XPathPrimTypeId == XPathPrimitiveType.BOOLEAN)
             {
                 bool val = ((AtomicBooleanValue) atomicValue).BooleanValue;
                 return AtomicIntegerValue.valueOf(val);
@@ -332,17 +332,17 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			int typeOfVal2 = val2.m_xpathPrimTypeId;
 
 			// Regard the xs:integer as the xs:decimal.
-			if(typeOfVal1 == X3PType.Id.INTEGER)
+			if(typeOfVal1 == XPathPrimitiveType.INTEGER)
 			{
 				// Integers are widened to decimal first, so the same-type branch below can use the
 				// decimal comparison.
 				val1 = AtomicDecimalValue.valueOf(((AtomicIntegerValue) val1).toDecimal());
-				typeOfVal1 = X3PType.Id.DECIMAL;
+				typeOfVal1 = XPathPrimitiveType.DECIMAL;
 			}
-			if(typeOfVal2 == X3PType.Id.INTEGER)
+			if(typeOfVal2 == XPathPrimitiveType.INTEGER)
 			{
 				val2 = AtomicDecimalValue.valueOf(((AtomicIntegerValue) val2).toDecimal());
-				typeOfVal2 = X3PType.Id.DECIMAL;
+				typeOfVal2 = XPathPrimitiveType.DECIMAL;
 			}
 
 			if(typeOfVal1 == typeOfVal2)
@@ -364,21 +364,21 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 
 			// Promote xs:float to xs:double.
-			if(typeOfVal1 == X3PType.Id.FLOAT && typeOfVal2 == X3PType.Id.DOUBLE)
+			if(typeOfVal1 == XPathPrimitiveType.FLOAT && typeOfVal2 == XPathPrimitiveType.DOUBLE)
 				return numericCompare(comparisonType, (AtomicNumericValue) AtomicDoubleValue.valueOf(val1.toDouble()), val2);
-			if(typeOfVal1 == X3PType.Id.DOUBLE && typeOfVal2 == X3PType.Id.FLOAT)
+			if(typeOfVal1 == XPathPrimitiveType.DOUBLE && typeOfVal2 == XPathPrimitiveType.FLOAT)
 				return numericCompare(comparisonType, val1, (AtomicNumericValue) AtomicDoubleValue.valueOf(val2.toDouble()));
 
 			// Promote xs:decimal to xs:float.
-			if(typeOfVal1 == X3PType.Id.DECIMAL && typeOfVal2 == X3PType.Id.FLOAT)
+			if(typeOfVal1 == XPathPrimitiveType.DECIMAL && typeOfVal2 == XPathPrimitiveType.FLOAT)
 				return numericCompare(comparisonType, (AtomicNumericValue) AtomicFloatValue.valueOf(val1.toFloat()), val2);
-			if(typeOfVal1 == X3PType.Id.FLOAT && typeOfVal2 == X3PType.Id.DECIMAL)
+			if(typeOfVal1 == XPathPrimitiveType.FLOAT && typeOfVal2 == XPathPrimitiveType.DECIMAL)
 				return numericCompare(comparisonType, val1, (AtomicNumericValue) AtomicFloatValue.valueOf(val2.toFloat()));
 
 			// Promote xs:decimal to xs:double.
-			if(typeOfVal1 == X3PType.Id.DECIMAL && typeOfVal2 == X3PType.Id.DOUBLE)
+			if(typeOfVal1 == XPathPrimitiveType.DECIMAL && typeOfVal2 == XPathPrimitiveType.DOUBLE)
 				return numericCompare(comparisonType, (AtomicNumericValue) AtomicDoubleValue.valueOf(val1.toDouble()), val2);
-			if(typeOfVal1 == X3PType.Id.DOUBLE && typeOfVal2 == X3PType.Id.DECIMAL)
+			if(typeOfVal1 == XPathPrimitiveType.DOUBLE && typeOfVal2 == XPathPrimitiveType.DECIMAL)
 				return numericCompare(comparisonType, val1, (AtomicNumericValue) AtomicDoubleValue.valueOf(val2.toDouble()));
 			
 			// Any type pair not listed here, for example one that is not numeric, compares false.

@@ -23,6 +23,11 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
         /// </summary>
         public const int N_TYPES = 6;
         public const byte ALLTYPES = 6;
+        /// <summary>
+        /// This data model builds no namespace nodes; the kind is declared for the callers that
+        /// test for one.
+        /// </summary>
+        public const byte NAMESPACE = 7;
     }
 
     /// <summary>

@@ -31,6 +31,14 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
         public const int DIVISION_BY_ZERO = 18;
         public const int OVERFLOW_UNDERFLOW_IN_NUMERIC_OPERATION = 19;
         private const int N_ERROR_CODES = 20;
+        /// <summary>
+        /// The same codes under the names of their error QNames.
+        /// </summary>
+        public const int FORG0001 = CAST_VALIDATION_ERROR;
+        public const int FOAR0001 = DIVISION_BY_ZERO;
+        public const int FOAR0002 = OVERFLOW_UNDERFLOW_IN_NUMERIC_OPERATION;
+        public const int FODC0002 = INSTANTIATING_DECIMAL_WITH_NaN_OR_INF;
+        public const int FODC0003 = INSTANTIATING_INTEGER_WITH_NaN_OR_INF;
 
         private static readonly MessageResolver m_msgs = new XPathDataModelMessages();
         /// <summary>
@@ -43,6 +51,14 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
         /// The message is resolved from the code and texts before the base constructor runs. A code
         /// outside the range makes the m_qnames lookup throw IndexOutOfRangeException.
         /// </summary>
+        public XPathDataModelException(int code, string[] texts) : this(code, texts, null, null)
+        {
+        }
+
+        public XPathDataModelException(int code, string[] texts, ItemIterator itemIter) : this(code, texts, itemIter, null)
+        {
+        }
+
         public XPathDataModelException(int code, string[] texts, ItemIterator itemIter, Exception exc):
             base(code, m_msgs.getMessage(code, texts), m_qnames[code], itemIter, exc)
         {

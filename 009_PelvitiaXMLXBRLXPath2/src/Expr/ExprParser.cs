@@ -189,7 +189,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 
 			Name varName = expandVariableQName();
 			if (qnameSink != null)
-				qnameSink.qname(ExprQNameContext.VARIABLE_BINDING, varName, currentTokenStartIndex);
+				qnameSink.qname(ExprQNameSink_Fields.ROLE_LOCAL_VARIABLE_DECL, varName, currentTokenStartIndex);
 			try
 			{
 				variables.Push(varName);
@@ -235,7 +235,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 
 			Name varName = expandVariableQName();
 			if (qnameSink != null)
-				qnameSink.qname(ExprQNameContext.VARIABLE_BINDING, varName, currentTokenStartIndex);
+				qnameSink.qname(ExprQNameSink_Fields.ROLE_LOCAL_VARIABLE_DECL, varName, currentTokenStartIndex);
 			try
 			{
 				variables.Push(varName);
@@ -657,7 +657,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				case T_ITEM:
 					next();
 					expectRpar(false);
-					sequenceType = new ItemSequenceType(ItemSequenceType.ITEM_TEST);
+					sequenceType = new ItemSequenceType(SequenceType.CARDINALITY_ONE);
 					break;
 				case T_NODE:
 					next();
@@ -819,7 +819,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 							typeIdx = corpus.getTypeOfNamespace(nsIdx, type.LocalPart);
 						if (typeIdx == -1)
 							throw new XPathParseException(XPathException.TYPE_NAME_NOT_FOUND, new string[] { currentTokenValue }, currentTokenStartIndex);
-						if (corpus.getNodeType(typeIdx) != SchemaCorpus.SIMPLE_TYPE || corpus.getVarietyOfSimpleType(typeIdx) != SchemaCorpus.ATOMIC)
+						if (corpus.getNodeType(typeIdx) != SchemaCorpus.SIMPLE_TYPE_NODE || corpus.getVarietyOfSimpleType(typeIdx) != SchemaCorpus.ATOMIC_SIMPLE_TYPE)
 							throw new XPathParseException(XPathException.NOT_ATOMICTYPE, new string[] { currentTokenValue }, currentTokenStartIndex);
 						sequenceType = new AtomicTypeSequenceType(corpus, typeIdx, isCallSpec);
 					}
@@ -834,18 +834,18 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			{
 				case T_MULT:
 					next();
-					sequenceType.Cardinality = SequenceType.ZERO_OR_MORE;
+					sequenceType.Cardinality = SequenceType.CARDINALITY_ZERO_OR_MORE;
 					break;
 				case T_PLUS:
 					next();
-					sequenceType.Cardinality = SequenceType.ONE_OR_MORE;
+					sequenceType.Cardinality = SequenceType.CARDINALITY_ONE_OR_MORE;
 					break;
 				case T_QUEST:
 					next();
-					sequenceType.Cardinality = SequenceType.ZERO_OR_ONE;
+					sequenceType.Cardinality = SequenceType.CARDINALITY_ZERO_OR_ONE;
 					break;
 				default:
-					sequenceType.Cardinality = SequenceType.EXACTLY_ONE;
+					sequenceType.Cardinality = SequenceType.CARDINALITY_ONE;
 					break;
 			}
 			
@@ -926,8 +926,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					if (nsIdx != -1)
 					{
 						int typeIdx = corpus.getTypeOfNamespace(nsIdx, type.LocalPart);
-						if (typeIdx != -1 && corpus.getNodeType(typeIdx) == SchemaCorpus.SIMPLE_TYPE
-							&& corpus.getVarietyOfSimpleType(typeIdx) == SchemaCorpus.ATOMIC)
+						if (typeIdx != -1 && corpus.getNodeType(typeIdx) == SchemaCorpus.SIMPLE_TYPE_NODE
+							&& corpus.getVarietyOfSimpleType(typeIdx) == SchemaCorpus.ATOMIC_SIMPLE_TYPE)
 						{
 							next();
 							bool nillable = false;
@@ -940,7 +940,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 							// A literal cast to a QName-derived type is resolved into a constant
 							// here, since the prefix map exists only while parsing. Casts of any
 							// other operand or type build a CastExpr that is evaluated later.
-							if (primTypeIdx != -1 && corpus.getSerialOfType(primTypeIdx) == SchemaCorpus.QNAME && expr is LiteralExpr)
+							if (primTypeIdx != -1 && corpus.getSerialOfType(primTypeIdx) == XPathPrimitiveType.QNAME && expr is LiteralExpr)
 							{
 								LiteralExpr lexpr = (LiteralExpr)expr;
 								Name name = expandLiteralQName(lexpr.constantValue().StringValue, tokenStartIndex);
@@ -1310,9 +1310,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 						// Anything else, such as a variable supplied from outside the expression,
 						// is reported as unbound.
 						if (variables.Contains(varName))
-							qnameSink.qname(ExprQNameContext.VARIABLE_REFERENCE_BOUND, varName, currentTokenStartIndex);
+							qnameSink.qname(ExprQNameSink_Fields.ROLE_LOCAL_VARIABLE_REF, varName, currentTokenStartIndex);
 						else
-							qnameSink.qname(ExprQNameContext.VARIABLE_REFERENCE_UNBOUND, varName, currentTokenStartIndex);
+							qnameSink.qname(ExprQNameSink_Fields.ROLE_GLOBAL_VARIABLE_REF, varName, currentTokenStartIndex);
 					}
 					break;
 				// "()" is the empty sequence. Otherwise the parenthesised expression may contain
@@ -1377,7 +1377,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					// of the function name.
 					Name fname = expandFunctionName();
 					if (qnameSink != null)
-						qnameSink.qname(ExprQNameContext.FUNCTION, fname, currentTokenStartIndex);
+						qnameSink.qname(ExprQNameSink_Fields.ROLE_FUNCTION, fname, currentTokenStartIndex);
 					next();
 					// If the function name also names a type in the first schema whose primitive
 					// type is QName, the call is treated as a constructor. A string-literal
@@ -1391,7 +1391,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 						if (typeIdx != -1)
 						{
 							int primTypeIdx = corpus.getPrimitiveTypeOfAtomicSimpleType(typeIdx);
-							if (primTypeIdx != -1 && corpus.getSerialOfType(primTypeIdx) == SchemaCorpus.QNAME)
+							if (primTypeIdx != -1 && corpus.getSerialOfType(primTypeIdx) == XPathPrimitiveType.QNAME)
 							{
 								if (currentToken == T_LITERAL)
 								{
@@ -1425,7 +1425,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 										if (typeIdx != -1)
 										{
 											primTypeIdx = corpus.getPrimitiveTypeOfAtomicSimpleType(typeIdx);
-											if (primTypeIdx != -1 && corpus.getSerialOfType(primTypeIdx) == SchemaCorpus.QNAME)
+											if (primTypeIdx != -1 && corpus.getSerialOfType(primTypeIdx) == XPathPrimitiveType.QNAME)
 												return new ExtensionFunctionCallExpr(fname, parseArgs());
 										}
 									}

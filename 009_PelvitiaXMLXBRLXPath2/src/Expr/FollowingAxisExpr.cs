@@ -27,7 +27,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
         public FollowingNodeIterator(Node node)
         {
             // An attribute has no siblings, so the walk starts from its owner element.
-            if (node.Type == NodeType.ATTRIBUTE)
+            if (node.Type == Node_Fields.ATTRIBUTE)
             {
                 node = node.Parent;
             }

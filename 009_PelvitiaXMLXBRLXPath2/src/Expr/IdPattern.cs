@@ -12,7 +12,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
         {
             get
             {
-                return (byte) NodeType.ALL;
+                return Node_Fields.ALLTYPES;
             }
             
         }

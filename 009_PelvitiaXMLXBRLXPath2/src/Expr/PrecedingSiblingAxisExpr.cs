@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 
 namespace Pelvitia.XML.XBRL.XPath2.Expr
@@ -36,7 +35,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		internal static Pelvitia.XML.XBRL.XPath2.DM.ItemIterator precedingSiblings(Node node)
 		{
 			// Attributes have no siblings on this axis.
-			if (node.Type == Node.ATTRIBUTE)
+			if (node.Type == Node_Fields.ATTRIBUTE)
 			{
 				return NullItemIterator.Instance;
 			}

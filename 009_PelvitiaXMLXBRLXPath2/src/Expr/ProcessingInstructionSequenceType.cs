@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 
 namespace Pelvitia.XML.XBRL.XPath2.Expr
@@ -25,7 +24,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			if (item.IsNode())
 			{
 				Node n = (Node)item;
-				if (n.Type == Node.PROCESSING_INSTRUCTION)
+				if (n.Type == Node_Fields.PROCESSING_INSTRUCTION)
 				{
 					if (m_piTarget == null || m_piTarget.Equals(n.Name.LocalPart))
 					{

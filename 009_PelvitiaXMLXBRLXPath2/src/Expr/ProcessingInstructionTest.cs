@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 
 namespace Pelvitia.XML.XBRL.XPath2.Expr
@@ -25,7 +24,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		{
 			get
 			{
-				return Node.PROCESSING_INSTRUCTION;
+				return Node_Fields.PROCESSING_INSTRUCTION;
 			}
 			
 		}
@@ -39,7 +38,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		public override AtomicBooleanValue matches(Item item, ExprContext context)
 		{
 			// Name and node type must both match; a non-node item never matches.
-			return AtomicBooleanValue.valueOf((item.IsNode() && (name.Equals(((Node)item).Name)) && (((Node)item).Type == Node.PROCESSING_INSTRUCTION)));
+			return AtomicBooleanValue.valueOf((item.IsNode() && (name.Equals(((Node)item).Name)) && (((Node)item).Type == Node_Fields.PROCESSING_INSTRUCTION)));
 		}
 	}
 }

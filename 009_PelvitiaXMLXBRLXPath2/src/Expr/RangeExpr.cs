@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.Xsc;
 
@@ -85,12 +84,12 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			int vanillaSchema = vc.getSchema(0);
 			int tp =
 				vc.getTypeOfSchema(vanillaSchema,
-						   (int)Constants.E_INTEGER);
+						   XPathPrimitiveType.INTEGER);
 			sequenceType =
 				new AtomicTypeSequenceType(vc, tp, true);
 			// Cardinality is any, so the operand count is checked by reading the iterator rather
 			// than rejected by the type.
-			sequenceType.Cardinality = SequenceType.C_ANY;
+			sequenceType.Cardinality = SequenceType.CARDINALITY_ZERO_OR_MORE;
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.Xsc;
 
@@ -35,7 +34,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			if (item.IsNode())
 			{
 				Node n = (Node) item;
-				if (n.Type == Node.ATTRIBUTE 
+				if (n.Type == Node_Fields.ATTRIBUTE 
 					&& m_corpus == n.SchemaCorpus)
 				{
 					int at;

@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.Xsc;
 
@@ -22,7 +21,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			{
 				// The node type reported here is ELEMENT, while matches accepts only attribute
 				// nodes.
-				return Node.ELEMENT;
+				return Node_Fields.ELEMENT;
 			}
 			
 		}
@@ -40,7 +39,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 
 		public override AtomicBooleanValue matches(Item item, ExprContext context)
 		{
-			if (item.IsNode() && ((Node) item).Type == Node.ATTRIBUTE)
+			if (item.IsNode() && ((Node) item).Type == Node_Fields.ATTRIBUTE)
 			{
 				Name name = ((Node) item).Name;
 				System.String ns = m_corpus.getNameOfNamespace(m_namespace);

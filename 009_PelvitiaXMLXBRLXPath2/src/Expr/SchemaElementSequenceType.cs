@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.Xsc;
 
@@ -35,7 +34,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			if (item.IsNode())
 			{
 				Node n = (Node) item;
-				if (n.Type == Node.ELEMENT && m_corpus == n.SchemaCorpus)
+				if (n.Type == Node_Fields.ELEMENT && m_corpus == n.SchemaCorpus)
 				{
 					int el;
 					// Substitution-group members match directly, without a name or type

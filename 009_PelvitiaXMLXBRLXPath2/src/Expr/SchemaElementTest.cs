@@ -1,6 +1,5 @@
 using System;
 
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.Xsc;
 
@@ -21,7 +20,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		{
 			get
 			{
-				return Node.ELEMENT;
+				return Node_Fields.ELEMENT;
 			}
 			
 		}
@@ -39,7 +38,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 
 		public override AtomicBooleanValue matches(Item item, ExprContext context)
 		{
-			if (item.IsNode() && ((Node) item).Type == Node.ELEMENT)
+			if (item.IsNode() && ((Node) item).Type == Node_Fields.ELEMENT)
 			{
 				Name name = ((Node) item).Name;
 				System.String ns = m_corpus.getNameOfNamespace(m_namespace);

@@ -1,4 +1,3 @@
-using Pelvitia.XML.XBRL.XPath2.Impl;
 using Pelvitia.XML.XBRL.XPath2.DM;
 
 namespace Pelvitia.XML.XBRL.XPath2.Expr

@@ -7,12 +7,7 @@ using Item = Pelvitia.XML.XBRL.XPath2.DM.Item;
 using ItemIterator = Pelvitia.XML.XBRL.XPath2.DM.ItemIterator;
 using ArrayList = System.Collections.ArrayList;
 using Node = Pelvitia.XML.XBRL.XPath2.DM.Node;
-using Comment = Pelvitia.XML.XBRL.XPath2.DM.Comment;
-using Element = Pelvitia.XML.XBRL.XPath2.DM.Element;
-using Namespace = Pelvitia.XML.XBRL.XPath2.DM.Namespace;
-using ProcessingInstruction = Pelvitia.XML.XBRL.XPath2.DM.ProcessingInstruction;
 using QName = Pelvitia.XML.XBRL.Xsc.QName;
-using TextNode = Pelvitia.XML.XBRL.XPath2.DM.TextNode;
 namespace Pelvitia.XML.XBRL.XPath2.Expr{
 /// <summary>
 /// テキスト ノードを表すアイテム タイプ。

@@ -1,4 +1,3 @@
-using DataItem = Pelvitia.XML.XBRL.Xsc.DataItem;
 namespace Pelvitia.XML.XBRL.XPath2.Expr{
 internal class WithCurrentExpr
 {

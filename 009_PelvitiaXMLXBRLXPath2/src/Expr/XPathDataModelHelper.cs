@@ -97,9 +97,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
             // Looks up the built-in XML schema within the vanilla corpus, then finds its string
             // type.
             int vanillaSchema = m_vanillaCorpus.getSchema(
-                Pelvitia.XML.XBRL.Xsc.VanillaSchema.SCHEMA_XML);
+                0);
             VANILLA_STRING_TYPE = m_vanillaCorpus.getTypeOfSchema(
-                vanillaSchema, Pelvitia.XML.XBRL.Xsc.BuiltinTypeIndex.XD_STRING);
+                vanillaSchema, Pelvitia.XML.XBRL.XPath2.DM.XPathPrimitiveType.STRING);
         }
         /// <summary>
         /// Convenience overload for callers outside an expression context: problems are neither
@@ -237,7 +237,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
         {
             // Non-element nodes, and elements with no schema corpus, always go straight to
             // node.TypedValue.
-            if (node.Type == Pelvitia.XML.XBRL.XPath2.DM.NodeType.ELEMENT)
+            if (node.Type == Pelvitia.XML.XBRL.XPath2.DM.Node_Fields.ELEMENT)
             {
                 Pelvitia.XML.XBRL.Xsc.SchemaCorpus corpus = node.SchemaCorpus;
                 if (corpus != null)
@@ -254,8 +254,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                     // The check applies only to complex types; simple types and mixed or simple
                     // content are left to TypedValue.
                     if (type != -1 &&
-                        corpus.getNodeType(type) == Pelvitia.XML.XBRL.Xsc.NodeType.XSC_COMPLEX_TYPE &&
-                        corpus.getContentClassOfComplexType(type) == Pelvitia.XML.XBRL.Xsc.ComplexTypeContentClass.ELEMENT_ONLY)
+                        corpus.getNodeType(type) == Pelvitia.XML.XBRL.Xsc.SchemaCorpus.COMPLEX_TYPE_NODE &&
+                        corpus.getContentClassOfComplexType(type) == Pelvitia.XML.XBRL.Xsc.SchemaCorpus.CONTENT_ELEMENT_ONLY)
                     {
                         // The texts are the element's local name, then its namespace, for the
                         // message template.

@@ -2,7 +2,6 @@ using System.Xml.Schema;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.XPath2.DM.Impl;
 
 namespace Pelvitia.XML.XBRL.XPath2.Fn
 {

@@ -1,9 +1,7 @@
 using System;
 using Pelvitia.XML.XBRL.XPath2.DM;
-using Pelvitia.XML.XBRL.XPath2.DM.Impl;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.Xsc.Components;
 
 namespace Pelvitia.XML.XBRL.XPath2.Fn
 {
@@ -81,10 +79,10 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
     }
     switch (type1)
     {
-     case Node.DOCUMENT_NODE:
+     case Node_Fields.ROOT:
       return isDeepEqual(new ElementIterator(node1.Children, true), new ElementIterator(node2.Children, true), context);
 
-     case Node.ELEMENT_NODE:
+     case Node_Fields.ELEMENT:
       if (!nameEquals(node1.Name, node2.Name, context))
       {
        return false;
@@ -101,20 +99,20 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
       int type2Node = node2.SchemaTypeNode;
       // An element with a schema type never equals one without, but two untyped elements fall
       // through to the untyped branch below.
-      if (type1Node == SchemaCorpus.UNDEFINED || type2Node == SchemaCorpus.UNDEFINED)
+      if (type1Node == SchemaCorpus.NIL_NODE || type2Node == SchemaCorpus.NIL_NODE)
       {
        if (type1Node != type2Node)
        {
         return false;
        }
       }
-      if (type1Node != SchemaCorpus.UNDEFINED)
+      if (type1Node != SchemaCorpus.NIL_NODE)
       {
        // Simple-typed elements count as SIMPLE content, so a simple-typed element can match a
        // complex type with simple content.
-       int contentClass1 = (((int)corpus1.getNodeType(type1Node)) == SchemaCorpus.COMPLEX_TYPE_COMPONENT_NODE) ? corpus1.getContentClassOfComplexType(type1Node) : ContentTypeComponent.SIMPLE;
+       int contentClass1 = (((int)corpus1.getNodeType(type1Node)) == SchemaCorpus.COMPLEX_TYPE_NODE) ? corpus1.getContentClassOfComplexType(type1Node) : SchemaCorpus.CONTENT_SIMPLE;
 
-       int contentClass2 = (((int)corpus2.getNodeType(type2Node)) == SchemaCorpus.COMPLEX_TYPE_COMPONENT_NODE) ? corpus2.getContentClassOfComplexType(type2Node) : ContentTypeComponent.SIMPLE;
+       int contentClass2 = (((int)corpus2.getNodeType(type2Node)) == SchemaCorpus.COMPLEX_TYPE_NODE) ? corpus2.getContentClassOfComplexType(type2Node) : SchemaCorpus.CONTENT_SIMPLE;
 
        if (contentClass1 != contentClass2)
        {
@@ -122,19 +120,19 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
        }
        switch (contentClass1)
        {
-        case ContentTypeComponent.MIXED:
+        case SchemaCorpus.CONTENT_MIXED:
          // Mixed content compares text as well as child elements, while element-only content skips
          // text, where whitespace between children is insignificant.
          return isDeepEqual(new ElementIterator(node1.Children, true), new ElementIterator(node2.Children, true), context);
 
-        case ContentTypeComponent.SIMPLE:
+        case SchemaCorpus.CONTENT_SIMPLE:
          return isDeepEqual(node1.TypedValue, node2.TypedValue, context);
 
-        case ContentTypeComponent.ELEMENT:
+        case SchemaCorpus.CONTENT_ELEMENT_ONLY:
          // The false flag drops text nodes, so only child elements are compared.
          return isDeepEqual(new ElementIterator(node1.Children, false), new ElementIterator(node2.Children, false), context);
 
-        case ContentTypeComponent.EMPTY:
+        case SchemaCorpus.CONTENT_EMPTY:
          return true;
 
         default:
@@ -146,14 +144,14 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
        // Untyped elements keep text children in the comparison, like mixed content.
        return isDeepEqual(new ElementIterator(node1.Children, true), new ElementIterator(node2.Children, true), context);
       }
-     case Node.ATTRIBUTE_NODE:
+     case Node_Fields.ATTRIBUTE:
       if (!nameEquals(node1.Name, node2.Name, context))
       {
        return false;
       }
       return isDeepEqual(node1.TypedValue, node2.TypedValue, context);
 
-     case Node.NAMESPACE_NODE:
+     case Node_Fields.NAMESPACE:
       if (!nameEquals(node1.Name, node2.Name, context))
       {
        return false;
@@ -161,8 +159,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
       // Namespace nodes compare their URI as a plain ordinal string, not through the collation.
       return node1.StringValue.Equals(node2.StringValue);
 
-     case Node.TEXT_NODE:
-     case Node.COMMENT_NODE:
+     case Node_Fields.TEXT:
+     case Node_Fields.COMMENT:
       // Comments and text compare by exact string; processing instructions and other node kinds
       // fall to false below.
       return node1.StringValue.Equals(node2.StringValue);
@@ -220,7 +218,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
       {
        Node node = (Node)item;
        byte nodeType = node.Type;
-       if (nodeType == Node.ELEMENT_NODE || (m_includeText && nodeType == Node.TEXT_NODE))
+       if (nodeType == Node_Fields.ELEMENT || (m_includeText && nodeType == Node_Fields.TEXT))
        {
         return node;
        }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Pelvitia.XML.XBRL.XPath2.DM;
-using Pelvitia.XML.XBRL.XPath2.DM.Impl;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.Xsc;
 

@@ -1,6 +1,5 @@
 using System;
 using Pelvitia.XML.XBRL.XPath2.DM;
-using Pelvitia.XML.XBRL.XPath2.DM.Impl;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.Xsc;
 
@@ -64,7 +63,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
          }
          catch (System.ArgumentException)
          {
-          XPathFuncException exc = new XPathFuncException(XPathErrorCode.FODC_0002, new string[] { strValue.StringValue }, strValue.toItemIterator(), null);
+          XPathFuncException exc = new XPathFuncException(XPathExprException.COLLECTION_FUNCTION_NO_DEFAULT_COLLECTION, new string[] { strValue.StringValue }, strValue.toItemIterator(), null);
           exc.report(context);
           return NullItemIterator.Instance;
          }
@@ -81,7 +80,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
       }
       catch (UriFormatException)
       {
-       XPathFuncException exc = new XPathFuncException(XPathErrorCode.FODC_0002, new string[] { strValue.StringValue }, strValue.toItemIterator(), null);
+       XPathFuncException exc = new XPathFuncException(XPathExprException.COLLECTION_FUNCTION_NO_DEFAULT_COLLECTION, new string[] { strValue.StringValue }, strValue.toItemIterator(), null);
        exc.report(context);
        return NullItemIterator.Instance;
       }
@@ -97,7 +96,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
       }
      }
      // An unresolvable document is reported as FODC0002 and the call yields the empty sequence.
-     XPathFuncException exc2 = new XPathFuncException(XPathErrorCode.FODC_0002, new string[] { strValue.StringValue }, strValue.toItemIterator(), null);
+     XPathFuncException exc2 = new XPathFuncException(XPathExprException.COLLECTION_FUNCTION_NO_DEFAULT_COLLECTION, new string[] { strValue.StringValue }, strValue.toItemIterator(), null);
      exc2.report(context);
     }
     // An empty argument gives the empty sequence without any error.

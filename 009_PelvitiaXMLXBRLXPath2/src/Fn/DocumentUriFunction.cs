@@ -1,6 +1,5 @@
 using System;
 using Pelvitia.XML.XBRL.XPath2.DM;
-using Pelvitia.XML.XBRL.XPath2.DM.Impl;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.Xsc;
 

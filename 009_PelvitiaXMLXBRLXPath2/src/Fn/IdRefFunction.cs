@@ -3,6 +3,7 @@ using System.Collections;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.Xsc;
+using Tokenizer = Pelvitia.XML.XBRL.Support.Tokenizer;
 namespace Pelvitia.XML.XBRL.XPath2.Fn
 {
 	internal class IdRefFunction : XPathFunction

@@ -102,7 +102,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                    // A pattern the engine rejects is reported against the pattern text, with the
                    // engine's exception attached as the cause.
                    XPathFuncException fe = new XPathFuncException(
-                        ExceptionCode.InvalidStringForRegexPattern,
+                        XPathExprException.INVALID_REGEXP,
                         new string[] { patternValue.StringValue },
                         patternValue.toItemIterator(),
                         e);

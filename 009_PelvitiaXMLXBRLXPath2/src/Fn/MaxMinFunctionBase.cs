@@ -57,8 +57,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
         {
             // Type ids are read once because the switch and the same-type checks below compare
             // them.
-            XPathPrimitiveType v1tid = v1.XPathPrimTypeId;
-            XPathPrimitiveType v2tid = v2.XPathPrimTypeId;
+            int v1tid = v1.XPathPrimTypeId;
+            int v2tid = v2.XPathPrimTypeId;
 
             // Numbers compare only with numbers; a numeric v1 with a non-numeric v2 falls through
             // to the incomparable report.
@@ -169,7 +169,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
             // 関数 '{0}' の引数中の {1} の項目を比較することができません。
             // arg1 = m_name.LocalPart, arg2 = m_name.Namespace 
             XPathFuncException fe = new XPathFuncException(
-                ExceptionCode.FuncArgIncomparable,
+                XPathExprException.INVALID_ARGUMENT_TYPE,
                 new string[] { m_name.LocalPart,m_name.Namespace},
                 (ItemIterator)new ArrayItemIterator(new Item[]{v1,v2}), null
             );

@@ -1,5 +1,4 @@
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.XmlSchema.Type;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 
@@ -33,7 +32,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                 if (ns == null)
                 {
                     // Return zero-length string if there is no namespace.
-                    return AtomicStringValue.getEmpty(XmlBasicType.STRING).toItemIterator();
+                    return AtomicStringValue.getEmpty(XPathPrimitiveType.STRING).toItemIterator();
                 }
 
 				return AtomicStringValue.stringValueOf(ns).toItemIterator();

@@ -1,6 +1,5 @@
 using System.Text;
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.XmlSchema.Type;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 
@@ -73,7 +72,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                 else
                 {
                     // An empty argument gives a zero-length string, never an empty sequence.
-                    return AtomicStringValue.getEmpty(XmlBasicType.STRING);
+                    return AtomicStringValue.getEmpty(XPathPrimitiveType.STRING);
                 }
             }
         }
@@ -86,7 +85,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
         {
             // Collapse any internal whitespace
             StringBuilder buf = new StringBuilder();
-            SupportClass.Tokenizer st = new SupportClass.Tokenizer(s);
+            Support.Tokenizer st = new Support.Tokenizer(s);
             while (st.HasMoreTokens())
             {
                 // A separator goes only between tokens, so no leading or trailing space appears.

@@ -1,5 +1,4 @@
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.XmlSchema.Type;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 
@@ -55,7 +54,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                 {
                     // A null string value becomes a zero-length string, so the result is never an
                     // empty sequence.
-                    return AtomicStringValue.getEmpty(XmlBasicType.STRING).
+                    return AtomicStringValue.getEmpty(XPathPrimitiveType.STRING).
                             toItemIterator();
                 }
             }

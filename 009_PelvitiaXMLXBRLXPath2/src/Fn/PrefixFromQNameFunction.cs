@@ -1,5 +1,4 @@
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.XmlSchema.Type;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 

@@ -1,6 +1,5 @@
 using System;
 using Pelvitia.XML.XBRL.Xsc;
-using Pelvitia.XML.XBRL.XmlSchema.Type;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
 
@@ -63,7 +62,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                         ex = new XPathFuncException(
                             code, buf,
                             AtomicStringValue.getEmpty(
-                                XmlBasicType.STRING).toItemIterator(), null);
+                                XPathPrimitiveType.STRING).toItemIterator(), null);
                         ex.report(context);
                         return NullItemIterator.Instance;
                     }

@@ -2,7 +2,6 @@ using System;
 using Pelvitia.XML.XBRL.Xsc;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
-using SourceLocator = Pelvitia.XML.XBRL.Xsc.Message.SourceLocator;
 
 namespace Pelvitia.XML.XBRL.XPath2.Fn
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using Pelvitia.XML.XBRL.Xsc;
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.XPath2.Expr;
-using SourceLocator = Pelvitia.XML.XBRL.Xsc.Message.SourceLocator;
 
 namespace Pelvitia.XML.XBRL.XPath2.Fn
 {
@@ -67,7 +66,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 			internal Iterator(Node node, string str)
 			{
 				this.node = node;
-				ids = new SupportClass.Tokenizer(str);
+				ids = new Support.Tokenizer(str);
 			}
 
 			public virtual Item next()

@@ -1,10 +1,7 @@
 using Pelvitia.XML.XBRL.XPath2.Expr;
 using Pelvitia.XML.XBRL.XPath2.DM;
-using Pelvitia.XML.XBRL.XPath2.Expr.Schema_AST;
-using Pelvitia.XML.XBRL.XPath2.Xpc;
 using Name = Pelvitia.XML.XBRL.XPath2.DM.Name;
 using QNameValue = Pelvitia.XML.XBRL.XPath2.DM.AtomicQNameValue;
-using Message = Pelvitia.XML.XBRL.XPath2.Expr.XPathMessage;
 using Pelvitia.XML.XBRL.Xsc;
 
 namespace Pelvitia.XML.XBRL.XPath2.Fn

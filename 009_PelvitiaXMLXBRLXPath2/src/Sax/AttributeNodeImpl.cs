@@ -96,7 +96,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 		{
 			get
 			{
-				return (byte)XdmNodeKind.ATTRIBUTE;
+				return (byte)Node_Fields.ATTRIBUTE;
 			}
 		}
 

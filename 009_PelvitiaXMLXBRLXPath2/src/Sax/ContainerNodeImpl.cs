@@ -39,9 +39,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 					{
 						switch (n.Type)
 						{
-							case (byte)XdmNodeKind.ELEMENT:
-							case (byte)XdmNodeKind.ROOT:
-							case (byte)XdmNodeKind.TEXT:
+							case (byte)Node_Fields.ELEMENT:
+							case (byte)Node_Fields.ROOT:
+							case (byte)Node_Fields.TEXT:
 								sb.Append(n.StringValue);
 								break;
 						}

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Text;
 using System.Xml;
 using Pelvitia.XML.XBRL.XPath2.Sax;
+using HashSetSupport = Pelvitia.XML.XBRL.Support.HashSetSupport;
 
 namespace Pelvitia.XML.XBRL.XPath2.Util
 {

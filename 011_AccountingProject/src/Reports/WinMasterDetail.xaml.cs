@@ -8,7 +8,6 @@ using System.Windows.Controls.DataVisualization.Charting;
 using FirebirdSql.Data.FirebirdClient;
 using Microsoft.Win32;
 using Xceed.Wpf.DataGrid;
-using Xceed.Wpf.DataGrid.Export;
 using Xceed.Wpf.DataGrid.Views;
 
 namespace AccountingProject.Reports

@@ -18,7 +18,6 @@ using Google.GData.Client;
 using Google.GData.Contacts;
 using Google.GData.Extensions;
 using Google.Contacts;
-using Nominal;
 using System.Diagnostics;
 
 namespace AccountingProject.Styles

@@ -1,4 +1,3 @@
-using AccountingProject.Windows.Integrations;
 using System;
 using System.Linq;
 using System.Windows;

@@ -1,5 +1,4 @@
 using System;
-using Pelvitia.XML.XBRL.Common;
 using Pelvitia.XML.XBRL.Dimension;
 using Pelvitia.XML.XBRL.Dimension.Taxonomy;
 using Pelvitia.XML.XBRL.XWand.Common;

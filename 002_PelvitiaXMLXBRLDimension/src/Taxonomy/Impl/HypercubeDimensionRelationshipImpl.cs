@@ -1,4 +1,3 @@
-using Pelvitia.XML.XBRL.Common;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.Dimension;
 using Pelvitia.XML.XBRL.Dimension.Taxonomy;

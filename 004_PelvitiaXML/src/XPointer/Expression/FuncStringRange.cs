@@ -8,6 +8,8 @@ using Pelvitia.XML.XPointer.Processor;
 
 namespace Pelvitia.XML.XPointer.Expression
 {
+	using Range = Pelvitia.XML.XPointer.Location.Range;
+
 	/// <summary>
 	/// Evaluates string-range over each location of the first argument, collecting every match of
 	/// the search string as a range into one shared result set.

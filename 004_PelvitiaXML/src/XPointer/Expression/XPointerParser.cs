@@ -146,7 +146,7 @@ namespace Pelvitia.XML.XPointer.Expression {
         /// <summary>
         ///    Lexical analyzer.
         /// </summary>
-        protected internal Pelvitia.XML.XPointer.XPath.XPointerTokenizer tokenizer;
+        protected internal Pelvitia.XML.XPointer.XPath.XPathTokenizer tokenizer;
         
         /// <summary>
         ///    Variable management class.
@@ -178,7 +178,7 @@ namespace Pelvitia.XML.XPointer.Expression {
         ///    Construction.
         /// </summary>
         internal XPointerParser(VariableManager variableManager, Pelvitia.XML.XLink.Processor.XLinkProperties properties, IdIndexHash idMap) {
-            tokenizer = new Pelvitia.XML.XPointer.XPath.XPointerTokenizer();
+            tokenizer = new Pelvitia.XML.XPointer.XPath.XPathTokenizer();
             // variableManager is required because prefix resolution reads its namespace map.
             // properties and idMap are stored as given and passed to FuncId.
             if (null == variableManager) {

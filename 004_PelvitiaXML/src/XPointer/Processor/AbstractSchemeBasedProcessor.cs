@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Pelvitia.XML.DOM.Util;
 using Pelvitia.XML.XLink.Processor;
 using Pelvitia.XML.XPointer.Expression;
 using Pelvitia.XML.XPointer.Location;

@@ -1,3 +1,4 @@
+using Pelvitia.XML.XBRL.XWand.Taxonomy;
 namespace Pelvitia.XML.XBRL.XWand.Common
 {
     using System;
@@ -9,5 +10,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common
     public interface Link
     {
         LinkType LinkType { get; }
+		TaxonomySet OwnerTaxonomySet {get;}
     }
 }

@@ -1,3 +1,4 @@
+using Pelvitia.XML.XBRL.XWand.Taxonomy;
 namespace Pelvitia.XML.XBRL.XWand.Common
 {
     using System;

@@ -1,3 +1,4 @@
+using Pelvitia.XML.XBRL.XWand.Taxonomy;
 namespace Pelvitia.XML.XBRL.XWand.Common
 {
     using System;
@@ -101,5 +102,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         /// </summary>
         System.Collections.IEnumerator NamespaceURIs { [return: MarshalAs(UnmanagedType.Interface)] get; }
         XBRLDocumentType DocumentType { get; }
+		TaxonomySet OwnerTaxonomySet {get;}
     }
 }

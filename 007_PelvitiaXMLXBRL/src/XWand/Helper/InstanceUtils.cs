@@ -4,7 +4,6 @@ using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Internal;
 using Pelvitia.XML.XBRL.XWand.Instance;
-using Pelvitia.XML.XBRL.XWand.Instance.Filter;
 using Pelvitia.XML.XBRL.XWand.Instance.Impl;
 using Pelvitia.XML.XBRL.XWand.Math;
 using Pelvitia.XML.XBRL.XWand.Processor;

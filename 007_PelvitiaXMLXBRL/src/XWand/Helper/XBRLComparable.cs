@@ -1,5 +1,4 @@
 using System.Collections;
-using Pelvitia.XML.XBRL.XWand.Helper.Impl;
 namespace Pelvitia.XML.XBRL.XWand.Helper {
 	/// <summary>
 	/// XBRLSupport オブジェクトへの同値／階層比較を定義するためのインターフェイス。

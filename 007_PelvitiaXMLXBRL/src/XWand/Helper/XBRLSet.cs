@@ -1,5 +1,4 @@
 using System.Collections;
-using Pelvitia.XML.XBRL.XWand.Helper.Impl;
 namespace Pelvitia.XML.XBRL.XWand.Helper {
 	/// <summary>
 	/// XBRLSet インターフェイスは、異なるXBRL実装オブジェクトにも対応可能な比較手段を提供します。<br/>

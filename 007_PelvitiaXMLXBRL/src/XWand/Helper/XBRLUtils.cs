@@ -4,8 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Xml;
 
-using Pelvitia.XML.XBRL.Collections;
-using Pelvitia.XML.XBRL.Locator.Utils;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
 using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
@@ -31,6 +29,7 @@ using Pelvitia.XML.XBRL.Support;
 
 namespace Pelvitia.XML.XBRL.XWand.Helper
 {
+	using Instance = Pelvitia.XML.XBRL.XWand.Instance.Instance;
 	/* xWand用ユーティリティ */
 
 	public abstract class XBRLUtils : XBRLNamespaceURIs, XBRLWords

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Runtime.InteropServices;
-using Pelvitia.XML.XBRL.XWand.Helper.Impl;
 namespace Pelvitia.XML.XBRL.XWand.Instance {
 	/// <summary>
 	/// Context要素は直接数値項目または非数値項目の前に置かれ、項目のコンテキスト情報を提供します。

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Pelvitia.XML.XBRL.Support;
-using Pelvitia.XML.XBRL.XWand.Helper.Impl;
 namespace Pelvitia.XML.XBRL.XWand.Instance {
 	//============================================
 	//Divide

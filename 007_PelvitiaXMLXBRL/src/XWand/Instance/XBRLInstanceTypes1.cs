@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Pelvitia.XML.XBRL.XWand.Instance.Impl;
 using Pelvitia.XML.XBRL.XWand.Math;
-using SchemaValidatorUtil = Pelvitia.XML.XBRL.XWand.Helper.SchemaValidatorUtil;
 
 namespace Pelvitia.XML.XBRL.XWand.Instance
 {

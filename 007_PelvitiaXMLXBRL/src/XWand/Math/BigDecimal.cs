@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
-using SchemaValidatorUtil = Pelvitia.XML.XBRL.XWand.Helper.SchemaValidatorUtil;
 
 namespace Pelvitia.XML.XBRL.XWand.Math
 {

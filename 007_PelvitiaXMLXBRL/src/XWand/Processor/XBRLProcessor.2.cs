@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Configuration.Install;
 using System.Xml;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
 using Pelvitia.XML.XBRL.Jaxp.Transform;

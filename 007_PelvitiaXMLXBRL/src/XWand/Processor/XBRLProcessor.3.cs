@@ -5,9 +5,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
     using System.IO;
     using System.Collections;
     
-    using Pelvitia.XML.XRay.Common;
-    using Pelvitia.XML.XRay.SaxCoreLibrary;
-    using Pelvitia.XML.XRay.SchemaLibrary;
     using Pelvitia.XML.XLink.Dataset;
     using Pelvitia.XML.XBRL.XWand.Common;
     using Pelvitia.XML.XBRL.XWand.Taxonomy;
@@ -15,11 +12,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
     using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
     using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
     using Pelvitia.XML.XBRL.XWand.Processor.Common;
-    using Pelvitia.XML.XBRL.XWand.Resources;
     using Pelvitia.XML.XBRL.XWand.Util;
     using Pelvitia.XML.XBRL.XWand.Helper;
     using Pelvitia.XML.XBRL.Support;
-    using Pelvitia.XML.XBRL.Jaxp.Api;
     using Pelvitia.XML.XBRL.Jaxp.Parsers;
     using Pelvitia.XML.XBRL.Jaxp.Transform;
     using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;

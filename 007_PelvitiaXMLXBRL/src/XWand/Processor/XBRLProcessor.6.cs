@@ -5,26 +5,12 @@
 
     using Jaxp=Pelvitia.XML.XBRL.Jaxp;
     using Helper=Pelvitia.XML.XBRL.XWand.Helper;
-    using Link = Pelvitia.XML.XBRL.XWand.Link;
-    using Locator = Pelvitia.XML.XBRL.XWand.Locator;
-    using Eul=Pelvitia.XML.XBRL.Eul;
-    using Utl=Pelvitia.XML.XBRL.Utl;
     using Util=Pelvitia.XML.XBRL.XWand.Util;
-    using Resource=Pelvitia.XML.XBRL.XWand.Resource;
     using Processor=Pelvitia.XML.XBRL.XWand.Processor;
     using ProcCommon=Pelvitia.XML.XBRL.XWand.Processor.Common;
-    using ProcRes=Pelvitia.XML.XBRL.XWand.Processor.Resource;
-    using ProcUtil=Pelvitia.XML.XBRL.XWand.Processor.Util;
     using Common=Pelvitia.XML.XBRL.XWand.Common;
-    using Value=Pelvitia.XML.XBRL.XWand.Value;
-    using Parser=Pelvitia.XML.XBRL.XWand.Parser;
-    using SchemaPsvi=Pelvitia.XML.XBRL.XWand.SchemaPsvi;
     using Taxonomy=Pelvitia.XML.XBRL.XWand.Taxonomy;
     using Xsc=Pelvitia.XML.XBRL.Xsc;
-    using Xs=Pelvitia.XML.XBRL.Xs;
-    using Xl=Pelvitia.XML.XBRL.Xl;
-    using Xb=Pelvitia.XML.XBRL.Xb;
-    using FJILP=Pelvitia.XML.XBRL.XWand.Solver;
 
 #endregion
 

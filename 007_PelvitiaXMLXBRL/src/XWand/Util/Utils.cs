@@ -11,15 +11,7 @@ using Pelvitia.XML.XBase.Resolver;
 using Pelvitia.XML.XBase.Resolver.Helper;
 using Pelvitia.XML.XBRL.Sax;
 using Pelvitia.XML.XBRL.Support;
-using Pelvitia.XML.XBRL.XLink;
-using Pelvitia.XML.XBRL.XWand.Domain;
-using Pelvitia.XML.XBRL.XWand.Error;
 using Pelvitia.XML.XBRL.XWand.Helper;
-using Pelvitia.XML.XBRL.XWand.Interface;
-using Pelvitia.XML.XBRL.XWand.ValueModel;
-using Pelvitia.XML.XBRL.XWand.Xmlspecific;
-using Pelvitia.XML.XBRL.XWand.Xmlspecific.Xlink;
-using Pelvitia.XML.XBRL.XWand.Xmlspecific.Xml;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
 
 namespace Pelvitia.XML.XBRL.XWand.Util

@@ -12,7 +12,6 @@ using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
 using Pelvitia.XML.XBRL.Sax;
 using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.XWand.Helper;
-using Pelvitia.XML.XBRL.XWand.Util.Mes;
 
 namespace Pelvitia.XML.XBRL.XWand.Util
 {

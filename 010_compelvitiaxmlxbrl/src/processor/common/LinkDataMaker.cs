@@ -1,7 +1,6 @@
 using System.Collections;
 
 using XBRLDataException      = com.pelvitia.xml.xbrl.datamodel.common.XBRLDataException;
-using XBRLDataModelException = com.pelvitia.xml.xbrl.datamodel.common.XBRLDataModelException;
 using XBRLLinkDataType       = com.pelvitia.xml.xbrl.datamodel.common.XBRLLinkDataType;
 
 using XBRLDocument          = com.pelvitia.xml.xbrl.datamodel.core.XBRLDocument;

@@ -9,6 +9,7 @@ using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
 
 using Pelvitia.XML.XLink.Dataset;
+using Locator = Pelvitia.XML.XLink.Dataset.Locator;
 using com.pelvitia.xml.xbrl.datamodel.core;
 using com.pelvitia.xml.xbrl.datamodel.common;
 using com.pelvitia.xml.xbrl.datamodel.taxonomy;

@@ -5,6 +5,7 @@ using Pelvitia.XML.XBRL;
 using Pelvitia.XML.XBRL.Sax;
 
 using org.xml.sax;
+using SAXException = org.xml.sax.SAXException;
 
 using com.pelvitia.xml.xbrl.datamodel.common;
 using com.pelvitia.xml.xbrl.datamodel.core;

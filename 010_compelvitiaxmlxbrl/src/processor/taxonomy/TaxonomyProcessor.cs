@@ -19,6 +19,7 @@ using Pelvitia.XML.XBRL.Jaxp.Transform.Sax;
 using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
 
 using Pelvitia.XML.XLink.Dataset;
+using Locator = Pelvitia.XML.XLink.Dataset.Locator;
 using Pelvitia.XML.XLink.Processor;
 
 using SAXException = org.xml.sax.SAXException;

@@ -1,6 +1,7 @@
 namespace Pelvitia.XML.XPointer.Location.Helper
 {
 using System;
+using Range = Pelvitia.XML.XPointer.Location.Range;
 
 /// <summary>
 /// Base for every location kind: each accessor returns an empty answer (null, an empty string or a

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Pelvitia.XML.DOM.Util;
 using Pelvitia.XML.XPointer.Expression;
 using Pelvitia.XML.XPointer.Processor;
 
@@ -343,14 +342,14 @@ namespace Pelvitia.XML.XPointer.Location.Helper
         public XPNodeImpl()
             : base()
 		{
-            type = LocationType.NODE;
+            type = XPointerConstants.LOC_TYPE_XPTR;
             rawNode = null;
 		}
 
         public XPNodeImpl(XmlNode node)
             : base()
 		{
-            type = LocationType.NODE;
+            type = XPointerConstants.LOC_TYPE_XPTR;
             rawNode = node;
         }
 	}

@@ -5,7 +5,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Filter
 
     using RelationLinkModel = Pelvitia.XML.XBRL.XWand.Common.RelationLinkModel;
     using ResourceLinkModel = Pelvitia.XML.XBRL.XWand.Common.ResourceLinkModel;
-    using XBRLStringManager = Pelvitia.XML.XBRL.XWand.Helper.XBRLStringManager;
     using XBRLUtils = Pelvitia.XML.XBRL.XWand.Helper.XBRLUtils;
     using LinkListImpl = Pelvitia.XML.XBRL.XWand.Common.Impl.LinkListImpl;
     using LinkModelListImpl = Pelvitia.XML.XBRL.XWand.Common.Impl.LinkModelListImpl;

@@ -3,8 +3,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 	using System;
 	using System.Collections;
 	using System.Xml.Schema;
-	using Helper.Internal;
-	using Util.Internal;
 	using Common.Internal;
 	using User.Internal;
 	using Taxonomy.Internal;

@@ -2,9 +2,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 {
 	using System;
 	using System.Text;
-	using Helper.Internal;
-	using Util.Internal;
-	using Support.Internal;
 	using Taxonomy.Internal;
 	using Taxonomy.Impl;
 	using Common.Internal;
@@ -14,7 +11,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 	using Util;
 	using Helper;
 	using Common;
-	using Taxonomy.Schema;
 	using Taxonomy;
 
 	/// <summary>

@@ -2,10 +2,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 {
 	using System;
 	using System.Collections;
-	using Helper.Internal;
-	using Util.Internal;
 	using Common.Internal;
-	using Support.Internal;
 	using Taxonomy.Role.Internal;
 	using User.Internal;
 	

@@ -2,11 +2,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 {
 	using System;
 	using Helper;
-	using Helper.Internal;
-	using Util.Internal;
 	using Common.Internal;
 	using Taxonomy;
-	using Support.Internal;
 	using Taxonomy.Internal;
 	using Taxonomy.Impl;
 	

@@ -1,7 +1,6 @@
 namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 {
 	using System;
-	using Util.Internal;
 	using Common.Internal;
 
 	/// <summary>

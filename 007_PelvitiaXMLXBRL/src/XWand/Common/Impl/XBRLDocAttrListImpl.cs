@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Pelvitia.XML.XBRL.XWand.Common;
-using Pelvitia.XML.XBRL.XWand.Common.Intf;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
 using Pelvitia.XML.XBRL.Support;

@@ -2,7 +2,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 {
     using System;
     
-    using Pelvitia.XML.XBRL.XWand.Autogen;
     using Pelvitia.XML.XBRL.XWand.Common.Internal;
     using Pelvitia.XML.XBRL.XWand.Helper;
     using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal;

@@ -10,7 +10,6 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Wrapper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper;
 using Pelvitia.XML.XBRL.XWand.Util;
 using Pelvitia.XML.XBRL.XWand.User;

@@ -1,10 +1,8 @@
 using System;
-using Pelvitia.XML.XBRL.XWand.Accessor;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Instance;
-using Pelvitia.XML.XBRL.XWand.Instance.Filter;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 
 namespace Pelvitia.XML.XBRL.XWand.Instance.Impl

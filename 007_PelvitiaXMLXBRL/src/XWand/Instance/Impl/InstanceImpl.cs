@@ -10,7 +10,6 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
 using Pelvitia.XML.XBRL.XWand.Util;
 using XMLUtils=Pelvitia.XML.XBRL.XWand.Util.XMLUtils;
 using Pelvitia.XML.XBRL.XWand.Helper;
-using Pelvitia.XML.XBRL.XWand.Feature;
 
 namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 {

@@ -1,6 +1,5 @@
 using System;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
-using Pelvitia.XML.XBRL.XWand.Diagnostics.Impl;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Util;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;

@@ -6,7 +6,6 @@ using System.Xml;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Internal;
 using Pelvitia.XML.XBRL.XWand.Helper;
-using Pelvitia.XML.XWand.Global.Message;
 using Pelvitia.XML.XBRL.XWand.Math;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal;

@@ -8,7 +8,6 @@ using Pelvitia.XML.XLink.Dataset;
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {
 	using XBRLValidator = Pelvitia.XML.XBRL.XWand.Helper.XBRLValidator;
-	using NodeSetImpl = Pelvitia.XML.XBRL.XWand.Util.NodeSetImpl;
     using DocumentBuilder = Pelvitia.XML.XBRL.Jaxp.Parsers.DocumentBuilder;
     using Transformer = Pelvitia.XML.XBRL.Jaxp.Transform.Transformer;
     using Anchor = Pelvitia.XML.XBRL.XWand.Common.Anchor;

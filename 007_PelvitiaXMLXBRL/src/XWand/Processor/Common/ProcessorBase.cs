@@ -5,12 +5,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 	using System.Xml;
 	using Pelvitia.XML.XBRL.Jaxp.Parsers;
 	using Pelvitia.XML.XBRL.Jaxp.Transform;
-	using Pelvitia.XML.XBRL.Semantics.Exceptions;
-	using Pelvitia.XML.XBRL.Xlink.Exceptions;
 	using Pelvitia.XML.XBRL.Support;
 	using Pelvitia.XML.XBRL.Xsc;
 	using Pelvitia.XML.XBRL.XWand.Common;
-	using Pelvitia.XML.XBRL.XWand.Conformance;
 	using Pelvitia.XML.XBRL.XWand.Helper;
 	using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
 	using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal;

@@ -7,16 +7,11 @@ using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
 using Pelvitia.XML.XBRL.XWand.Common.Internal;
-using Pelvitia.XML.XBRL.XWand.Text;
 using Pelvitia.XML.XBRL.XWand.Util;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
 using Pelvitia.XML.XBRL.XWand.Helper;
-using Pelvitia.XML.XBRL.XWand.Error;
 using Pelvitia.XML.XLink.Dataset;
 using Pelvitia.XML.XBRL.Support;
-using Pelvitia.XML.XBRL.XWand.Constant;
-using Pelvitia.XML.XBRL.XWand.Common.Base;
-using Pelvitia.XML.XBRL.XWand.Error.Base;
 using Locator = Pelvitia.XML.XLink.Dataset.Locator;
 using Arc = Pelvitia.XML.XLink.Dataset.Arc;
 

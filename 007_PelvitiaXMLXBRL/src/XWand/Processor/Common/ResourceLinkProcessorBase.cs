@@ -7,7 +7,6 @@ using System.Xml;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
 using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.Support;
-using Pelvitia.XML.XBRL.Support.Dom;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
 using Pelvitia.XML.XBRL.XWand.Common.Internal;

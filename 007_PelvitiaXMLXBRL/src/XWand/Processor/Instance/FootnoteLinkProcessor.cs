@@ -3,7 +3,6 @@ using System.Xml;
 using System.Collections;
 
 using Pelvitia.XML.XLink.Dataset;
-using Pelvitia.XML.XLink.Validate.Level3;
 
 using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;

@@ -15,6 +15,7 @@
  
  namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
  {
+	using Instance = Pelvitia.XML.XBRL.XWand.Instance.Instance;
  	public sealed class InstanceMaker : MakerBase, XBRLNamespaceURIs, XBRLWords
  	{
  		override public DocumentBuilder DocumentBuilder

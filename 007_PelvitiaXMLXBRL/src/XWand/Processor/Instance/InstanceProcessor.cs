@@ -52,11 +52,11 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 	using XBRLErrorHandlerUtil = Pelvitia.XML.XBRL.XWand.Helper.XBRLErrorHandlerUtil;
 	using ValidationUtils = Pelvitia.XML.XBRL.XWand.Helper.ValidationUtils;
 	using XMLSchemaUtils = Pelvitia.XML.XBRL.XWand.Helper.XMLSchemaUtils;
-	using XBRLProcessorException = Pelvitia.XML.XBRL.XWand.Processor.Common.XBRLProcessorException;
+	using XBRLProcessorException = Pelvitia.XML.XBRL.XWand.Processor.XBRLProcessorException;
 	using DOMResource = Pelvitia.XML.XBRL.XWand.Processor.Common.DOMResource;
 	using ProcessorBase = Pelvitia.XML.XBRL.XWand.Processor.Common.ProcessorBase;
 	using ProcessInformation = Pelvitia.XML.XBRL.XWand.Processor.Common.ProcessInformation;
-	using FootnoteLinkProcessor = Pelvitia.XML.XBRL.XWand.Processor.Linkbase.FootnoteLinkProcessor;
+	using FootnoteLinkProcessor = Pelvitia.XML.XBRL.XWand.Processor.Instance.FootnoteLinkProcessor;
 	using ElementDecl = Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl;
 	using ElementDecl_Fields = Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl_Fields;
 	using XMLSchema_ = Pelvitia.XML.XBRL.XWand.Taxonomy.XMLSchema;
@@ -64,7 +64,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 	using TaxonomySet = Pelvitia.XML.XBRL.XWand.Taxonomy.TaxonomySet;
 	using TaxonomySetImpl = Pelvitia.XML.XBRL.XWand.Taxonomy.Impl.TaxonomySetImpl;
 	using LinkType = Pelvitia.XML.XBRL.XWand.Common.LinkType;
-	using QNameResolver = Pelvitia.XML.XBRL.XWand.Util.QNameResolver;
+	using QNameResolver = Pelvitia.XML.XBRL.XWand.Common.QNameResolver;
 	using XMLUtils = Pelvitia.XML.XBRL.XWand.Util.XMLUtils;
 	using Support = Pelvitia.XML.XBRL.Support;
 	using Utils = Pelvitia.XML.XBRL.XWand.Util.Utils;

@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 
 using Pelvitia.XML.XLink.Dataset;
-using Pelvitia.XML.XLink.Validate.Level3;
 
 using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
@@ -22,6 +21,7 @@ using Locator = Pelvitia.XML.XLink.Dataset.Locator;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 {
+	using Instance = Pelvitia.XML.XBRL.XWand.Instance.Instance;
 	/**
 	 * This abtract class determines common methods which are to be performed 
 	 * by processors for footnote and user resource links.

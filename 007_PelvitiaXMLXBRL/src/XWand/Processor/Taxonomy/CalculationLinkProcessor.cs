@@ -9,7 +9,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 	using Pelvitia.XML.XLink.Dataset;
 	using Pelvitia.XML.XBRL.Support;	
 	using Pelvitia.XML.XBRL.XWand.Math;
-	using Pelvitia.XML.XBRL.XWand.Common.Util;
 
 	/// <summary>
 	/// Handles calculation links: canProcess picks which links are read, and checkLinkedElements

@@ -1,10 +1,8 @@
 using System;
 
-using org.w3c.dom;
 
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
 using Pelvitia.XML.XBRL.Jaxp.Transform;
-using Pelvitia.XML.XBRL.Jaxp.Xpath;
 
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Helper;

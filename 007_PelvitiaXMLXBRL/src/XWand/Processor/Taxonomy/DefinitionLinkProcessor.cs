@@ -8,7 +8,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 	using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
 	using Pelvitia.XML.XLink.Dataset;
 	using Pelvitia.XML.XBRL.Support;
-	using Pelvitia.XML.XBRL.XWand.Common.Util;
 
 	/// <summary>
 	/// Handles definition links: which links are read, and that each arc's ends have the concept

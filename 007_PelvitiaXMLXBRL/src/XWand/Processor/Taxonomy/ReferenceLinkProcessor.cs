@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
 using Pelvitia.XML.XBRL;
-using Pelvitia.XML.XBRL.Common;
 using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
-using Pelvitia.XML.XBRL.Xerces;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 	public sealed class ReferenceLinkProcessor : TaxonomyResourceLinkProcessor {

@@ -6,7 +6,6 @@ using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.Sax;
 using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.XWand.Common;
-using Pelvitia.XML.XBRL.XWand.Common.Loader;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;

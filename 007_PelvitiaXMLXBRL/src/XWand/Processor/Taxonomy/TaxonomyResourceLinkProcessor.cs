@@ -1,6 +1,5 @@
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 {
-    using XLinkDeclaration = Pelvitia.XML.XLink.Dataset.XLinkDeclaration;
     using Locator = Pelvitia.XML.XLink.Dataset.Locator;
 
     using LinkType = Pelvitia.XML.XBRL.XWand.Common.LinkType;
@@ -22,7 +21,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
     using XmlNode = System.Xml.XmlNode;
     using SetSupport = Pelvitia.XML.XBRL.Support.SetSupport;
     using LinkbaseUtils = Pelvitia.XML.XBRL.XWand.Helper.LinkbaseUtils;
-    using XBRLStringManager = Pelvitia.XML.XBRL.XWand.Helper.XBRLStringManager;
     using QNameResolver = Pelvitia.XML.XBRL.XWand.Common.QNameResolver;
     using XBRLUtils = Pelvitia.XML.XBRL.XWand.Helper.XBRLUtils;
     using RoleRefChecker = Pelvitia.XML.XBRL.XWand.Helper.RoleRefChecker;

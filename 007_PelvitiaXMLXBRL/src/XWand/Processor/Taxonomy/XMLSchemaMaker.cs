@@ -1,3 +1,5 @@
+using static Pelvitia.XML.XBRL.XWand.Helper.XBRLWords_Fields;
+using static Pelvitia.XML.XBRL.XWand.Helper.XBRLNamespaceURIs_Fields;
 using System;
 using System.Collections;
 using System.Xml;

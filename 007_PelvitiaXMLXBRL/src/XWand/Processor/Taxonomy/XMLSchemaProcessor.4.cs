@@ -9,11 +9,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 	using Pelvitia.XML.XBRL.XWand.Taxonomy;
 	using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
 	using Pelvitia.XML.XBRL.XWand.Instance;
-	using Pelvitia.XML.XBRL.XWand.Parser;
 	using Pelvitia.XML.XBRL.XWand.Helper;
-	using Pelvitia.XML.XBRL.XWand.Setvalidator;
 	using Pelvitia.XML.XBRL.XWand.Processor.Common;
-	using Pelvitia.XML.XBRL.XWand.Query;
 	using Pelvitia.XML.XBRL.XWand.Util;
 
 	using System.Xml;

@@ -4,7 +4,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 	using System.Collections;
 	using System.IO;
 	using System.Xml;
-	using Pelvitia.XML.XBRL.Common;
 	using Pelvitia.XML.XBRL.Jaxp.Transform;
 	using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
 	using Pelvitia.XML.XBRL.Support;

@@ -6,17 +6,11 @@ using Pelvitia.XML.XBRL.Support;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Processor.Common;
-using Pelvitia.XML.XBRL.XWand.Processor.Common.Action;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Common;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Parser.Linkbase.Label;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Parser.XMLSchema;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.XBRLInstance;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper;
 using Pelvitia.XML.XBRL.XWand.Util;
 using Pelvitia.XML.XBRL.Xsc;
-using DOM3Level = Pelvitia.XML.XBRL.XWand.Util.DOM3Level;
 
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy

@@ -4,9 +4,7 @@ using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
-using FJISDict = Pelvitia.XML.XBRL.XWand.Util.PropBundle;
 using Utils = Pelvitia.XML.XBRL.XWand.Util.Utils;
-using FJISMessages = Pelvitia.XML.XBRL.XWand.Util.Msg;
 using XMLUtils = Pelvitia.XML.XBRL.XWand.Util.XMLUtils;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl

@@ -2,9 +2,7 @@ using System;
 using System.Xml;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Helper;
-using FJISDict = Pelvitia.XML.XBRL.XWand.Util.PropBundle;
 using Utils = Pelvitia.XML.XBRL.XWand.Util.Utils;
-using FJISMessages = Pelvitia.XML.XBRL.XWand.Util.Msg;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 {

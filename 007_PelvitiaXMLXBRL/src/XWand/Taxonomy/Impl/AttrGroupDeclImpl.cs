@@ -5,11 +5,8 @@ using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
-using FJISDict = Pelvitia.XML.XBRL.XWand.Util.PropBundle;
 using Utils = Pelvitia.XML.XBRL.XWand.Util.Utils;
-using FJISMessages = Pelvitia.XML.XBRL.XWand.Util.Msg;
 using FSupport = Pelvitia.XML.XBRL.Support;
-using FQName = Pelvitia.XML.XBRL.XWand.Util.QName;
 
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl

@@ -4,7 +4,6 @@ using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Util;
-using FJISMessages = Pelvitia.XML.XBRL.XWand.Util.Msg;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 {

@@ -6,7 +6,6 @@ using Pelvitia.XML.XBRL.XWand.Common.Internal;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Math;
 using Pelvitia.XML.XBRL.XWand.Util;
-using FJISMessages = Pelvitia.XML.XBRL.XWand.Util.Msg;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 {

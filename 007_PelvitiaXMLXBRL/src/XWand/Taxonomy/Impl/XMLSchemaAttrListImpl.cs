@@ -1,8 +1,6 @@
 using System;
 using Pelvitia.XML.XBRL.Support;
-using AttributeList   = Pelvitia.XML.XBRL.XWand.Common.XBRLAttributeList;
 using StringManager   = Pelvitia.XML.XBRL.XWand.Helper.XBRLStringManager;
-using Resource        = Pelvitia.XML.XBRL.XWand.Helper.XBRLResource;
 using Utils           = Pelvitia.XML.XBRL.XWand.Helper.XBRLUtils;
 using W               = Pelvitia.XML.XBRL.XWand.Helper.XBRLWords_Fields;
 using NsURI           = Pelvitia.XML.XBRL.XWand.Helper.XBRLNamespaceURIs_Fields;

@@ -13,7 +13,6 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Wrapper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl;
 using Pelvitia.XML.XBRL.Xsc;
 using System;

@@ -10,9 +10,7 @@ using com.pelvitia.xml.xbrl.datamodel.instance;
 using com.pelvitia.xml.xbrl.datamodel.impl.instance;
 using com.pelvitia.xml.xbrl.datamodel.taxonomy;
 using com.pelvitia.xml.xbrl.datamodel.impl.taxonomy;
-using com.pelvitia.xml.xbrl.datamodel.impl.taxonomy.tools;
 using com.pelvitia.xml.xbrl.util;
-using com.pelvitia.xml.xbrl.xlink.core;
 
 namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
 	[Serializable()]

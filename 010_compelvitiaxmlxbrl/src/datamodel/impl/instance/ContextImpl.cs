@@ -1,6 +1,7 @@
 namespace com.pelvitia.xml.xbrl.datamodel.impl.instance {
 
     using com.pelvitia.xml.xbrl.datamodel.common;
+    using com.pelvitia.xml.xbrl.datamodel.core;
     using com.pelvitia.xml.xbrl.datamodel.instance;
     using com.pelvitia.xml.xbrl.processor.validator;
 

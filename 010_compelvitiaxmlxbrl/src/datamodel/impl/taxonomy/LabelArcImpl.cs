@@ -22,8 +22,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			// ContainsKey is consulted.
 			arcroleSet = new Hashtable();
 
-			arcroleSet[LINKPROPS_ARCROLE_TABLE.ARC_ELEMENT_LABEL] = LINKPROPS_ARCROLE_TABLE.ARC_ELEMENT_LABEL;
-			arcroleSet[LINKPROPS_ARCROLE_TABLE.ARC_LABEL_ELEMENT] = LINKPROPS_ARCROLE_TABLE.ARC_LABEL_ELEMENT;
+			arcroleSet[LabelArc_Fields.ARC_ROLE_ELEMENT_LABEL] = LabelArc_Fields.ARC_ROLE_ELEMENT_LABEL;
+			arcroleSet[LabelArc_Fields.ARC_ROLE_LABEL_ELEMENT] = LabelArc_Fields.ARC_ROLE_LABEL_ELEMENT;
 		}
 
 		/// <summary>

@@ -50,7 +50,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 				// The language is validated as a plain schema string before it is stored, so an
 				// invalid value leaves the previous language in place.
 				int	type =
-					com.pelvitia.xml.xbrl.processor.validator.ValidationData.TYPE_STRING;
+					XMLSchemaValidator.SIMPLE_STRING_TYPE;
 				XMLSchemaValidator.validateTypeDefinition(type, value, false);
 
 				lang = value;

@@ -135,7 +135,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 				// A missing or empty locator role counts as the standard label role, so such
 				// labels compete with explicitly standard ones.
 				labelRole = (labelRole == null || labelRole.Length == 0) ?
-					LINKPROPS_LABEL_ROLE_TABLE.LABEL_STANDARD : labelRole;
+					XBRLLocator_Fields.ROLE_STANDARD : labelRole;
 
 				string labelid = labelLang + "^" + labelRole;
 				 

@@ -38,7 +38,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			set
 			{
 				int	type =
-					com.pelvitia.xml.xbrl.processor.validator.ValidationData.TYPE_ANY_URI;
+					XMLSchemaValidator.SIMPLE_ANYURI_TYPE;
 				XMLSchemaValidator.validateTypeDefinition(type, value, false);
 
 				namespaceURI = value;
@@ -57,7 +57,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			set
 			{
 				int	type =
-					com.pelvitia.xml.xbrl.processor.validator.ValidationData.TYPE_NCNAME;
+					XMLSchemaValidator.SIMPLE_NCNAME_TYPE;
 				XMLSchemaValidator.validateTypeDefinition(type, value, false);
 
 				localName = value;

@@ -21,10 +21,10 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			arcroleSet = new Hashtable();
 
 			// Four roles are allowed: the reference pair and the actual pair, in both directions.
-			arcroleSet[LINKPROPS_ARCROLE_TABLE.ARC_ELEMENT_REFERENCE]  = LINKPROPS_ARCROLE_TABLE.ARC_ELEMENT_REFERENCE;
-			arcroleSet[LINKPROPS_ARCROLE_TABLE.ARC_REFERENCE_ELEMENT]  = LINKPROPS_ARCROLE_TABLE.ARC_REFERENCE_ELEMENT;
-			arcroleSet[LINKPROPS_ARCROLE_TABLE.ARC_ELEMENT_ACTUAL]     = LINKPROPS_ARCROLE_TABLE.ARC_ELEMENT_ACTUAL;
-			arcroleSet[LINKPROPS_ARCROLE_TABLE.ARC_ACTUAL_ELEMENT]     = LINKPROPS_ARCROLE_TABLE.ARC_ACTUAL_ELEMENT;
+			arcroleSet[ReferenceArc_Fields.ARC_ROLE_ELEMENT_REFERENCE]  = ReferenceArc_Fields.ARC_ROLE_ELEMENT_REFERENCE;
+			arcroleSet[ReferenceArc_Fields.ARC_ROLE_REFERENCE_ELEMENT]  = ReferenceArc_Fields.ARC_ROLE_REFERENCE_ELEMENT;
+			arcroleSet[ReferenceArc_Fields.ARC_ROLE_ELEMENT_ACTUAL]     = ReferenceArc_Fields.ARC_ROLE_ELEMENT_ACTUAL;
+			arcroleSet[ReferenceArc_Fields.ARC_ROLE_ACTUAL_ELEMENT]     = ReferenceArc_Fields.ARC_ROLE_ACTUAL_ELEMENT;
 		}
 
 		/// <summary>

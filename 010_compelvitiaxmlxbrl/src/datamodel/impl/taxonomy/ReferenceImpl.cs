@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using com.pelvitia.xml.xbrl.datamodel.taxonomy;
+using com.pelvitia.xml.xbrl.datamodel.common;
 
 using com.pelvitia.xml.xbrl.processor.validator;
 
@@ -45,7 +46,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			set
 			{
 				int	type =
-					com.pelvitia.xml.xbrl.processor.validator.ValidationData.TYPE_STRING;
+					XMLSchemaValidator.SIMPLE_STRING_TYPE;
 				// A value that fails validation leaves the stored language unchanged.
 				XMLSchemaValidator.validateTypeDefinition(type, value, false);
 

@@ -1,7 +1,6 @@
 namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 {
 	using XBRLDataException      = com.pelvitia.xml.xbrl.datamodel.common.XBRLDataException;
-	using XBRLDataModelException = com.pelvitia.xml.xbrl.datamodel.common.XBRLDataModelException;
 	using XBRLDocumentType       = com.pelvitia.xml.xbrl.datamodel.common.XBRLDocumentType;
 	using DocumentInformationImpl = com.pelvitia.xml.xbrl.datamodel.impl.common.DocumentInformationImpl;
 	using XBRLDocument           = com.pelvitia.xml.xbrl.datamodel.core.XBRLDocument;

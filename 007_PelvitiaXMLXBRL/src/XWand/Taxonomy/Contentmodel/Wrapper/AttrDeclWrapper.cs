@@ -2,7 +2,6 @@ using System;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 using Pelvitia.XML.XBRL.Xsc;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper.Internal;
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
 {
     /// <summary>

@@ -3,7 +3,6 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper;
-using Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper.Internal;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
 {

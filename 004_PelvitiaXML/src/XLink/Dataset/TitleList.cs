@@ -1,0 +1,8 @@
+namespace Pelvitia.XML.XLink.Dataset
+{
+	public interface TitleList
+	{
+		int Length { get; }
+		Title item(int index);
+	}
+}

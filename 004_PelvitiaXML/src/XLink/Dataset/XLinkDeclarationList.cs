@@ -1,0 +1,8 @@
+namespace Pelvitia.XML.XLink.Dataset
+{
+	public interface XLinkDeclarationList
+	{
+		int Length { get; }
+		XLinkDeclaration item(int index);
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using Pelvitia.XML.XPointer.Location;
+using Pelvitia.XML.XPointer.Location.Helper;
+
+namespace Pelvitia.XML.XPointer.Expression
+{
+	/// <summary>
+	/// end-point(location-set): the end point of each location.
+	/// </summary>
+	internal class FuncEndPoint : ExprFunctionCall
+	{
+		//Attributes
+		//##########
+		private Expression arg;
+		public override short ResultType
+		{
+			get{return Expression.TYPE_NODE_SET;}
+		}
+
+		//Constructors
+		//############
+		internal FuncEndPoint(Expression arg)
+		{
+			this.arg=arg;
+		}
+
+		//Methods
+		//#######
+		public override ExpressionContext evaluate(ExpressionContext ec)
+		{
+			ExpressionContext ec1=arg.evaluate(ec);
+			LocationSet result=new LocationSetImpl();
+			for(int i=0, n=ec1.ContextSize;i<n;i++)
+				result.addLocation(ec1.getResultLocation(i).EndingPoint);
+			ec1.Result_LocationSet=result;
+			return ec1;
+		}
+	}
+}

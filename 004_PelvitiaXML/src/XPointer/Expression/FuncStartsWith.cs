@@ -1,0 +1,38 @@
+using System;
+
+namespace Pelvitia.XML.XPointer.Expression
+{
+	/// <summary>
+	/// starts-with(string, string).
+	/// </summary>
+	internal class FuncStartsWith : ExprFunctionCall
+	{
+		//Attributes
+		//##########
+		private Expression arg1;
+		private Expression arg2;
+		public override short ResultType
+		{
+			get{return Expression.TYPE_BOOLEAN;}
+		}
+
+		//Constructors
+		//############
+		internal FuncStartsWith(Expression arg1, Expression arg2)
+		{
+			this.arg1=arg1;
+			this.arg2=arg2;
+		}
+
+		//Methods
+		//#######
+		public override ExpressionContext evaluate(ExpressionContext ec)
+		{
+			ExpressionContext ec1=arg1.evaluate(ec);
+			string str=ec1.ResultAsString;
+			string prefix=arg2.evaluate(ec).ResultAsString;
+			ec1.Result_bool=str.StartsWith(prefix, StringComparison.Ordinal);
+			return ec1;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace Pelvitia.XML.XBRL.XWand.Instance
+{
+	/// <summary>
+	/// Kinds of instance element. ROOT to FRACTION is the valid range.
+	/// </summary>
+	public enum InstanceElementType
+	{
+		ELEMENT_TYPE_ROOT = 0x0,
+		ELEMENT_TYPE_NUMERIC_ITEM = 0x1,
+		ELEMENT_TYPE_NON_NUMERIC_ITEM = 0x2,
+		ELEMENT_TYPE_TUPLE = 0x3,
+		ELEMENT_TYPE_FRACTION = 0x4,
+		ROOT = ELEMENT_TYPE_ROOT,
+		NUMERIC_ITEM = ELEMENT_TYPE_NUMERIC_ITEM,
+		NONNUMERIC_ITEM = ELEMENT_TYPE_NON_NUMERIC_ITEM,
+		TUPLE = ELEMENT_TYPE_TUPLE,
+		FRACTION = ELEMENT_TYPE_FRACTION,
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+namespace Pelvitia.XML.XBRL.XWand.Instance
+{
+	/// <summary>
+	/// An instant period.
+	/// </summary>
+	public interface Instant : Period
+	{
+		String Date {get;set;}
+	}
+}

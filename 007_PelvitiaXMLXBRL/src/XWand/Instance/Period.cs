@@ -1,0 +1,10 @@
+namespace Pelvitia.XML.XBRL.XWand.Instance
+{
+	/// <summary>
+	/// The period of a context.
+	/// </summary>
+	public interface Period
+	{
+		PeriodType PeriodType {get;}
+	}
+}

@@ -1,0 +1,18 @@
+namespace Pelvitia.XML.XBRL.XWand.Processor.Common
+{
+	/// <summary>
+	/// The versions of the XBRL specification whose base schemas the processor carries. The
+	/// version names the set of embedded base schema files ("_2003_12_31.xbrl-instance-...").
+	/// </summary>
+	public sealed class XBRLPropertiesImpl
+	{
+		/// <summary>XBRL 2.1 Recommendation of 2003-12-31.</summary>
+		public const string SPEC_VERSION_2003_12_31 = "2003-12-31";
+		public const string SPEC_VERSION_LATEST = SPEC_VERSION_2003_12_31;
+		public static readonly string[] ALL_SPEC_VERSIONS = new string[] { SPEC_VERSION_2003_12_31 };
+
+		private XBRLPropertiesImpl()
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal
+{
+	using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
+
+	/// <summary>
+	/// Operations on an attribute declaration that only the data model uses.
+	/// </summary>
+	public interface AttrDeclInt : AttrDecl
+	{
+	}
+}

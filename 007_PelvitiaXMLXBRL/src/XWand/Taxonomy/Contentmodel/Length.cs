@@ -1,0 +1,9 @@
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
+{
+	/// <summary>
+	/// The length facet.
+	/// </summary>
+	public interface Length : Facet
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
+{
+	/// <summary>
+	/// The maxLength facet.
+	/// </summary>
+	public interface MaxLength : Facet
+	{
+	}
+}

@@ -1,0 +1,12 @@
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Internal
+{
+	using Pelvitia.XML.XBRL.XWand.Taxonomy;
+	using Pelvitia.XML.XBRL.XWand.Common.Internal;
+
+	/// <summary>
+	/// Operations on a linkbase that only the processor and the data model use.
+	/// </summary>
+	public interface LinkbaseInt : Linkbase, XBRLDocumentInt
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role
+{
+	/// <summary>
+	/// Read-only list of definitions.
+	/// </summary>
+	public interface DefinitionList
+	{
+	}
+}

@@ -1,0 +1,1 @@
+namespace AccountingProject { public static class NativeWIN32 { } }

@@ -1,0 +1,1 @@
+namespace AccountingProject { public class Statements { } }
