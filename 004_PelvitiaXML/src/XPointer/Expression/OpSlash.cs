@@ -3,6 +3,8 @@ using Pelvitia.XML.XPointer.Processor;
 
 namespace Pelvitia.XML.XPointer.Expression
 {
+    using Location = Pelvitia.XML.XPointer.Location.Location;
+
     /// <summary>
     /// This evaluates a path step: each location from the left side becomes the context for the
     /// right side, and all the results are gathered into one set.

@@ -1109,10 +1109,13 @@ namespace Pelvitia.XML.XPointer.Expression {
                                                      NOT_RESULT_SET_TYPE);
                 }
                 int nextTokenID = tokenizer.NextTokenID;
-                // After '/', only the end, an axis name or a node test may follow. A lone "/"
-                // (END_ID) is accepted and gives OpSlash with a null right side.
+                // After '/', only the end, an axis name, a node test, an abbreviated step ('.',
+                // '..', '@') or range-to() may follow. A lone "/" (END_ID) is accepted and gives
+                // OpSlash with a null right side.
                 if ( END_ID != nextTokenID && ! XPathTokenSet.isAxisNameID(nextTokenID)
-                     && ! XPathTokenSet.isNodeTestID(nextTokenID) ) {
+                     && ! XPathTokenSet.isNodeTestID(nextTokenID) && DOT_ID != nextTokenID
+                     && DOT_DOT_ID != nextTokenID && AT_ID != nextTokenID
+                     && FUNC_RANGE_TO_ID != nextTokenID ) {
                     operatorToken = tokenizer.CurrentTokenString;
                     throw new XPointerException(EXCEPTION_SYNTAX,
                                                      ILLEGAL_TOKEN_APPEARS,

@@ -1,6 +1,7 @@
 namespace Pelvitia.XML.XPointer.Location.Helper
 {
 using System;
+using Range = Pelvitia.XML.XPointer.Location.Range;
 using System.Collections;
 using System.Xml;
 using Pelvitia.XML.XPointer.Expression;
