@@ -220,6 +220,8 @@ namespace com.pelvitia.xml.xbrl.Tests
 		[Fact]
 		public void ImportDocument_CopiesTaxonomyAndLinksIntoAnotherDocument()
 		{
+			// Importing copies each link with its counter arc, so the links are loaded with them.
+			proc.setProperty("http://www.pelvitia.com/xml/xbrl/complement-counter-arc", "yes");
 			XBRLDocument source = proc.loadTaxonomy(new StreamSource(file("test.xsd")));
 			XBRLDocument target = proc.createNewDocument();
 
