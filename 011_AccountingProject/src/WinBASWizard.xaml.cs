@@ -14,7 +14,6 @@ using valvovel.aldetix.auth.KeyStore;
 using System.Security;
 using Dradatix.Core.Lodge;
 using Dradatix.Core.Services;
-using Dradatix.Core.EbmsComponents;
 using System.Xml;
 using ValvoVel.Dradatix.Xbrl.Metadata;
 using ValvoVel.Dradatix.Xbrl.Document;
@@ -103,9 +102,9 @@ namespace AccountingProject
             Dictionary<ConfigurationProperty, string> configProps = new Dictionary<ConfigurationProperty, string>();
             // The DRADATIX API resolves taxonomies and properties from the dradatix_au folder next to the
             // executable.
-            configProps[ConfigurationProperty.LOCAL_RESOURCE_BASE_LOCATION] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
-            configProps[ConfigurationProperty.PROPERTIES_BASE_LOCATION] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au\\rep.properties";
-            configProps[ConfigurationProperty.SCHEMA_BASE_LOCATION] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
+            configProps[ConfigurationProperty.HOME_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
+            configProps[ConfigurationProperty.PROPERTIES_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au\\rep.properties";
+            configProps[ConfigurationProperty.TAXONOMIES_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
             DRADATIXSession.ConfigurationProperties = configProps;
             // If the last keystore, credential and password were restored, the certificate is
             // loaded at once, as if Apply had been pressed.
@@ -217,7 +216,7 @@ namespace AccountingProject
             StandardBusinessDocumentHeaderType standardBusinessDocumentHeader = new StandardBusinessDocumentHeaderType();
             PartyType receiver = new PartyType();
             receiver.IdentificationDetailsIdentifierDesignationText = "ato.dormezo.au";
-            receiver.IdentificationDetailsIdentifierNameText = IdentificationDetailsIdentifierNameTextType.BSD;
+            receiver.IdentificationDetailsIdentifierNameText = IdentificationDetailsIdentifierNameTextType.AgencyInternetDomainName;
 
             SoftwareInformationType softwareInformation = new SoftwareInformationType();
             softwareInformation.OrganisationNameDetailsOrganisationalNameText = "welreVia Consulting Pty Ltd";
@@ -228,7 +227,7 @@ namespace AccountingProject
             MessageTimestampType messageTimestamp = new MessageTimestampType();
             messageTimestampArray[0] = messageTimestamp;
             messageTimestamp.MessageTimestampGenerationDatetime = DateTime.UtcNow;
-            messageTimestamp.MessageTimestampGenerationSourceCode = MessageTimestampGenerationSourceCodeType.service;
+            messageTimestamp.MessageTimestampGenerationSourceCode = MessageTimestampGenerationSourceCodeType.BusinessEntity;
 
             standardBusinessDocumentHeader.MessageTypeText = messegeType;
             standardBusinessDocumentHeader.MessageTimestamps = messageTimestampArray;
@@ -288,7 +287,7 @@ namespace AccountingProject
                 StandardBusinessDocumentMessageType listResulteBusinessDocumentMessage = null;
                 switch (serviceType)
                 {
-                    case (Dradatix.Core.Services.ServiceType.list):
+                    case (Dradatix.Core.Services.ServiceType.List):
                         {
                             // List Request
                             Dradatix.Core.List.RequestList listRequest = new Dradatix.Core.List.RequestList();
@@ -325,7 +324,7 @@ namespace AccountingProject
                                 throw ex;
                             }
                         }
-                    case (Dradatix.Core.Services.ServiceType.lodge):
+                    case (Dradatix.Core.Services.ServiceType.Lodge):
                         {
                             // Lodge Request
                             Dradatix.Core.Lodge.RequestLodgeReport lodgeRequest = new Dradatix.Core.Lodge.RequestLodgeReport();
@@ -347,7 +346,7 @@ namespace AccountingProject
 
 
                                 Dradatix.Core.Lodge.ResponseLodgeReport lodgeResponse = lodgeClient.LodgeReport(lodgeRequest);
-                                NonRepudiationInformationType nonRepudiationInformation = lodgeResponse.NonRepudiation;
+                                NonRepudiationType nonRepudiationInformation = lodgeResponse.NonRepudiation;
                                 
                                 listResulteBusinessDocumentMessage = lodgeResponse.StandardBusinessDocumentMessage;
                                 lodgeClient.Close();
@@ -361,7 +360,7 @@ namespace AccountingProject
                                 throw;
                             }
                         }
-                    case (Dradatix.Core.Services.ServiceType.prefill):
+                    case (Dradatix.Core.Services.ServiceType.Prefill):
                         {
                             Dradatix.Core.PreFill.RequestPreFillReport prefillRequest = new Dradatix.Core.PreFill.RequestPreFillReport();
                             prefillRequest.StandardBusinessDocumentMessage = wholeMessage;
@@ -391,7 +390,7 @@ namespace AccountingProject
                                 throw;
                             }
                         }
-                    case(Dradatix.Core.Services.ServiceType.prelodge):
+                    case(Dradatix.Core.Services.ServiceType.Prelodge):
                         {
                             Dradatix.Core.PreLodge.RequestPreLodgeReport prelodgeRequest = new Dradatix.Core.PreLodge.RequestPreLodgeReport();
                             prelodgeRequest.StandardBusinessDocumentMessage = wholeMessage;
@@ -496,7 +495,8 @@ namespace AccountingProject
                 // Process open file dialog box results 
                 if (result == true && result != null)
                 {
-                    credentials = CommonFunctions.getCredentialsFromStore(dlg.FileName, out keyStore);
+                    keyStore = TorlaNo.GetInstance(new FileInfo(dlg.FileName));
+                    credentials = keyStore.GetAllCredentials().ToList();
                     if (credentials == null)
                     {
                         return;
@@ -801,19 +801,19 @@ namespace AccountingProject
             String cDoc = "";
             String nDoc = "";
             Grid gridToUse=new Grid();
-            if (type == Dradatix.Core.Services.ServiceType.prefill)
+            if (type == Dradatix.Core.Services.ServiceType.Prefill)
             {
                 cDoc = "ATO Activity Statement PreFill Response.v1";
                 nDoc = "ATO Activity Statement PreFill Response.v1";
                 gridToUse = prefillGrid;
             }
-            if (type == Dradatix.Core.Services.ServiceType.prelodge)
+            if (type == Dradatix.Core.Services.ServiceType.Prelodge)
             {
                 cDoc = "ATO Activity Statement PreLodge Response.v1";
                 nDoc = "ATO Activity Statement PreLodge Response.v1";
                 gridToUse = prelodgeGrid;
             }
-            if (type == Dradatix.Core.Services.ServiceType.lodge)
+            if (type == Dradatix.Core.Services.ServiceType.Lodge)
             {
                 cDoc = "ATO Activity Statement Lodge Response.v1";
                 nDoc = "ATO Activity Statement Lodge Response.v1";
@@ -1097,7 +1097,7 @@ namespace AccountingProject
                             }
                             // Ledger balances are pulled in only on the prefill tab. Prelodge and
                             // lodge show the service's values as returned.
-                            if (type == Dradatix.Core.Services.ServiceType.prefill)
+                            if (type == Dradatix.Core.Services.ServiceType.Prefill)
                             {
                                 t.Text = getValueForBASfield(el, val).ToString();
                             }
@@ -1281,7 +1281,7 @@ namespace AccountingProject
                 // The whole request is the one written to listreq just above. If the call fails,
                 // the empty response has no header, and processing stops before anything is
                 // parsed.
-                StandardBusinessDocumentMessageType list = submitSBRrequest(Dradatix.Core.Services.ServiceType.list, "as.0001.list.request.02.00", clientCertificate,listreq);
+                StandardBusinessDocumentMessageType list = submitSBRrequest(Dradatix.Core.Services.ServiceType.List, "as.0001.list.request.02.00", clientCertificate,listreq);
                 if (list.StandardBusinessDocumentHeader == null)
                     return;
 
@@ -1369,7 +1369,7 @@ namespace AccountingProject
                 file.Write(StaticXbrls.getPrefillRequest(textBoxAbnC.Content.ToString(), start, end, textBoxGID.Content.ToString()));
                 file.Close();
 
-                StandardBusinessDocumentMessageType prefill = submitSBRrequest(Dradatix.Core.Services.ServiceType.prefill, "as.0001.prefill.request.02.00", clientCertificate,prefillreq);
+                StandardBusinessDocumentMessageType prefill = submitSBRrequest(Dradatix.Core.Services.ServiceType.Prefill, "as.0001.prefill.request.02.00", clientCertificate,prefillreq);
                 if (prefill.StandardBusinessDocumentHeader == null)
                     return;
                 // write the response xml to the temp folder
@@ -1388,7 +1388,7 @@ namespace AccountingProject
                 writer.Serialize(file, prefill.StandardBusinessDocumentBody.BusinessDocumentInstances.ElementAt(0).BusinessDocumentInstanceText,ns);
                 file.Close();
 
-                parseFormResult(prefillres, Dradatix.Core.Services.ServiceType.prefill, prefillresins);
+                parseFormResult(prefillres, Dradatix.Core.Services.ServiceType.Prefill, prefillresins);
             }
             catch (Exception x)
             {
@@ -1576,7 +1576,7 @@ namespace AccountingProject
                 }
 
 
-                StandardBusinessDocumentMessageType prelodge = submitSBRrequest(Dradatix.Core.Services.ServiceType.prelodge, "as.0001.prelodge.request.02.00", clientCertificate,prelodgereq);
+                StandardBusinessDocumentMessageType prelodge = submitSBRrequest(Dradatix.Core.Services.ServiceType.Prelodge, "as.0001.prelodge.request.02.00", clientCertificate,prelodgereq);
                 if (prelodge.StandardBusinessDocumentHeader == null)
                     return;
                 // write the response xml to the temp folder
@@ -1596,7 +1596,7 @@ namespace AccountingProject
                     file.Close();
                 }
 
-                parseFormResult(prelodgeres, Dradatix.Core.Services.ServiceType.prelodge, prelodgeresins);
+                parseFormResult(prelodgeres, Dradatix.Core.Services.ServiceType.Prelodge, prelodgeresins);
             }
             catch (Exception x)
             {
@@ -1640,7 +1640,7 @@ namespace AccountingProject
                 int count = 0;
                 // The pure unit is given to non-monetary numeric facts below. Monetary facts keep
                 // their own unit.
-                DRADATIXSimpleUnit x = doc2.CreateSimpleUnit("pure", DRADATIXUnit_StandardMeasure.PURE);
+                DRADATIXSimpleUnit x = doc2.CreateSimpleUnit("pure", DRADATIXUnit_StandardMeasure.XBRLI_PURE);
                 for (int i = 0; i < prelodgeGrid.Children.Count; i++)
                 {
                     if (prelodgeGrid.Children[i].GetType() == typeof(TextBox))
@@ -1792,7 +1792,7 @@ namespace AccountingProject
 
                 // The lodge request is always read from the temp lodgereq path. The manual file
                 // choice applies to prelodge only.
-                StandardBusinessDocumentMessageType lodge = submitSBRrequest(Dradatix.Core.Services.ServiceType.lodge, "as.0001.lodge.request.02.00", clientCertificate, lodgereq);
+                StandardBusinessDocumentMessageType lodge = submitSBRrequest(Dradatix.Core.Services.ServiceType.Lodge, "as.0001.lodge.request.02.00", clientCertificate, lodgereq);
                 if (lodge.StandardBusinessDocumentHeader == null)
                     return;
                 // write the response xml to the temp folder
@@ -1812,7 +1812,7 @@ namespace AccountingProject
                     file.Close();
                 }
 
-                parseFormResult(lodgeres, Dradatix.Core.Services.ServiceType.lodge, lodgeresins);
+                parseFormResult(lodgeres, Dradatix.Core.Services.ServiceType.Lodge, lodgeresins);
                 bool okToRecord = true;
                 // This reads the rows that parseFormResult has just placed in dataGridMessages, so
                 // it must run after that call.

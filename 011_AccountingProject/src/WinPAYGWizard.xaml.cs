@@ -32,7 +32,6 @@ using Dradatix.Core.Services;
 
 using System.Security;
 using System.Web;
-using System.Web.Services.Protocols;
 using System.Collections;
 using System.Security.Cryptography.X509Certificates;
 
@@ -171,9 +170,9 @@ namespace AccountingProject
             
 
             Dictionary<ConfigurationProperty, string> configurationPropertiesTest = new Dictionary<ConfigurationProperty, string>();
-            configurationPropertiesTest.Add(ConfigurationProperty.SystemDirectoryPath, AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au");
-            configurationPropertiesTest.Add(ConfigurationProperty.PropertyFilePath, AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au\\rep.properties");
-            configurationPropertiesTest.Add(ConfigurationProperty.LocalReportRepositoryRootPath, AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au");
+            configurationPropertiesTest.Add(ConfigurationProperty.HOME_DIR, AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au");
+            configurationPropertiesTest.Add(ConfigurationProperty.PROPERTIES_DIR, AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au\\rep.properties");
+            configurationPropertiesTest.Add(ConfigurationProperty.TAXONOMIES_DIR, AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au");
             DRADATIXSession.ConfigurationProperties = configurationPropertiesTest;
 
             getTFNDFields();
@@ -240,7 +239,7 @@ namespace AccountingProject
 
                 PartyType Receiver = new PartyType();
                 Receiver.IdentificationDetailsIdentifierDesignationText = "ato.dormezo.au";
-                Receiver.IdentificationDetailsIdentifierNameText = IdentificationDetailsIdentifierNameTextType.Item927001;
+                Receiver.IdentificationDetailsIdentifierNameText = IdentificationDetailsIdentifierNameTextType.AgencyInternetDomainName;
 
 
                 SoftwareInformationType Sender = new SoftwareInformationType();
@@ -250,7 +249,7 @@ namespace AccountingProject
 
                 MessageTimestampType[] timestampTypes = { new MessageTimestampType() };
                 timestampTypes[0].MessageTimestampGenerationDatetime = DateTime.UtcNow;
-                timestampTypes[0].MessageTimestampGenerationSourceCode = MessageTimestampGenerationSourceCodeType.BusinessSoftware;
+                timestampTypes[0].MessageTimestampGenerationSourceCode = MessageTimestampGenerationSourceCodeType.BusinessEntity;
 
                 //header
                 StandardBusinessDocumentHeaderType header = new StandardBusinessDocumentHeaderType();
@@ -323,7 +322,7 @@ namespace AccountingProject
                             lodgeClient.ClientCredentials.ClientCertificate.Certificate = cert;
                             ResponseLodgeReport responseLodgeReportType1 = lodgeClient.LodgeReport(lodgeReportRequestType);
 
-                            NonRepudiation nonRepudiation1 = responseLodgeReportType1.NonRepudiation;
+                            NonRepudiationType nonRepudiation1 = responseLodgeReportType1.NonRepudiation;
                             sbdmt = responseLodgeReportType1.StandardBusinessDocumentMessage;
 
                             lodgeClient.Close();
@@ -363,11 +362,6 @@ namespace AccountingProject
                             preLodgeClient.Abort();
                             throw;
                         }
-                    
-                case ServiceType.SendAndForgetSubmitRequest:
-                    
-                    //REST msg submission not supported
-                    break; 
 
                 
                 }

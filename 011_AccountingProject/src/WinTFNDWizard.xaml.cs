@@ -43,7 +43,7 @@ namespace AccountingProject
             StandardBusinessDocumentMessageType stdBusiness = new StandardBusinessDocumentMessageType();
             PartyType partyReceiver = new PartyType();
             partyReceiver.IdentificationDetailsIdentifierDesignationText = "ato.dormezo.au";
-            partyReceiver.IdentificationDetailsIdentifierNameText = IdentificationDetailsIdentifierNameTextType.Item00010001;
+            partyReceiver.IdentificationDetailsIdentifierNameText = IdentificationDetailsIdentifierNameTextType.AgencyInternetDomainName;
  
             SoftwareInformationType stdSoft = new SoftwareInformationType();
             stdSoft.OrganisationNameDetailsOrganisationalNameText = "welreVia Consulting Pty Ltd"; 
@@ -55,7 +55,7 @@ namespace AccountingProject
             MessageTimestampType timestamp = new MessageTimestampType();
             time[0] = timestamp;
             timestamp.MessageTimestampGenerationDatetime = System.DateTime.UtcNow;
-            timestamp.MessageTimestampGenerationSourceCode = MessageTimestampGenerationSourceCodeType.PartyType;
+            timestamp.MessageTimestampGenerationSourceCode = MessageTimestampGenerationSourceCodeType.BusinessEntity;
 
             StandardBusinessDocumentHeaderType stdHeader = new StandardBusinessDocumentHeaderType();
             stdHeader.MessageTypeText = messegeType;
@@ -119,7 +119,7 @@ namespace AccountingProject
                         LodgeClient.ClientCredentials.ClientCertificate.Certificate = cert;
 
                         ResponseLodgeReport response = LodgeClient.LodgeReport(LodgeReq);
-                        NonRepudiationInformationType nonRepudiation = response.NonRepudiation;
+                        NonRepudiationType nonRepudiation = response.NonRepudiation;
                         StandardBusinessDocumentMessageType docResponse = response.StandardBusinessDocumentMessage;
                         LodgeClient.Close();
                         Mouse.OverrideCursor = null;
@@ -238,13 +238,13 @@ namespace AccountingProject
             PersonDemographicDetails_Birth_Date.SelectedDate = DateTime.Today;
            
             Dictionary<ConfigurationProperty, string> CONFIGURATION_EXAMPLE = new Dictionary<ConfigurationProperty, string>();
-            // The name of the directory containing the XBRL file to be uploaded.
-            CONFIGURATION_EXAMPLE[ConfigurationProperty.CONFIG_PROPERTY_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
-            // Location of the reporting taxonomy properties file.
-            CONFIGURATION_EXAMPLE[ConfigurationProperty.CONFIG_PROPERTY_REPORT_FILE] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au\\rep.properties";
+            // The home directory of the DRADATIX data.
+            CONFIGURATION_EXAMPLE[ConfigurationProperty.HOME_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
+            // Location of the report properties files.
+            CONFIGURATION_EXAMPLE[ConfigurationProperty.PROPERTIES_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au\\rep.properties";
           
-            // Location of the XBRL file to be uploaded.
-            CONFIGURATION_EXAMPLE[ConfigurationProperty.CONFIG_PROPERTY_XBRL_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
+            // Location of the report taxonomies.
+            CONFIGURATION_EXAMPLE[ConfigurationProperty.TAXONOMIES_DIR] = AppDomain.CurrentDomain.BaseDirectory + "\\dradatix_au";
 
             DRADATIXSession.ConfigurationProperties = CONFIGURATION_EXAMPLE;
             getTFNDFields();
