@@ -58,6 +58,73 @@ namespace Dradatix.Core.Tests
         }
 
         [Fact]
+        public void OutstandingStatementIsListedPreFilledAsAFormThenPreLodgedAndLodged()
+        {
+            // The activity statement wizard's path when nothing was lodged for the entity yet.
+            string identifierFact = "BusinessDocument.GovernmentGeneratedIdentifier.Text";
+            StandardBusinessDocumentMessageType list = List("11000000006");
+            string identifier = Fact(list, identifierFact);
+            Assert.Equal(new[] { "Outstanding", "1" }, new[] { Fact(list, "Report.ProcessStatus.Code"), Fact(list, "Report.Statement.PeriodSequence.Number") });
+
+            PreFill02Client preFillClient = new PreFill02Client("PreFill.02.Port");
+            preFillClient.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            XmlElement form = Body(preFillClient.PreFillReport(new RequestPreFillReport(Message("as.0001.prefill.request.02.00", Instance("11000000006", "2024-07-01", "2024-09-30",
+                "<pyin:" + identifierFact + " contextRef='RP'>" + identifier + "</pyin:" + identifierFact + ">")))).StandardBusinessDocumentMessage);
+            preFillClient.Close();
+            // The wizard reads the first two user attributes of every fact: "editable", then "valued".
+            Assert.Equal("false true", FormAttributes(form, identifierFact));
+            Assert.Equal("true false", FormAttributes(form, "Income.SaleOfGoodsAndServices.Whole.Amount"));
+            Assert.Equal("RP01", form.GetElementsByTagName("context", "http://www.xbrl.org/2003/instance").Cast<XmlElement>().Single().GetAttribute("id"));
+
+            // As the wizard does: an amount entered in the form, sent to PreLodge, whose answer is lodged.
+            XmlElement amount = form.SelectNodes("//*").Cast<XmlElement>().First(e => e.LocalName == "Income.SaleOfGoodsAndServices.Whole.Amount");
+            amount.RemoveAttribute("nil", "http://www.w3.org/2001/XMLSchema-instance");
+            amount.SetAttribute("decimals", "0");
+            amount.InnerText = "1100";
+            PreLodge02Client preLodgeClient = new PreLodge02Client("PreLodge.02.Port");
+            preLodgeClient.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            XmlElement prelodged = Body(preLodgeClient.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00", form.OuterXml))).StandardBusinessDocumentMessage);
+            preLodgeClient.Close();
+            Assert.Equal("true true", FormAttributes(prelodged, "Income.SaleOfGoodsAndServices.Whole.Amount"));
+
+            Lodge02Client lodgeClient = new Lodge02Client("Lodge.02.Port");
+            lodgeClient.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            StandardBusinessDocumentMessageType lodged = lodgeClient.LodgeReport(new RequestLodgeReport(Message("as.0001.lodge.request.02.00", prelodged.OuterXml))).StandardBusinessDocumentMessage;
+            lodgeClient.Close();
+            Assert.Equal("DRADATIX.GEN.GEN.OK", lodged.StandardBusinessDocumentHeader.MessageEvent.Single().MessageEventItemErrorCode);
+            Assert.Equal("false true", FormAttributes(Body(lodged), identifierFact));
+            list = List("11000000006");
+            Assert.Equal(new[] { identifier, "Lodged" }, new[] { Fact(list, identifierFact), Fact(list, "Report.ProcessStatus.Code") });
+        }
+
+        private StandardBusinessDocumentMessageType List(string abn)
+        {
+            List02Client client = new List02Client("List.02.Port");
+            client.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            StandardBusinessDocumentMessageType list = client.List(new RequestList(Message("as.0001.list.request.02.00", Instance(abn, "2024-07-01", "2024-12-31")))).StandardBusinessDocumentMessage;
+            client.Close();
+            return list;
+        }
+
+        private static XmlElement Body(StandardBusinessDocumentMessageType message)
+        {
+            return message.StandardBusinessDocumentBody.BusinessDocumentInstances[0].BusinessDocumentInstanceText;
+        }
+
+        /// <summary>
+        /// The values of a fact's first two user attributes (those in a namespace other than xmlns and
+        /// xsi), after checking that every fact of the instance has two.
+        /// </summary>
+        private static string FormAttributes(XmlElement instance, string name)
+        {
+            Func<XmlElement, string[]> values = fact => fact.Attributes.Cast<XmlAttribute>().Where(a => a.NamespaceURI.Length > 0
+                && a.NamespaceURI != "http://www.w3.org/2000/xmlns/" && a.NamespaceURI != "http://www.w3.org/2001/XMLSchema-instance").Select(a => a.Value).ToArray();
+            List<XmlElement> facts = instance.SelectNodes("//*[@contextRef]").Cast<XmlElement>().ToList();
+            Assert.All(facts, fact => Assert.True(values(fact).Length >= 2, fact.LocalName));
+            return string.Join(" ", values(facts.First(fact => fact.LocalName == name)).Take(2));
+        }
+
+        [Fact]
         public void PreLodgeReturnsTheInstanceFaultsAsErrorEvents()
         {
             PreLodge02Client client = new PreLodge02Client("PreLodge.02.Port");
@@ -101,7 +168,7 @@ namespace Dradatix.Core.Tests
         [Fact]
         public void ReplyThatFailsSchemaValidationIsReportedAndStillDelivered()
         {
-            // The schema asks for a message body, which a pre-lodgement reply does not carry.
+            // The schema asks for a message body, which the reply to a faulty instance does not carry.
             PreLodge02Client client = new PreLodge02Client("PreLodge.02.Port");
             client.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
             client.Endpoint.EndpointBehaviors.Add(new SchemaValidation());
@@ -111,7 +178,8 @@ namespace Dradatix.Core.Tests
             ResponsePreLodgeReport response;
             try
             {
-                response = client.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00", Instance("11000000003", "2024-07-01", "2024-09-30"))));
+                response = client.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00",
+                    Instance("11000000003", "2024-07-01", "2024-09-30", "<pyin:IncomeTax.Amount contextRef='OTHER'>1</pyin:IncomeTax.Amount>"))));
                 client.Close();
             }
             finally
