@@ -49,32 +49,37 @@ namespace AccountingProject
         String _group;
         decimal _balance;
         /// <summary>
-        /// id, parent, name, type, group and balance have no setters. Only BASfield can be changed
-        /// through a property.
+        /// Only BASfield raises a change notice.
         /// </summary>
         public int id
         {
             get { return _id; }
+            set { _id = value; }
         }
         public int parent
         {
             get { return _parent; }
+            set { _parent = value; }
         }
         public String name
         {
             get { return _name; }
+            set { _name = value; }
         }
         public String type
         {
             get { return _type; }
+            set { _type = value; }
         }
         public String group
         {
             get { return _group; }
+            set { _group = value; }
         }
         public decimal balance
         {
             get { return _balance; }
+            set { _balance = value; }
         }
         public String BASfield
         {

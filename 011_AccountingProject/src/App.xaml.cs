@@ -76,7 +76,10 @@ namespace AccountingProject
             // from its constructor; it shows itself only if a company file is open.
             MainWindow main = new MainWindow();
             if (globalvars.connection != null)
+            {
                 main.Show();
+                main.splashScreen.Hide();
+            }
         }
 
         private void Application_Exit(object sender, ExitEventArgs e)

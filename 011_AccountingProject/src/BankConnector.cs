@@ -143,6 +143,78 @@ namespace AccountingProject
             while (!iChild.Equals(IntPtr.Zero));
         }
         
+        /// <summary>
+        /// Takes the first Internet Explorer window whose address contains marker as the
+        /// signed-in page, for the banks whose connectors look it up by address.
+        /// </summary>
+        protected ResponsePair FindLoggedPage(string marker)
+        {
+            foreach (SHDocVw.InternetExplorer ie in new SHDocVw.ShellWindows())
+            {
+                string filename = System.IO.Path.GetFileNameWithoutExtension(ie.FullName).ToLower();
+                if (filename.Equals("iexplore") && ie.LocationURL.ToLower().Contains(marker))
+                {
+                    loggedPage = ie;
+                    loggedPage.Visible = _visible;
+                    return new ResponsePair(true);
+                }
+            }
+            return new ResponsePair(false, "Can't find spawned browser for online banking");
+        }
+
+        /// <summary>
+        /// The text of the first link in each table cell of the given class.
+        /// </summary>
+        protected List<string> ListCellLinks(string cellClass)
+        {
+            List<string> accounts = new List<string>();
+            foreach (mshtml.HTMLTableCell td in _doc.getElementsByTagName("td"))
+            {
+                if (td.className == cellClass)
+                {
+                    var link = td.getElementsByTagName("a").item() as mshtml.IHTMLElement;
+                    if (link != null && link.innerText != null) accounts.Add(link.innerText.Trim());
+                }
+            }
+            return accounts;
+        }
+
+        /// <summary>
+        /// Reads the table rows of exactly cellCount cells whose cells are date, payee, debit and
+        /// credit. A debit is stored as a negative amount; header rows and rows that fail to parse
+        /// are left out.
+        /// </summary>
+        protected List<BasicTransaction> ReadDebitCreditRows(string account, int cellCount)
+        {
+            List<BasicTransaction> tx = new List<BasicTransaction>();
+            foreach (mshtml.HTMLTableRow tr in _doc.getElementsByTagName("TR"))
+            {
+                try
+                {
+                    if (tr.cells.length != cellCount) continue;
+                    string date = ((mshtml.HTMLTableCell)tr.cells.item(0)).innerText;
+                    if (date == null || date == "Date") continue;
+                    BasicTransaction t = new BasicTransaction();
+                    t.Date = Convert.ToDateTime(date);
+                    t.Payee = ((mshtml.HTMLTableCell)tr.cells.item(1)).innerText;
+                    string debit = ((mshtml.HTMLTableCell)tr.cells.item(2)).innerText;
+                    string credit = ((mshtml.HTMLTableCell)tr.cells.item(3)).innerText;
+                    if (debit != null)
+                        t.Amount = -Convert.ToDecimal(debit.Replace("$", "").Replace(",", ""));
+                    else
+                        t.Amount = Convert.ToDecimal(credit.Replace("$", "").Replace(",", ""));
+                    t.Number = "";
+                    t.Category = account;
+                    tx.Add(t);
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+            }
+            return tx;
+        }
+
         public ResponsePair NavigateLink(string link)
         {
             if (this._doc == null)

@@ -4,12 +4,8 @@ using System.Linq;
 
 using mshtml;
 using SHDocVw;
-using DRADATIX_2010_Base.Classes;
-using DRADATIX_2014_GPO.Classes;
 using System.IO;
 
-using State = QifApi.Transactions.TransactionCategory.State;
-using Objects_2014 = DRADATIX_2014_GPO.Classes.Objects;
 
 using QifApi;
 using QifApi.Transactions;

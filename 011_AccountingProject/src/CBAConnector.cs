@@ -4,11 +4,7 @@ using System.Linq;
 
 using mshtml;
 using SHDocVw;
-using DRADATIX_2010_Base.Classes;
-using DRADATIX_2014_GPO.Classes;
 
-using State = QifApi.Transactions.TransactionCategory.State;
-using Objects_2014 = DRADATIX_2014_GPO.Classes.Objects;
 
 using QifApi;
 using QifApi.Transactions;
@@ -157,6 +153,13 @@ namespace AccountingProject {
             } while (ClickSpanLink("Next >").result);
                 //can click next page button
             return new ResponsePair(true);
+        }
+
+        /// <summary>
+        /// NetBank stays in the window it was started in; its signed-in page is found by address.
+        /// </summary>
+        public override ResponsePair GetLoggedPage() {
+            return FindLoggedPage("netbank");
         }
 
         //Returns the account nicknames listed on the accounts page

@@ -2133,7 +2133,8 @@ namespace AccountingProject
             return blist;
         }
         /// <summary>
-        /// Creates an embedded Firebird file (ServerType=1) and leaves it open in
+        /// Creates an embedded Firebird file (ServerType=1), with the NONE character set the wide
+        /// text columns need, and leaves it open in
         /// globalvars.connection. It returns false, after showing a message, if creation or opening
         /// fails.
         /// </summary>
@@ -2141,7 +2142,7 @@ namespace AccountingProject
         {
             string user = "SYSDBA";
             string password = "masterkey";
-            string connstring = "ServerType=1;User=" + user + ";Password=" + password + ";Dialect=3;Database=" + filename;
+            string connstring = "ServerType=1;User=" + user + ";Password=" + password + ";Dialect=3;Charset=NONE;Database=" + filename;
             globalvars.connection = new FbConnection(connstring);
             System.Collections.Hashtable tbl = new System.Collections.Hashtable();
             tbl.Add("User", user);
@@ -3005,7 +3006,7 @@ namespace AccountingProject
             {
                 string user = "SYSDBA";
                 string password = "masterkey";
-                string connstring = "ServerType=1;User=" + user + ";Password=" + password + ";Dialect=3;Pooling=false;Database=" + filename;
+                string connstring = "ServerType=1;User=" + user + ";Password=" + password + ";Dialect=3;Charset=NONE;Pooling=false;Database=" + filename;
 
                 globalvars.connection = new FbConnection(connstring);
                 globalvars.connection.Open();

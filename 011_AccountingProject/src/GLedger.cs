@@ -365,6 +365,10 @@ namespace AccountingProject
 					int accountId = globalvars.convertAccountToId(records[i].account);
 					if (accountId == -1)
 					{
+						if (Istransaction == false)
+						{
+							DbAccess.RollbackTransaction();
+						}
 						return false;
 					}
 					
@@ -431,7 +435,7 @@ namespace AccountingProject
 				
 				// A transaction opened by the caller is left for the caller to commit.
 				if(Istransaction == false)
-				DbAccess.transaction.Commit();
+				DbAccess.EndTransaction();
 				
 				return true;
 				
@@ -439,7 +443,7 @@ namespace AccountingProject
 			catch (FbException ex)
 			{
 				if(Istransaction == false)
-				DbAccess.transaction.Rollback();
+				DbAccess.RollbackTransaction();
 				Message.Show("Error while inserting to as_ledger\n", ex.Message);
 				return false;
 			}

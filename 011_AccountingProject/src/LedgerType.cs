@@ -19,6 +19,7 @@ namespace AccountingProject
 		RM,
 		SM,
 		PR,
-		TR
+		TR,
+		ALL = All
 	}
 }

@@ -94,7 +94,7 @@ namespace AccountingProject {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Accounts\u00A0Receivable")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Accounts Receivable")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public string cbReceivable {
             get {

@@ -2,15 +2,11 @@ using AccountingProject.Hyperbolic.Model;
 using AccountingProject.Hyperbolic.ViewModel;
 using AccountingProject.Hyperbolic.Vectors;
 using AccountingProject.Windows;
-using eBay.Service.Core.Soap;
 using FirebirdSql.Data.FirebirdClient;
-using Google.GData.Documents;
-using Google.GData.Extensions;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
 using System.Windows.Controls.Ribbon;
 using SeriousBit.Licensing;
-using Spire.License;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -36,7 +32,7 @@ using Xceed.Wpf.DataGrid.Views;
 
 namespace AccountingProject
 {
-	public partial class MainWindow : RibbonWindow, IComponentConnector, IStyleConnector
+	public partial class MainWindow : RibbonWindow, IStyleConnector
 	{
 		public static System.Windows.Input.RoutedCommand NewInvoice = new RoutedCommand();
 		public static System.Windows.Input.RoutedCommand NewPayment = new RoutedCommand();

@@ -21,7 +21,6 @@ using System.Web;
 using QifApi;
 using QifApi.Transactions;
 using SeriousBit.Licensing;
-using Google.GData.Extensions;
 using System.ServiceModel;
 using System.Windows.Markup;
 

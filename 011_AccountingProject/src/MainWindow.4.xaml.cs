@@ -604,7 +604,7 @@ namespace AccountingProject
             if (globalvars.connection == null)
                 return;
 
-            String df = dateRangeInvoice.dateFrom;
+            String df = dateRangeInvoice.dateFromStr;
 
             SettingsRepository settingsRep = new SettingsRepository();
             // The grid layout is saved before ItemsSource is replaced and restored after the
@@ -696,7 +696,7 @@ namespace AccountingProject
             if (globalvars.connection == null)
                 return;
 
-            String df = dateRangePurchase.dateFrom;
+            String df = dateRangePurchase.dateFromStr;
 
             SettingsRepository settingsRep = new SettingsRepository();
             dataGridPurchases.SaveUserSettings(settingsRep, (UserSettings)65536);
@@ -768,7 +768,7 @@ namespace AccountingProject
             if (globalvars.connection == null)
                 return;
 
-            String df = dateRangeRegistry.dateFrom;
+            String df = dateRangeRegistry.dateFromStr;
 
 
             SettingsRepository settingsRep = new SettingsRepository();

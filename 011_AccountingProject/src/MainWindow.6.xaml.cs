@@ -6,7 +6,6 @@ using System.Web;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Google.GData.Documents;
 using Microsoft.Win32;
 using System.Windows.Controls.Ribbon;
 using Xceed.Wpf.DataGrid.Print;
@@ -408,6 +407,16 @@ namespace AccountingProject
             {
                 Message.Show("Error while loading main application", ae.Message);
             }
+        }
+
+        /// <summary>
+        /// Back from another window the account tree shows the balances that window may have
+        /// changed.
+        /// </summary>
+        private void Window_Activated(object sender, EventArgs e)
+        {
+            if (globalvars.connection == null || accountsTree.Items.Count == 0) return;
+            globalvars.calcBalancesInTree((TreeViewItem)accountsTree.Items[0]);
         }
 
         //--- CACHE -------------------

@@ -13,7 +13,7 @@ using System.Windows.Controls.Ribbon;
 
 namespace AccountingProject
 {
-    public partial class MainWindow : RibbonWindow, IComponentConnector
+    public partial class MainWindow : RibbonWindow
     {
         void datagridTerms_EditEnded(object sender, RoutedEventArgs e)
         {

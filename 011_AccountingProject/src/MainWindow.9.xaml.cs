@@ -16,12 +16,8 @@ using System.Windows.Controls.DataVisualization.Charting;
 using System.Xml.Serialization;
 using System.Windows.Interop;
 using System.Web;
-using System.Web.Services;
 using QifApi;
 using QifApi.Transactions;
-using eBay.Service.Call;
-using eBay.Service.Core.Sdk;
-using eBay.Service.Core.Soap;
 using AccountingProject.Helpers;
 using Microsoft.Win32.TaskScheduler;
 
@@ -399,7 +395,7 @@ namespace AccountingProject
                 CommonFunctions.recordUserAction("Leave type", "delete", "", "delete leave type: " + lvType.Name);
                 // Leave types still in use are refused before the user is asked to confirm, so
                 // nothing is deleted.
-                if (globalvars.isLeaveTypeInUse(lvType.Id)) { AccountingProject.Classes.CommonFunctions.Message.ShowInfo("Leave type is in use and can't be deleted"); return; }
+                if (globalvars.isLeaveTypeInUse(lvType.Id)) { Message.ShowInfo("Leave type is in use and can't be deleted"); return; }
                 string deleteMessage = "Delete leave type " + lvType.Name + " (" + lvType.Id + ")?";
                 string caption = "Delete";
                 if (Message.ShowInfo(deleteMessage, caption, MessageBoxButton.YesNo) != MessageBoxResult.Yes) { return; }

@@ -7,6 +7,7 @@ namespace AccountingProject
 	{
 		Payment,
 		PaySupplier,
-		ApplyCredit
+		ApplyCredit,
+		Receive = Payment
 	}
 }

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Collections.ObjectModel;
 
 using QifApi.Transactions;
-using QifApi.Transactions.Accounts;
 using Newtonsoft.Json.Linq;
 using System.Web;
 

@@ -60,6 +60,9 @@ namespace AccountingProject
         public int cbTaxScale { get; set; }       
         public int isHELP { get; set; }
         public int isSFSS { get; set; }
+        /// <summary>The HELP and SFSS flags as check box values.</summary>
+        public bool checkHELP { get { return isHELP == 1; } set { isHELP = value ? 1 : 0; } }
+        public bool checkSFSS { get { return isSFSS == 1; } set { isSFSS = value ? 1 : 0; } }
 
         public int isSalaried { get; set; }
     }

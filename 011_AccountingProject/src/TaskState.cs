@@ -10,6 +10,7 @@ namespace AccountingProject
 	{
 		New,
 		Open,
-		Closed
+		Closed,
+		NONE = New
 	}
 }

@@ -9,6 +9,7 @@ namespace AccountingProject
 		edit,
 		email,
 		googleDocs,
-		print
+		print,
+		view = preview
 	}
 }

@@ -4,11 +4,7 @@ using System.Linq;
 
 using mshtml;
 using SHDocVw;
-using DRADATIX_2010_Base.Classes;
-using DRADATIX_2014_GPO.Classes;
 
-using State = QifApi.Transactions.TransactionCategory.State;
-using Objects_2014 = DRADATIX_2014_GPO.Classes.Objects;
 
 using QifApi;
 using QifApi.Transactions;
@@ -171,6 +167,13 @@ namespace AccountingProject {
             return new ResponsePair(true);
         }
 
+        /// <summary>
+        /// Westpac Live stays in the window it was started in; its signed-in page is found by address.
+        /// </summary>
+        public override ResponsePair GetLoggedPage() {
+            return FindLoggedPage("westpac");
+        }
+
         //Returns the account names listed on the accounts page
         public List<string> ListAccounts() {
             List<string> accText = new List<string>();
@@ -179,7 +182,7 @@ namespace AccountingProject {
                 // Each account is a div with exactly this class string whose first h2 holds the
                 // account name; a matching div without an h2 throws.
                 if (td.className == "account-info icon-westpac") {
-                    HTMLTitleElement div = td.getElementsByTagName("h2").item() as HTMLTitleElement;
+                    IHTMLElement div = td.getElementsByTagName("h2").item() as IHTMLElement;
                     accText.Add(div.innerText.Trim());
                 }
             }

@@ -227,7 +227,7 @@ namespace AccountingProject
             try
             {
                 ApiContext apiContext = GetApiContext();
-                apiContext.ApiCredential.eBayToken = token;
+                apiContext.ApiCredential.eBayToken = textBoxToken.Text;
 
                 GetOrdersCall apiCall = new GetOrdersCall(apiContext);
                 TimeFilter tf = new TimeFilter();
@@ -379,12 +379,78 @@ namespace AccountingProject
             this.Cursor = Cursors.Arrow;
         }
 
+        /// <summary>
+        /// Brings an order in another currency to the account's currency by the rate of its
+        /// external (PayPal) payment: PaymentOrRefundAmount is what reached the account for
+        /// AmountPaid. Orders without such a payment, or paid at the same amount, keep their
+        /// amounts.
+        /// </summary>
         private void convertAmountToAUD(EBayOrder fx)
         {
+            if (fx.Currency == null || fx.Currency == "AUD" || fx.AmountPaid == 0 || fx.PaymentOrRefundAmount == 0)
+                return;
+
+            decimal rate = fx.PaymentOrRefundAmount / fx.AmountPaid;
+            if (rate == 1)
+                return;
+
+            Func<decimal, decimal> aud = amount => Math.Round(amount * rate, 2);
+            fx.Total = aud(fx.Total);
+            fx.SubTotal = aud(fx.SubTotal);
+            fx.AmountPaid = aud(fx.AmountPaid);
+            fx.AmountSaved = aud(fx.AmountSaved);
+            fx.FeeOrCreditAmount = aud(fx.FeeOrCreditAmount);
+            fx.ShippingCost = aud(fx.ShippingCost);
+            fx.ShippingInsuranceCost = aud(fx.ShippingInsuranceCost);
+            fx.ShippingAdditionalCost = aud(fx.ShippingAdditionalCost);
+            fx.IntlShippingCost = aud(fx.IntlShippingCost);
+            fx.IntlShippingInsuranceCost = aud(fx.IntlShippingInsuranceCost);
+            fx.IntlShippingAdditionalCost = aud(fx.IntlShippingAdditionalCost);
+            fx.PackagingHandlingCosts = aud(fx.PackagingHandlingCosts);
+            fx.IntlPackagingHandlingCosts = aud(fx.IntlPackagingHandlingCosts);
+            fx.DefaultShippingCost = aud(fx.DefaultShippingCost);
+            fx.InsuranceFee = aud(fx.InsuranceFee);
+            fx.SalesTax = aud(fx.SalesTax);
+            foreach (EbayItem it in fx.Items)
+            {
+                it.Amount = aud(it.Amount);
+                it.ActualHandling = aud(it.ActualHandling);
+                it.ActualShipping = aud(it.ActualShipping);
+            }
+            fx.Currency = "AUD";
         }
 
+        /// <summary>
+        /// Records the fee (or credit) of the order's payment against the fees account, from the
+        /// EBay account: a fee is money spent, a credit money received. No fee, no entry.
+        /// </summary>
         private void showExpenseDialog(EBayOrder tx)
         {
+            if (tx.FeeOrCreditAmount == 0) return;
+
+            RegisterItem it = new RegisterItem();
+            it.account = new StrTuple();
+            it.account.str1 = comboBoxFeesAccount.Text;
+            it.amount = Math.Abs(tx.FeeOrCreditAmount);
+            it.taxCode = Util.setting["cbPPNonGST"];
+            it.note = "EBay fee: " + tx.OrderID;
+
+            RegisterTx reg = new RegisterTx();
+            reg.account = comboBoxPPAccount.Text;
+            reg.payeeor = "EBay";
+            reg.reference = tx.OrderID;
+            reg.details = "EBay Fee: " + tx.UserRole + " " + tx.OrderStatus + " " + tx.Subject;
+
+            // A new RegisterTx may already hold one empty line; the fee takes its place.
+            if (reg.records.Count == 1)
+                reg.records[0] = it;
+            else
+                reg.records.Add(it);
+            reg.updateTotals();
+
+            WinSpend sw = new WinSpend(tx.FeeOrCreditAmount > 0 ? RegisterType.Spend : RegisterType.Receive);
+            sw.RegisterRecord = reg;
+            sw.ShowDialog();
         }
 
         /// <summary>
@@ -778,6 +844,28 @@ namespace AccountingProject
             if (URL.ToString().Contains("=true"))
             {
                 token = GetUserTokens();
+                textBoxToken.Text = token;
+            }
+        }
+
+        /// <summary>
+        /// Opens eBay's sign-in page for the application's secret id in a browser window. Once the
+        /// user agrees, eBay sends the browser to an address with "=true" in it, and
+        /// browser_NavigateComplete2 fetches the token into the token box.
+        /// </summary>
+        private void buttonFetchToken_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                browser = new SHDocVw.InternetExplorer();
+                browser.NavigateComplete2 += browser_NavigateComplete2;
+                browser.Visible = true;
+                object url = "https://signin.ebay.com.au/ws/eBayISAPI.dll?SignIn&runame=YOUR_RUNAME&sid=YOUR_SECRET_ID";
+                browser.Navigate2(ref url);
+            }
+            catch (Exception ex)
+            {
+                Message.Show("Error while opening the EBay sign in page", ex.Message);
             }
         }
     }

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using BillingAPI;
-using System.Web.Services.Protocols;
 
 namespace AccountingProject
 {

@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using Google.Contacts;
 using Google.GData.Client;
-using Google.GData.Contacts;
 using AccountingProject;
 using Xceed.Wpf.DataGrid;
 

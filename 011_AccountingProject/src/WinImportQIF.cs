@@ -18,7 +18,6 @@ using Xceed.Wpf.DataGrid.Views;
 using Microsoft.Win32;
 using System.Windows.Controls.Primitives;
 using System.Collections.ObjectModel;
-using Xceed.Wpf.DataGrid.FilterCriteria;
 
 namespace AccountingProject
 {

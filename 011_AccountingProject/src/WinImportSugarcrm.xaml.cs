@@ -6,6 +6,7 @@ using AccountingProject;
 using System.Data;
 using System.Xml.XPath;
 using Xceed.Wpf.DataGrid;
+using DataRow = System.Data.DataRow;
 
 namespace AccountingProject
 {

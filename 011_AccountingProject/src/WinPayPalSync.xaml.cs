@@ -9,9 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using FirebirdSql.Data.FirebirdClient;
 using AccountingProject;
-using Nominal.Properties;
 using Xceed.Wpf.DataGrid;
-using System.Web.Services;
 using com.paypal.soap.api;
 
 namespace AccountingProject

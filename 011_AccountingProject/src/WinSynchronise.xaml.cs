@@ -85,7 +85,7 @@ namespace AccountingProject
                             // Replicate Accounts
                             thrd.ReplicateAccounts();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -98,7 +98,7 @@ namespace AccountingProject
                             // Replicate Cards
                             thrd.ReplicateCards();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -111,7 +111,7 @@ namespace AccountingProject
                             // Replicate Settings
                             thrd.ReplicateSettings();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -124,7 +124,7 @@ namespace AccountingProject
                             // Replicate Paymethods
                             thrd.ReplicatePayMethods();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -137,7 +137,7 @@ namespace AccountingProject
                             // Replicate Paytaxcodes
                             thrd.ReplicateTaxCodes();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -150,7 +150,7 @@ namespace AccountingProject
                             // Replicate Payterms
                             thrd.ReplicateTerms();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -163,7 +163,7 @@ namespace AccountingProject
                             // Replicate Register
                             thrd.ReplicateRegister();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -175,7 +175,7 @@ namespace AccountingProject
 
                             // Replicate Purchases
                             thrd.ReplicatePurchases();
-                        }).ContinueWith((Task resultTask) =>
+                        }).ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -188,7 +188,7 @@ namespace AccountingProject
                             // Replicate Invoices
                             thrd.ReplicateInvoices();
                         })
-                        .ContinueWith((Task resultTask) =>
+                        .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                         {
                             Dispatcher.BeginInvoke(new Action(() =>
                             {
@@ -223,7 +223,7 @@ namespace AccountingProject
                     // Replicate Accounts
                     thrd.ReplicateAccounts();
                 })
-                .ContinueWith((Task resultTask) =>
+                .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                 {
                     Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -236,7 +236,7 @@ namespace AccountingProject
                     // Replicate Paymethods
                     thrd.ReplicatePayMethods();
                 })
-                .ContinueWith((Task resultTask) =>
+                .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                 {
                     Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -249,7 +249,7 @@ namespace AccountingProject
                     // Replicate Settings
                     thrd.ReplicateSettings();
                 })
-                .ContinueWith((Task resultTask) =>
+                .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                 {
                     Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -262,7 +262,7 @@ namespace AccountingProject
                     // Replicate Paytaxcodes
                     thrd.ReplicateTaxCodes();
                 })
-                .ContinueWith((Task resultTask) =>
+                .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                 {
                     Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -275,7 +275,7 @@ namespace AccountingProject
                     // Replicate Payterms
                     thrd.ReplicateTerms();
                 })
-                .ContinueWith((Task resultTask) =>
+                .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                 {
                     Replicate thrd = new Replicate(_username, _password, _filename, Dispatcher);
 
@@ -290,7 +290,7 @@ namespace AccountingProject
                     // Replicate Synchronisation
                     thrd.ProcessSynchronisation();
                 })
-                .ContinueWith((Task resultTask) =>
+                .ContinueWith((System.Threading.Tasks.Task resultTask) =>
                 {
                     Dispatcher.BeginInvoke(new Action(() =>
                     {

@@ -16,8 +16,8 @@ namespace AccountingProject.Helpers
         static List<Task> TaskList = new List<Task>();
 
         static NotifyIcon notifyIcon1;
-        static ContextMenu contextMenu1;
-        static MenuItem menuItem1;
+        static ContextMenuStrip contextMenu1;
+        static ToolStripMenuItem menuItem1;
         static IContainer components;
 
         /// <summary>
@@ -82,13 +82,12 @@ namespace AccountingProject.Helpers
         {
 
             components = new System.ComponentModel.Container();
-            contextMenu1 = new System.Windows.Forms.ContextMenu();
-            menuItem1 = new System.Windows.Forms.MenuItem();
+            contextMenu1 = new System.Windows.Forms.ContextMenuStrip();
+            menuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 
-            contextMenu1.MenuItems.AddRange(
-                        new System.Windows.Forms.MenuItem[] { menuItem1 });
+            contextMenu1.Items.AddRange(
+                        new System.Windows.Forms.ToolStripItem[] { menuItem1 });
 
-            menuItem1.Index = 0;
             menuItem1.Text = "E&xit";
             menuItem1.Click += new System.EventHandler(menuItem1_Click);
 
@@ -98,7 +97,7 @@ namespace AccountingProject.Helpers
             System.Drawing.Icon ico = new System.Drawing.Icon(iconStream);
 
             notifyIcon1.Icon = ico;
-            notifyIcon1.ContextMenu = contextMenu1;
+            notifyIcon1.ContextMenuStrip = contextMenu1;
             notifyIcon1.Text = "Nominal background worker helps keep your books up to date";
             notifyIcon1.Visible = true;
             notifyIcon1.DoubleClick += new System.EventHandler(notifyIcon1_DoubleClick);
@@ -128,7 +127,7 @@ namespace AccountingProject.Helpers
                 // still runs with it. On success Param2 holds the plain value, and since
                 // DbAccess.UpdateTask later saves the same object, that plain value is what gets
                 // written back.
-                depar = RijndaelSimple.Decrypt(tsk.Param2, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER_16", 256);
+                depar = RijndaelSimple.Decrypt(tsk.Param2, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                 tsk.Param2 = depar;
             }
             catch (Exception)

@@ -125,7 +125,7 @@ namespace AccountingProject.Helpers
         {
             try
             {
-                var anzConnector = new Helpers.ANZConnector("https://www.anz.com/INETBANK/login.asp", tsk.Param1, tsk.Param2, false);
+                var anzConnector = new ANZConnector("https://www.anz.com/INETBANK/login.asp", tsk.Param1, tsk.Param2, false);
                 var res = anzConnector.StartBrowser();
                 if (!res.result)
                 {
@@ -185,7 +185,7 @@ namespace AccountingProject.Helpers
                     // Param5 is a key into globalvars.accounts, and the value found must convert
                     // to an Int32 or the job ends in the catch block below.
                     var accId = Convert.ToInt32(globalvars.accounts[tsk.Param5]);
-                    res.message = Helpers.BankingHelpers.SaveBasicToTable(records, accId, "", true);
+                    res.message = BankingHelpers.SaveBasicToTable(records, accId, "", true);
                 }
                 else
                 {

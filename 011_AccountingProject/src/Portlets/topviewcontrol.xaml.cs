@@ -226,5 +226,21 @@ namespace AccountingProject.Portlets
             // size the tree again.
             hasLoaded = true;
         }
+
+        /// <summary>
+        /// Gives the tree the size of the main window's client area, less the ribbon, so the disc
+        /// fills the page.
+        /// </summary>
+        public void SetSizeToWindow()
+        {
+            Window win = Application.Current.MainWindow;
+            if (win == null) return;
+            FrameworkElement content = win.Content as FrameworkElement;
+            double width = content != null && content.ActualWidth > 0 ? content.ActualWidth : win.ActualWidth;
+            double height = content != null && content.ActualHeight > 0 ? content.ActualHeight : win.ActualHeight;
+            htree.Width = System.Math.Max(width - 40, 100);
+            htree.Height = System.Math.Max(height - 200, 100);
+            htree.Draw();
+        }
     }
 }

@@ -11,13 +11,7 @@ using AccountingProject;
 using System.Windows.Media;
 using System.ComponentModel;
 using System.Web;
-using Spire.Doc;
-using Spire.Doc.Documents;
 using System.Windows.Data;
-using Google.GData.Client;
-using Google.GData.Contacts;
-using Google.GData.Extensions;
-using Google.Contacts;
 using System.Diagnostics;
 
 namespace AccountingProject.Styles

@@ -235,7 +235,7 @@ namespace AccountingProject.Windows
                     {
                         if (results.GetType() == typeof(Newtonsoft.Json.Linq.JArray))
                         {
-                            if (results[0].GetType() == typeof(bool))
+                            if (((Newtonsoft.Json.Linq.JToken)results[0]).Type == Newtonsoft.Json.Linq.JTokenType.Boolean)
                             {
                                 Message.ShowInfo((string)results[1]);
                             }

@@ -12,8 +12,6 @@ using System.Windows.Shapes;
 using System.Collections.ObjectModel;
 using Amazon.S3;
 using Amazon.S3.Model;
-using Amazon.S3.Util;
-using Amazon.Runtime;
 
 namespace AccountingProject.Integrations.AWS
 {
@@ -83,10 +81,22 @@ namespace AccountingProject.Integrations.AWS
                 }
             }
             AsyncMethodHandler handler = new AsyncMethodHandler(AmazonWebService.DownloadCompanyFile);
-            // BeginInvoke runs the download on a thread-pool thread, so the window stays
+            // Task.Run runs the download on a thread-pool thread, so the window stays
             // responsive while the progress bar is passed along for updates. The result and any
             // exception are never collected.
-            handler.BeginInvoke(Filename, folder, progressBar1,readwrite, null, null);
+            System.Threading.Tasks.Task.Run(() => handler(Filename, folder, progressBar1, readwrite));
+        }
+
+        /// <summary>
+        /// The download reports its progress on the bar; once it is full the file is in the
+        /// cache folder and the window closes, leaving Filename to the caller.
+        /// </summary>
+        private void progressBar1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (e.NewValue >= progressBar1.Maximum)
+            {
+                Close();
+            }
         }
 
         delegate bool AsyncMethodHandler(string filename, string folder, ProgressBar pb, bool readwrite);//Async delegate to run in background thread

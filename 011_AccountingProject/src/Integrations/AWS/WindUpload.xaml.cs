@@ -43,7 +43,20 @@ namespace AccountingProject.Integrations.AWS
             AsyncMethodHandler handler = new AsyncMethodHandler(AmazonWebService.UploadCompanyDataFile);
             // Runs on a thread-pool thread so the UI thread can repaint the progress bar. The bool
             // result is discarded.
-            handler.BeginInvoke(abn, globalvars.mycompany.FileName, username, progressBar1, null, null);
+            System.Threading.Tasks.Task.Run(() => handler(abn, globalvars.mycompany.FileName, username, progressBar1));
+        }
+
+        /// <summary>
+        /// The upload reports its progress on the bar; once it is full the company file is online
+        /// and the window closes.
+        /// </summary>
+        private void progressBar1_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+        {
+            if (e.NewValue >= progressBar1.Maximum)
+            {
+                Message.ShowInfo("Company file uploaded to Nominal online services");
+                Close();
+            }
         }
     }
 }
