@@ -90,6 +90,12 @@ namespace AccountingProject
             return Util.setting[key];
         }
 
+        /// <summary>True when the text is a single e-mail address.</summary>
+        public static bool IsValidEmail(string email)
+        {
+            return System.Net.Mail.MailAddress.TryCreate(email, out System.Net.Mail.MailAddress address) && address.Address == email.Trim();
+        }
+
         /// <summary>Shows the message on the control and returns false; an empty message passes.</summary>
         public static bool validateControl(string error, Control control)
         {

@@ -560,13 +560,18 @@ namespace AccountingProject
         }
 
         /// <summary>
-        /// The amount paid when the record is entered goes through the default cheque account: a
+        /// The account the amount paid at entry goes through; the default cheque account when none is set.
+        /// </summary>
+        public string paidTodayAccount;
+
+        /// <summary>
+        /// The amount paid when the record is entered goes through the paid-today account: a
         /// register entry (negative for money paid out) and a ledger entry against the trade
         /// debtors or creditors account.
         /// </summary>
         bool postPayment(string tradeAccount, decimal amount, string memo, string source)
         {
-            string bank = globalvars.accountChequeAccount();
+            string bank = string.IsNullOrEmpty(paidTodayAccount) ? globalvars.accountChequeAccount() : paidTodayAccount;
             Register.addRegisterRecord(bank, memo, amount, card, tradeAccount, invoiceDate, "PAYMENT", reference("IV"));
             decimal paid = Math.Abs(amount);
             List<GLrecord> gl = new List<GLrecord>();

@@ -290,6 +290,8 @@ namespace Xceed.Wpf.DataGrid
         public new event EventHandler<DataGridSelectionChangedEventArgs> SelectionChanged;
 
         public ColumnCollection Columns { get; } = new ColumnCollection();
+        /// <summary>Whether rows may be dragged out of the grid.</summary>
+        public bool AllowDrag { get; set; }
         /// <summary>The visible columns in order; it is reset whenever the columns change.</summary>
         public ObservableCollection<ColumnBase> VisibleColumns { get { return visible; } }
         readonly VisibleColumnCollection visible = new VisibleColumnCollection();
