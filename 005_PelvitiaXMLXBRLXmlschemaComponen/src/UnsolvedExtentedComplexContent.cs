@@ -583,7 +583,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					}catch( XMLSchemaException )
 					{
 						parser.OnError( XMLSchemaError.ERR_DERIVED_TYPE_ATTRWC_INTER_FAILURE, m_locator);
-						m_wildcard.setNamespaceConstraintValue( null );// ##any
+						m_wildcard.setNamespaceConstraintValue( (string[]) null );// ##any
 						m_complex.setAttributeWildcard( m_wildcard );
 					}
 				}

@@ -235,7 +235,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             }
             
             // Resolve base type definition.  resolve when base type has not unknown base type
-            XSCTypeDefinition baseType = ((XSCComplexTypeDefinition) type).getBaseTypeDefinition();
+            XSCDataTypeDefinition baseType = ((XSCComplexTypeDefinition) type).getBaseTypeDefinition();
             if (baseType == null)
             {
                 try

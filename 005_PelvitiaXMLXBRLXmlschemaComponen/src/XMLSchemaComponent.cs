@@ -241,6 +241,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 	
 	public interface XMLSchemaComponent
 	{
+		public const string W3C_2001_SchemaNS = XMLSchemaComponent_Fields.XMLSCHEMA_NAMESPACEURI;
+		/// <summary>Build position of a component read straight from its schema document.</summary>
+		public const int BUILD_DIRECTLY = 1;
+		public const int CONTENT_TYPE_EMPTY = 1;
+		public const int CONTENT_TYPE_SIMPLE = 2;
+		public const int DERIVATION_EXTENSION = 1;
+		public const int DERIVATION_RESTRICTION = 2;
+		
 		string getId();
 		/// <summary>
 		/// Attributes from namespaces other than the schema namespace are kept apart so they can be

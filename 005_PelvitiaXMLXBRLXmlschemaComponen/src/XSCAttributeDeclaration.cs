@@ -283,6 +283,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// <summary>値の制約の種類「なし」を表す定数
 		/// </summary>
 		public const int NONE = 3;
+		public const int VC_NONE = NONE;
+		public const int VC_DEFAULT = DEFAULT;
+		public const int VC_FIXED = FIXED;
 		/// <summary>値の制約の種類「デフォルトあり」を表す定数
 		/// </summary>
 		public const int DEFAULT = 1;

@@ -864,7 +864,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
     					{
     						// ここには来ない
     					}
-    					((XSCParticle)model).setTerm(null);
+    					((XSCParticle)model).setTerm((XSCModelGroup) null);
     				}
     				else
     				{
@@ -884,7 +884,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
     					{
     						// ここには来ない
     					}
-    					((XSCParticle)model).setTerm(null);
+    					((XSCParticle)model).setTerm((XSCModelGroup) null);
     				}
     				else
     				{

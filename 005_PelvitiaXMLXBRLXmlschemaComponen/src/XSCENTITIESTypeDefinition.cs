@@ -1,5 +1,5 @@
 using System;
-using NamespaceNameList = Pelvitia.XML.XBRL.Xmlschema.NamespaceNameList;
+using NamespaceNameList = Pelvitia.XML.XBRL.Xmlschema.Component.NamespaceNameList;
 
 namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {

@@ -1,8 +1,6 @@
 using System;
 using XSDateTime = Pelvitia.XML.XBRL.Xmlschema.Util.XSDateTime;
-using MessageGenerator = Pelvitia.XML.XBRL.Xmlschema.Util.MessageGenerator;
 using XSQName = Pelvitia.XML.XBRL.Xmlschema.Util.XSQName;
-using Symbol = Pelvitia.XML.XBRL.Xmlschema.Util.Symbol;
 using XSDuration = Pelvitia.XML.XBRL.Xmlschema.Util.XSDuration;
 using FiXmlStringType = Pelvitia.XML.XBRL.Xmlschema.Util.FiXmlStringType;
 

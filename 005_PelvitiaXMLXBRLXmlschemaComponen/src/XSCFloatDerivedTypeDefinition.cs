@@ -61,6 +61,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
       /// <seealso cref="XSCSchema"/> 	  
     internal class XSCFloatDerivedTypeDefinition : XSCFloatTypeDefinition
     {
+      // Order tests of the bound checks; a NaN operand makes each of them false.
+      private static bool IsLessThan(float a, float b) { return a < b; }
+      private static bool IsLessThanEqual(float a, float b) { return a <= b; }
+      private static bool IsGreaterThan(float a, float b) { return a > b; }
+      private static bool IsGreaterThanEqual(float a, float b) { return a >= b; }
+
       /// <summary>
       /// The maximum value of the maxInclusive facet.
       /// </summary>

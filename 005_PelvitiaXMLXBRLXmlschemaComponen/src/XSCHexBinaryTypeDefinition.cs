@@ -612,7 +612,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				((XSCHexBinaryTypeDefinition) baseType).checkValidationString(str);
 			validationPattern(str, m_repPattern);
 		}
-		private sbyte[] toBinaryNoValid(System.String str)
+		protected internal virtual sbyte[] toBinaryNoValid(System.String str)
 		{
 			sbyte[] ba;
 			int len = str.Length;

@@ -29,6 +29,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		public const int ALL = 1;
 		public const int CHOICE = 2;
 		public const int SEQUENCE = 3;
+		public const int COMPOSITOR_ALL = ALL;
+		public const int COMPOSITOR_CHOICE = CHOICE;
+		public const int COMPOSITOR_SEQUENCE = SEQUENCE;
 		private XSCSchema m_root;
 		private XMLSchemaComponent m_parent;
 		private bool m_changeFlag;

@@ -7,6 +7,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 	/// </summary>
 	public class XSCModelGroupDefinition:XSCAbstractSchemaComponent
 	{
+		/// <summary> Build positions: 2 for a definition inside redefine, 3 for one built while the parser was in error.</summary>
+		public const int REDEFINED = 2;
+		public const int INTERNAL_ERROR = 3;
 		/// <summary> Schemaプロパティを返す。</summary>
 		internal XSCSchema Root
 		{

@@ -9,6 +9,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 	public class XSCParticle : XSCAbstractSchemaComponent {
 		/// <summary> Constant which represents an unbounded maxOccurs value.</summary>
 		public const int UNBOUNDED = -1;
+		public const int DEFAULT_MIN_OCCURS = 1;
+		public const int DEFAULT_MAX_OCCURS = 1;
+		/// <summary> Parent kind of a particle whose parent is a model group definition.</summary>
+		public const int PT_MODELGROUPDEF = 1;
 
 		/// <summary> This field contains the associated XSCSchema component
 		/// for this class. <BR><BR>

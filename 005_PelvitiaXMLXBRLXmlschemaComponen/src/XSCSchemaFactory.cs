@@ -18,6 +18,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         /// components are caught.
         /// </summary>
         protected internal const int CONTENT_NOT_SPECIFIED = 0;
+        /// <summary>attributeFormDefault/elementFormDefault value meaning qualified (2 is unqualified).</summary>
+        internal const int FORM_QUALIFIED = 1;
         protected internal const int CONTENT_SCHEMA = 1;
         protected internal const int CONTENT_COMPONENT = 2;
         protected internal XSCSchema m_parent;

@@ -17,6 +17,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 	{
 		// constant  
 		public const int ANY = 1;
+		public const int NS_ANY = ANY;
 		/// <summary>
 		/// NOT, ANY and NAMESPACES name the namespace constraint kind; NOT means every namespace
 		/// except the one value held in m_constraintValue[0].

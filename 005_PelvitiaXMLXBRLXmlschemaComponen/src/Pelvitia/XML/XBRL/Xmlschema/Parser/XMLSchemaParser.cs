@@ -20,6 +20,67 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Parser
 		public const int PARSE_STATE_IMPORT = 3;
 		public const int PARSE_STATE_REDEFINE = 4;
 		
+		public const int PARSE_SCHEMA = PARSE_STATE_SCHEMA;
+		
+		public const string XMLSCHEMA_NAMESPACE_URI = "http://www.w3.org/2001/XMLSchema";
+		public const string SCHEMA_FOR_SCHEMA_URI_2001 = "http://www.w3.org/2001/XMLSchema";
+		
+		// Error codes reported through OnError; each selects a message of FiXmlErrorMessage.
+		public const short XBRL_SCHEMA_UNEXPECTED_ERROR = 5893;
+		public const short ERR_NOWHERE = 5893;
+		public const short XBRL_SCHEMA_SCHEMA_SIMTYP_ATTRIBUTE = 5929;
+		public const short XBRL_SCHEMA_SCHEMA_SIMTYP_NAME_MISSING = 6154;
+		public const short XBRL_SCHEMA_SCHEMA_SIMPLE_REQ_VAL = 5932;
+		public const short XBRL_SCHEMA_SCHEMA_SIMTYP_NAME_INVALID = 5931;
+		public const short XBRL_SCHEMA_SCHEMA_NONAME_COMP = 4506;
+		public const short XBRL_SCHEMA_SCHEMA_SIMTYP_FINAL_INVALID = 6139;
+		public const short XBRL_SCHEMA_SCHEMA_TYP_DEF = 6138;
+		public const short XBRL_SCHEMA_REDEFINE_COMP_TYP_DEF = 6099;
+		public const short XBRL_SCHEMA_ANNO_MLT_ANNO = 6021;
+		public const short XBRL_SCHEMA_SCHEMA_ELM_CONTENT = 6120;
+		public const short XBRL_SCHEMA_SCHEMA_SIMTYP_CONTENT = 6153;
+		public const short ERR_BASE_TYPE_NOT_SIMPLE = 6128;
+		public const short ERR_INVALID_ATTRIBUTE = 5929;
+		public const short ERR_INVALID_ATTRIBUTE_NO_STRING = 5932;
+		public const short ERR_INVALID_ATTRIBUTE_QNAME = 5931;
+		public const short ERR_INVALID_ATTRIBUTE_SEQUENCE = 5950;
+		public const short ERR_INVALID_ELEMENT1 = 6120;
+		public const short ERR_INVALID_ELEMENT_SEQUENCE = 5948;
+		public const short ERR_INVALID_PARTICLE_SEQUENCE = 5948;
+		public const short ERR_MANDATORY_ATTRIBUTE_MISSING = 5930;
+		public const short ERR_TYPE_NOT_FOUND = 6170;
+		public const short DATATYPE_NOT_FOUND = 6170;
+		public const short COMPLEXTYPE_IN_ATTR = 5914;
+		public const short EXCLUSIVE_ATTR = 5898;
+		public const short EXTRA_ATTR = 5897;
+		public const short GLB_INVALID_ATTRIBUTE_VALUE = 5931;
+		public const short IGNORE_ELT = 6120;
+		public const short ILLEGAL_ATTR = 5929;
+		public const short ILLEGAL_ATTR_NAME = 5903;
+		public const short ILLEGAL_ATTR_TYPE = 5900;
+		public const short ILLEGAL_ATTR_VALUE = 5931;
+		public const short ILLEGAL_CONTENT = 6021;
+		public const short ILLEGAL_FIXED_OR_DEFAULT = 5916;
+		public const short ILLEGAL_FORM_VALUE = 5901;
+		public const short ILLEGAL_USE_ATTR = 5899;
+		public const short INCONSISTENT_ATTR_SET = 5909;
+		public const short NOTATION_AS_ATTR_TYPE = 5916;
+		public const short NO_ATTR = 5906;
+		public const short NO_ATTR_VALUE = 5932;
+		public const short SCHEMA_INSTANCE_ATTR_NS = 5907;
+		public const short SIMPLETYPE_ATTRVAL_DUPLICATED = 5913;
+		public const short TYPE_3_3_6 = 5915;
+		public const short SCH_CONSTRAINT_E_VALUE_ONLY = 6187;
+		public const short SCH_CONSTRAINT_VALUE_INVALID = 6174;
+		public const short SCH_SRC_ATTRIBUTE_NO_VALUE = 5932;
+		public const short SCH_SRC_CONTENT_SEQUENCE = 6021;
+		public const short SCH_SRC_CT_ALL_MAXOCCURS = 6086;
+		public const short SCH_SRC_CT_ALL_MINOCCURS = 6087;
+		public const short SCH_SRC_NONNEG_INTEGER = 6084;
+		public const short SCH_SRC_OCCURS_RANGE = 6083;
+		public const short SCH_SRC_OCCURS_RANGE_MAX = 6062;
+		public const short SCH_SRC_PARENT_ATTRIBUTE = 6066;
+		
 		// Instance variables
 		public String m_langName;
 		
