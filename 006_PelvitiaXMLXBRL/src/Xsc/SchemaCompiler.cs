@@ -100,33 +100,72 @@ namespace Pelvitia.XML.XBRL.Xsc
 
         #endregion Static Fields
 
-        static SchemaCompiler()
+        /// <summary>
+        /// True on the thread that compiles the standard XBRL corpus itself (XBRLSchema's
+        /// bootstrap); the compiler then runs without the XBRL corpus.
+        /// </summary>
+        [ThreadStatic]
+        internal static bool s_bootstrapping;
+
+        private static readonly object s_initLock = new object();
+        private static bool s_initialized;
+
+        /// <summary>
+        /// Takes what the compiler needs from the standard XBRL corpus (the NCName type, the
+        /// periodType and balance attributes, roleType, arcroleType and usedOn). Done at the first
+        /// compiler made, not in a static constructor, since loading the corpus may compile it.
+        /// </summary>
+        private static void initXBRLCorpus()
         {
-            // Load the built-in XBRL schema corpus.
-            m_xbrlCorpus = XBRLSchema.SchemaCorpus;
-
-            m_ncname = -1;
-            m_periodTypeAttr = -1;
-            m_balanceType = -1;
-            m_usedOn = -1;
-            m_roleType = -1;
-            m_arcroleType = -1;
-
-            if (m_xbrlCorpus != null)
+            if (s_initialized || s_bootstrapping)
+                return;
+            lock (s_initLock)
             {
-                int xscSchemaMasterRoot = m_xbrlCorpus.getSchema(0);
-                int xscNamespace = m_xbrlCorpus.getNamespaceOfSchema(xscSchemaMasterRoot, XMLSCHEMA_URI);
-                m_ncname = m_xbrlCorpus.getTypeOfNamespace(xscNamespace, "NCName");
+                if (s_initialized)
+                    return;
+                SchemaCorpus corpus = null;
+                try
+                {
+                    corpus = XBRLSchema.SchemaCorpus;
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine("ERROR: the standard XBRL schema corpus could not be loaded: " + e.Message);
+                }
+                if (s_bootstrapping)
+                    return;
+                m_xbrlCorpus = corpus;
+                m_ncname = -1;
+                m_periodTypeAttr = -1;
+                m_balanceType = -1;
+                m_usedOn = -1;
+                m_roleType = -1;
+                m_arcroleType = -1;
 
-                int _xbrlNamespace = m_xbrlCorpus.getNamespaceOfSchema(xscSchemaMasterRoot, "http://www.xbrl.org/2003/instance");
-                m_periodTypeAttr = m_xbrlCorpus.getAttrOfNamespace(_xbrlNamespace, "periodType");
-                int balanceAttr = m_xbrlCorpus.getAttrOfNamespace(_xbrlNamespace, "balance");
-                m_balanceType = m_xbrlCorpus.getTypeOfAttr(balanceAttr);
+                if (m_xbrlCorpus != null)
+                {
+                    int xscSchemaMasterRoot = m_xbrlCorpus.getSchema(0);
+                    int xscNamespace = m_xbrlCorpus.getNamespaceOfSchema(xscSchemaMasterRoot, XMLSCHEMA_URI);
+                    if (xscNamespace != -1)
+                        m_ncname = m_xbrlCorpus.getTypeOfNamespace(xscNamespace, "NCName");
 
-                int _linkbaseNamespace = m_xbrlCorpus.getNamespaceOfSchema(xscSchemaMasterRoot, "http://www.xbrl.org/2003/linkbase");
-                m_usedOn = m_xbrlCorpus.getElemOfNamespace(_linkbaseNamespace, "usedOn");
-                m_roleType = m_xbrlCorpus.getElemOfNamespace(_linkbaseNamespace, "roleType");
-                m_arcroleType = m_xbrlCorpus.getElemOfNamespace(_linkbaseNamespace, "arcroleType");
+                    int _xbrlNamespace = m_xbrlCorpus.getNamespaceOfSchema(xscSchemaMasterRoot, "http://www.xbrl.org/2003/instance");
+                    if (_xbrlNamespace != -1)
+                    {
+                        m_periodTypeAttr = m_xbrlCorpus.getAttrOfNamespace(_xbrlNamespace, "periodType");
+                        int balanceAttr = m_xbrlCorpus.getAttrOfNamespace(_xbrlNamespace, "balance");
+                        m_balanceType = balanceAttr != -1 ? m_xbrlCorpus.getTypeOfAttr(balanceAttr) : -1;
+                    }
+
+                    int _linkbaseNamespace = m_xbrlCorpus.getNamespaceOfSchema(xscSchemaMasterRoot, "http://www.xbrl.org/2003/linkbase");
+                    if (_linkbaseNamespace != -1)
+                    {
+                        m_usedOn = m_xbrlCorpus.getElemOfNamespace(_linkbaseNamespace, "usedOn");
+                        m_roleType = m_xbrlCorpus.getElemOfNamespace(_linkbaseNamespace, "roleType");
+                        m_arcroleType = m_xbrlCorpus.getElemOfNamespace(_linkbaseNamespace, "arcroleType");
+                    }
+                }
+                s_initialized = true;
             }
         }
         #region Ctors
@@ -136,6 +175,7 @@ namespace Pelvitia.XML.XBRL.Xsc
          */
         public SchemaCompiler()
         {
+            initXBRLCorpus();
             m_saxErrorAdapter = new SAXErrorAdapter(this);
             m_xbrlTypeValidator = m_ncname != -1 ? m_xbrlCorpus.SimpleTypeValidator : null;
         }
@@ -266,7 +306,7 @@ namespace Pelvitia.XML.XBRL.Xsc
         {
             lock (this)
             {
-                if (m_ncname == -1)
+                if (m_ncname == -1 && !s_bootstrapping)
                 {
                     SchemaCompilerException sce = new SchemaCompilerException(1001, null, null);
                     reportSchemaCompilerException(sce, false);
@@ -2940,7 +2980,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             int roleTypePno = -1;
 
             string reference = roleTypeNode.GetAttribute("roleURI");
-            int roleUriAttr = m_xbrlCorpus.getAttrUseOfElem(m_roleType, (string)null, "roleURI");
+            int roleUriAttr = (m_xbrlCorpus != null && m_roleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_roleType, (string)null, "roleURI") : -1;
             try
             {
                 reference = validateDatatype(roundify(reference), roleUriAttr, null);
@@ -3024,7 +3064,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             int arcRoleTypePno = -1;
 
             string reference = arcRoleTypeNode.GetAttribute("arcroleURI");
-            int referenceT = m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, (string)null, "arcroleURI");
+            int referenceT = (m_xbrlCorpus != null && m_arcroleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, (string)null, "arcroleURI") : -1;
             try
             {
                 reference = validateDatatype(roundify(reference), referenceT, null);
@@ -3041,7 +3081,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             }
             reference = nullify(reference);
             string cyclesAllowed = arcRoleTypeNode.GetAttribute("cyclesAllowed");
-            int cyclesAllowedT = m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, (string)null, "cyclesAllowed");
+            int cyclesAllowedT = (m_xbrlCorpus != null && m_arcroleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, (string)null, "cyclesAllowed") : -1;
             try
             {
                 cyclesAllowed = validateDatatype(cyclesAllowed, cyclesAllowedT, null);
@@ -3606,7 +3646,7 @@ namespace Pelvitia.XML.XBRL.Xsc
 
         private string validateDatatype(string text, int nd, NamespacePrefixMap npm)
         {
-            if (nd != -1)
+            if (nd != -1 && m_xbrlCorpus != null && m_xbrlTypeValidator != null)
             {
                 switch (m_xbrlCorpus.getNodeType(nd))
                 {

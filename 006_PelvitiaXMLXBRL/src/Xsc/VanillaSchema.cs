@@ -88,25 +88,12 @@ public class VanillaSchema{
     static VanillaSchema() {}
 
     internal static SchemaCorpus initCorpus() {
-        lock(Assembly.GetExecutingAssembly().GetType(m_typeName) ) {
+        lock(typeof(VanillaSchema)) {
             if (m_corpus == null) {
-                SchemaCorpus corpus = null;
-                InputSource input = null;
-                Stream s = null;
-                try {
-                    input = new SchemaCompilerEntityResolver().resolveEntity(null, null, URN_VANILLASCHEMA_COMPILED);
-                } catch (IOException e) {
-                    Console.Error.WriteLine("ERROR: VanillaSchema is supposed to be compiled and embedded at build time.\n" + e.StackTrace);
-                }
-                if (input != null) {
-                    s = input.getByteStream();
-                    BinaryFormatter bf = new BinaryFormatter();
-                    try {
-                        corpus = (SchemaCorpus)bf.Deserialize(s);
-                    } finally {
-                        if (s != null)
-                          s.Close();
-                    }
+                SchemaCorpus corpus = XBRLSchema.loadCompiled(null, URN_VANILLASCHEMA_COMPILED);
+                if (corpus == null) {
+                    // No precompiled corpus embedded: compiled once from vanilla.xsd.
+                    corpus = XBRLSchema.compileFromSource(URN_VANILLASCHEMA);
                 }
                 if (corpus == null) {
                     throw new SystemException("Failed to load precompiled schema of namespace '" + m_namespaceName + "'.");

@@ -37,7 +37,7 @@ public class XMLSchema2001{
     static XMLSchema2001() {}
 
     internal static SchemaCorpus initCorpus() {
-        lock(Assembly.GetExecutingAssembly().GetType(m_typeName) ) {
+        lock(typeof(XMLSchema2001)) {
             if (m_corpus == null) {
                 SchemaCorpus corpus = null;
                 InputSource input = null;

@@ -14,5 +14,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         /// </summary>
         int size();
         bool contains(Anchor ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        Anchor get_Renamed(int index) => get(index);
+        Anchor this[int index] { get { return get(index); } }
     }
 }

@@ -14,5 +14,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         /// </summary>
         int size();
         bool contains(Documentation ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        Documentation get_Renamed(int index) => get(index);
+        Documentation this[int index] { get { return get(index); } }
     }
 }

@@ -11,5 +11,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         IsolatedLinkInformation get(int index);
         int size();
         bool contains(IsolatedLinkInformation ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        IsolatedLinkInformation get_Renamed(int index) => get(index);
+        IsolatedLinkInformation this[int index] { get { return get(index); } }
     }
 }

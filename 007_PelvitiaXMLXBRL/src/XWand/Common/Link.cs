@@ -10,6 +10,5 @@ namespace Pelvitia.XML.XBRL.XWand.Common
     public interface Link
     {
         LinkType LinkType { get; }
-		TaxonomySet OwnerTaxonomySet {get;}
     }
 }

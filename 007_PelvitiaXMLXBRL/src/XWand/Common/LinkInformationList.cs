@@ -15,5 +15,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         /// </summary>
         LinkInformationList getEquivalentLinkInformationList(LinkInformation linkInfo);
         bool contains(LinkInformation ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        LinkInformation get_Renamed(int index) => get(index);
+        LinkInformation this[int index] { get { return get(index); } }
     }
 }

@@ -11,5 +11,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         Link get(int index);
         int size();
         bool contains(Link ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        Link get_Renamed(int index) => get(index);
+        Link this[int index] { get { return get(index); } }
     }
 }

@@ -19,5 +19,18 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         /// Zero is the unspecified value, so an uninitialised field reads as unspecified.
         /// </summary>
         LINK_TYPE_UNSPECIFIED = 0x0,
+        /// <summary>
+        /// The last type a linkbase can be referred to as (the documents keep their linkbases in
+        /// lists by type, unspecified through reference); loops over those lists stop here.
+        /// </summary>
+        LINK_TYPE_MAX = LINK_TYPE_REFERENCE,
+        LINK_TYPE_SCHEMA = LINK_TYPE_MAX,
+        LINK_TYPE_GENERIC = LINK_TYPE_MAX,
+        LINK_TYPE_USER_DEFINED = LINK_TYPE_MAX,
+        LABEL = LINK_TYPE_LABEL,
+        /// <summary>No processor has this type, so the element name checks always run.</summary>
+        UNALLOWED = -1,
+        /// <summary>A link that is none of the standard types.</summary>
+        LINK_TYPE_UNKNOWN = 0x7,
     }
 }

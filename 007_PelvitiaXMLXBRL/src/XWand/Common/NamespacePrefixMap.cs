@@ -7,10 +7,10 @@ namespace Pelvitia.XML.XBRL.XWand.Common
     /// Read-only lookup from prefix to namespace.
     /// </summary>
     [Guid("586F4089-9210-46e0-9FDA-76903E6401F0")]
-    public interface NamespacePrefixMap
+    public interface NamespacePrefixMap : Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap
     {
-        string getNamespace(string prefix);
-        string DefaultNamespace { get; }
+        new string getNamespace(string prefix);
+        new string DefaultNamespace { get; }
         /// <summary>
         /// Kept only for existing callers; use Prefixes instead.
         /// </summary>

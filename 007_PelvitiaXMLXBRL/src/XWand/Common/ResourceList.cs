@@ -11,5 +11,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         Resource get(int index);
         int size();
         bool contains(Resource ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        Resource get_Renamed(int index) => get(index);
+        Resource this[int index] { get { return get(index); } }
     }
 }

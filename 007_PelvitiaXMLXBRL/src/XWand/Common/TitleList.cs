@@ -11,5 +11,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         Title get(int index);
         int size();
         bool contains(Title ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        Title get_Renamed(int index) => get(index);
+        Title this[int index] { get { return get(index); } }
     }
 }

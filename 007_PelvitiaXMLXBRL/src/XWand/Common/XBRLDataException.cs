@@ -154,6 +154,19 @@ namespace Pelvitia.XML.XBRL.XWand.Common
 			m_columnNumber = columnNumber;
 		}
 
+		public XBRLDataException(int code) : this(code, null, null)
+		{
+		}
+
+		public XBRLDataException(int code, System.String[] repStrs) : this(code, repStrs, null)
+		{
+		}
+
+		public XBRLDataException(int code, System.String[] repStrs, System.Object[] supObjs, System.String publicId, System.String systemId)
+			: this(code, repStrs, supObjs, publicId, systemId, -1, -1)
+		{
+		}
+
 		public XBRLDataException(int code, System.String[] repStrs, System.Object[] supObjs)
 		{
 			InitBlock();

@@ -11,5 +11,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common
         XBRLDocument get(int index);
         int size();
         bool contains(XBRLDocument ld);
+        /// <summary>The element at the index, as get gives it.</summary>
+        XBRLDocument get_Renamed(int index) => get(index);
+        XBRLDocument this[int index] { get { return get(index); } }
     }
 }

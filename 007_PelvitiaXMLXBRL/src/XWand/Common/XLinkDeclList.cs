@@ -27,5 +27,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common {
 		/// それ以外の場合は false 。
 		/// </returns>
 		bool contains(XLinkDecl ld);
+		/// <summary>The element at the index, as get gives it.</summary>
+		XLinkDecl get_Renamed(int index) => get(index);
+		XLinkDecl this[int index] { get { return get(index); } }
 	}
 }

@@ -150,7 +150,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                     return LinkType.LINK_TYPE_FOOTNOTE;
                 }
             }
-            return LinkType.LINK_TYPE_UNSPECIFIED;
+            return LinkType.LINK_TYPE_UNKNOWN;
         }
 
         public static LinkType getLinkType(String role) {

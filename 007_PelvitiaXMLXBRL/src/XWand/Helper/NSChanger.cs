@@ -904,7 +904,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		private static NamespacePrefixMap getNewNamespacePrefixMap(NamespacePrefixMap prefixMap, string oldURI, string newURI)
 		{
 			bool changed = false;
-			NamespacePrefixMapImpl newPrefixMap = new NamespacePrefixMapImpl();
+			Common.Impl.NamespacePrefixMapImpl newPrefixMap = new Common.Impl.NamespacePrefixMapImpl();
 
 			IEnumerator prefixes = prefixMap.Prefixes;
 

@@ -3,6 +3,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper;
 using System.Collections;
 using Pelvitia.XML.XBRL.Xsc;
 using Pelvitia.XML.XBRL.XWand.Common;
+using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
 
 public sealed class NamespacePrefixMapImpl : NamespacePrefixMap {
     private XBRLDocument m_xbrlDoc;
@@ -12,6 +13,28 @@ public sealed class NamespacePrefixMapImpl : NamespacePrefixMap {
     public string DefaultNamespace {
         get {
             return getNamespace(XBRLWords_Fields.W_EMPTY);
+        }
+    }
+    /// <summary>The prefixes the document declares.</summary>
+    [System.Obsolete]
+    public ICollection PrefixSet {
+        get {
+            ArrayList list = new ArrayList();
+            IEnumerator iter = Prefixes;
+            while (iter.MoveNext()) {
+                list.Add(iter.Current);
+            }
+            return list;
+        }
+    }
+    public IEnumerator Prefixes {
+        get {
+            ArrayList list = new ArrayList();
+            IEnumerator iter = m_xbrlDoc.NamespaceURIs;
+            while (iter.MoveNext()) {
+                list.Add(m_xbrlDoc.getNamespacePrefix((string) iter.Current));
+            }
+            return list.GetEnumerator();
         }
     }
     public NamespacePrefixMapImpl(XBRLDocument xbrlDoc) {

@@ -11,6 +11,7 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 
 namespace Pelvitia.XML.XBRL.XWand.Helper
 {
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
 	[Serializable()]
 	sealed class Validator: System.Runtime.Serialization.ISerializable
 	{

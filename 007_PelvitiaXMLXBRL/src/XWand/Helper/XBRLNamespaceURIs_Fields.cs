@@ -31,6 +31,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		public const string XBRL_LINKBASE_LABEL_NS_URI = "http://www.xbrl.org/2003/role/labelLinkbaseRef";
 		public const string XBRL_LINKBASE_REFERENCE_NS_URI = "http://www.xbrl.org/2003/role/referenceLinkbaseRef";
 		public const string FJ_XBRL_NS_URI = "http://www.pelvitia.com/xbrl";
+		public const string FUJ_XBRL_URI = FJ_XBRL_NS_URI;
 		public const string XWAND_NS_URI = "http://www.pelvitia.com/xml/xwand";
 		/// <summary>
 		/// The "{uri}" prefix of an expanded name in the linkbase namespace.

@@ -29,6 +29,7 @@ using Pelvitia.XML.XBRL.Support;
 
 namespace Pelvitia.XML.XBRL.XWand.Helper
 {
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.XWand.Common.NamespacePrefixMap;
 	using Instance = Pelvitia.XML.XBRL.XWand.Instance.Instance;
 	/* xWand用ユーティリティ */
 
@@ -3013,6 +3014,8 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			{
 				String nsuri = (String) nsuris.Current;
 				String prefix = xbrlDoc.getNamespacePrefix(nsuri);
+				if (prefix == null)
+					prefix = "";
 				// When several namespaces share one prefix, the first one enumerated wins.
 				if ( !map.Contains(prefix) )
 				{
@@ -4077,7 +4080,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		public static NamespacePrefixMap getNamespacePrefixMapForDuplication(
 			XBRLDocument xbrlDoc, XmlElement elem, SetSupport dupPrefixSet)
 		{
-			NamespacePrefixMapImpl map = null;
+			Common.Impl.NamespacePrefixMapImpl map = null;
 
 			// Only prefixes in dupPrefixSet are considered. An entry is kept when the document has
 			// no binding for the prefix or binds it to a different namespace. null is returned
@@ -4100,7 +4103,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					{
 						if ( map == null )
 						{ 
-							map = new NamespacePrefixMapImpl();
+							map = new Common.Impl.NamespacePrefixMapImpl();
 						}
 						map.putNamespace(prefix, namespace_Renamed);
 					}

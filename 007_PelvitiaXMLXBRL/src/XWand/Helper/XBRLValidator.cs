@@ -1,5 +1,6 @@
 namespace Pelvitia.XML.XBRL.XWand.Helper
 {
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
 	using System;
 	using System.IO;
 	using System.Collections;

@@ -6,7 +6,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	/// <summary>
 	/// An XBRL instance document: contexts, units, facts, tuples and footnote links.
 	/// </summary>
-	public interface Instance : XBRLDocument
+	public interface Instance : XBRLDocument, InstanceElement
 	{
 		void addContext(Context context);
 		void addUnit(Unit unit);

@@ -5,7 +5,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	/// <summary>
 	/// A numeric item.
 	/// </summary>
-	public interface NumericItem : Item
+	public interface NumericItem : Item, NumericValue
 	{
 		NumericValue CalculatedValue {get;}
 		bool CalculationCompleted {get;}

@@ -6,5 +6,6 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	public interface Period
 	{
 		PeriodType PeriodType {get;}
+		bool s_equals(Period period);
 	}
 }

@@ -7,5 +7,6 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	public interface Scenario
 	{
 		XmlDocumentFragment ScenarioElements {get;set;}
+		bool s_equals(Scenario scenario);
 	}
 }

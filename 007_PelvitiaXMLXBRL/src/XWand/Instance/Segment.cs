@@ -7,5 +7,6 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	public interface Segment
 	{
 		XmlDocumentFragment SegmentElements {get;set;}
+		bool s_equals(Segment segment);
 	}
 }

@@ -7,7 +7,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	/// <summary>
 	/// An item or tuple of an instance.
 	/// </summary>
-	public interface UserElement : InstanceElement
+	public interface UserElement : InstanceElement, Anchor
 	{
 		ElementDecl ElementDecl {get;}
 		String Id {get;set;}

@@ -16,6 +16,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 	/// </summary>
 	public interface TaxonomySetResolverEx : TaxonomySetResolver
 	{
+		TaxonomySet resolve(string[] xsNsURIs, string[] xsSysIds, string[] lbSysIds);
 	}
 
 	/// <summary>
@@ -23,6 +24,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 	/// </summary>
 	public interface TaxonomySetResolverEx2 : TaxonomySetResolver
 	{
+		TaxonomySet[] resolve(Pelvitia.XML.XBRL.XWand.Common.XBRLDocumentType docType, string nsURI, string sysId,
+			string[] xsNsURIs, string[] xsSysIds, string[] lbSysIds);
 	}
 
 	/// <summary>
@@ -31,5 +34,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 	/// </summary>
 	public interface TaxonomySetResolverForCOM
 	{
+		void AppendSysId(string sysId);
+		void AppendLbId(string lbId);
+		TaxonomySet resolve();
 	}
 }

@@ -323,7 +323,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
                     if (procInfo.notLoadedDocSysIdList.Count > 0)
                     {
                         notLoadedSysIds = new string[procInfo.notLoadedDocSysIdList.Count];
-                        procInfo.notLoadedDocSysIdList.CopyTo(notLoadedSysIds);
+                        procInfo.notLoadedDocSysIdList.CopyTo(notLoadedSysIds, 0);
                         clear();
 
                         // possibly dereferenced newTaxonomySet and/or procInfo

@@ -1,4 +1,6 @@
 namespace Pelvitia.XML.XBRL.XWand.Processor {
+	using Locator = Pelvitia.XML.XLink.Dataset.Locator;
+	using LocatorList = Pelvitia.XML.XLink.Dataset.LocatorList;
     using System;
     using System.Xml;
     using System.Xml.XPath;

@@ -8,7 +8,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 	using Pelvitia.XML.XBRL.Jaxp.Transform;
 	using Pelvitia.XML.XBRL.Jaxp.Transform.Dom;
 	using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
-	using Pelvitia.XML.XBRL.Support.CollectionSupport;
 	using Pelvitia.XML.XBRL.Xsc;
 	using Pelvitia.XML.XBRL.XWand.Common;
 	using Pelvitia.XML.XBRL.XWand.Common.Internal;

@@ -28,7 +28,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
             /// </summary>
             private XBRLProcessor enclosingInstance;
             private ProcCommon.LinkProcessor lbProc;
-            private Taxonomy.TaxonomySet taxonomySet;
+            private XWand.Taxonomy.TaxonomySet taxonomySet;
             private ProcCommon.ProcessInformation procInfo;
 
             private void InitBlock(XBRLProcessor enclosingInstance)
@@ -64,9 +64,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 
             /// <param name="enclosingInstance">親オブジェクト</param>
             /// <param name="lbProc">LinkProcessor</param>
-            /// <param name="taxonomySet">Taxonomy.TaxonomySet</param>
+            /// <param name="taxonomySet">XWand.Taxonomy.TaxonomySet</param>
             /// <param name="procInfo">ProcessInformation</param>
-            public MyThread(XBRLProcessor enclosingInstance, ProcCommon.LinkProcessor lbProc, Taxonomy.TaxonomySet taxonomySet, ProcCommon.ProcessInformation procInfo)
+            public MyThread(XBRLProcessor enclosingInstance, ProcCommon.LinkProcessor lbProc, XWand.Taxonomy.TaxonomySet taxonomySet, ProcCommon.ProcessInformation procInfo)
             {
                 InitBlock(enclosingInstance);
                 this.lbProc = lbProc;
@@ -108,10 +108,10 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
         /// <param name="code">エラーコード</param>
         /// <param name="repStrs">エラーメッセージを作成するための文字列</param>
         /// <param name="supObjs">補足情報を表すクラスのインスタンス</param>
-        public Common.XBRLDataException createXBRLDataExceptionForDetailedMessage(int code, string[] repStrs, object[] supObjs)
+        public XWand.Common.XBRLDataException createXBRLDataExceptionForDetailedMessage(int code, string[] repStrs, object[] supObjs)
         {
             // The code, strings and supplementary objects go to the exception unchanged.
-            return new Common.XBRLDataException(code, repStrs, supObjs);
+            return new XWand.Common.XBRLDataException(code, repStrs, supObjs);
         }
 
         /// <summary>
@@ -371,7 +371,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
             //
             //  @param xsSysIds スキーマのシステムID配列
             //  @param lbSysIds リンクベースのシステムID配列
-            public virtual Taxonomy.TaxonomySet resolve(System.String[] xsSysIds, System.String[] lbSysIds)
+            public virtual XWand.Taxonomy.TaxonomySet resolve(System.String[] xsSysIds, System.String[] lbSysIds)
             {
                 // Null signals that no prebuilt set is available.
                 return null;
@@ -402,7 +402,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
             //
             //  @param xsSysIds スキーマのシステムID配列
             //  @param lbSysIds リンクベースのシステムID配列
-            public override Taxonomy.TaxonomySet resolve(System.String[] xsSysIds, System.String[] lbSysIds)
+            public override XWand.Taxonomy.TaxonomySet resolve(System.String[] xsSysIds, System.String[] lbSysIds)
             {
                 // Both arrays must be non-null; schema ids are appended before linkbase ids, and
                 // resolve is called only after all ids are appended.

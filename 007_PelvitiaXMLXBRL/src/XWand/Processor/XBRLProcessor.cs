@@ -18,6 +18,7 @@ using Pelvitia.XML.XBRL.Jaxp.Parsers;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor
 {
+	using QNameResolver = Pelvitia.XML.XBRL.XWand.Common.QNameResolver;
 	
 	[Guid("8E625AD0-7AE9-4bc1-BD96-4833F37CD569")]
 	public partial class XBRLProcessor

@@ -25,9 +25,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 		public const int ERROR_USER_DEFINED = 1;
 		public const int CATASTROPHIC_ERROR_UNKNOWN_CAUSE = 0x5001;
 		public const int DATAMODEL_ERROR_WHILE_BUILDING = 39321;
-		public const int ERROR_SYSTEM_ID_MISMATCH = 12597;
-		public const int ERROR_SYSTEM_ID_MISMATCH_XML_SCHEMA = 12598;
-		public const int ERROR_SYSTEM_ID_MISMATCH_LINKBASE = 12599;
+		public const int ERROR_SYSTEM_ID_MISMATCH = 12894;
+		public const int ERROR_SYSTEM_ID_MISMATCH_XML_SCHEMA = 12895;
+		public const int ERROR_SYSTEM_ID_MISMATCH_LINKBASE = 12896;
 		public const int ERROR_ROLE_TYPE_WITHOUT_ID = 12838;
 		public const int ERROR_ARCROLE_TYPE_WITHOUT_ID = 12839;
 		public const int ERROR_NO_PREFIX_REGISTERED_FOR_NAMESPACE = 12840;
@@ -61,6 +61,11 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 			m_code = code;
 			m_params = params_Renamed == null ? new string[0] : params_Renamed;
 			m_suppleObjs = suppleObjs == null ? new object[0] : suppleObjs;
+		}
+
+		public XBRLProcessorException(int code, string[] params_Renamed, object[] suppleObjs, string publicId, string systemId)
+			: this(code, params_Renamed, suppleObjs, publicId, systemId, LINE_NUM_UNKNOWN, COL_NUM_UNKNOWN, null)
+		{
 		}
 
 		public XBRLProcessorException(int code, string[] params_Renamed, object[] suppleObjs, string publicId, string systemId, int lineNumber, int columnNumber)

@@ -7,5 +7,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	{
 		Annotation @get(int index);
 		int size();
+		bool contains(Annotation ld);
+		/// <summary>The element at the index, as get gives it.</summary>
+		Annotation get_Renamed(int index) => get(index);
+		Annotation this[int index] { get { return get(index); } }
 	}
 }

@@ -4,7 +4,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// <summary>
 	/// A global attribute group declaration.
 	/// </summary>
-	public interface AttrGroupDecl
+	public interface AttrGroupDecl : AnnotationHolder
 	{
 		void addAttrDecl(AttrDecl attrDecl);
 		void addAttrGroupRef(AttrGroupRef attrGroupRef);

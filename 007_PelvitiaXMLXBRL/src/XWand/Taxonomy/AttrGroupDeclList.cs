@@ -8,5 +8,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 		bool contains(AttrGroupDecl ld);
 		AttrGroupDecl @get(int index);
 		int size();
+		/// <summary>The element at the index, as get gives it.</summary>
+		AttrGroupDecl get_Renamed(int index) => get(index);
+		AttrGroupDecl this[int index] { get { return get(index); } }
 	}
 }

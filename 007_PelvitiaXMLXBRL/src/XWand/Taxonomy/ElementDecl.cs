@@ -9,7 +9,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// An element declaration of an XML Schema; global item and tuple declarations are the
 	/// concepts that links and instance facts refer to.
 	/// </summary>
-	public interface ElementDecl : Particle, Anchor
+	public interface ElementDecl : Particle, Anchor, AnnotationHolder
 	{
 		bool Abstract {get;set;}
 		bool AbstractSpecified {get;set;}

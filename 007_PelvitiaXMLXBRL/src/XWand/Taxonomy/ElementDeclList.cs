@@ -8,5 +8,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 		bool contains(ElementDecl ld);
 		ElementDecl get(int index);
 		int size();
+		/// <summary>The element at the index, as get gives it.</summary>
+		ElementDecl get_Renamed(int index) => get(index);
+		ElementDecl this[int index] { get { return get(index); } }
 	}
 }

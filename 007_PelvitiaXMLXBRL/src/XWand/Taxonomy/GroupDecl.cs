@@ -4,7 +4,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// <summary>
 	/// A global model group declaration (xs:group).
 	/// </summary>
-	public interface GroupDecl
+	public interface GroupDecl : AnnotationHolder
 	{
 		AnnotationList Annotations {get;}
 		ModelGroup ModelGroup {get;set;}

@@ -8,5 +8,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 		bool contains(GroupDecl ld);
 		GroupDecl get(int index);
 		int size();
+		/// <summary>The element at the index, as get gives it.</summary>
+		GroupDecl get_Renamed(int index) => get(index);
+		GroupDecl this[int index] { get { return get(index); } }
 	}
 }

@@ -1,3 +1,4 @@
+using System.Xml;
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 {
 	using Pelvitia.XML.XBRL.XWand.Common;
@@ -7,5 +8,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface Label : Resource
 	{
+		XmlDocumentFragment LabelElements {get;set;}
+		string LabelElementsAsString {get;set;}
 	}
 }

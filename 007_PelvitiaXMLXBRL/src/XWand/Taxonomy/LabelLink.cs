@@ -7,5 +7,11 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface LabelLink : ResourceLink
 	{
+		void addLabel(Anchor anchor, Label label);
+		TaxonomySet OwnerTaxonomySet {get;}
+		ResourceLinkModel addLabel(Anchor anchor, string labelValue, string lang, XLinkDecl xlDecl, string destResRole);
+		Label getLabel(Anchor anchor, string resRole, string lang);
+		Label getLabel(Anchor anchor, string role, string arcrole, string resRole, string lang);
+		Label getStandardLabel(Anchor anchor, string lang);
 	}
 }

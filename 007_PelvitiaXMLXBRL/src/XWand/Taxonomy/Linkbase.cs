@@ -5,7 +5,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// <summary>
 	/// A linkbase document of a taxonomy set.
 	/// </summary>
-	public interface Linkbase : XBRLDocument
+	public interface Linkbase : XBRLDocument, DocumentationHolder
 	{
 	}
 }

@@ -5,5 +5,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface Part
 	{
+		string LocalName {get;}
+		string NamespaceURI {get;}
+		void setName(string namespaceURI, string localName);
+		string Value {get;set;}
 	}
 }

@@ -7,5 +7,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface PresentationArc : Arc
 	{
+		string PreferredLabel {get;set;}
 	}
 }

@@ -7,5 +7,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface PresentationLink : RelationLink
 	{
+		ElementDecl ElementDecl {get;set;}
+		TaxonomySet OwnerTaxonomySet {get;}
 	}
 }

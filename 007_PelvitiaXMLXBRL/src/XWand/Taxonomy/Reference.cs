@@ -7,5 +7,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface Reference : Resource
 	{
+		void addPart(Part part);
+		PartList Parts {get;}
 	}
 }

@@ -7,5 +7,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 	/// </summary>
 	public interface ReferenceLink : ResourceLink
 	{
+		void addReference(Anchor anchor, Reference reference);
+		TaxonomySet OwnerTaxonomySet {get;}
 	}
 }

@@ -1,9 +1,10 @@
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 {
-	/// <summary>
-	/// Read-only list of xs:documentation annotations.
-	/// </summary>
+	/// <summary>The xs:documentation annotations of a component, in order.</summary>
 	public interface XSDocumentationList
 	{
+		XSDocumentation get(int index);
+		int size();
+		bool contains(XSDocumentation ld);
 	}
 }

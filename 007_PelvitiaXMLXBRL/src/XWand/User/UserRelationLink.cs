@@ -13,5 +13,6 @@ namespace Pelvitia.XML.XBRL.XWand.User
 		LinkList getRelationLinksByResource(Resource resource);
 		LinkList getRelationLinksByResource(Resource resource, RelationLinkFilter filter, String role, String arcrole);
 		Instance.Instance OwnerInstance {get;}
+		TaxonomySet OwnerTaxonomySet {get;}
 	}
 }

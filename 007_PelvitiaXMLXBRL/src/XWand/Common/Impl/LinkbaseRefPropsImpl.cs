@@ -3,6 +3,7 @@ using System;
 using Pelvitia.XML.XBRL.XWand;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Common.Impl;
+using XBRLValidator = Pelvitia.XML.XBRL.XWand.Helper.XBRLValidator;
 
 
 namespace Pelvitia.XML.XBRL.XWand.Common.Impl {

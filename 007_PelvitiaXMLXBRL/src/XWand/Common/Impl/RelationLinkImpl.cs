@@ -209,7 +209,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
             // The new arc is ordered after the last existing one, using the integer part of its
             // order plus one. A last order of 2.5 gives 3.0.
             if (relLinkModelCount > 0) {
-                double order = Math.Floor(relLinkModels.get(relLinkModelCount - 1).LinkInformation.Arc.Order);
+                double order = System.Math.Floor(relLinkModels.get(relLinkModelCount - 1).LinkInformation.Arc.Order);
                 linkInfo.Arc.Order = order + 1.0;
             }
             linkInfo = LinkbaseUtils.changeLinkInformation(linkInfo, this.Anchor);

@@ -221,7 +221,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 
 			if(src_locCount > 0)
 			{
-				double _order = Math.Floor(rlMs.get(src_locCount - 1).LinkInformation.Arc.Order);
+				double _order = System.Math.Floor(rlMs.get(src_locCount - 1).LinkInformation.Arc.Order);
 				linkInfo.Arc.Order = _order + 1;
 			}
 

@@ -9,7 +9,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
     using XBRLStringManager = Pelvitia.XML.XBRL.XWand.Helper.XBRLStringManager;
     using XBRLValidator = Pelvitia.XML.XBRL.XWand.Helper.XBRLValidator;
     using XMLSchemaUtils = Pelvitia.XML.XBRL.XWand.Helper.XMLSchemaUtils;
-    using NamespacePrefixMapImpl = Pelvitia.XML.XBRL.XWand.Helper.NamespacePrefixMapImpl;
+    using DocNamespacePrefixMapImpl = Pelvitia.XML.XBRL.XWand.Helper.NamespacePrefixMapImpl;
     using Utils = Pelvitia.XML.XBRL.XWand.Util.Utils;
     using TaxonomySet = Pelvitia.XML.XBRL.XWand.Taxonomy.TaxonomySet;
     using ElementDecl = Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl;
@@ -490,7 +490,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
                         XBRLDocument doc = OwnerDocument;
                         // The document's prefix map lets QName-typed values resolve their
                         // prefixes. Without a document, the map is null.
-                        NamespacePrefixMap nsMap = (doc != null) ? new NamespacePrefixMapImpl(doc) : null;
+                        NamespacePrefixMap nsMap = (doc != null) ? new DocNamespacePrefixMapImpl(doc) : null;
                         value = val.validateAttribute(value, index, null, nsMap);
                     }
                 }

@@ -231,7 +231,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 		/// </summary>
 		/// <param name="code">an error code</param>
 		/// <param name="repStrs">place holders</param>
-		public XBRLIllegalArgumentException(int code, string[] repStrs){
+		public XBRLIllegalArgumentException(int code, params string[] repStrs){
 			this.code = code;
 			this.repStrs = repStrs == null ? new string[0] : repStrs;
 		}

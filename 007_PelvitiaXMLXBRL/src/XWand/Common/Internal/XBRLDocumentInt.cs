@@ -34,8 +34,5 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Internal {
         [ObsoleteAttribute("フラグを設定しても無意味",false)]
 		void setUseLocIdCacheEnabled(bool enabled);
 		void setIdCheckEnabled(bool enabled);
-		void addParentSchema(XMLSchema parentSchema);
-		XBRLDocumentList ParentSchemas {get;}
-		void removeParentSchema(XMLSchema parentSchema);
 	}
 }

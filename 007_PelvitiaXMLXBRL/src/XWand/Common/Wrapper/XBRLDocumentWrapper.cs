@@ -465,6 +465,14 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 		/// </summary>
 		/// <returns> the owner taxonomy set
 		/// </returns>
+		/// <summary>
+		/// The taxonomy set view that holds this document.
+		/// </summary>
+		public virtual Pelvitia.XML.XBRL.XWand.Taxonomy.TaxonomySet OwnerTaxonomySet
+		{
+			get { return m_taxonomySet; }
+		}
+
 		public virtual TaxonomySetWrapper TaxonomySet
 		{
 			get

@@ -111,6 +111,9 @@ namespace Pelvitia.XML.XBRL.XWand.Helper.Files {
 		protected internal static byte[] getBytes(string path) {
 			try {
 				System.IO.Stream input = getStream(path);
+				// Not every schema is bundled for every spec version.
+				if (input == null)
+					return null;
 				MemoryStream output = new MemoryStream();
 				byte[] buffer = new byte[1024];
 				int length = 0;

@@ -14,7 +14,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 	/// content as a string.
 	/// </summary>
 	[Serializable]
-	public sealed class FootnoteImpl : ResourceImpl, Footnote
+	public sealed class FootnoteImpl : ResourceImpl, Footnote, DocumentFragmentHolder
 	{
 
 		private DocumentFragmentHolder m_docFragHolder;

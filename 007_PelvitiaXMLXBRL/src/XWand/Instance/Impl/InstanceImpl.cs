@@ -1116,6 +1116,10 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 			{
 				return rootElem.Parent;
 			}
+			set
+			{
+				rootElem.Parent = value;
+			}
 		}
 
 		public bool hasChildren()

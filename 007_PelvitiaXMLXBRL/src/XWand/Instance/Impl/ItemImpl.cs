@@ -10,6 +10,7 @@ using Pelvitia.XML.XBRL.XWand.Util;
 
 namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 {
+	using NamespacePrefixMapImpl = Pelvitia.XML.XBRL.XWand.Helper.NamespacePrefixMapImpl;
     /// <summary>
     /// <tt>ItemImpl</tt> は，項目(すなわち，数値項目あるいは非数値項目)をＸＢＲＬインスタンスに
     /// 出力するために必要な情報を提供する抽象クラスです．

@@ -20,6 +20,7 @@ using Locator = Pelvitia.XML.XBRL.XWand.Common.Locator;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {
+	using TitleList = Pelvitia.XML.XLink.Dataset.TitleList;
 	public sealed class LinkInfoMaker : XBRLNamespaceURIs, XBRLWords
 	{
 		private IDictionary locMap;

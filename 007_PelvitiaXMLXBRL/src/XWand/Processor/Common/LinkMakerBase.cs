@@ -35,7 +35,7 @@ using ResourceAnchor = Pelvitia.XML.XBRL.XWand.Common.ResourceAnchor;
 using UserAttrList = Pelvitia.XML.XBRL.XWand.Common.UserAttrList;
 using TitleList = Pelvitia.XML.XBRL.XWand.Common.TitleList;
 using Title = Pelvitia.XML.XBRL.XWand.Common.Title;
-using NamespacePrefixMap = Pelvitia.XML.XBRL.XWand.Common.NamespacePrefixMap;
+using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
 using RelationLink = Pelvitia.XML.XBRL.XWand.Common.RelationLink;
 using ResourceList = Pelvitia.XML.XBRL.XWand.Common.ResourceList;
 using DocumentFragmentHolder = Pelvitia.XML.XBRL.XWand.Common.Impl.DocumentFragmentHolder;
@@ -52,6 +52,7 @@ using Resource = Pelvitia.XML.XBRL.XWand.Common.Resource;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.XWand.Common.NamespacePrefixMap;
 	public abstract class LinkMakerBase : MakerBase, Pelvitia.XML.XBRL.XWand.Helper.XBRLNamespaceURIs, Pelvitia.XML.XBRL.XWand.Helper.XBRLWords
 	{
 		

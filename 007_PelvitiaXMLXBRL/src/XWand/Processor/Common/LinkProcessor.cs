@@ -1,4 +1,5 @@
 using Pelvitia.XML.XBRL.XWand.Common;
+using Pelvitia.XML.XLink.Dataset;
 using System;
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {

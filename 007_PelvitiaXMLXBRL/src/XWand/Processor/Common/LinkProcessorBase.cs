@@ -7,6 +7,7 @@ using Pelvitia.XML.XLink.Dataset;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {
+	using QNameResolver = Pelvitia.XML.XBRL.XWand.Common.QNameResolver;
 	using XBRLValidator = Pelvitia.XML.XBRL.XWand.Helper.XBRLValidator;
     using DocumentBuilder = Pelvitia.XML.XBRL.Jaxp.Parsers.DocumentBuilder;
     using Transformer = Pelvitia.XML.XBRL.Jaxp.Transform.Transformer;

@@ -18,6 +18,7 @@ using Arc = Pelvitia.XML.XLink.Dataset.Arc;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {
+	using LocatorList = Pelvitia.XML.XLink.Dataset.LocatorList;
 	/// <summary>
 	/// The processor class for relation-type extended links and roots of them.
 	/// </summary>

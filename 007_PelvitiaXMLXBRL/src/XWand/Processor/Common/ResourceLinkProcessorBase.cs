@@ -26,6 +26,7 @@ using XBRLArc = Pelvitia.XML.XBRL.XWand.Common.Arc;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 {
+	using LocatorList = Pelvitia.XML.XLink.Dataset.LocatorList;
 	/// <summary>
 	/// Abstract class that processes the specified type of extended links which
 	/// contain resources to the XBRL document object model.

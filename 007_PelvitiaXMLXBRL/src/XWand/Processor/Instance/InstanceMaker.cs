@@ -548,7 +548,7 @@
  		{
  			// sub-procedure
  			
- 			for (Pelvitia.XML.XBRL.XWand.Common.LinkType linkType = Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_UNSPECIFIED; linkType <= Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_UNKNOWN; linkType = (Pelvitia.XML.XBRL.XWand.Common.LinkType) linkType + 1)
+ 			for (Pelvitia.XML.XBRL.XWand.Common.LinkType linkType = Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_UNSPECIFIED; linkType <= Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_MAX; linkType = (Pelvitia.XML.XBRL.XWand.Common.LinkType) linkType + 1)
  			{
  				XBRLDocumentList linkbases = instance.getLinkbases(linkType);
  				

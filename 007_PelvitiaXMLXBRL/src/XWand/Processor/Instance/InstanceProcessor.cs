@@ -56,7 +56,6 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 	using DOMResource = Pelvitia.XML.XBRL.XWand.Processor.Common.DOMResource;
 	using ProcessorBase = Pelvitia.XML.XBRL.XWand.Processor.Common.ProcessorBase;
 	using ProcessInformation = Pelvitia.XML.XBRL.XWand.Processor.Common.ProcessInformation;
-	using FootnoteLinkProcessor = Pelvitia.XML.XBRL.XWand.Processor.Instance.FootnoteLinkProcessor;
 	using ElementDecl = Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl;
 	using ElementDecl_Fields = Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl_Fields;
 	using XMLSchema_ = Pelvitia.XML.XBRL.XWand.Taxonomy.XMLSchema;

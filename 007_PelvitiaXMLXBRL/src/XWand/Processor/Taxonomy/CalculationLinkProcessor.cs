@@ -1,4 +1,6 @@
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
+	using Arc = Pelvitia.XML.XBRL.XWand.Common.Arc;
+	using Locator = Pelvitia.XML.XBRL.XWand.Common.Locator;
 	using System;
 	using Pelvitia.XML.XBRL.Jaxp.Parsers;
 	using Pelvitia.XML.XBRL.Jaxp.Transform;

@@ -23,11 +23,11 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         {
         }
 
-        protected internal override Common.LinkType LinkType
+        protected internal override Pelvitia.XML.XBRL.XWand.Common.LinkType LinkType
         {
             get
             {
-                return Common.LinkType.LINK_TYPE_DEFINITION;
+                return Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_DEFINITION;
             }
         }
 

@@ -10,6 +10,8 @@ using Pelvitia.XML.XLink.Dataset;
 using SetSupport = Pelvitia.XML.XBRL.Support.SetSupport;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
+	using Arc = Pelvitia.XML.XBRL.XWand.Common.Arc;
+	using Locator = Pelvitia.XML.XBRL.XWand.Common.Locator;
     /// <summary>The processor for elements that are under an presentationLink element.</summary>
     public sealed class PresentationLinkProcessor : TaxonomyRelationLinkProcessor {
         public override string Name => NAME_PRESENTATION;

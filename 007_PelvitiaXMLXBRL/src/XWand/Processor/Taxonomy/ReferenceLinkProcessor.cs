@@ -6,6 +6,7 @@ using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
+	using QNameResolver = Pelvitia.XML.XBRL.XWand.Common.QNameResolver;
 	public sealed class ReferenceLinkProcessor : TaxonomyResourceLinkProcessor {
 		protected internal override bool LanguageRequired {
 			get { return false; }

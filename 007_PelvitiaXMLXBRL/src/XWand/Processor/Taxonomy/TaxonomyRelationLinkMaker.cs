@@ -14,6 +14,7 @@ using Pelvitia.XML.XBRL.XWand.Helper;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 {
+	using Locator = Pelvitia.XML.XBRL.XWand.Common.Locator;
 	/**
 	 * <P>The functionality to create relation links to Taxonomy.</P>
 	 */

@@ -14,7 +14,7 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
 using Pelvitia.XML.XBRL.XWand.Util;
-using Pelvitia.XML.XBRL.XWand.Util.XMLUtils;
+using static Pelvitia.XML.XBRL.XWand.Util.XMLUtils;
 using Pelvitia.XML.XBRL.Jaxp.Parsers;
 using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.Support;

@@ -318,7 +318,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
       System.Xml.XmlElement siElem = xsDoc.DocumentElement;
       string targetNs = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_TARGETNAMESPACE);
       // check root element
-      if (!base.checkXMLSchemaRootElement(xsDoc, xsSysId, siElem)) {
+      if (!checkXMLSchemaRootElement(xsDoc, xsSysId, siElem)) {
         return;
       }
       // The loop checker holds escaped absolute system ids of schemas still being appended;

@@ -188,9 +188,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				ts = (TaxonomySet)xbrlObj;
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				ts = ((Instance.Instance)xbrlObj).TaxonomySet;
+				ts = ((XWand.Instance.Instance)xbrlObj).TaxonomySet;
 			}
 
 			if (ts != null)
@@ -356,9 +356,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				return LinkbaseUtils.createAnchorToRelationLinkMap((TaxonomySet)xbrlObj, this.LinkType);
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				return LinkbaseUtils.createAnchorToRelationLinkMap(((Instance.Instance)xbrlObj).TaxonomySet, this.LinkType);
+				return LinkbaseUtils.createAnchorToRelationLinkMap(((XWand.Instance.Instance)xbrlObj).TaxonomySet, this.LinkType);
 			}
 			else
 			{
@@ -378,9 +378,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				return createRelationLink((TaxonomySet)xbrlObj);
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				return createRelationLink(((Instance.Instance)xbrlObj).TaxonomySet);
+				return createRelationLink(((XWand.Instance.Instance)xbrlObj).TaxonomySet);
 			}
 			else
 			{
@@ -400,9 +400,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				return getRootRelationLinks((TaxonomySet)xbrlObj);
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				return getRootRelationLinks(((Instance.Instance)xbrlObj).TaxonomySet);
+				return getRootRelationLinks(((XWand.Instance.Instance)xbrlObj).TaxonomySet);
 			}
 			else
 			{
@@ -422,9 +422,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				addRootRelationLink((TaxonomySet)xbrlObj, link);
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				addRootRelationLink(((Instance.Instance)xbrlObj).TaxonomySet, link);
+				addRootRelationLink(((XWand.Instance.Instance)xbrlObj).TaxonomySet, link);
 			}
 		}
 
@@ -439,9 +439,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				removeRootRelationLink((TaxonomySet)xbrlObj, rootRelLink);
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				removeRootRelationLink(((Instance.Instance)xbrlObj).TaxonomySet, rootRelLink);
+				removeRootRelationLink(((XWand.Instance.Instance)xbrlObj).TaxonomySet, rootRelLink);
 			}
 		}
 
@@ -454,9 +454,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 			{
 				return getArcroleTypes((TaxonomySet)xbrlObj);
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				return getArcroleTypes(((Instance.Instance)xbrlObj).TaxonomySet);
+				return getArcroleTypes(((XWand.Instance.Instance)xbrlObj).TaxonomySet);
 			}
 			else
 			{
@@ -489,9 +489,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 				// The set must be a TaxonomySetImpl, or the cast throws InvalidCastException.
 				return ((TaxonomySetImpl)xbrlObj).Validator;
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
-				Instance.Instance inst = (Instance.Instance)xbrlObj;
+				XWand.Instance.Instance inst = (XWand.Instance.Instance)xbrlObj;
 				// The instance's taxonomy set must be a TaxonomySetImpl, or the cast throws.
 				TaxonomySetImpl taxoSet = (TaxonomySetImpl)inst.TaxonomySet;
 				return taxoSet.Validator;
@@ -527,7 +527,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 				TaxonomySetImpl taxonomySet = (TaxonomySetImpl)xbrlObj;
 				return taxonomySet.createUserResource();
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
 				// An Instance must be an InstanceImpl here, or the cast throws.
 				InstanceImpl instance = (InstanceImpl)xbrlObj;
@@ -552,7 +552,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
 				TaxonomySetImpl taxonomySet = (TaxonomySetImpl)xbrlObj;
 				return taxonomySet.createUnresolvedAnchor();
 			}
-			else if (xbrlObj is Instance.Instance)
+			else if (xbrlObj is XWand.Instance.Instance)
 			{
 				InstanceImpl instance = (InstanceImpl)xbrlObj;
 				return instance.TaxonomySet.createUnresolvedAnchor();

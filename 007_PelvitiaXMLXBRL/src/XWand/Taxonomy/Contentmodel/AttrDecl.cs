@@ -4,7 +4,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	/// <summary>
 	/// An attribute declaration.
 	/// </summary>
-	public interface AttrDecl
+	public interface AttrDecl : AnnotationHolder
 	{
 		AnnotationList Annotations {get;}
 		System.String Default {get;set;}

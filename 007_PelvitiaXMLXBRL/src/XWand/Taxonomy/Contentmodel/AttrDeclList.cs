@@ -8,5 +8,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 		bool contains(AttrDecl ld);
 		AttrDecl get(int index);
 		int size();
+		/// <summary>The element at the index, as get gives it.</summary>
+		AttrDecl get_Renamed(int index) => get(index);
+		AttrDecl this[int index] { get { return get(index); } }
 	}
 }

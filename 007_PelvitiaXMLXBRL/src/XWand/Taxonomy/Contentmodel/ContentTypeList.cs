@@ -8,5 +8,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 		bool contains(ContentType ld);
 		ContentType get(int index);
 		int size();
+		/// <summary>The element at the index, as get gives it.</summary>
+		ContentType get_Renamed(int index) => get(index);
+		ContentType this[int index] { get { return get(index); } }
 	}
 }

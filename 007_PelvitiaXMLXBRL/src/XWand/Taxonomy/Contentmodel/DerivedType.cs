@@ -5,7 +5,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	/// <summary>
 	/// A named or anonymous type definition (simple type or content type).
 	/// </summary>
-	public interface DerivedType
+	public interface DerivedType : AnnotationHolder
 	{
 		AnnotationList Annotations {get;}
 		string BaseLocalName {get;}

@@ -5,5 +5,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	/// </summary>
 	public interface ElementRef : Particle
 	{
+		Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl ElementDecl {get;set;}
 	}
 }

@@ -6,5 +6,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	public interface Facet
 	{
 		FacetType FacetType {get;}
+		bool Fixed {get;set;}
+		bool FixedSpecified {get;set;}
+		string Value {get;set;}
 	}
 }

@@ -5,5 +5,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	/// </summary>
 	public interface GroupRef : Particle
 	{
+		GroupDecl GroupDecl {get;set;}
 	}
 }

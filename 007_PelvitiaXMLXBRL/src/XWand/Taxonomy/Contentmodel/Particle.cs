@@ -10,5 +10,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 		int MinOccurs {get;set;}
 		bool MinOccursSpecified {get;set;}
 		ParticleEnumType ParticleType {get;}
+		XMLSchema OwnerXMLSchema {get;}
 	}
 }

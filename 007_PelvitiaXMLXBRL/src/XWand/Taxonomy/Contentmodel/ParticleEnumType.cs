@@ -1,7 +1,8 @@
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 {
 	/// <summary>
-	/// Kinds of particle of a content model.
+	/// Kinds of particle of a content model. The E_ names are the older names: E_ELEMENT is an
+	/// element reference and E_GROUP_MODEL_GROUP_DEF a local element declaration.
 	/// </summary>
 	public enum ParticleEnumType
 	{
@@ -12,8 +13,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 		PARTICLE_TYPE_CHOICE = 0x5,
 		PARTICLE_TYPE_SEQUENCE = 0x6,
 		PARTICLE_TYPE_ANY = 0x7,
-		E_ELEMENT = PARTICLE_TYPE_ELEMENT_DECL,
-		E_GROUP_MODEL_GROUP_DEF = PARTICLE_TYPE_GROUP_REF,
+		E_ELEMENT = PARTICLE_TYPE_ELEMENT_REF,
+		E_GROUP_MODEL_GROUP_DEF = PARTICLE_TYPE_ELEMENT_DECL,
 		E_MODEL_GROUP_ALL = PARTICLE_TYPE_ALL,
 		E_MODEL_GROUP_CHOICE = PARTICLE_TYPE_CHOICE,
 		E_MODEL_GROUP_SEQUENCE = PARTICLE_TYPE_SEQUENCE,

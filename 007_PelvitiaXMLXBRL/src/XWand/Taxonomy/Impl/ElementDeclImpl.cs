@@ -1,4 +1,6 @@
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
+	using NamespacePrefixMapImpl = Pelvitia.XML.XBRL.XWand.Helper.NamespacePrefixMapImpl;
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
     using System;
     using Pelvitia.XML.XBRL.XWand.Common;
     using Pelvitia.XML.XBRL.XWand.Common.Impl;

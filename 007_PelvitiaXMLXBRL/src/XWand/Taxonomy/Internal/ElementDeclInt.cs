@@ -17,6 +17,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Internal
 		bool isPartDecl(HashSetSupport path);
 		bool isTupleDecl(HashSetSupport path);
 		LinkList OwnerRelationLinks {get;}
-		String validate(String str, NamespacePrefixMap nsPrefixMap);
+		String validate(String str, Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap nsPrefixMap);
 	}
 }

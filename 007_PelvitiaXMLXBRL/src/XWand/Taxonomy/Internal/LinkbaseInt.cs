@@ -1,6 +1,7 @@
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Internal
 {
 	using Pelvitia.XML.XBRL.XWand.Taxonomy;
+	using Pelvitia.XML.XBRL.XWand.Common;
 	using Pelvitia.XML.XBRL.XWand.Common.Internal;
 
 	/// <summary>
@@ -8,5 +9,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Internal
 	/// </summary>
 	public interface LinkbaseInt : Linkbase, XBRLDocumentInt
 	{
+		void addParentSchema(XMLSchema parentSchema);
+		XBRLDocumentList ParentSchemas {get;}
+		void removeParentSchema(XMLSchema parentSchema);
 	}
 }

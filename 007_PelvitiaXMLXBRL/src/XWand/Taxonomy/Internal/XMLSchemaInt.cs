@@ -15,6 +15,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Internal
 	/// </summary>
 	public interface XMLSchemaInt : XMLSchema, XBRLDocumentInt
 	{
+		void addParentSchema(XMLSchema parentSchema);
+		XBRLDocumentList ParentSchemas {get;}
+		void removeParentSchema(XMLSchema parentSchema);
+		void checkId(string id, bool isRoleType);
+		void checkId(string id, bool isRoleType, XMLSchema src, ArrayList path);
+		bool isIdUsed(string id, bool isRoleType, XMLSchema src, ArrayList path);
 		void addAttrDeclId(AttrDecl attrDecl);
 		void addAttrDeclName(AttrDecl attrDecl);
 		void addElementDeclId(ElementDecl elemDecl);
@@ -46,5 +52,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Internal
 		void updateDescendantAndSelfSchemaList(System.Collections.ArrayList path);
 		void updateRoleTypeMap(RoleType roleType, System.String oldName, System.String newName);
 		XBRLValidator Validator {get;}
+		void updateArcroleTypeMap(ArcroleType arcroleType, System.String oldName, System.String newName);
 	}
 }

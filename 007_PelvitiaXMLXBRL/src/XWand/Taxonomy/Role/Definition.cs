@@ -5,5 +5,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role
 	/// </summary>
 	public interface Definition
 	{
+		string Value {get;set;}
 	}
 }

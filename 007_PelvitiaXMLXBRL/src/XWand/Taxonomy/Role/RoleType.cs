@@ -6,5 +6,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role
 	public interface RoleType
 	{
 		string RoleURI {set;get;}
+		void addDefinition(Definition definition);
+		void addUsedOn(UsedOn usedOn);
+		void addUsedOn(string expandedName);
+		Definition Definition {get;}
+		DefinitionList Definitions {get;}
+		string Id {get;set;}
+		XMLSchema OwnerXMLSchema {get;}
+		UsedOnList UsedOns {get;}
 	}
 }

@@ -7,5 +7,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role
 	{
 		UsedOn get(int index);
 		int size();
+		bool contains(UsedOn usedOn);
+		/// <summary>The element at the index, as get gives it.</summary>
+		UsedOn get_Renamed(int index) => get(index);
+		UsedOn this[int index] { get { return get(index); } }
 	}
 }

@@ -12,6 +12,7 @@ using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 {
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
     using ElementDecl = Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl;
 
     /// <summary>

@@ -42,4 +42,12 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl.Mes
         public const int ROLE_MUST_BE_ABSOLUTE_URI = 4098;
         public const int ARCROLE_MUST_BE_ABSOLUTE_URI = 4099;
     }
+
+    /// <summary>
+    /// Message ids under the names the schema model uses.
+    /// </summary>
+    public sealed class Message
+    {
+        public const int MESSAGE_EMPTY_STRING = CommonResourceKeys.URI_MUST_NOT_BE_EMPTY_STRING;
+    }
 }

@@ -20,7 +20,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.LRR.Rules
         {
         }
 
-        public virtual void validate(Instance.Instance instance, XBRLErrorHandler errHandler)
+        public virtual void validate(XWand.Instance.Instance instance, XBRLErrorHandler errHandler)
         {
         }
     }

@@ -9,9 +9,12 @@ using Pelvitia.XML.XBRL.XWand.Util;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
+using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal;
 
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl
 {
+	using NamespacePrefixMapImpl = Pelvitia.XML.XBRL.XWand.Helper.NamespacePrefixMapImpl;
+	using NamespacePrefixMap = Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap;
 
 
 

@@ -123,7 +123,7 @@ public abstract class ModelGroupImpl : ParticleImpl, ModelGroupInt
 	/// Creates a new element reference through the owning schema for each declaration and appends
 	/// it in array order.
 	/// </summary>
-	public virtual void addElementRefs(Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.ElementDecl[] elemDecls)
+	public virtual void addElementRefs(Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl[] elemDecls)
 	{
 		XMLSchema schema = OwnerXMLSchema;
 		for (int i = 0; i < elemDecls.Length; i++)

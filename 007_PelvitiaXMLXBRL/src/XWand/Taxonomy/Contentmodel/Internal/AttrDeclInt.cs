@@ -7,5 +7,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal
 	/// </summary>
 	public interface AttrDeclInt : AttrDecl
 	{
+		string validate(string str, Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap nsPrefixMap);
 	}
 }

@@ -7,5 +7,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal
 	/// </summary>
 	public interface FacetInt : Facet
 	{
+		DerivedTypeInt DerivedType {get;set;}
+		string FacetName {get;}
+		object validate(DerivedTypeInt derivedType);
+		string Value {get;set;}
 	}
 }

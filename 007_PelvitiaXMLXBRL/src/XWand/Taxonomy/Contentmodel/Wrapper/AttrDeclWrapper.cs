@@ -2,6 +2,7 @@ using System;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
 using Pelvitia.XML.XBRL.Xsc;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
+using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal;
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
 {
     /// <summary>

@@ -5,7 +5,16 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal
 	/// </summary>
 	public interface AbstractRoleTypeInt
 	{
-		RoleTypeInt addReferenceCount();
-		RoleTypeInt reduceReferenceCount();
+		bool Builtin {get;}
+		bool hasUsedOn(string expandedName);
+		bool s_equals(object other);
+		void addDefinition(Definition definition);
+		void addDefinition(string value);
+		void addUsedOn(UsedOn usedOn);
+		void addUsedOn(string expandedName);
+		string Id {get;set;}
+		string Name {get;set;}
+		string OrgOwnerXMLSchema {get;set;}
+		XMLSchema OwnerXMLSchema {get;}
 	}
 }

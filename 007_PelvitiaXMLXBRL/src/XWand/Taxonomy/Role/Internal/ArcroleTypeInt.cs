@@ -1,3 +1,4 @@
+using Pelvitia.XML.XBRL.LRR;
 namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal
 {
 	using Pelvitia.XML.XBRL.XWand.Taxonomy.Role;
@@ -7,5 +8,10 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal
 	/// </summary>
 	public interface ArcroleTypeInt : ArcroleType, AbstractRoleTypeInt
 	{
+		ArcroleTypeInt addReferenceCount();
+		ArcroleTypeInt reduceReferenceCount();
+		string ArcroleURI {get;set;}
+		string CyclesAllowed {get;set;}
+		RegisteredArcrole RegisteredArcrole {get;set;}
 	}
 }

@@ -8,6 +8,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Internal
 	/// </summary>
 	public interface RoleTypeInt : RoleType, AbstractRoleTypeInt
 	{
+		RoleTypeInt addReferenceCount();
+		RoleTypeInt reduceReferenceCount();
 		RegisteredRole RegisteredRole {get;set;}
 		string RoleURI {set;get;}
 	}

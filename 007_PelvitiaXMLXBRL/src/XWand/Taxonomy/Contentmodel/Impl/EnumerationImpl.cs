@@ -1,0 +1,39 @@
+using System;
+using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Internal;
+
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl
+{
+	/// <summary>
+	/// One enumeration facet: one of the values allowed.
+	/// </summary>
+	[Serializable]
+	public sealed class EnumerationImpl : FacetImpl, Enumeration, Facet
+	{
+		private static readonly int[] AFFILIATES = new int[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20 };
+
+		public EnumerationImpl(XMLSchema schema) : base(schema)
+		{
+		}
+
+		public override FacetType FacetType
+		{
+			get { return FacetType.FACET_TYPE_ENUMERATION; }
+		}
+
+		internal protected override int[] AffiliatedPrimitiveTypeIds
+		{
+			get { return AFFILIATES; }
+		}
+
+		internal protected override string validateSyntax(string value_Renamed)
+		{
+			// The value is checked against the base type when the facet is validated.
+			return null;
+		}
+
+		internal protected override object validateValue(string value_Renamed, DerivedTypeInt derivedType)
+		{
+			return validateValueAgainstBaseType(value_Renamed, derivedType);
+		}
+	}
+}

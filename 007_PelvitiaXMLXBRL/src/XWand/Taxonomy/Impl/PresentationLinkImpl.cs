@@ -1,0 +1,77 @@
+using System;
+using System.Runtime.Serialization;
+using Pelvitia.XML.XBRL.XWand.Common;
+using Pelvitia.XML.XBRL.XWand.Common.Impl;
+using Pelvitia.XML.XBRL.XWand.Helper;
+
+namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
+{
+	/// <summary>
+	/// A node of the presentation tree of a taxonomy set: a concept with its child concepts.
+	/// The link is anchored at an element declaration.
+	/// </summary>
+	[Serializable]
+	public sealed class PresentationLinkImpl : RelationLinkImpl, PresentationLink
+	{
+		private TaxonomySet m_taxonomySet;
+
+		public PresentationLinkImpl(TaxonomySet taxonomySet)
+		{
+			if (taxonomySet == null)
+				throw new NullReferenceException();
+			m_taxonomySet = taxonomySet;
+		}
+
+		private PresentationLinkImpl(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+		}
+
+		public override LinkType LinkType
+		{
+			get { return LinkType.LINK_TYPE_PRESENTATION; }
+		}
+
+		public TaxonomySet OwnerTaxonomySet
+		{
+			get { return m_taxonomySet; }
+		}
+
+		/// <summary>
+		/// The concept this node stands for.
+		/// </summary>
+		public ElementDecl ElementDecl
+		{
+			get { return Anchor as ElementDecl; }
+			set { Anchor = value; }
+		}
+
+		protected internal override LinkList RootRelationLinks
+		{
+			get { return m_taxonomySet.RootPresentationLinks; }
+		}
+
+		protected internal override RelationLink createRelationLink()
+		{
+			return m_taxonomySet.createPresentationLink();
+		}
+
+		protected internal override bool removeRootRelationLink(RelationLink relLink)
+		{
+			return m_taxonomySet.removeRootPresentationLink((PresentationLink) relLink);
+		}
+
+		protected internal override bool isLoading()
+		{
+			return ((TaxonomySetImpl) m_taxonomySet).isLoading();
+		}
+
+		/// <summary>
+		/// Only presentation relationships can join presentation nodes.
+		/// </summary>
+		protected internal override void checkLinkInformation(LinkInformation linkInfo)
+		{
+			if (linkInfo.LinkType != LinkType.LINK_TYPE_PRESENTATION)
+				throw new XBRLDataException(4100, null, null);
+		}
+	}
+}
