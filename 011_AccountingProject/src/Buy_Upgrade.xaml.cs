@@ -70,7 +70,7 @@ namespace AccountingProject
             }
             string url = "https://www.paypal.com/cgi-bin/webscr?cmd=_s-xclick&hosted_button_id=" + buttonID + "&invoice";
              // Passing a URL to Process.Start opens it in the user's default browser.
-             Process.Start(url);
+             Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
         }
 
         private void buttonCancel_Click(object sender, RoutedEventArgs e)

@@ -380,8 +380,8 @@ namespace AccountingProject
         internal TextBox textBox6;
         internal Label label8;
         /// <summary>
-        /// The numbering does not match the visual order. textBox8 is Phone and textBox7 is Fax,
-        /// because rows follow the AddCompanyField call order.
+        /// The numbering does not match the visual order. As in the start-up wizard, textBox8 is
+        /// Country and textBox7 is Post Code, because rows follow the AddCompanyField call order.
         /// </summary>
         internal TextBox textBox8;
         internal Label label9;
@@ -414,15 +414,15 @@ namespace AccountingProject
             Loaded += Window_Loaded;
             Closed += RibbonWindow_Closed;
 
-            CommandBindings.Add(new CommandBinding(EnterSaleCommand, enterSale_Click));
-            CommandBindings.Add(new CommandBinding(ApplyCreditCommand, applyCredit_Click));
-            CommandBindings.Add(new CommandBinding(SpendMoneyCommand, spendMoney_Click));
-            CommandBindings.Add(new CommandBinding(ReceiveMoneyCommand, receiveMoney_Click));
-            CommandBindings.Add(new CommandBinding(EnterPurchaseCommand, enterPurchase_Click));
-            CommandBindings.Add(new CommandBinding(ReceivePaymentCommand, receivePayment_Click));
-            CommandBindings.Add(new CommandBinding(PayPurchaseCommand, payPurchase_Click));
-            CommandBindings.Add(new CommandBinding(GeneralLedgerCommand, generalLedger_Click));
-            CommandBindings.Add(new CommandBinding(BasWizardCommand, buttonBAS_Click));
+            CommandBindings.Add(new CommandBinding(NewInvoice, enterSale_Click));
+            CommandBindings.Add(new CommandBinding(NewApplyCredit, applyCredit_Click));
+            CommandBindings.Add(new CommandBinding(NewSpend, spendMoney_Click));
+            CommandBindings.Add(new CommandBinding(NewReceive, receiveMoney_Click));
+            CommandBindings.Add(new CommandBinding(NewOrder, enterPurchase_Click));
+            CommandBindings.Add(new CommandBinding(NewPayment, receivePayment_Click));
+            CommandBindings.Add(new CommandBinding(NewPaySupplier, payPurchase_Click));
+            CommandBindings.Add(new CommandBinding(NewGeneralLedger, generalLedger_Click));
+            CommandBindings.Add(new CommandBinding(NewBasWizard, buttonBAS_Click));
 
             MainGrid = new Grid();
             MainGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -504,17 +504,17 @@ namespace AccountingProject
             group = AddRibbonGroup(ribbonBooks, "General Ledger");
             btnLedger = AddRibbonButton(group, "General Journal", generalLedger_Click);
             group = AddRibbonGroup(ribbonBooks, "View Ledger");
-            btnViewLedgerRT = AddRibbonButton(group, "Receipts", manageLedger_Click);
-            btnViewLedgerIV = AddRibbonButton(group, "Invoices", manageLedger_Click);
-            btnViewLedgerCN = AddRibbonButton(group, "Credit Notes", manageLedger_Click);
-            btnViewLedgerGL = AddRibbonButton(group, "General Journal", manageLedger_Click);
-            btnViewLedgerCR = AddRibbonButton(group, "Credits", manageLedger_Click);
-            btnViewLedgerPM = AddRibbonButton(group, "Payments", manageLedger_Click);
-            btnViewLedgerPO = AddRibbonButton(group, "Purchases", manageLedger_Click);
-            btnViewLedgerRM = AddRibbonButton(group, "Received Money", manageLedger_Click);
-            btnViewLedgerSM = AddRibbonButton(group, "Spent Money", manageLedger_Click);
-            btnViewLedgerTR = AddRibbonButton(group, "Transfers", manageLedger_Click);
-            btnViewLedgerPR = AddRibbonButton(group, "Payroll", manageLedger_Click);
+            btnViewLedgerRT = AddRibbonButton(group, "Receipts", manageLedger_Click, nameof(btnViewLedgerRT));
+            btnViewLedgerIV = AddRibbonButton(group, "Invoices", manageLedger_Click, nameof(btnViewLedgerIV));
+            btnViewLedgerCN = AddRibbonButton(group, "Credit Notes", manageLedger_Click, nameof(btnViewLedgerCN));
+            btnViewLedgerGL = AddRibbonButton(group, "General Journal", manageLedger_Click, nameof(btnViewLedgerGL));
+            btnViewLedgerCR = AddRibbonButton(group, "Credits", manageLedger_Click, nameof(btnViewLedgerCR));
+            btnViewLedgerPM = AddRibbonButton(group, "Payments", manageLedger_Click, nameof(btnViewLedgerPM));
+            btnViewLedgerPO = AddRibbonButton(group, "Purchases", manageLedger_Click, nameof(btnViewLedgerPO));
+            btnViewLedgerRM = AddRibbonButton(group, "Received Money", manageLedger_Click, nameof(btnViewLedgerRM));
+            btnViewLedgerSM = AddRibbonButton(group, "Spent Money", manageLedger_Click, nameof(btnViewLedgerSM));
+            btnViewLedgerTR = AddRibbonButton(group, "Transfers", manageLedger_Click, nameof(btnViewLedgerTR));
+            btnViewLedgerPR = AddRibbonButton(group, "Payroll", manageLedger_Click, nameof(btnViewLedgerPR));
             btnViewLedgerALL = AddRibbonButton(group, "All", manageLedger_Click);
             AddSearchGroup(ribbonBooks, true);
 
@@ -695,10 +695,11 @@ namespace AccountingProject
             mainTabControl.Items.Add(tabTopView);
 
             // Ledger
-            tabLedger = AddContentTab("Ledger", out body, out toolBar);
+            tabLedger = AddContentTab("Ledger", out body, out toolBar, nameof(tabLedger));
             button10 = AddToolButton(toolBar, "Export", button10_Click);
             buttonPrintLedger = AddToolButton(toolBar, "Print", button_PrintGrid);
             dateRangeLedger = new UserControl1();
+            dateRangeLedger.DateRangeChanged += dateRangeLedger_DateRangeChanged;
             toolBar.Children.Add(dateRangeLedger);
             buttonRefresh = AddToolButton(toolBar, "Refresh", buttonRefreshLedger_Click);
             buttonDelGL = AddToolButton(toolBar, "Delete", buttonDelGL_Click);
@@ -707,7 +708,7 @@ namespace AccountingProject
             datagridLedger.MouseDoubleClick += dataGridLedger_MouseDoubleClick;
 
             // Register
-            tabRegister = AddContentTab("Register", out body, out toolBar);
+            tabRegister = AddContentTab("Register", out body, out toolBar, nameof(tabRegister));
             tabRegister.Loaded += tabRegister_Loaded;
             datagridRegister = AddDataGrid(body);
             datagridRegister.MouseDoubleClick += dataGridRegister_MouseDoubleClick;
@@ -718,6 +719,7 @@ namespace AccountingProject
             comboBoxAccount.SelectionChanged += comboBoxAccount_SelectionChanged;
             toolBar.Children.Add(comboBoxAccount);
             dateRangeRegistry = new UserControl1();
+            dateRangeRegistry.DateRangeChanged += dateRangeRegTo_SelectedDateChanged;
             toolBar.Children.Add(dateRangeRegistry);
             buttonRefreshRegister = AddToolButton(toolBar, "Refresh", buttonRefreshRegister_Click);
             buttonRegDel = AddToolButton(toolBar, "Delete", buttonRegDel_Click);
@@ -727,13 +729,14 @@ namespace AccountingProject
             buttonDuplReg = AddToolButton(toolBar, "Duplicate", dataGridRegister_Duplicate);
 
             // Invoices
-            tabInvoices = AddContentTab("Invoices", out body, out toolBar);
+            tabInvoices = AddContentTab("Invoices", out body, out toolBar, nameof(tabInvoices));
             datagridInvoices = AddDataGrid(body);
             datagridInvoices.MouseDoubleClick += dataGridInvoices_MouseDoubleClick;
             button12 = AddToolButton(toolBar, "Export", button12_Click);
             buttonPrintInvoices = AddToolButton(toolBar, "Print", button_PrintGrid);
             label1 = AddToolLabel(toolBar, "Invoices");
             dateRangeInvoice = new UserControl1();
+            dateRangeInvoice.DateRangeChanged += dateRangeInvTo_SelectedDateChanged;
             toolBar.Children.Add(dateRangeInvoice);
             buttonRefreshInvoices = AddToolButton(toolBar, "Refresh", buttonRefreshInvoices_Click);
             buttonDelInv = AddToolButton(toolBar, "Delete", buttonDelInv_Click);
@@ -773,6 +776,11 @@ namespace AccountingProject
             label15 = AddToolLabel(toolBar, "Cards");
             buttonAddCard = AddToolButton(toolBar, "Add", buttonAddCard_Click);
             buttonDelCard = AddToolButton(toolBar, "Delete", buttonDelCard_Click);
+            // The card row buttons that IStyleConnector connects in a compiled XAML: addresses,
+            // employee and supplier details of the current card.
+            AddToolButton(toolBar, "Addresses", dataGridCards_AddressClick);
+            AddToolButton(toolBar, "Employee", buttonEmployee_Click);
+            AddToolButton(toolBar, "Supplier", buttonSupplier_Click);
             comboboxCardView = new ComboBox { MinWidth = 120 };
             comboboxCardView.SelectionChanged += comboboxCardView_SelectionChanged;
             toolBar.Children.Add(comboboxCardView);
@@ -851,13 +859,14 @@ namespace AccountingProject
             datagridPayMethod.AddHandler(Xceed.Wpf.DataGrid.Cell.EditEndedEvent, new RoutedEventHandler(datagridPayMethod_EditEnded));
 
             // Purchases
-            tabPurchases = AddContentTab("Purchases", out body, out toolBar);
+            tabPurchases = AddContentTab("Purchases", out body, out toolBar, nameof(tabPurchases));
             dataGridPurchases = AddDataGrid(body);
             dataGridPurchases.MouseDoubleClick += dataGridPurchases_MouseDoubleClick;
             buttonExportPO = AddToolButton(toolBar, "Export", buttonExportPurchase);
             buttonPrintPurchases = AddToolButton(toolBar, "Print", button_PrintGrid);
             label2 = AddToolLabel(toolBar, "Purchases");
             dateRangePurchase = new UserControl1();
+            dateRangePurchase.DateRangeChanged += dateRangePurchase_SelectedDateChanged;
             toolBar.Children.Add(dateRangePurchase);
             buttonRefreshPO = AddToolButton(toolBar, "Refresh", buttonRefreshPO_Click);
             buttonDelPurchase = AddToolButton(toolBar, "Delete", buttonDelPurchase_Click);
@@ -866,7 +875,7 @@ namespace AccountingProject
             buttonPastePur = AddToolButton(toolBar, "Paste", dataGridPurchase_Paste);
 
             // Payroll
-            tabPayroll = AddContentTab("Payroll", out body, out toolBar);
+            tabPayroll = AddContentTab("Payroll", out body, out toolBar, nameof(tabPayroll));
             Grid payrollGrid = new Grid();
             payrollGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             payrollGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) });
@@ -912,6 +921,7 @@ namespace AccountingProject
             buttonPreview = AddToolButton(toolBar, "Preview", buttonPreview_Click);
             buttonEdit = AddToolButton(toolBar, "Edit", buttonEdit_Click);
             dateRangePayCycles = new UserControl1();
+            dateRangePayCycles.DateRangeChanged += dateRangePaycycle_SelectedChanged;
             toolBar.Children.Add(dateRangePayCycles);
             buttonRefreshPayCycles = AddToolButton(toolBar, "Refresh", buttonRefreshPayCycles_Click);
             label16 = AddToolLabel(toolBar, "Payslips");
@@ -923,43 +933,43 @@ namespace AccountingProject
             companyGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
             label3 = new Label { Content = "Company Name:" };
             textBox1 = new TextBox();
-            AddCompanyField(companyGrid, label3, textBox1);
-            label4 = new Label { Content = "Address:" };
+            AddCompanyField(companyGrid, label3, textBox1, "companyName");
+            label4 = new Label { Content = "ABN:" };
             textBox2 = new TextBox();
-            AddCompanyField(companyGrid, label4, textBox2);
-            label5 = new Label { Content = "City:" };
+            AddCompanyField(companyGrid, label4, textBox2, "companyABN");
+            label5 = new Label { Content = "Address:" };
             textBox3 = new TextBox();
-            AddCompanyField(companyGrid, label5, textBox3);
-            label25 = new Label { Content = "State:" };
+            AddCompanyField(companyGrid, label5, textBox3, "companyAddress1");
+            label25 = new Label { Content = "" };
             textBox4 = new TextBox();
-            AddCompanyField(companyGrid, label25, textBox4);
-            label6 = new Label { Content = "Post Code:" };
+            AddCompanyField(companyGrid, label25, textBox4, "companyAddress2");
+            label6 = new Label { Content = "City:" };
             textBox5 = new TextBox();
-            AddCompanyField(companyGrid, label6, textBox5);
-            label7 = new Label { Content = "Country:" };
+            AddCompanyField(companyGrid, label6, textBox5, "companyCity");
+            label7 = new Label { Content = "State:" };
             textBox6 = new TextBox();
-            AddCompanyField(companyGrid, label7, textBox6);
-            label8 = new Label { Content = "Phone:" };
+            AddCompanyField(companyGrid, label7, textBox6, "companyState");
+            label8 = new Label { Content = "Country:" };
             textBox8 = new TextBox();
-            AddCompanyField(companyGrid, label8, textBox8);
-            label9 = new Label { Content = "Fax:" };
+            AddCompanyField(companyGrid, label8, textBox8, "companyCountry");
+            label9 = new Label { Content = "Post Code:" };
             textBox7 = new TextBox();
-            AddCompanyField(companyGrid, label9, textBox7);
-            label10 = new Label { Content = "Email:" };
+            AddCompanyField(companyGrid, label9, textBox7, "companyPostCode");
+            label10 = new Label { Content = "Phone:" };
             textBox9 = new TextBox();
-            AddCompanyField(companyGrid, label10, textBox9);
-            label11 = new Label { Content = "Web Site:" };
+            AddCompanyField(companyGrid, label10, textBox9, "phoneNumber");
+            label11 = new Label { Content = "Fax:" };
             textBox10 = new TextBox();
-            AddCompanyField(companyGrid, label11, textBox10);
-            label12 = new Label { Content = "ABN:" };
+            AddCompanyField(companyGrid, label11, textBox10, "faxNumber");
+            label12 = new Label { Content = "Email:" };
             textBox11 = new TextBox();
-            AddCompanyField(companyGrid, label12, textBox11);
-            label13 = new Label { Content = "Contact:" };
+            AddCompanyField(companyGrid, label12, textBox11, "emailAddress");
+            label13 = new Label { Content = "Web Site:" };
             textBox12 = new TextBox();
-            AddCompanyField(companyGrid, label13, textBox12);
-            label24 = new Label { Content = "Tax Number:" };
-            textBox13 = new TextBox();
-            AddCompanyField(companyGrid, label24, textBox13);
+            AddCompanyField(companyGrid, label13, textBox12, "webSite");
+            label24 = new Label { Content = "Company File:" };
+            textBox13 = new TextBox { IsReadOnly = true };
+            AddCompanyField(companyGrid, label24, textBox13, "FileName");
             applyButton = new Button { Content = "Apply", HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(4), Padding = new Thickness(8, 2, 8, 2) };
             applyButton.Click += applycompany_Click;
             companyGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -995,9 +1005,9 @@ namespace AccountingProject
         /// The button is returned so callers can keep it. The chart and staff buttons ignore the
         /// return value and have no field.
         /// </summary>
-        static RibbonButton AddRibbonButton(RibbonGroup group, string label, RoutedEventHandler click)
+        static RibbonButton AddRibbonButton(RibbonGroup group, string label, RoutedEventHandler click, string name = "")
         {
-            RibbonButton button = new RibbonButton { Label = label };
+            RibbonButton button = new RibbonButton { Label = label, Name = name };
             button.Click += click;
             group.Items.Add(button);
             return button;
@@ -1033,14 +1043,14 @@ namespace AccountingProject
         /// Callers must put their grid in row 1 or it will overlap the tool bar. The tab is
         /// appended to mainTabControl, so tab order follows call order.
         /// </summary>
-        TabItem AddContentTab(string header, out Grid body, out StackPanel toolBar)
+        TabItem AddContentTab(string header, out Grid body, out StackPanel toolBar, string name = "")
         {
             body = new Grid();
             body.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             body.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
             toolBar = new StackPanel { Orientation = Orientation.Horizontal, Margin = new Thickness(4) };
             body.Children.Add(toolBar);
-            TabItem tab = new TabItem { Header = header, Content = body };
+            TabItem tab = new TabItem { Header = header, Content = body, Name = name };
             mainTabControl.Items.Add(tab);
             return tab;
         }
@@ -1088,8 +1098,10 @@ namespace AccountingProject
         /// and the thirteenth gets row 12, which leaves row 13 for the Apply button. Fields
         /// therefore stack in call order, whatever the text box numbers are.
         /// </summary>
-        static void AddCompanyField(Grid grid, Label label, TextBox textBox)
+        static void AddCompanyField(Grid grid, Label label, TextBox textBox, string path)
         {
+            // Bound to the open company (the companyInfoKey resource) that Apply saves.
+            textBox.SetBinding(TextBox.TextProperty, new System.Windows.Data.Binding(path) { Source = Application.Current.FindResource("companyInfoKey") });
             int row = grid.RowDefinitions.Count;
             grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             Grid.SetRow(label, row);

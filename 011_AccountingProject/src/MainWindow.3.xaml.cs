@@ -60,10 +60,18 @@ namespace AccountingProject
 			CommonFunctions.SetRibbonTabsVisibility();
 			String[] xargs = Environment.GetCommandLineArgs();
 			// Element 0 is the program path, so a file opened from Explorer gives exactly two
-			// arguments. Any other count shows usage and shuts down.
+			// arguments, and a report booked by WinRepSettings gives four (report key, e-mail
+			// address, company file). Any other count shows usage and shuts down.
 			if (xargs.Count() > 1) //this is a relay from Explorer with parameter as filename
 			{
-
+				if (xargs.Count() == 4)
+				{
+					runScheduledReport(xargs[1], xargs[2], xargs[3]);
+#pragma warning disable 612, 618
+					Application.Current.Shutdown();
+#pragma warning restore 612, 618
+					return;
+				}
 				
 				if (xargs.Count() != 2)
 				{
@@ -155,7 +163,7 @@ namespace AccountingProject
                 if (result == MessageBoxResult.Yes)
                 {
                     string url = "http://www.accounting-vendor.example/pricing";
-                    Process.Start(url);
+                    Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
                 }
             }
         }
@@ -788,6 +796,36 @@ namespace AccountingProject
                 }
             }
 
+        }
+
+        /// <summary>
+        /// Runs a report booked by WinRepSettings: the report, run in its scheduled mode, exports
+        /// itself to %APPDATA%\Nominal\(report key).xps, which is then e-mailed to the address.
+        /// </summary>
+        private void runScheduledReport(string repKey, string email, string database)
+        {
+            try
+            {
+                if (!DbAccess.OpenDatabase(database)) return;
+                filename = database;
+                loadComapnyInfo(database);
+                globalvars.loadAccountsMap();
+                globalvars.loadCardsMap();
+                System.Reflection.MethodInfo report = typeof(ReportsClass).GetMethod(repKey);
+                report.Invoke(null, report.GetParameters().Select(p => p.Position == 0 ? true : p.DefaultValue).ToArray());
+                string file = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Nominal\\" + repKey + ".xps";
+                string subject = "Nominal report " + repKey + ": " + globalvars.mycompany.companyName;
+                if (Main.Default.DocumentUseSMTP)
+                    UseTemplates.emailAttachmentSMTP(email, subject, subject, file);
+                else
+                    UseTemplates.emailAttachmentOutlook(email, subject, subject, file);
+                DbAccess.CloseDatabase();
+                globalvars.connection = null;
+            }
+            catch (Exception ex)
+            {
+                Message.Show("Error while running scheduled report " + repKey, ex.Message);
+            }
         }
 
         private void FileOpen_ClickRelay(object sender, RoutedEventArgs e)

@@ -261,6 +261,7 @@ namespace AccountingProject
             // The global company is replaced only after every key has been written; if a database
             // call throws, the previous global value stays in place.
             globalvars.mycompany = info; 
+            companyInfo = info;
         }
         
         public void loadComapnyInfo(string filename)
@@ -294,6 +295,7 @@ namespace AccountingProject
                 }
 
                 globalvars.mycompany = info;
+                companyInfo = info;
                 // Locked periods are loaded only after the company is set and only when every
                 // required key was present.
                 globalvars.LockedPeriods = CommonFunctions.loadLockedPeriod();

@@ -598,7 +598,7 @@ namespace AccountingProject {
                     // Opening the file after saving is on unless the AutoOpenOnSave setting says
                     // otherwise.
                     if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"]))
-                        Process.Start(dialog.FileName);
+                        Process.Start(new ProcessStartInfo(dialog.FileName) { UseShellExecute = true });
                 }
             } catch (Exception ex) {
                 Message.Show("Error in export GL", ex.Message);
@@ -619,7 +619,7 @@ namespace AccountingProject {
                 if (result == true) {
                     datagridRegister.ExportToExcel(dialog.FileName);
                     if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"]))
-                        Process.Start(dialog.FileName);
+                        Process.Start(new ProcessStartInfo(dialog.FileName) { UseShellExecute = true });
                 }
             } catch (Exception ex) {
                 Message.Show("Error in export register", ex.Message);
@@ -650,7 +650,7 @@ namespace AccountingProject {
                 if (result == true) {
                     dataGridPurchases.ExportToExcel(dialog.FileName);
                     if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"]))
-                        Process.Start(dialog.FileName);
+                        Process.Start(new ProcessStartInfo(dialog.FileName) { UseShellExecute = true });
                 }
             } catch (Exception ex) {
                 Message.Show("Error in export purchases", ex.Message);
@@ -671,7 +671,7 @@ namespace AccountingProject {
                 if (result == true) {
                     datagridInvoices.ExportToExcel(dialog.FileName);
                     if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"]))
-                        Process.Start(dialog.FileName);
+                        Process.Start(new ProcessStartInfo(dialog.FileName) { UseShellExecute = true });
                 }
             } catch (Exception ex) {
                 Message.Show("Error in export invoices", ex.Message);

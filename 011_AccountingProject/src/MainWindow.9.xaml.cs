@@ -99,7 +99,7 @@ namespace AccountingProject
                     this.datagridTaxCodes.ExportToCsv(sfd.FileName);
                     // Automatic opening defaults to on when the setting is missing. The file opens
                     // in whatever program is associated with .csv.
-                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(sfd.FileName); }
+                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(new ProcessStartInfo(sfd.FileName) { UseShellExecute = true }); }
                 }
             }
             catch (Exception ex) { Message.Show("Error in export tax codes", ex.Message); }
@@ -118,7 +118,7 @@ namespace AccountingProject
                 if (result == true && result.HasValue)
                 {
                     this.datagridItems.ExportToCsv(sfd.FileName);
-                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(sfd.FileName); }
+                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(new ProcessStartInfo(sfd.FileName) { UseShellExecute = true }); }
                 }
             }
             catch (Exception ex) { Message.Show("Error in export items", ex.Message); }
@@ -137,7 +137,7 @@ namespace AccountingProject
                 if (result == true && result.HasValue)
                 {
                     this.datagridTerms.ExportToCsv(sfd.FileName);
-                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(sfd.FileName); }
+                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(new ProcessStartInfo(sfd.FileName) { UseShellExecute = true }); }
                 }
             }
             catch (Exception ex) { Message.Show("Error in export terms", ex.Message); }
@@ -156,7 +156,7 @@ namespace AccountingProject
                 if (result == true && result.HasValue)
                 {
                     this.datagridPayMethod.ExportToCsv(sfd.FileName);
-                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(sfd.FileName); }
+                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(new ProcessStartInfo(sfd.FileName) { UseShellExecute = true }); }
                 }
             }
             catch (Exception ex) { Message.Show("Error in export pay methods", ex.Message); }
@@ -239,7 +239,7 @@ namespace AccountingProject
                 string invoiceNumber = "https://www.paypal.com/cgi-bin/webscr?cmd=_s-xclick&hosted_button_id=YOUR_BUTTON_ID&invoice";
                 // The purchase page opens in the default browser. If it cannot be started, the
                 // user is asked to check the connection.
-                System.Diagnostics.Process.Start(invoiceNumber);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(invoiceNumber) { UseShellExecute = true });
                 
             }
             catch (Exception ex) { Message.Show("Error while trying to connect to payment page, check internet connection", ex.Message); }
@@ -358,7 +358,7 @@ namespace AccountingProject
                 if (result == true && result.HasValue)
                 {
                     this.datagridLeaveType.ExportToCsv(sfd.FileName);
-                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(sfd.FileName); }
+                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(new ProcessStartInfo(sfd.FileName) { UseShellExecute = true }); }
                 }
             }
             catch (Exception ex) { Message.Show("Error in export Leave Types", ex.Message); }
@@ -444,7 +444,7 @@ namespace AccountingProject
                 if (result == true && result.HasValue)
                 {
                     this.datagridLeaveRecord.ExportToCsv(sfd.FileName);
-                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(sfd.FileName); }
+                    if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"])) { Process.Start(new ProcessStartInfo(sfd.FileName) { UseShellExecute = true }); }
                 }
             }
             catch (Exception ex) { Message.Show("Error in export Leave records", ex.Message); }

@@ -1254,7 +1254,7 @@ namespace AccountingProject
                 dataGridRep.ExportToExcel(dlg.FileName);
                 if (Convert.ToBoolean(Util.setting["AutoOpenOnSave", "true"]))
                 {
-                    System.Diagnostics.Process.Start(dlg.FileName);
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(dlg.FileName) { UseShellExecute = true });
                 }
             }
         }

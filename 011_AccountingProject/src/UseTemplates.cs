@@ -315,6 +315,8 @@ namespace AccountingProject
                 var tempfilepdf = tempPath + "\\nominal." + DateTime.Now.Day + "." + DateTime.Now.Month + "." + DateTime.Now.Year + "." + DateTime.Now.Ticks + ".pdf";
                 File.WriteAllBytes(tempfilename, report);
                 var pr = new Process();
+                // Documents and links open through the shell, with the program registered for them.
+                pr.StartInfo.UseShellExecute = true;
                
                   
                 // Email and view send a PDF converted by Spire.Doc, while edit, print and Google

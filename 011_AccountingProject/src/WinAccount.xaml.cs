@@ -17,6 +17,8 @@ namespace AccountingProject
         public WinAccount()
         {
             InitializeComponent();
+            // The BAS field codes that the BAS wizard looks accounts up by.
+            cbBASField.ItemsSource = new[] { "", "GST G1", "GST G2", "GST G3", "GST G10", "GST G11", "GST 1A", "GST 1B", "PAYG W1", "PAYG W2", "PAYG W3", "PAYG DNOABN" };
         }
      
 

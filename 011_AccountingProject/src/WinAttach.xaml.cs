@@ -52,7 +52,7 @@ namespace AccountingProject
           // SaveFile throws if the target already exists, so a second scan for the same record
           // lands in the catch below.
           scanImage.SaveFile(globalvars.fileDepot + filename + ".jpg");
-          Process.Start(globalvars.fileDepot + filename + ".jpg");
+          Process.Start(new ProcessStartInfo(globalvars.fileDepot + filename + ".jpg") { UseShellExecute = true });
         }
       }
       catch (Exception ex)
@@ -107,7 +107,7 @@ namespace AccountingProject
         if (isUrl)
         {
           // Here filename holds a path or link rather than a depot name, so it is opened as given.
-          Process.Start(filename);
+          Process.Start(new ProcessStartInfo(filename) { UseShellExecute = true });
         }
         else
         {
@@ -117,7 +117,7 @@ namespace AccountingProject
             Message.ShowInfo("Attached file or image does not exist: " + globalvars.fileDepot + filename);
             return;
           }
-          Process.Start(files[0]);
+          Process.Start(new ProcessStartInfo(files[0]) { UseShellExecute = true });
         }
       }
       catch (Exception ex)

@@ -51,6 +51,13 @@ namespace AccountingProject
         public WinEmployee()
         {
             this.InitializeComponent();
+            // The list positions are the stored values, which payroll reads as these enums.
+            this.cbMartial.ItemsSource = Enum.GetNames(typeof(MartialType));
+            this.cbGender.ItemsSource = Enum.GetNames(typeof(GenderType));
+            this.cbEmployment.ItemsSource = Enum.GetNames(typeof(EmploymentType));
+            this.cbPayFrequency.ItemsSource = Enum.GetNames(typeof(CycleType));
+            this.cbWageType.ItemsSource = Enum.GetNames(typeof(WageType));
+            this.cbTaxScale.ItemsSource = Enum.GetNames(typeof(ScaleType));
             
             this.employeeDetails = new Employee();
             globalvars.loadCardsMap();

@@ -225,8 +225,8 @@ namespace AccountingProject
             // Save last date entered...
             globalvars.lastDate = datePayment.Text;
 
-            // Close form
-            this.Close();
+            // Close form, telling the caller that the payment was saved
+            this.DialogResult = true;
         }
 
         /// <summary>
@@ -496,9 +496,9 @@ namespace AccountingProject
                 return;
             }
 
-            // Close form
+            // Close form, telling the caller that the payment was saved
             globalvars.lastDate = datePayment.Text;
-            this.Close();
+            this.DialogResult = true;
         }
 
         // Update totals from payment records

@@ -43,8 +43,11 @@ namespace AccountingProject
         /// <summary>The date range preset shared by the dated views.</summary>
         public static string commonDateRange = "";
 
-        /// <summary>Ledger transaction ids start here.</summary>
-        public static int minLedger = 1;
+        /// <summary>
+        /// Ledger transaction ids start here, at five digits, so that an id reads the same padded
+        /// to five places or not (a transfer's register rows carry "TR:" and the padded id).
+        /// </summary>
+        public static int minLedger = 10000;
 
         // The serial keys of the licence manager. They are not part of the sources.
         public static string developerName = "";

@@ -13,6 +13,7 @@ namespace AccountingProject
         public WinTaxCalc()
         {
             InitializeComponent();
+            cbTaxScale.ItemsSource = Enum.GetNames(typeof(ScaleType));
         }
 
         private void buttonCalc_Click(object sender, RoutedEventArgs e)

@@ -90,5 +90,23 @@ namespace Nominal.Tests
             Register.deleteRegisterbyRef("IV00007");
             Assert.Single(DbAccess.LoadRegister("01.01.2024", "31.12.2024", "Cheque Account"));
         }
+
+        [Fact]
+        public void TransferRegisterRowsGoWithTheirLedgerEntry()
+        {
+            Assert.True(DbAccess.CreateDabasefile(file));
+            DbAccess.CreateTablesAndData();
+            CommonFunctions.SetDefaultValues();
+            foreach (Account a in staticAccounts())
+                DbAccess.CreateAccount(a);
+            globalvars.loadAccountsMap();
+
+            // WinTransfer books its register rows under "TR:" and the ledger id padded to five
+            // places; deleting the transfer from the ledger view looks them up by the plain id.
+            int id = GLedger.getTransactionId();
+            Assert.True(Register.addRegisterRecord("Cheque Account", "Transfer", -20m, "self", "Cheque Account", new DateTime(2024, 3, 5), "PAYMENT", "TR:" + id.ToString().PadLeft(5, '0')));
+            Register.deleteRegisterbyRef("TR:" + id);
+            Assert.Empty(DbAccess.LoadRegister("01.01.2024", "31.12.2024", "Cheque Account"));
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 	/// An implementation for atomic values of type xdt:dayTimeDuration value.
 	/// </summary>
 	/// <since>1.5</since>
-	public sealed class AtomicDayTimeDurationValue : AtomicDurationValue
+	public sealed class AtomicDayTimeDurationValue : AtomicDurationValue, AtomicQuantity
 	{
 	    // Fields.
 		

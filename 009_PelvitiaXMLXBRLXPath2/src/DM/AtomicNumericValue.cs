@@ -8,7 +8,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 	/// </since>
 	/// <version>  1.10
 	/// </version>
-	public abstract class AtomicNumericValue : AtomicValue
+	public abstract class AtomicNumericValue : AtomicValue, AtomicQuantity
 	{
 		// Fields.
 		

@@ -1028,7 +1028,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				next();
 				ConvertibleExpr predExpr = parseExpr();
 				expectRsqb();
-				ItemIteratorExpr lhsExpr = primaryExpr.makeItemIteratorExpr();
+				ConvertibleItemIteratorExpr lhsExpr = primaryExpr.makeItemIteratorExpr();
 				ItemIteratorExpr rhsExpr = predExpr.makeItemIteratorExpr();
 				primaryExpr = new FilterExpr(lhsExpr, new PredicateExpr(rhsExpr).makeBooleanExpr());
 			}

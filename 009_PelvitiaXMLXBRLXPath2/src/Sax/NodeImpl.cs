@@ -2,6 +2,7 @@ using System;
 
 using Pelvitia.XML.XBRL.XPath2.DM;
 using Pelvitia.XML.XBRL.Xsc;
+using NamespacePrefixMap = Pelvitia.XML.XBRL.XPath2.DM.NamespacePrefixMap;
 
 namespace Pelvitia.XML.XBRL.XPath2.Sax
 {

@@ -97,6 +97,7 @@ namespace AccountingProject.Styles
             {
                 Process myprocess = new Process();
                 myprocess.StartInfo.FileName = Main.Default.TemplatesFolder + "\\" + templatepath;
+                myprocess.StartInfo.UseShellExecute = true;
                 myprocess.Start();
             }
             catch (Exception er)

@@ -370,7 +370,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 						}
 
 						// Removed previous properties for the same properties file
-						foreach (KeyValuePair<string, DRADATIXReportProperties> currLoadedProperty in allReportProperties)
+						foreach (KeyValuePair<string, DRADATIXReportProperties> currLoadedProperty in new List<KeyValuePair<string, DRADATIXReportProperties>>(allReportProperties))
 						{
 							DRADATIXReportProperties currReportProperties = currLoadedProperty.Value;
 							if (currReportProperties.PropertiesFilePath.Equals(filepath))
