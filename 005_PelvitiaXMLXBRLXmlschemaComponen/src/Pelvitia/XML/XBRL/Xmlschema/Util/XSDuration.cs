@@ -14,6 +14,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 		protected internal int m_minutes;
 		protected internal decimal m_seconds;
 		protected internal bool m_sign;
+		/// <summary>The duration kind of a day-time duration (xs:dayTimeDuration).</summary>
+		public const int DAY_TIME = 2;
+
 		// const values of internal state control
 		private const int INITIAL_STATE_CONTROL = 0;
 		private const int YEAR_DESIGNAT_STATE_CONTROL = 1;
