@@ -138,6 +138,7 @@ namespace AccountingProject
 
                 // Default account to for new cheque accounts
                 Main.Default.DefaultCheque = (String)cbDefaultCheque.SelectedItem;
+                Util.setting["DefaultCheque"] = (String)cbDefaultCheque.SelectedItem;
 
                 // System account setup
                 Util.setting["DefaultTaxCode"] = (String)cbDefaultTaxCode.SelectedItem;
@@ -190,6 +191,16 @@ namespace AccountingProject
                 Util.setting["cbPPGST"] = cbPPGST.Text;
                 Main.Default.cbPPNonGST = cbPPNonGST.Text;
                 Util.setting["cbPPSupplier"] = cbPPSupplier.Text;
+                // The web imports read each of these from the company settings or the program
+                // settings, so both hold the same choice.
+                Util.setting["cbPPsales"] = cbPPSales.Text;
+                Main.Default.cbPPpurchase = cbPPPurchase.Text;
+                Util.setting["cbPPfees"] = cbPPFees.Text;
+                Main.Default.cbPPaccount = cbPPAccount.Text;
+                Util.setting["cbPPpaymethod"] = cbPPPayMethod.Text;
+                Main.Default.cbPPGST = cbPPGST.Text;
+                Util.setting["cbPPNonGST"] = cbPPNonGST.Text;
+                Main.Default.cbPPSupplier = cbPPSupplier.Text;
 
                 Main.Default.PaySlipTemlate = (String)cbPaySlipTemplate.SelectedItem;
                 Main.Default.StatementTemplate = (String)cbStatementTemplate.SelectedItem;
