@@ -556,7 +556,12 @@ namespace Pelvitia.XML.XBRL.Xsc
           reportValidatorError(new SchemaValidatorException(m_isNil ? 107 : 111,
             m_isNil ? new string[] { getName(m_parent.m_nd) } : new string[] { name, uri ?? "" }, m_schema, -1), false);
         }
-        state = m_stateCache.createSkippedElementState(elem, level, this, true);
+        // A misplaced member of the content group is still checked by its declaration.
+        int substance = (m_nd == -1 || m_isNil) ? -1
+          : resolveSubstance(m_schema.getMemberSubstanceCountOfGroup(m_nd), m_schema.getMemberSubstanceListOfGroup(m_nd), elem, uri, name);
+        state = (substance != -1 && m_nodes[substance] == SchemaCorpus.ELEMENT_NODE)
+          ? m_stateCache.createElementState(substance, level, getType(typeQName, nspm), this, true)
+          : m_stateCache.createSkippedElementState(elem, level, this, true);
       }
       else
       {

@@ -26,11 +26,11 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		public const bool USE_RELOAD_CACHE = true;
 
 		/// <summary>
-		/// Schemas whose documents are not read: the XML Schema schema and the XML namespace schema.
+		/// Namespaces whose schema documents are not read: XML Schema and the XML namespace.
 		/// </summary>
 		public static readonly string[] SKIP_SCHEMA_URIS = new string[] {
-			"http://www.w3.org/2001/XMLSchema.xsd",
-			"http://www.w3.org/2001/xml.xsd"
+			"http://www.w3.org/2001/XMLSchema",
+			"http://www.w3.org/XML/1998/namespace"
 		};
 
 		public const string W_ABSTRACT = "abstract";

@@ -298,6 +298,9 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		/// </summary>
 		private static XMLSchema getSchema(XMLSchema schema, string namespaceURI)
 		{
+			// No schema (a namespace outside the taxonomy set) gives none.
+			if (schema == null)
+				return null;
 			XMLSchema found = schema.getDescendantOrSelfSchema(namespaceURI);
 			if (found == null && schema.OwnerTaxonomySet != null)
 				found = schema.OwnerTaxonomySet.getXMLSchema(namespaceURI);

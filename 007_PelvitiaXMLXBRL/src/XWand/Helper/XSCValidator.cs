@@ -55,6 +55,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 	/// validation machine, and keeps the corpus up to date with schema documents (through the
 	/// SchemaCompiler and XMLSchemaPool when they are set).
 	/// </summary>
+	[Serializable]
 	public class XSCValidator
 	{
 		private const string XSD_URI = "http://www.w3.org/2001/XMLSchema";

@@ -10,6 +10,10 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	{
 		void addContext(Context context);
 		void addUnit(Unit unit);
+		bool removeContext(Context context);
+		bool removeUnit(Unit unit);
+		void insertChild(InstanceElement child, InstanceElement ref_Renamed);
+		bool removeChild(InstanceElement child);
 		InstanceElementList Children {get;}
 		ContextList Contexts {get;}
 		Context createContext();

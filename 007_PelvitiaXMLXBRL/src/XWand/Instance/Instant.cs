@@ -7,5 +7,6 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	public interface Instant : Period
 	{
 		String Date {get;set;}
+		System.DateTime DateAsDateObject {get;set;}
 	}
 }

@@ -6,5 +6,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	public interface Tuple : UserElement
 	{
 		bool hasAllRequiredChildren();
+		void insertChild(InstanceElement child, InstanceElement ref_Renamed);
+		bool removeChild(InstanceElement child);
 	}
 }

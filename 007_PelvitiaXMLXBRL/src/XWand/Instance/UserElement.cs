@@ -14,6 +14,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 		bool isDuplicate(UserElement elem);
 		bool isDuplicate(UserElement elem, IDictionary compCache);
 		String Name {get;}
+		String Prefix {get;}
 		String Namespace {get;}
 		bool Nil {get;set;}
 		bool NilSpecified {get;set;}

@@ -29,6 +29,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 		bool FractionItemDecl {get;}
 		bool hasDescendantOrSelfTypeOf(String namespace_Renamed, String name);
 		string Id {get;set;}
+		Label getStandardLabel(string lang);
+		Label getLabel(string resRole, string lang);
 		bool ItemDecl {get;}
 		bool MonetaryItemDecl {get;}
 		string Name {get;set;}

@@ -52,6 +52,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy
 		RoleTypeList getRoleTypesByRoleURI(String roleURI);
 		RoleTypeList getRoleTypesByRoleURI(String roleURI, XMLSchema[] supSchemas);
 		LinkList getRootCalculationLinks( String role, String arcrole);
+		LinkList getRootPresentationLinks( String role, String arcrole);
+		LinkList getRootPresentationLinks(RelationLinkFilter filter, String role, String arcrole);
 		LinkList getRootCalculationLinks(RelationLinkFilter filter, String role, String arcrole);
 		LinkList getRootDefinitionLinks( String role, String arcrole);
 		LinkList getRootDefinitionLinks(RelationLinkFilter filter, String role, String arcrole);

@@ -292,9 +292,10 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			this.taxonomySet = taxonomySet;
 			m_validator = validator;
 			m_xdProps = xdProps;
-			// The prefix map is synchronized because namespace methods may run on several threads.
-			// The escaped-URI map is guarded by its own SyncRoot in putNamespacePrefix.
-			nsURIToPrefixMap = Hashtable.Synchronized(new Hashtable());
+			// A plain Hashtable (safe for one writer and many readers): the synchronized wrapper of
+			// .NET cannot be serialized, and documents are serialized with their taxonomy set. The
+			// escaped-URI map is guarded by its own SyncRoot in putNamespacePrefix.
+			nsURIToPrefixMap = new Hashtable();
 			ueNsURIToNsURIMap = new Hashtable();
 			lbToSimpleLinkPropsMap = new Hashtable();
 			m_lbToSimpleLinkPropsMaps = new IDictionary[6];

@@ -17,7 +17,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 	/// <code>InstanceImpl</code> implements the <code>Instance</code> interface.
 	/// </summary>
 	[Serializable]
-	public sealed class InstanceImpl : XBRLDocumentImpl, Instance
+	public sealed class InstanceImpl : XBRLDocumentImpl, Instance, InstanceElementInt
 	{
 		// attributes
 		private ResourceLink[] resLinks;

@@ -1024,7 +1024,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 			{
 				XMLSchema_ schema = (XMLSchema_) docList.get(i);
 				System.String uri = Utils.toEscapedAbsoluteURIString(schema.SystemId);
-				sysIdToSchemaMap[uri] = schema;
+				// Schemas without a location (such as the empty ones of skipped namespaces) have no entry.
+				if (uri != null)
+					sysIdToSchemaMap[uri] = schema;
 			}
 			return sysIdToSchemaMap;
 		}
