@@ -14,12 +14,17 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		private readonly SchemaCorpus m_corpus;
 		private readonly int m_tp;
 		private readonly bool m_isCallSpec;
+		private readonly bool m_anyAtomicType;
 
 		internal AtomicTypeSequenceType(SchemaCorpus corpus, int tp, bool isCallSpec)
 		{
 			m_corpus = corpus;
 			m_tp = tp;
 			m_isCallSpec = isCallSpec;
+			// xs:anyAtomicType is no base type of the primitive types in the corpus, so it is
+			// recognised by its name: every atomic value matches it.
+			m_anyAtomicType = "anyAtomicType".Equals(corpus.getNameOfType(tp))
+				&& XMLSchema2001.W3C_2001_XMLSCHEMA_URI.Equals(corpus.getTargetNamespaceNameOfType(tp));
 		}
 
 		internal override ItemIterator matches(Item item, ExprContext context)
@@ -29,6 +34,10 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				return atomizeNode((Node) item, context);
 			}
 			AtomicValue value = (AtomicValue) item;
+			if (m_anyAtomicType)
+			{
+				return item.toItemIterator();
+			}
 			if (value.Type == -1)
 			{
 				if (m_isCallSpec)
