@@ -129,8 +129,27 @@ namespace Pelvitia.XML.XBRL.Tests
             Assert.Contains(12407, codes);   // contextRef to a context that does not exist
             Assert.Contains(12369, codes);   // numeric fact without unitRef
             Assert.Contains(12370, codes);   // instant item in a duration context
-            Assert.Contains(39321, codes);   // the same context id twice
-            Assert.Equal(4, codes.Length);
+            Assert.Contains(12320, codes);   // a value its type does not allow
+            Assert.Contains(12429, codes);   // a tuple without a required child
+            Assert.Equal(2, codes.Count(c => c == 39321));   // the same context id twice; the bad value
+            Assert.Equal(7, codes.Length);
+        }
+
+        [Fact]
+        public void SchemaValidationChecksAttributesValuesAndContentModels()
+        {
+            XBRLProcessor validating = new XBRLProcessor();
+            CollectingHandler local = new CollectingHandler();
+            validating.ErrorHandler = local;
+            validating.setProperty(XBRLProperties_Fields.PERFORM_SCHEMA_VALIDATION, XBRLProperties_Fields.YES);
+            TaxonomySet ts = validating.loadTaxonomySet(TestData.Source("test.xsd"));
+
+            validating.loadInstance(ts, TestData.Source("valid.xml"));
+            Assert.True(local.Errors.Count == 0, local.Describe());
+
+            validating.loadInstance(ts, TestData.Source("xbrl21-errors.xml"));
+            // the missing unitRef, the pattern of Code, the tuple without Employees
+            Assert.Equal(3, local.Errors.Count(e => e.Code == 36864));
         }
 
         [Fact]

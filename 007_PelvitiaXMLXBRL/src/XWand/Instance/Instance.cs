@@ -10,6 +10,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance
 	{
 		void addContext(Context context);
 		void addUnit(Unit unit);
+		Unit getUnitById(string id);
 		bool removeContext(Context context);
 		bool removeUnit(Unit unit);
 		void insertChild(InstanceElement child, InstanceElement ref_Renamed);

@@ -66,10 +66,10 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
             DRADATIXPoolItem localPoolItem = null;
             try 
             {
-                // Use the caller's system ID as the instance ID. If the processor rejects it,
-                // retry with the report name. If both are rejected, the instance keeps its
-                // previous ID and production still goes ahead.
-                instance.Id = systemID;
+                // Use the caller's system ID as the instance's system ID. If the processor rejects
+                // it, retry with the report name. If both are rejected, the instance keeps its
+                // previous system ID and production still goes ahead.
+                instance.SystemId = systemID;
             } 
             catch (XBRLDataException) 
             {
@@ -77,7 +77,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
                 // rather than a schema location authority
                 try
                 {
-                    instance.Id = reportName;
+                    instance.SystemId = reportName;
                 }
                 catch (XBRLDataException)
                 {

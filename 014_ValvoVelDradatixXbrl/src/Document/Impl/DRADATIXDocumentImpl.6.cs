@@ -10,7 +10,6 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 
     using Pelvitia.XML.XBRL.XWand;
     using Pelvitia.XML.XBRL.XWand.Instance;
-    using Pelvitia.XML.XBRL.XWand.Exception;
     using Pelvitia.XML.XBRL.XWand.Util;
 
 	using ValvoVel.Dradatix.Xbrl.Metadata;

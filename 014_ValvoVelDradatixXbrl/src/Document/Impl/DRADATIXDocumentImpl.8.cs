@@ -224,7 +224,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 				for (int i = 0; i < hypercubes.size(); i++)
 				{
 					Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl hypercubeElementDecl = hypercubes.get(i).ElementDecl;
-					hypercubeList.Add(this.getElementDeclQualifiedName(hypercubeElementDecl));
+					hypercubeList.Add(getElementDeclQualifiedName(hypercubeElementDecl));
 				}
 				if (logger.IsDebugEnabled)
 				{
@@ -254,7 +254,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 			for (int i = 0; i < hypercubes.size(); i++)
 			{
 				Pelvitia.XML.XBRL.XWand.Taxonomy.ElementDecl hypercubeElementDecl = hypercubes.get(i).ElementDecl;
-				String hypercubeElementDeclQualifiedName = this.getElementDeclQualifiedName(hypercubeElementDecl);
+				String hypercubeElementDeclQualifiedName = getElementDeclQualifiedName(hypercubeElementDecl);
 				if (hypercubeElementDeclQualifiedName.Equals(hypercube))
 				{
 					hypercubeMatch = hypercubes.get(i);

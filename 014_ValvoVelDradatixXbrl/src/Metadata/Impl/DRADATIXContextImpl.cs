@@ -72,17 +72,17 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
             // If the period type is none of the three handled kinds, dradatixPeriod stays null and the
             // Period property returns null.
             DRADATIXPeriod dradatixPeriod = null;
-            if (period.PeriodType == PeriodType.INSTANT)
+            if (period.PeriodType == PeriodType.PERIOD_TYPE_INSTANT)
             {
                 dradatixPeriod = new DRADATIXInstantPeriodImpl((Pelvitia.XML.XBRL.XWand.Instance.Instant)period);
 
             }
-            else if (period.PeriodType == PeriodType.DURATION)
+            else if (period.PeriodType == PeriodType.PERIOD_TYPE_DURATION)
             {
                 dradatixPeriod = new DRADATIXDurationPeriodImpl((Pelvitia.XML.XBRL.XWand.Instance.Duration)period);
 
             }
-            else if (period.PeriodType == PeriodType.FOREVER)
+            else if (period.PeriodType == PeriodType.PERIOD_TYPE_FOREVER)
             {
                 dradatixPeriod = new DRADATIXForeverPeriodImpl((Pelvitia.XML.XBRL.XWand.Instance.Forever)period);
 

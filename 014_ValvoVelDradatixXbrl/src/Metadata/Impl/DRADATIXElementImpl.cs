@@ -3185,8 +3185,8 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
             ModelGroup modelGrp = ((ComplexContent) contentType).ModelGroup;
             // Only the direct particles of a choice, sequence or all group are expanded. Nested
             // groups are not descended into.
-            if (modelGrp.ParticleType == ParticleEnumType.CHOICE || modelGrp.ParticleType == ParticleEnumType.SEQUENCE ||
-                modelGrp.ParticleType == ParticleEnumType.ALL)
+            if (modelGrp.ParticleType == ParticleEnumType.PARTICLE_TYPE_CHOICE || modelGrp.ParticleType == ParticleEnumType.PARTICLE_TYPE_SEQUENCE ||
+                modelGrp.ParticleType == ParticleEnumType.PARTICLE_TYPE_ALL)
             {
                ParticleList particleList = modelGrp.Particles;
                if (particleList.size () > 0)
@@ -3194,14 +3194,14 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
                   for (int j = 0; j < particleList.size (); j++)
                   {
                      ParticleEnumType particleEnumType = particleList.get (j).ParticleType;
-                     if (particleEnumType == ParticleEnumType.ELEMENT_REF)
+                     if (particleEnumType == ParticleEnumType.PARTICLE_TYPE_ELEMENT_REF)
                      {
                         Particle particle = particleList.get (j);
                         ElementRef childRef = (ElementRef) particle;
                         ElementDecl childDecl = childRef.ElementDecl;
                         CreateElementOccurrence (childDecl, childRef, eachElementOccurrence, -1);
                      }
-                     else if (particleEnumType == ParticleEnumType.ELEMENT_DECL)
+                     else if (particleEnumType == ParticleEnumType.PARTICLE_TYPE_ELEMENT_DECL)
                      {
                         Particle particle = particleList.get (j);
                         ElementDecl childDecl = (ElementDecl) particle;

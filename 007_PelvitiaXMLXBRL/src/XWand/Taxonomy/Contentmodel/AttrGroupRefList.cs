@@ -7,6 +7,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	{
 		AttrGroupRef get(int index);
 		int size();
+		bool contains(AttrGroupRef ld);
 		/// <summary>The element at the index, as get gives it.</summary>
 		AttrGroupRef get_Renamed(int index) => get(index);
 		AttrGroupRef this[int index] { get { return get(index); } }

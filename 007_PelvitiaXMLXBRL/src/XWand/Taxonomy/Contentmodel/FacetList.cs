@@ -7,6 +7,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel
 	{
 		Facet get(int index);
 		int size();
+		bool contains(Facet facet);
 		/// <summary>The element at the index, as get gives it.</summary>
 		Facet get_Renamed(int index) => get(index);
 		Facet this[int index] { get { return get(index); } }

@@ -9,7 +9,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role
 		void addDefinition(Definition definition);
 		void addUsedOn(UsedOn usedOn);
 		void addUsedOn(string expandedName);
-		Definition Definition {get;}
+		Definition Definition {get;set;}
 		DefinitionList Definitions {get;}
 		string Id {get;set;}
 		XMLSchema OwnerXMLSchema {get;}

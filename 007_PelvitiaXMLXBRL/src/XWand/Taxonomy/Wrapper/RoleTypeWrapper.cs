@@ -116,6 +116,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
         public Definition Definition
         {
             get { return Org.Definition; }
+            set { throw new NotSupportedException(); }
         }
 
         public DefinitionList Definitions

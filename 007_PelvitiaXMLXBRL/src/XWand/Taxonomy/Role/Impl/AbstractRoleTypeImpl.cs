@@ -103,10 +103,16 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 			get { return new DefinitionListImpl(m_definitions); }
 		}
 
-		/// <summary>The first definition, or null.</summary>
+		/// <summary>The first definition, or null; setting it makes it the only one.</summary>
 		public Definition Definition
 		{
 			get { return m_definitions.Count > 0 ? (Definition) m_definitions[0] : null; }
+			set
+			{
+				m_definitions.Clear();
+				if (value != null)
+					m_definitions.Add(value);
+			}
 		}
 
 		public void addDefinition(Definition definition)
