@@ -90,6 +90,48 @@ namespace AccountingProject
             return Util.setting[key];
         }
 
+        /// <summary>
+        /// Reopens the keystore, credential and password last used for a lodgement (saveSBRfields),
+        /// filling the credential combo as the wizard's own keystore button does. True when all three
+        /// were restored, so the caller can load the certificate at once.
+        /// </summary>
+        public static bool loadLastSBRfields(out List<valvovel.aldetix.auth.KeyStore.AldetixCredential> credentials, ComboBox comboBoxCredentials,
+            PasswordBox passwordBox, out valvovel.aldetix.auth.KeyStore.TorlaNo keyStore, Microsoft.Win32.OpenFileDialog dlg)
+        {
+            credentials = null;
+            keyStore = null;
+            string file = Main.Default.dradatixLastFile, last = Main.Default.dradatixLastABN;
+            if (string.IsNullOrEmpty(file) || !File.Exists(file)) return false;
+            try
+            {
+                keyStore = valvovel.aldetix.auth.KeyStore.TorlaNo.GetInstance(new FileInfo(file));
+                credentials = keyStore.GetAllCredentials().ToList();
+            }
+            catch (Exception)
+            {
+                keyStore = null;
+                return false;
+            }
+            dlg.FileName = file;
+            // The wizards show a credential either by its ABN or by name and ABN; the saved text tells which.
+            bool named = last.StartsWith("Name: ");
+            foreach (var c in credentials)
+                comboBoxCredentials.Items.Add(named ? "Name: " + c.OrganisationLegalName + " ABN: " + c.OrganisationAbn : c.OrganisationAbn);
+            comboBoxCredentials.SelectedIndex = comboBoxCredentials.Items.IndexOf(last);
+            if (comboBoxCredentials.SelectedIndex < 0 || string.IsNullOrEmpty(Main.Default.dradatixLastPassword)) return false;
+            passwordBox.Password = Main.Default.dradatixLastPassword;
+            return true;
+        }
+
+        /// <summary>Remembers the keystore, credential and password of a lodgement whose key loaded.</summary>
+        public static void saveSBRfields(string keystorePath, string credentialText, string password)
+        {
+            Main.Default.dradatixLastFile = keystorePath;
+            Main.Default.dradatixLastABN = credentialText;
+            Main.Default.dradatixLastPassword = password;
+            Main.Default.Save();
+        }
+
         /// <summary>True when the text is a single e-mail address.</summary>
         public static bool IsValidEmail(string email)
         {
