@@ -55,10 +55,11 @@ namespace AccountingProject
             }
         }
 
-        /// <summary>Logs a created, updated or deleted record for online synchronisation (as_synchronise).</summary>
+        /// <summary>Logs a created, updated or deleted record for online synchronisation (as_synchronise),
+        /// unless the TransactionLog setting is "false", as it is while changes from online are applied.</summary>
         public static void AddSyncRecord(string recordType, string action, int recordId, string recordData)
         {
-            if (globalvars.connection == null) return;
+            if (globalvars.connection == null || Util.setting["TransactionLog"] == "false") return;
             try
             {
                 FbCommand cmd = command("insert into as_synchronise(sy_timestamp,sy_recordtype,sy_action,sy_recordid,sy_recorddata) values(@ts,@type,@action,@id,@data)");

@@ -441,6 +441,7 @@ namespace AccountingProject
             AddMenuItem(applicationMenu, "Open", FileOpen_ClickRelay);
             AddMenuItem(applicationMenu, "Save As", FileSaveAs_Click);
             AddMenuItem(applicationMenu, "Upload", btnUpload_Click);
+            AddMenuItem(applicationMenu, "Download", btnDownload_Click);
             AddMenuItem(applicationMenu, "Synchronise", btnSynchronise_Click);
             AddMenuItem(applicationMenu, "About", HelpAbout_Click);
             AddMenuItem(applicationMenu, "New Financial Year", ButtonNewFinancialYear_Click);

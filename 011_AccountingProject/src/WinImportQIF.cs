@@ -962,7 +962,7 @@ namespace AccountingProject
                     if (Convert.ToBoolean(Util.setting["AutoOpenOnSave"]) == true)
                     {
                         // Open file
-                        System.Diagnostics.Process.Start(dlg.FileName);
+                        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(dlg.FileName) { UseShellExecute = true });
                     }
                 }
             }
