@@ -206,6 +206,32 @@ namespace Pelvitia.XML.XBRL.Xsc
     }
 
     /// <summary>
+    /// The element (or wildcard) the term of the particle accepts the element with, or -1.
+    /// </summary>
+    private int matchParticle(int particle, int elem, string uri, string name)
+    {
+      if (particle == -1)
+      {
+        return -1;
+      }
+      int term = m_nodes[particle + 5];
+      if (term == -1)
+      {
+        return -1;
+      }
+      int termType = m_nodes[term];
+      if (termType == SchemaCorpus.ELEMENT_NODE)
+      {
+        return matchElement(term, elem, uri, name);
+      }
+      if (termType == SchemaCorpus.WILDCARD_NODE && matchWildcard(term, elem, uri))
+      {
+        return term;
+      }
+      return -1;
+    }
+
+    /// <summary>
     /// Finds the entry of a list of particles (with their particle indices in the parallel list)
     /// whose term accepts the element; gives the index and the accepted element (or wildcard),
     /// or -1.
@@ -214,31 +240,10 @@ namespace Pelvitia.XML.XBRL.Xsc
     {
       for (int k = 0; k < count; k++)
       {
-        int particle = m_nodes[list + k];
-        if (particle == -1)
+        int matched = matchParticle(m_nodes[list + k], elem, uri, name);
+        if (matched != -1)
         {
-          continue;
-        }
-        int term = m_nodes[particle + 5];
-        if (term == -1)
-        {
-          continue;
-        }
-        int termType = m_nodes[term];
-        if (termType == SchemaCorpus.ELEMENT_NODE)
-        {
-          int e = matchElement(term, elem, uri, name);
-          if (e != -1)
-          {
-            return makeCompositeId(m_nodes[indices + k], e);
-          }
-        }
-        else if (termType == SchemaCorpus.WILDCARD_NODE)
-        {
-          if (matchWildcard(term, elem, uri))
-          {
-            return makeCompositeId(m_nodes[indices + k], term);
-          }
+          return makeCompositeId(m_nodes[indices + k], matched);
         }
       }
       return -1;
@@ -249,31 +254,10 @@ namespace Pelvitia.XML.XBRL.Xsc
     {
       for (int k = 0; k < count; k++)
       {
-        int particle = m_nodes[list + k];
-        if (particle == -1)
+        int matched = matchParticle(m_nodes[list + k], elem, uri, name);
+        if (matched != -1)
         {
-          continue;
-        }
-        int term = m_nodes[particle + 5];
-        if (term == -1)
-        {
-          continue;
-        }
-        int termType = m_nodes[term];
-        if (termType == SchemaCorpus.ELEMENT_NODE)
-        {
-          int e = matchElement(term, elem, uri, name);
-          if (e != -1)
-          {
-            return e;
-          }
-        }
-        else if (termType == SchemaCorpus.WILDCARD_NODE)
-        {
-          if (matchWildcard(term, elem, uri))
-          {
-            return term;
-          }
+          return matched;
         }
       }
       return -1;

@@ -230,64 +230,44 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			return new ArcroleTypeListImpl(items);
 		}
 
-		public static RoleType getMergedRoleTypeByRoleURI(XMLSchema schema, string roleURI)
+		/// <summary>
+		/// The first non-null answer of find over the schema and the schemas it includes.
+		/// </summary>
+		private static T findInMerged<T>(XMLSchema schema, Func<XMLSchema, T> find) where T : class
 		{
 			XBRLDocumentList merged = getIncludedAndSelfSchemas(schema);
 			for (int i = 0, n = merged.size(); i < n; i++)
 			{
-				RoleType rt = ((XMLSchema) merged.get(i)).getRoleTypeByRoleURI(roleURI);
-				if (rt != null)
-					return rt;
+				T found = find((XMLSchema) merged.get(i));
+				if (found != null)
+					return found;
 			}
 			return null;
+		}
+
+		public static RoleType getMergedRoleTypeByRoleURI(XMLSchema schema, string roleURI)
+		{
+			return findInMerged(schema, s => s.getRoleTypeByRoleURI(roleURI));
 		}
 
 		public static ArcroleType getMergedArcroleTypeByArcroleURI(XMLSchema schema, string arcroleURI)
 		{
-			XBRLDocumentList merged = getIncludedAndSelfSchemas(schema);
-			for (int i = 0, n = merged.size(); i < n; i++)
-			{
-				ArcroleType at = ((XMLSchema) merged.get(i)).getArcroleTypeByArcroleURI(arcroleURI);
-				if (at != null)
-					return at;
-			}
-			return null;
+			return findInMerged(schema, s => s.getArcroleTypeByArcroleURI(arcroleURI));
 		}
 
 		public static ContentType getMergedContentTypeByName(XMLSchema schema, string name)
 		{
-			XBRLDocumentList merged = getIncludedAndSelfSchemas(schema);
-			for (int i = 0, n = merged.size(); i < n; i++)
-			{
-				ContentType t = ((XMLSchema) merged.get(i)).getContentTypeByName(name);
-				if (t != null)
-					return t;
-			}
-			return null;
+			return findInMerged(schema, s => s.getContentTypeByName(name));
 		}
 
 		public static SimpleType getMergedSimpleTypeByName(XMLSchema schema, string name)
 		{
-			XBRLDocumentList merged = getIncludedAndSelfSchemas(schema);
-			for (int i = 0, n = merged.size(); i < n; i++)
-			{
-				SimpleType t = ((XMLSchema) merged.get(i)).getSimpleTypeByName(name);
-				if (t != null)
-					return t;
-			}
-			return null;
+			return findInMerged(schema, s => s.getSimpleTypeByName(name));
 		}
 
 		private static ElementDecl getMergedElementDeclByName(XMLSchema schema, string name)
 		{
-			XBRLDocumentList merged = getIncludedAndSelfSchemas(schema);
-			for (int i = 0, n = merged.size(); i < n; i++)
-			{
-				ElementDecl d = ((XMLSchema) merged.get(i)).getElementDeclByName(name);
-				if (d != null)
-					return d;
-			}
-			return null;
+			return findInMerged(schema, s => s.getElementDeclByName(name));
 		}
 
 		// ---- lookups ----
@@ -614,6 +594,21 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 
 		// ---- maps over the taxonomy set ----
 
+		/// <summary>
+		/// The local name map of the namespace in a namespace URI -> (local name -> component)
+		/// map, made on first use.
+		/// </summary>
+		private static IDictionary getLocalNameMap(IDictionary map, string ns)
+		{
+			IDictionary lnMap = (IDictionary) map[ns];
+			if (lnMap == null)
+			{
+				lnMap = new Hashtable();
+				map[ns] = lnMap;
+			}
+			return lnMap;
+		}
+
 		public static IDictionary createElementDeclMap(TaxonomySet taxonomySet, string specVersion)
 		{
 			return createElementDeclMap(taxonomySet, false, specVersion);
@@ -634,12 +629,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 				string ns = Utils.getNonNullString(schema.getTargetNamespaceOfIncludingSchema());
 				if (!includeStdSchemas && XBRLStringManager.isXbrlIgnorableNsURI(ns))
 					continue;
-				IDictionary lnMap = (IDictionary) map[ns];
-				if (lnMap == null)
-				{
-					lnMap = new Hashtable();
-					map[ns] = lnMap;
-				}
+				IDictionary lnMap = getLocalNameMap(map, ns);
 				ElementDeclList decls = schema.ElementDecls;
 				for (int j = 0, m = decls.size(); j < m; j++)
 				{
@@ -659,12 +649,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			{
 				XMLSchema schema = (XMLSchema) schemas.get(i);
 				string ns = Utils.getNonNullString(schema.getTargetNamespaceOfIncludingSchema());
-				IDictionary lnMap = (IDictionary) map[ns];
-				if (lnMap == null)
-				{
-					lnMap = new Hashtable();
-					map[ns] = lnMap;
-				}
+				IDictionary lnMap = getLocalNameMap(map, ns);
 				GroupDeclList decls = schema.GroupDecls;
 				for (int j = 0, m = decls.size(); j < m; j++)
 				{
@@ -684,12 +669,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			{
 				XMLSchema schema = (XMLSchema) schemas.get(i);
 				string ns = Utils.getNonNullString(schema.getTargetNamespaceOfIncludingSchema());
-				IDictionary lnMap = (IDictionary) map[ns];
-				if (lnMap == null)
-				{
-					lnMap = new Hashtable();
-					map[ns] = lnMap;
-				}
+				IDictionary lnMap = getLocalNameMap(map, ns);
 				AttrGroupDeclList decls = schema.AttrGroupDecls;
 				for (int j = 0, m = decls.size(); j < m; j++)
 				{
