@@ -88,6 +88,16 @@ namespace Pelvitia.XML.Tests
 			Assert.Equal(3, set.getLocation(0).EndingPoint.Index);
 		}
 
+		[Theory]
+		[InlineData("xpointer(range(id('p')))", "midend")]
+		[InlineData("xpointer(id('a')/range-to(id('b')))", "mid")]
+		public void RangeStringValueIsTheTextInsideTheRange(string pointer, string expected)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<r>head<p id='p'><a id='a'/>mid<b id='b'/>end</p>tail</r>");
+			Assert.Equal(expected, Processor("loose").retrieveLocations(pointer, doc, null, null).getLocation(0).StringValue);
+		}
+
 		[Fact]
 		public void HereIsTheElementHoldingThePointer()
 		{

@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
 using Pelvitia.XML.XBRL.XWand.Common;
 using Pelvitia.XML.XBRL.XWand.Processor;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
@@ -166,6 +169,31 @@ namespace Pelvitia.XML.XBRL.Tests
             Assert.Equal("none", arcroleTypes.get(0).CyclesAllowed);
 
             Assert.Equal(1, taxonomySet.getRoleTypesByRoleURI(STATEMENT_ROLE).size());
+        }
+
+        [Fact]
+        public void AnExplicitXmlPrefixDeclarationIsNoError()
+        {
+            // A copy of the taxonomy whose schema and linkbases declare xmlns:xml.
+            string dir = Path.Combine(Path.GetTempPath(), "xbrl-xmlns-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                foreach (string f in new[] { "test.xsd", "test-lab.xml", "test-pre.xml", "test-cal.xml", "test-def.xml", "test-ref.xml" })
+                    File.WriteAllText(Path.Combine(dir, f), File.ReadAllText(TestData.Path(f))
+                        .Replace("xmlns:xlink=", "xmlns:xml=\"http://www.w3.org/XML/1998/namespace\" xmlns:xlink="));
+                XBRLProcessor processor = new XBRLProcessor();
+                CollectingHandler local = new CollectingHandler();
+                processor.ErrorHandler = local;
+                TaxonomySet set = processor.loadTaxonomySet(new StreamSource(new Uri(Path.Combine(dir, "test.xsd")).AbsoluteUri));
+
+                Assert.True(local.FatalErrors.Count == 0 && local.Errors.Count == 0, local.Describe());
+                Assert.Equal("Omzet", set.LabelLink.getStandardLabel(TestData.Concept(set, "Revenue"), "nl").LabelElementsAsString);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
 
         [Fact]

@@ -220,7 +220,7 @@ namespace com.pelvitia.xml.xbrl.Tests
 		[Fact]
 		public void ImportDocument_CopiesTaxonomyAndLinksIntoAnotherDocument()
 		{
-			// Importing copies each link with its counter arc, so the links are loaded with them.
+			// Links loaded with their counter arcs are copied with them.
 			proc.setProperty("http://www.pelvitia.com/xml/xbrl/complement-counter-arc", "yes");
 			XBRLDocument source = proc.loadTaxonomy(new StreamSource(file("test.xsd")));
 			XBRLDocument target = proc.createNewDocument();
@@ -232,6 +232,36 @@ namespace com.pelvitia.xml.xbrl.Tests
 			Assert.NotSame(item(source, "Revenue"), item(target, "Revenue"));
 			Assert.Equal("en:Sales revenue|ja:売上高", labels(target, "Revenue"));
 			Assert.Equal("Revenue,Cost", childNames(target.getRootPresentationLinkData(0)));
+		}
+
+		[Fact]
+		public void ImportDocument_WithoutCounterArcsCopiesTheLinks()
+		{
+			XBRLDocument source = proc.loadTaxonomy(new StreamSource(file("test.xsd")));
+			XBRLDocument target = proc.createNewDocument();
+
+			proc.importDocument(target, source);
+
+			Assert.Equal("en:Sales revenue|ja:売上高", labels(target, "Revenue"));
+			Assert.Equal("Revenue,Cost", childNames(target.getRootCalculationLinkData(0)));
+		}
+
+		[Fact]
+		public void ImportDocument_CopiesAnInstanceWithItsFootnotes()
+		{
+			proc.setProperty("http://www.pelvitia.com/xml/xbrl/complement-counter-arc", "yes");
+			XBRLDocument source = proc.loadInstance(new StreamSource(file("valid.xml")));
+			XBRLDocument target = proc.createNewDocument();
+			target.InstanceInformation = target.createInstanceInformation();
+
+			proc.importDocument(target, source);
+
+			Assert.Equal("100", value(target, "Revenue"));
+			IEnumerator values = target.FootnoteLinkData.Values;
+			Assert.True(values.MoveNext());
+			IEnumerator notes = target.FootnoteLinkData.getFootnotes((Value) values.Current);
+			Assert.True(notes.MoveNext());
+			Assert.Same(target.InstanceInformation, target.FootnoteLinkData.getLinkInformation((Value) values.Current, (Footnote) notes.Current).Arc.OwnerXLinkDecl.OwnerDocumentInformation);
 		}
 
 		[Fact]

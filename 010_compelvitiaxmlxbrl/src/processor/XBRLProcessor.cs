@@ -594,6 +594,7 @@ namespace com.pelvitia.xml.xbrl.processor
 		            xbrlDoc.addContext(context);
 
 					dmSet[iContext] = context;
+					dmSet[iContext.OwnerInstanceInformation] = xbrlDoc.InstanceInformation;
 		        }
 
 				// Import elements
@@ -1070,9 +1071,9 @@ namespace com.pelvitia.xml.xbrl.processor
 			}
 			
 			XBRLArc cArc;
-			if (dmSet.ContainsKey(iCArc))
+			if (iCArc == null || dmSet.ContainsKey(iCArc))
 			{
-				cArc = (XBRLArc) dmSet[iCArc];
+				cArc = iCArc == null ? null : (XBRLArc) dmSet[iCArc];
 			}
 			else
 			{

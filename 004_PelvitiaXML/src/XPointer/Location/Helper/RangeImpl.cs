@@ -109,20 +109,18 @@ public sealed class RangeImpl : AbstractLocation, Range
 				{
 					System.Text.StringBuilder tmpStr = new System.Text.StringBuilder(1024);
 					XmlNode child = XPathNodeUtility.getXPathFirstChild(startingPoint.Container);
-					int count = 1;
-					// count is never incremented, so these loops depend only on the indexes being
-					// compared with the starting value.
+					int count = 0;
 					while ((child != null) && (count < startIndex))
 					{
 						child = XPathNodeUtility.getXPathNextSibling(child);
+						count++;
 					}
 					while ((child != null) && (count < endingIndex))
 					{
-						// tmpBuf is not cleared between children, so each append adds the whole
-						// buffer collected so far.
 						XPathNodeUtility.getXPathStringValue(child, tmpBuf);
 						tmpStr.Append(tmpBuf.ToString());
 						child = XPathNodeUtility.getXPathNextSibling(child);
+						count++;
 					}
 					retStr = tmpStr.ToString();
 				}
@@ -389,7 +387,7 @@ public sealed class RangeImpl : AbstractLocation, Range
 		while (XmlNodeType.Document != curNode.NodeType && curNode != endNode)
 		{
 			XmlNode followingNode = XPathNodeUtility.getXPathNextSibling(curNode);
-			while (followingNode != null && followingNode != endNode)
+			while (followingNode != null)
 			{
 				if (XPathNodeUtility.getDescendantTextValues(followingNode, endNode, buffer))
 				{

@@ -356,8 +356,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 						{
 							// An empty URI is registered only under the empty prefix, which
 							// undeclares the default namespace; a named prefix bound to an empty
-							// URI is skipped.
-							if ((attrVal.Length > 0) || (validPrefix.Length == 0))
+							// URI is skipped, and so is the reserved "xml" prefix.
+							if (((attrVal.Length > 0) || (validPrefix.Length == 0)) && !XBRLStringManager.isPhPrefix(attrLName))
 							{
 								xbrlDoc.putNamespacePrefix(attrVal, validPrefix);
 							}
