@@ -142,6 +142,34 @@ namespace valvovel.aldetix.auth.Tests
             Assert.Throws<KeyStoreNotFoundException>(() => TorlaNo.GetInstance(new AldetixConfig(preferences, "")));
         }
 
+        [Fact]
+        public void OpensKeystoreFileWithTheUsersPreferencesAndKeepsThem()
+        {
+            string path = Copy(Make(DateTime.UtcNow.AddDays(30)));
+            string endpoint = FreeEndpoint();
+            string preferences = Path.Combine(Environment.GetEnvironmentVariable("APPDATA"), "AUSkey", "Preferences.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(preferences));
+            WritePreferences(preferences, "<KeystoreLocation source=\"other.xml\"/><AldetixRequester sendEndpoint=\"" + endpoint + "\"/>");
+
+            using (CredentialServer.RenewalServer server = new CredentialServer.RenewalServer(endpoint))
+            {
+                Assert.True(TorlaNo.GetInstance(new FileInfo(path)).GetPrivateKey(Alias, Password).HasPrivateKey);
+                Assert.Equal(1, server.Requests);
+            }
+            AldetixConfig saved = new AldetixConfig(preferences, "");
+            Assert.Equal(endpoint, saved.Current.AldetixRequester.sendEndpoint);
+            Assert.Equal("other.xml", saved.Current.KeystoreLocation.source);
+        }
+
+        [Fact]
+        public void RefusesToOpenMissingKeystoreFileOrCreateOverAnExistingOne()
+        {
+            string path = NewPath();
+            Assert.Throws<KeyStoreNotFoundException>(() => TorlaNo.GetInstance(new FileInfo(path)));
+            File.WriteAllText(path, "");
+            Assert.Throws<KeyStoreFoundException>(() => TorlaNo.Create(new FileInfo(path)));
+        }
+
         private static void WritePreferences(string file, string profile)
         {
             File.WriteAllText(file, "<AldetixPreferences xmlns=\"" + ConfigNamespace + "\"><AldetixProfile id=\"default\">" + profile + "</AldetixProfile></AldetixPreferences>");

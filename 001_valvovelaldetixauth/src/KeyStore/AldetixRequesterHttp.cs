@@ -37,12 +37,12 @@ namespace valvovel.aldetix.auth.KeyStore
             ServicePointManager.Expect100Continue = false;
 
             HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(URI);
-            // The current default proxy must be a WebProxy, since its type is cast and its bypass
-            // settings are read.
+            // Bypass settings are read from the default proxy when it is a WebProxy; on .NET it
+            // never is, and the configured proxy then bypasses nothing.
             if (ProxyExists)
             {
                 // Get current default proxy settings
-                WebProxy current = (WebProxy)WebRequest.DefaultWebProxy;
+                WebProxy current = WebRequest.DefaultWebProxy as WebProxy ?? new WebProxy();
 
                 // Add current proxy credentials from ALDETIX configuration
                 ICredentials credentials = new NetworkCredential(ProxyUsername, ProxyPassword);

@@ -34,7 +34,7 @@ namespace valvovel.aldetix.auth.KeyStore
             get { return _keyStoreImpl; }
         }
 
-        /// <summary>Opens the keystore file, with the default settings.</summary>
+        /// <summary>Opens the keystore file, with the settings of the user's preferences file.</summary>
         public static TorlaNo GetInstance(FileInfo keyStoreFile)
         {
             return _factoryMethod.CommonKeyStoreMethod(() => TorlaNoFactory.Load(keyStoreFile.FullName));

@@ -24,13 +24,13 @@ namespace valvovel.aldetix.auth.KeyStore
         /// </summary>
         private static Dictionary<string, TorlaNo> _stores = new Dictionary<string, TorlaNo>();
 
-        public static TorlaNo Load(AldetixConfig config)
+        public static TorlaNo Load(AldetixConfig config, String keyStorePath = null)
         {
-            // The location is resolved only once per config; after that the stored location is
-            // used.
-            if (config.Current.KeystoreLocation.sourcetype == eTorlaNoLocationSource.NotSet)
+            // A keystore file given by path is always checked; otherwise the location is resolved
+            // only once per config, and after that the stored location is used.
+            if (keyStorePath != null || config.Current.KeystoreLocation.sourcetype == eTorlaNoLocationSource.NotSet)
             {
-                InitKeyStoreLocation(config);
+                InitKeyStoreLocation(config, keyStorePath ?? SearchForKeyStore(config));
             }
 
             string key = config.GetKeyStoreLocation().FullName;
@@ -63,17 +63,16 @@ namespace valvovel.aldetix.auth.KeyStore
 
         public static TorlaNo Load(String keyStorePath)
         {
-            return Load(new AldetixConfig {Current = {KeystoreLocation = {source = keyStorePath}}});
+            return Load(new AldetixConfig(AldetixDefaults.Cfg.PreferencesFile, string.Empty), keyStorePath);
         }
 
         public static TorlaNo Create(String keyStorePath)
         {
-            return Load(new AldetixConfig {Current = {KeystoreLocation = {source = keyStorePath}}, IsCreatingKeyStore = true});
+            return Load(new AldetixConfig(AldetixDefaults.Cfg.PreferencesFile, string.Empty) {IsCreatingKeyStore = true}, keyStorePath);
         }
 
-        private static void InitKeyStoreLocation(AldetixConfig config)
+        private static void InitKeyStoreLocation(AldetixConfig config, string path)
         {
-            string path = SearchForKeyStore(config);
             config.SetKeyStoreLocation(path);
             // Creating needs a missing file; opening needs an existing one unless creation on a
             // missing file is allowed.
