@@ -1195,5 +1195,65 @@ namespace AccountingProject {
                 this["ShowInvoiceAsToolTip"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.usage-reports.example/Support/AnonymousUsage")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string UsageReportUrl {
+            get {
+                return ((string)(this["UsageReportUrl"]));
+            }
+            set {
+                this["UsageReportUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://downloads.example/jdownloads/")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string DownloadsUrl {
+            get {
+                return ((string)(this["DownloadsUrl"]));
+            }
+            set {
+                this["DownloadsUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.registration.example/store/registerTrial.php")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string TrialRegistrationUrl {
+            get {
+                return ((string)(this["TrialRegistrationUrl"]));
+            }
+            set {
+                this["TrialRegistrationUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.vendor-store.example/store/validatePayment.php")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string LicencePaymentUrl {
+            get {
+                return ((string)(this["LicencePaymentUrl"]));
+            }
+            set {
+                this["LicencePaymentUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://online.accounting-software.example/api/")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public string OnlineApiUrl {
+            get {
+                return ((string)(this["OnlineApiUrl"]));
+            }
+            set {
+                this["OnlineApiUrl"] = value;
+            }
+        }
     }
 }

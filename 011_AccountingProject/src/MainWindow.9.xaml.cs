@@ -62,7 +62,7 @@ namespace AccountingProject
                 if (!String.IsNullOrEmpty(str))
                 {
                     byte[] postData = AccountingProject.Helpers.Compression.Zip(str);
-                    OnlineConnections.PostBinary("http://www.usage-reports.example/Support/AnonymousUsage", postData);
+                    OnlineConnections.PostBinary(Main.Default.UsageReportUrl, postData);
                 }
 
                 saveGridsSetting();

@@ -601,7 +601,7 @@ namespace AccountingProject
         public void submitRegistration()
         {
 
-            string res = CommonFunctions.GetHTTPPage("http://www.registration.example/store/registerTrial.php?" + param);
+            string res = CommonFunctions.GetHTTPPage(Main.Default.TrialRegistrationUrl + "?" + param);
 
         }
 

@@ -20,7 +20,7 @@ namespace AccountingProject
     /// </summary>
     public class Replicate
     {
-        public const string ApiUrl = "https://online.accounting-software.example/api/";
+        public static string ApiUrl { get { return Main.Default.OnlineApiUrl; } }
 
         private readonly string _username;
         private readonly string _password;

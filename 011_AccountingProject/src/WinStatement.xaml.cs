@@ -185,7 +185,7 @@ namespace AccountingProject
             Close();
         }
 
-        private static string updateCheckURL = "http://downloads.example/jdownloads/Files/";
+        private static string updateCheckURL { get { return Main.Default.DownloadsUrl + "Files/"; } }
 
         public static bool isAvailableUpdate( out string msg, out string verInfo) {
             try
@@ -277,7 +277,7 @@ namespace AccountingProject
             DownloadingProgressBar.Visibility = System.Windows.Visibility.Visible;
             DownloadingProgressBar.Value = 0;
             var vN = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-            var updURL = CommonFunctions.GetHTTPPage("http://downloads.example/jdownloads/patches/versioninfo-patch.php?version=" + vN.ToString());
+            var updURL = CommonFunctions.GetHTTPPage(Main.Default.DownloadsUrl + "patches/versioninfo-patch.php?version=" + vN.ToString());
 
             var client = new System.Net.WebClient();
             client.DownloadProgressChanged += OnDownloadFileProgress;

@@ -32,7 +32,7 @@ namespace AccountingProject
                     Message.Popup("Please enter a valid post code", textBoxPostcode);
                     return;
                 }
-                string pageresult = CommonFunctions.GetHTTPPage("http://www.vendor-store.example/store/validatePayment.php?buyerEmail=" + Uri.EscapeDataString(textBoxEmail.Text) +
+                string pageresult = CommonFunctions.GetHTTPPage(Main.Default.LicencePaymentUrl + "?buyerEmail=" + Uri.EscapeDataString(textBoxEmail.Text) +
                     "&postCode=" + Uri.EscapeDataString(textBoxPostcode.Text));
                 if (pageresult.StartsWith("Error") || pageresult.Contains("VERIFICATION ERROR"))
                 {
