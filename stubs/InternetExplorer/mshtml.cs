@@ -103,12 +103,15 @@ namespace mshtml
     {
         internal IElement Node { get { return (IElement)DomNode; } }
 
-        /// <summary>The text as shown: runs of white space become one space; an element without text gives null.</summary>
+        /// <summary>
+        /// The text as shown: runs of white space become one space (a no-break space stays, as in the
+        /// browser); an element without text gives null.
+        /// </summary>
         public string innerText
         {
             get
             {
-                string text = Regex.Replace(Node.TextContent ?? "", @"\s+", " ").Trim();
+                string text = Regex.Replace(Node.TextContent ?? "", @"[ \t\n\r\f]+", " ").Trim(' ');
                 return text.Length == 0 ? null : text;
             }
         }
@@ -119,13 +122,15 @@ namespace mshtml
         public HTMLElementCollection getElementsByTagName(string tag) { return Doc.Wrap(Node.GetElementsByTagName(tag)); }
 
         /// <summary>
-        /// A link opens its address in the window, a submit button or image sends its form, anything
+        /// A click acts on the nearest link or button that holds the element (or the element itself):
+        /// a link opens its address in the window, a submit button or image sends its form, anything
         /// else gets a click event. Scripts are not run, so "javascript:" links do nothing.
         /// </summary>
         public void click()
         {
             var browser = Doc.Browser;
-            var anchor = Node as IHtmlAnchorElement;
+            IElement target = Node.Closest("a, button, input") ?? Node;
+            var anchor = target as IHtmlAnchorElement;
             if (anchor != null)
             {
                 string href = anchor.Href;
@@ -133,13 +138,13 @@ namespace mshtml
                     browser.Load(() => anchor.NavigateAsync());
                 return;
             }
-            var input = Node as IHtmlInputElement;
-            var button = Node as IHtmlButtonElement;
+            var input = target as IHtmlInputElement;
+            var button = target as IHtmlButtonElement;
             bool submits = (input != null && (input.Type == "submit" || input.Type == "image")) || (button != null && button.Type == "submit");
             IHtmlFormElement form = input != null ? input.Form : button != null ? button.Form : null;
             if (submits && form != null)
-                browser.Load(() => form.SubmitAsync((IHtmlElement)Node));
-            else if (Node is IHtmlElement html)
+                browser.Load(() => form.SubmitAsync((IHtmlElement)target));
+            else if (target is IHtmlElement html)
                 html.DoClick();
         }
     }

@@ -1,3 +1,5 @@
+// Stand-in for the reporting service's check of the signed requests it receives: the WS-Security header
+// (sender's X.509 token, the token service's SAML assertion and both signatures) of each SOAP call.
 namespace ReportingService
 {
   using System;
