@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
+using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
 
@@ -21,19 +22,18 @@ using System.Windows.Media;
 
 namespace Xceed.Wpf.DataGrid
 {
-    public enum AutoFilterMode { None, And, Or }
+    public enum AutoFilterMode { And = 1 }
 
     /// <summary>What SaveUserSettings/LoadUserSettings carry.</summary>
     [Flags]
     public enum UserSettings
     {
-        None = 0,
         ColumnPositions = 1,
         ColumnWidths = 2,
         ColumnVisibilities = 4,
         All = 65535,
     }
-    public enum DistinctValuesConstraint { All, Filtered }
+    public enum DistinctValuesConstraint { All }
 
     public delegate void CancelRoutedEventHandler(object sender, CancelRoutedEventArgs e);
 
@@ -43,22 +43,9 @@ namespace Xceed.Wpf.DataGrid
         public bool Cancel { get; set; }
     }
 
-    public class DataGridSelectionChangedEventArgs : RoutedEventArgs
-    {
-        public DataGridSelectionChangedEventArgs(IList removed, IList added)
-        {
-            RemovedItems = removed;
-            AddedItems = added;
-        }
-        public IList RemovedItems { get; private set; }
-        public IList AddedItems { get; private set; }
-    }
+    public class DataGridSelectionChangedEventArgs : RoutedEventArgs { }
 
-    public class DataGridCurrentChangedEventArgs : RoutedEventArgs
-    {
-        public object OldCurrent { get; set; }
-        public object NewCurrent { get; set; }
-    }
+    public class DataGridCurrentChangedEventArgs : RoutedEventArgs { }
 
     public class QueryDistinctValueEventArgs : EventArgs
     {
@@ -83,17 +70,11 @@ namespace Xceed.Wpf.DataGrid
         public bool ShowInColumnChooser { get; set; } = true;
         public bool IsMainColumn { get; set; }
         public double Width { get; set; } = 100;
-        public double ActualWidth { get { return Width; } }
         public CellEditor CellEditor { get; set; }
         public DataTemplate CellContentTemplate { get; set; }
-        public IValueConverter DisplayMemberBindingConverter { get; set; }
     }
 
-    public class Column : ColumnBase
-    {
-        public Column() { }
-        public Column(string fieldName, object title, BindingBase displayMemberBinding) { FieldName = fieldName; Title = title; }
-    }
+    public class Column : ColumnBase { }
 
     public class ColumnCollection : ObservableCollection<ColumnBase>
     {
@@ -108,16 +89,23 @@ namespace Xceed.Wpf.DataGrid
         public DataTemplate EditTemplate { get; set; }
     }
 
-    /// <summary>The binding an edit template uses to reach the cell's content.</summary>
+    /// <summary>The binding an edit template uses to reach the content of the cell it edits.</summary>
     public class CellEditorBinding : Binding
     {
         public CellEditorBinding() : base("Content")
         {
             RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(Cell), 1);
             Mode = BindingMode.TwoWay;
+            UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged;
         }
     }
 
+    /// <summary>
+    /// A cell shows its row item's field. A cell of a column that is not read-only goes into edit on
+    /// a click or a typed key: it shows the column's edit template, or a text box, bound to its
+    /// content. Enter or leaving the cell ends the edit (Escape cancels it): EditEnding may cancel
+    /// the end, then the content is written to the item and EditEnded follows.
+    /// </summary>
     public class Cell : ContentControl
     {
         public static readonly RoutedEvent EditEndingEvent = EventManager.RegisterRoutedEvent(
@@ -126,37 +114,129 @@ namespace Xceed.Wpf.DataGrid
             "EditEnded", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(Cell));
 
         public static void AddEditEndingHandler(DependencyObject d, CancelRoutedEventHandler handler) { ((UIElement)d).AddHandler(EditEndingEvent, handler); }
-        public static void RemoveEditEndingHandler(DependencyObject d, CancelRoutedEventHandler handler) { ((UIElement)d).RemoveHandler(EditEndingEvent, handler); }
         public static void AddEditEndedHandler(DependencyObject d, RoutedEventHandler handler) { ((UIElement)d).AddHandler(EditEndedEvent, handler); }
-        public static void RemoveEditEndedHandler(DependencyObject d, RoutedEventHandler handler) { ((UIElement)d).RemoveHandler(EditEndedEvent, handler); }
+
+        /// <summary>The editor of a column without a CellEditor: a text box.</summary>
+        static readonly DataTemplate TextEditor = NewTextEditor();
+
+        static DataTemplate NewTextEditor()
+        {
+            var box = new FrameworkElementFactory(typeof(TextBox));
+            box.SetBinding(TextBox.TextProperty, new CellEditorBinding());
+            var template = new DataTemplate { VisualTree = box };
+            template.Seal();
+            return template;
+        }
 
         public string FieldName { get; set; }
         public bool IsBeingEdited { get; private set; }
-        public bool HasValidationError { get; set; }
-        public object OldContent { get; private set; }
+        /// <summary>Whether the content entered fails the binding's conversion or the item's validation.</summary>
+        public bool HasValidationError { get; private set; }
+        object oldContent;
+        DataTemplate viewTemplate;
 
+        /// <summary>
+        /// Starts an edit when the cell shows a field of a column that can be edited; the cell being
+        /// edited elsewhere in the grid ends its edit first. The row becomes the grid's selected item.
+        /// </summary>
         public void BeginEdit()
         {
-            OldContent = Content;
+            var grid = DataRow.FindGrid(this);
+            var column = grid?.Columns[FieldName];
+            if (IsBeingEdited || column == null || column.ReadOnly || grid.ReadOnly || GetBindingExpression(ContentProperty) == null) return;
+            grid.EditingCell?.EndEdit();
+            if (grid.EditingCell != null) return;
+            var row = Row.FindParent<Row>(this);
+            if (row != null && grid.Items.Contains(row.DataContext)) grid.SelectedItem = row.DataContext;
+            grid.CurrentColumn = column;
+            oldContent = Content;
+            viewTemplate = ContentTemplate;
             IsBeingEdited = true;
+            grid.EditingCell = this;
+            ContentTemplate = column.CellEditor?.EditTemplate ?? TextEditor;
+            UpdateLayout();
+            var editor = FirstFocusable(this);
+            if (editor != null) Keyboard.Focus(editor);
         }
 
         public void EndEdit()
         {
             if (!IsBeingEdited) return;
+            var value = GetBindingExpression(ContentProperty);
+            HasValidationError = !value.ValidateWithoutUpdate();
             var ending = new CancelRoutedEventArgs(EditEndingEvent, this);
             RaiseEvent(ending);
-            if (ending.Cancel) return;
-            IsBeingEdited = false;
+            // Cancel keeps the cell in edit; a handler that called CancelEdit has ended it already.
+            if (ending.Cancel || !IsBeingEdited) return;
+            value.UpdateSource();
+            HasValidationError = value.HasError;
+            Leave();
             RaiseEvent(new RoutedEventArgs(EditEndedEvent, this));
         }
 
         public void CancelEdit()
         {
             if (!IsBeingEdited) return;
-            Content = OldContent;
-            IsBeingEdited = false;
+            Content = oldContent;
             HasValidationError = false;
+            Leave();
+        }
+
+        void Leave()
+        {
+            IsBeingEdited = false;
+            var grid = DataRow.FindGrid(this);
+            if (grid != null && grid.EditingCell == this) grid.EditingCell = null;
+            ContentTemplate = viewTemplate;
+        }
+
+        static UIElement FirstFocusable(DependencyObject d)
+        {
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(d); i++)
+            {
+                var child = VisualTreeHelper.GetChild(d, i);
+                if (child is UIElement u && u.Focusable && u.IsEnabled) return u;
+                var inner = FirstFocusable(child);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnMouseLeftButtonDown(e);
+            BeginEdit();
+        }
+
+        /// <summary>A key typed on the cell starts the edit with that text in the editor's text box.</summary>
+        protected override void OnTextInput(TextCompositionEventArgs e)
+        {
+            base.OnTextInput(e);
+            if (e.Handled || IsBeingEdited || string.IsNullOrEmpty(e.Text)) return;
+            BeginEdit();
+            if (IsBeingEdited && Keyboard.FocusedElement is TextBox box)
+            {
+                box.Text = e.Text;
+                box.CaretIndex = box.Text.Length;
+                e.Handled = true;
+            }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.Handled || !IsBeingEdited || (e.Key != Key.Enter && e.Key != Key.Escape)) return;
+            if (e.Key == Key.Enter) EndEdit();
+            else CancelEdit();
+            // The cell keeps the keyboard, so typing starts its next edit.
+            if (!IsBeingEdited) Focus();
+            e.Handled = true;
+        }
+
+        protected override void OnIsKeyboardFocusWithinChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnIsKeyboardFocusWithinChanged(e);
+            if (IsBeingEdited && !(bool)e.NewValue) EndEdit();
         }
     }
 
@@ -177,7 +257,6 @@ namespace Xceed.Wpf.DataGrid
         {
             get { return row.CellList.FirstOrDefault(c => c.FieldName == fieldName); }
         }
-        public Cell this[int index] { get { return row.CellList[index]; } }
         public int Count { get { return row.CellList.Count; } }
     }
 
@@ -186,7 +265,6 @@ namespace Xceed.Wpf.DataGrid
         internal readonly List<Cell> CellList = new List<Cell>();
         protected Row() { Cells = new CellCollection(this); }
         public CellCollection Cells { get; private set; }
-        public bool IsBeingEdited { get { return CellList.Any(c => c.IsBeingEdited); } }
 
         internal static T FindParent<T>(DependencyObject d) where T : DependencyObject
         {
@@ -214,7 +292,15 @@ namespace Xceed.Wpf.DataGrid
             {
                 var cell = new DataCell { FieldName = col.FieldName, Width = col.Width, Visibility = col.Visible ? Visibility.Visible : Visibility.Collapsed };
                 if (!string.IsNullOrEmpty(col.FieldName) && DataContext != null)
-                    cell.SetBinding(ContentControl.ContentProperty, new Binding(col.FieldName) { Source = DataContext, Mode = col.ReadOnly ? BindingMode.OneWay : BindingMode.TwoWay });
+                    cell.SetBinding(ContentControl.ContentProperty, new Binding(col.FieldName)
+                    {
+                        Source = DataContext,
+                        Mode = col.ReadOnly ? BindingMode.OneWay : BindingMode.TwoWay,
+                        // an edit reaches the item when it ends (Cell.EndEdit)
+                        UpdateSourceTrigger = UpdateSourceTrigger.Explicit,
+                        ValidatesOnDataErrors = true,
+                        ValidatesOnExceptions = true
+                    });
                 CellList.Add(cell);
                 panel.Children.Add(cell);
             }
@@ -241,7 +327,6 @@ namespace Xceed.Wpf.DataGrid
     public class DataGridCollectionView : ListCollectionView
     {
         public DataGridCollectionView(IEnumerable source) : base(source as IList ?? source.Cast<object>().ToList()) { }
-        public DataGridCollectionView(IEnumerable source, Type itemType, bool autoCreateItemProperties, bool autoCreateDetailDescriptions) : this(source) { }
         public AutoFilterMode AutoFilterMode { get; set; }
         public DistinctValuesConstraint DistinctValuesConstraint { get; set; }
         public ObservableCollection<object> StatFunctions { get; } = new ObservableCollection<object>();
@@ -252,7 +337,6 @@ namespace Xceed.Wpf.DataGrid
         public bool AutoCreateItemProperties { get; set; } = true;
         public AutoFilterMode AutoFilterMode { get; set; }
         public DistinctValuesConstraint DistinctValuesConstraint { get; set; }
-        public ObservableCollection<object> StatFunctions { get; } = new ObservableCollection<object>();
     }
 
     /// <summary>The grid's view of one level of items; master/detail grids have one per expanded item.</summary>
@@ -261,29 +345,24 @@ namespace Xceed.Wpf.DataGrid
         readonly HashSet<object> expanded = new HashSet<object>();
         public DataGridContext ParentDataGridContext { get; internal set; }
         public object ParentItem { get; internal set; }
-        public DataGridControl DataGridControl { get; internal set; }
         public void ExpandDetails(object item) { expanded.Add(item); }
         public void CollapseDetails(object item) { expanded.Remove(item); }
-        public bool AreDetailsExpanded(object item) { return expanded.Contains(item); }
     }
 
     /// <summary>The grid: an items control with selection, named columns, editing and export.</summary>
     public class DataGridControl : MultiSelector
     {
-        public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
-            "DataGridSelectionChanged", RoutingStrategy.Bubble, typeof(EventHandler<DataGridSelectionChangedEventArgs>), typeof(DataGridControl));
-
         readonly DataGridContext rootContext;
 
         public DataGridControl()
         {
             CanSelectMultipleItems = true;
             Columns.CollectionChanged += (s, e) => RefreshVisibleColumns();
-            rootContext = new DataGridContext { DataGridControl = this };
+            rootContext = new DataGridContext();
             base.SelectionChanged += (s, e) =>
             {
                 CurrentItem = SelectedItem;
-                SelectionChanged?.Invoke(this, new DataGridSelectionChangedEventArgs(e.RemovedItems, e.AddedItems));
+                SelectionChanged?.Invoke(this, new DataGridSelectionChangedEventArgs());
             };
         }
 
@@ -332,17 +411,17 @@ namespace Xceed.Wpf.DataGrid
             set
             {
                 if (Equals(value, currentItem)) return;
-                var old = currentItem;
                 currentItem = value;
-                CurrentChanged?.Invoke(this, new DataGridCurrentChangedEventArgs { OldCurrent = old, NewCurrent = value });
+                CurrentChanged?.Invoke(this, new DataGridCurrentChangedEventArgs());
             }
         }
         public ColumnBase CurrentColumn { get; set; }
-        public bool IsBeingEdited { get; private set; }
+        /// <summary>The cell in edit, if any.</summary>
+        internal Cell EditingCell;
+        public bool IsBeingEdited { get { return EditingCell != null; } }
 
-        public void BeginEdit() { IsBeingEdited = true; }
-        public void EndEdit() { IsBeingEdited = false; }
-        public void CancelEdit() { IsBeingEdited = false; }
+        public void EndEdit() { EditingCell?.EndEdit(); }
+        public void CancelEdit() { EditingCell?.CancelEdit(); }
 
         protected override DependencyObject GetContainerForItemOverride() { return new DataRow(); }
         protected override bool IsItemItsOwnContainerOverride(object item) { return item is Row; }
@@ -365,7 +444,7 @@ namespace Xceed.Wpf.DataGrid
 
         public IEnumerable<DataGridContext> GetChildContexts()
         {
-            return Items.Cast<object>().Select(i => new DataGridContext { ParentDataGridContext = rootContext, ParentItem = i, DataGridControl = this });
+            return Items.Cast<object>().Select(i => new DataGridContext { ParentDataGridContext = rootContext, ParentItem = i });
         }
 
         static PropertyDescriptorCollection ItemProperties(IEnumerable source)
