@@ -72,7 +72,7 @@ namespace Amazon.IdentityManagement
             {
                 CreateAccessKeyResult = new CreateAccessKeyResult
                 {
-                    AccessKey = new AccessKey { UserName = field("UserName"), AccessKeyId = field("AccessKeyId"), SecretAccessKey = field("SecretAccessKey"), Status = field("Status") }
+                    AccessKey = new AccessKey { AccessKeyId = field("AccessKeyId"), SecretAccessKey = field("SecretAccessKey") }
                 }
             };
         }
@@ -143,9 +143,7 @@ namespace Amazon.IdentityManagement.Model
 
     public class AccessKey
     {
-        public string UserName { get; set; }
         public string AccessKeyId { get; set; }
         public string SecretAccessKey { get; set; }
-        public string Status { get; set; }
     }
 }

@@ -124,7 +124,7 @@ namespace Amazon.S3
 
         public ListObjectsResponse ListObjects(ListObjectsRequest request)
         {
-            var res = Run(() => Client.ListObjectsAsync(new V4Model.ListObjectsRequest { BucketName = request.BucketName, Prefix = request.Prefix }));
+            var res = Run(() => Client.ListObjectsAsync(new V4Model.ListObjectsRequest { BucketName = request.BucketName }));
             var response = new ListObjectsResponse();
             foreach (var o in res.S3Objects ?? new List<V4Model.S3Object>())
                 response.S3Objects.Add(new S3Object
@@ -206,10 +206,7 @@ namespace Amazon.S3.Model
         public DeleteObjectRequest WithKey(string key) { Key = key; return this; }
     }
 
-    public class ListObjectsRequest : S3Request
-    {
-        public string Prefix { get; set; }
-    }
+    public class ListObjectsRequest : S3Request { }
 
     public class GetObjectMetadataRequest : S3Request { }
 

@@ -11,10 +11,8 @@ namespace Google.GData.Client
     {
         public RequestSettings(string applicationName, string userName, string password)
         {
-            ApplicationName = applicationName;
             UserName = userName;
         }
-        public string ApplicationName { get; private set; }
         public string UserName { get; private set; }
         public bool AutoPaging { get; set; }
     }

@@ -13,8 +13,7 @@ namespace Google.GData.Client
 
     public class GDataRequestFactory
     {
-        public GDataRequestFactory(string userAgent) { UserAgent = userAgent; }
-        public string UserAgent { get; private set; }
+        public GDataRequestFactory(string userAgent) { }
         public bool KeepAlive { get; set; } = true;
         public IWebProxy Proxy { get; set; }
     }
@@ -30,10 +29,8 @@ namespace Google.GData.Client
     {
         protected Service(string applicationName)
         {
-            ApplicationName = applicationName;
             RequestFactory = new GDataRequestFactory(applicationName);
         }
-        public string ApplicationName { get; private set; }
         public object RequestFactory { get; set; }
         protected string Username { get; private set; }
 

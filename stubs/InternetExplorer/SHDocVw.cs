@@ -13,10 +13,7 @@ namespace SHDocVw
 {
     public enum tagREADYSTATE
     {
-        READYSTATE_UNINITIALIZED = 0,
         READYSTATE_LOADING = 1,
-        READYSTATE_LOADED = 2,
-        READYSTATE_INTERACTIVE = 3,
         READYSTATE_COMPLETE = 4
     }
 

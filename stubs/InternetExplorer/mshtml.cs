@@ -14,9 +14,7 @@ namespace mshtml
     public interface IHTMLElement
     {
         string innerText { get; }
-        string className { get; }
         string tagName { get; }
-        string id { get; }
         IHTMLElement parentElement { get; }
         void click();
     }
@@ -33,7 +31,7 @@ namespace mshtml
         }
 
         internal SHDocVw.InternetExplorer Browser { get { return browser; } }
-        public string url { get { return page.Url; } }
+        internal string url { get { return page.Url; } }
         public HTMLElementCollection links { get { return Wrap(page.Links); } }
         public HTMLElement documentElement { get { return Wrap(page.DocumentElement); } }
         public HTMLElementCollection getElementsByName(string name) { return Wrap(page.QuerySelectorAll("[name]").Where(e => e.GetAttribute("name") == name)); }
@@ -56,7 +54,6 @@ namespace mshtml
                 case "td": case "th": w = new HTMLTableCell(); break;
                 case "div": w = new HTMLDivElement(); break;
                 case "span": w = new HTMLSpanElement(); break;
-                case "title": w = new HTMLTitleElement(); break;
                 default: w = new HTMLElement(); break;
             }
             w.Doc = this;
@@ -85,7 +82,7 @@ namespace mshtml
             IList<HTMLElement> from = list;
             int at = index is int i ? i : 0;
             if (name is int n) at = n;
-            else if (name is string s) from = list.Where(e => e.id == s || e.Node.GetAttribute("name") == s).ToList();
+            else if (name is string s) from = list.Where(e => e.Node.Id == s || e.Node.GetAttribute("name") == s).ToList();
             return at >= 0 && at < from.Count ? from[at] : null;
         }
     }
@@ -117,7 +114,6 @@ namespace mshtml
         }
         public string className { get { return Node.ClassName; } }
         public string tagName { get { return Node.TagName.ToUpperInvariant(); } }
-        public string id { get { return Node.Id; } }
         public IHTMLElement parentElement { get { return Doc.Wrap(Node.ParentElement); } }
         public HTMLElementCollection getElementsByTagName(string tag) { return Doc.Wrap(Node.GetElementsByTagName(tag)); }
 
@@ -160,10 +156,7 @@ namespace mshtml
         }
     }
 
-    public class HTMLAnchorElement : HTMLElement
-    {
-        public string href { get { return ((IHtmlAnchorElement)Node).Href; } }
-    }
+    public class HTMLAnchorElement : HTMLElement { }
 
     public class HTMLAnchorElementClass : HTMLAnchorElement { }
 
@@ -185,5 +178,4 @@ namespace mshtml
     public class HTMLTableCell : HTMLElement { }
     public class HTMLDivElement : HTMLElement { }
     public class HTMLSpanElement : HTMLElement { }
-    public class HTMLTitleElement : HTMLElement { }
 }

@@ -8,8 +8,8 @@ using System.Net.Mail;
 
 namespace Microsoft.Office.Interop.Outlook
 {
-    public enum OlItemType { olMailItem = 0, olAppointmentItem = 1, olContactItem = 2 }
-    public enum OlAttachmentType { olByValue = 1, olByReference = 4, olEmbeddeditem = 5, olOLE = 6 }
+    public enum OlItemType { olMailItem = 0 }
+    public enum OlAttachmentType { olByValue = 1 }
 
     public interface _MailItem
     {
@@ -30,7 +30,6 @@ namespace Microsoft.Office.Interop.Outlook
             Files.Add(Convert.ToString(Source));
             return Source;
         }
-        public int Count { get { return Files.Count; } }
     }
 
     class MailMessageItem : MailItem

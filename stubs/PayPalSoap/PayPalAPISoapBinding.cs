@@ -114,9 +114,7 @@ namespace com.paypal.soap.api
 
     public class ErrorType
     {
-        public string ShortMessage { get; set; }
         public string LongMessage { get; set; }
-        public string ErrorCode { get; set; }
     }
 
     public class BasicAmountType
@@ -127,7 +125,6 @@ namespace com.paypal.soap.api
 
     public class TransactionSearchResponseType
     {
-        public string Ack { get; set; }
         [XmlElement("Errors")] public ErrorType[] Errors { get; set; }
         [XmlElement("PaymentTransactions")] public PaymentTransactionSearchResultType[] PaymentTransactions { get; set; }
     }
@@ -148,7 +145,6 @@ namespace com.paypal.soap.api
 
     public class GetTransactionDetailsResponseType
     {
-        public string Ack { get; set; }
         [XmlElement("Errors")] public ErrorType[] Errors { get; set; }
         public PaymentTransactionType PaymentTransactionDetails { get; set; }
     }
@@ -162,14 +158,12 @@ namespace com.paypal.soap.api
 
     public class PayerInfoType
     {
-        public string Payer { get; set; }
         public string ContactPhone { get; set; }
         public AddressType Address { get; set; }
     }
 
     public class AddressType
     {
-        public string Name { get; set; }
         public string Street1 { get; set; }
         public string Street2 { get; set; }
         public string CityName { get; set; }
@@ -180,7 +174,6 @@ namespace com.paypal.soap.api
 
     public class PaymentInfoType
     {
-        public string TransactionID { get; set; }
         public string Subject { get; set; }
         public string ShipAmount { get; set; }
     }

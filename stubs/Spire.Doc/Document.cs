@@ -11,7 +11,7 @@ using System.Xml.Linq;
 
 namespace Spire.Doc
 {
-    public enum FileFormat { Doc, Docx, PDF, Txt }
+    public enum FileFormat { PDF }
 
     public class Document
     {
@@ -44,8 +44,6 @@ namespace Spire.Doc
 
         public void SaveToFile(string fileName, FileFormat format)
         {
-            if (format == FileFormat.Txt) { File.WriteAllLines(fileName, paragraphs); return; }
-            if (format != FileFormat.PDF) throw new NotSupportedException("Only PDF and text output are available");
             File.WriteAllBytes(fileName, Pdf(wrap(paragraphs, 95)));
         }
 

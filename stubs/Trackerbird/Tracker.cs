@@ -1,36 +1,20 @@
-// Stand-in for the Trackerbird usage-analytics client (not served by any registry). It keeps the
-// session and licence state the program reports; nothing is sent anywhere.
+// Stand-in for the Trackerbird usage-analytics client (not served by any registry): the calls the
+// program makes to start and stop a session and report its licence state; nothing is kept or sent.
 using System;
 
 namespace Trackerbird.Tracker
 {
-    public enum KeyType { Unchanged, Evaluation, Purchased, Freeware, Unknown, NFR, Custom1, Custom2, Custom3, Demo, Beta, CorporatePurchase, General }
+    public enum KeyType { Freeware, Demo, Beta, CorporatePurchase, General }
 
     public class TBConfig
     {
-        public TBConfig(string url, string productId, string productVersion, string productBuildNumber, bool multiSessionEnabled)
-        {
-            Url = url; ProductId = productId; ProductVersion = productVersion; ProductBuildNumber = productBuildNumber; MultiSessionEnabled = multiSessionEnabled;
-        }
-        public string Url { get; private set; }
-        public string ProductId { get; private set; }
-        public string ProductVersion { get; private set; }
-        public string ProductBuildNumber { get; private set; }
-        public bool MultiSessionEnabled { get; private set; }
+        public TBConfig(string url, string productId, string productVersion, string productBuildNumber, bool multiSessionEnabled) { }
     }
 
     public static class App
     {
-        public static TBConfig Config { get; private set; }
-        public static bool Running { get; private set; }
-        public static KeyType Key { get; private set; }
-
-        public static void Start(TBConfig config) { Config = config; Running = true; }
-        public static void Stop() { Running = false; }
-
-        public static void KeyStatusChange(KeyType keyType, bool keyExpired, bool keyActivated, bool keyBlocked, bool keyWhiteListed)
-        {
-            Key = keyType;
-        }
+        public static void Start(TBConfig config) { }
+        public static void Stop() { }
+        public static void KeyStatusChange(KeyType keyType, bool keyExpired, bool keyActivated, bool keyBlocked, bool keyWhiteListed) { }
     }
 }

@@ -16,8 +16,6 @@ namespace UIControls
             remove { RemoveHandler(SearchEvent, value); }
         }
 
-        public string LabelText { get; set; }
-
         protected override void OnKeyDown(KeyEventArgs e)
         {
             if (e.Key == Key.Enter)

@@ -1,29 +1,21 @@
 // Stand-in for the Windows Image Acquisition COM library. There is no scanner here: selecting a
 // device reports that none is connected, as WIA does when it finds no device.
 using System;
-using System.IO;
 
 namespace WIA
 {
-    public enum WiaDeviceType { UnspecifiedDeviceType = 0, ScannerDeviceType = 1, CameraDeviceType = 2, VideoDeviceType = 3 }
-    public enum WiaImageIntent { UnspecifiedIntent = 0, ColorIntent = 1, GrayscaleIntent = 2, TextIntent = 4 }
-    public enum WiaImageBias { MinimizeSize = 65536, MaximizeQuality = 131072 }
+    public enum WiaDeviceType { ScannerDeviceType = 1 }
+    public enum WiaImageIntent { ColorIntent = 1 }
+    public enum WiaImageBias { MaximizeQuality = 131072 }
 
-    public class Device
-    {
-        public string DeviceID { get; internal set; }
-    }
+    public class Device { }
 
+    /// <summary>An acquired image; with no device connected none is ever acquired.</summary>
     public class ImageFile
     {
-        readonly byte[] data;
-        public ImageFile(byte[] data) { this.data = data; }
-
-        /// <summary>Writes the image; like WIA it refuses to overwrite an existing file.</summary>
         public void SaveFile(string fileName)
         {
-            if (File.Exists(fileName)) throw new IOException("The file exists: " + fileName);
-            File.WriteAllBytes(fileName, data);
+            throw new InvalidOperationException("No image was acquired from a WIA device");
         }
     }
 

@@ -29,8 +29,6 @@ namespace System.Windows.Controls.DataVisualization.Charting
         public IEnumerable ItemsSource { get; set; }
         public Binding DependentValueBinding { get; set; }
         public Binding IndependentValueBinding { get; set; }
-        public string DependentValuePath { get; set; }
-        public string IndependentValuePath { get; set; }
     }
 
     public class ColumnSeries : DataPointSeries { }
@@ -39,7 +37,7 @@ namespace System.Windows.Controls.DataVisualization.Charting
     public class AreaSeries : DataPointSeries { }
     public class BubbleSeries : DataPointSeries { public Binding SizeValueBinding { get; set; } }
 
-    public enum AxisOrientation { None, X, Y }
+    public enum AxisOrientation { X = 1, Y = 2 }
     public abstract class Axis : Control { public AxisOrientation Orientation { get; set; } public object Title { get; set; } }
     public class CategoryAxis : Axis { }
     public class LinearAxis : Axis { }

@@ -7,8 +7,6 @@ namespace Xceed.Wpf.Controls
 {
     public class DateTimeTextBox : TextBox
     {
-        public string Mask { get; set; }
-
         public DateTime? Value
         {
             get { DateTime d; return DateTime.TryParse(Text, CultureInfo.CurrentCulture, DateTimeStyles.None, out d) ? d : (DateTime?)null; }

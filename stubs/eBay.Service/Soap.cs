@@ -31,7 +31,6 @@ namespace eBay.Service.Core.Soap
         public string Name { get; set; }
         public string Street { get; set; }
         public string Street1 { get; set; }
-        public string Street2 { get; set; }
         public string CityName { get; set; }
         public string StateOrProvince { get; set; }
         public string PostalCode { get; set; }
@@ -80,7 +79,6 @@ namespace eBay.Service.Core.Soap
 
     public class ItemType
     {
-        public string ItemID { get; set; }
         public string SKU { get; set; }
         public string Title { get; set; }
     }
