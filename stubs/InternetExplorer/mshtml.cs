@@ -14,9 +14,7 @@ namespace mshtml
     public interface IHTMLElement
     {
         string innerText { get; }
-        string className { get; }
         string tagName { get; }
-        string id { get; }
         IHTMLElement parentElement { get; }
         void click();
     }
@@ -33,7 +31,7 @@ namespace mshtml
         }
 
         internal SHDocVw.InternetExplorer Browser { get { return browser; } }
-        public string url { get { return page.Url; } }
+        internal string url { get { return page.Url; } }
         public HTMLElementCollection links { get { return Wrap(page.Links); } }
         public HTMLElement documentElement { get { return Wrap(page.DocumentElement); } }
         public HTMLElementCollection getElementsByName(string name) { return Wrap(page.QuerySelectorAll("[name]").Where(e => e.GetAttribute("name") == name)); }
@@ -56,7 +54,6 @@ namespace mshtml
                 case "td": case "th": w = new HTMLTableCell(); break;
                 case "div": w = new HTMLDivElement(); break;
                 case "span": w = new HTMLSpanElement(); break;
-                case "title": w = new HTMLTitleElement(); break;
                 default: w = new HTMLElement(); break;
             }
             w.Doc = this;
@@ -85,7 +82,7 @@ namespace mshtml
             IList<HTMLElement> from = list;
             int at = index is int i ? i : 0;
             if (name is int n) at = n;
-            else if (name is string s) from = list.Where(e => e.id == s || e.Node.GetAttribute("name") == s).ToList();
+            else if (name is string s) from = list.Where(e => e.Node.Id == s || e.Node.GetAttribute("name") == s).ToList();
             return at >= 0 && at < from.Count ? from[at] : null;
         }
     }
@@ -103,29 +100,33 @@ namespace mshtml
     {
         internal IElement Node { get { return (IElement)DomNode; } }
 
-        /// <summary>The text as shown: runs of white space become one space; an element without text gives null.</summary>
+        /// <summary>
+        /// The text as shown: runs of white space become one space (a no-break space stays, as in the
+        /// browser); an element without text gives null.
+        /// </summary>
         public string innerText
         {
             get
             {
-                string text = Regex.Replace(Node.TextContent ?? "", @"\s+", " ").Trim();
+                string text = Regex.Replace(Node.TextContent ?? "", @"[ \t\n\r\f]+", " ").Trim(' ');
                 return text.Length == 0 ? null : text;
             }
         }
         public string className { get { return Node.ClassName; } }
         public string tagName { get { return Node.TagName.ToUpperInvariant(); } }
-        public string id { get { return Node.Id; } }
         public IHTMLElement parentElement { get { return Doc.Wrap(Node.ParentElement); } }
         public HTMLElementCollection getElementsByTagName(string tag) { return Doc.Wrap(Node.GetElementsByTagName(tag)); }
 
         /// <summary>
-        /// A link opens its address in the window, a submit button or image sends its form, anything
+        /// A click acts on the nearest link or button that holds the element (or the element itself):
+        /// a link opens its address in the window, a submit button or image sends its form, anything
         /// else gets a click event. Scripts are not run, so "javascript:" links do nothing.
         /// </summary>
         public void click()
         {
             var browser = Doc.Browser;
-            var anchor = Node as IHtmlAnchorElement;
+            IElement target = Node.Closest("a, button, input") ?? Node;
+            var anchor = target as IHtmlAnchorElement;
             if (anchor != null)
             {
                 string href = anchor.Href;
@@ -133,13 +134,13 @@ namespace mshtml
                     browser.Load(() => anchor.NavigateAsync());
                 return;
             }
-            var input = Node as IHtmlInputElement;
-            var button = Node as IHtmlButtonElement;
+            var input = target as IHtmlInputElement;
+            var button = target as IHtmlButtonElement;
             bool submits = (input != null && (input.Type == "submit" || input.Type == "image")) || (button != null && button.Type == "submit");
             IHtmlFormElement form = input != null ? input.Form : button != null ? button.Form : null;
             if (submits && form != null)
-                browser.Load(() => form.SubmitAsync((IHtmlElement)Node));
-            else if (Node is IHtmlElement html)
+                browser.Load(() => form.SubmitAsync((IHtmlElement)target));
+            else if (target is IHtmlElement html)
                 html.DoClick();
         }
     }
@@ -155,10 +156,7 @@ namespace mshtml
         }
     }
 
-    public class HTMLAnchorElement : HTMLElement
-    {
-        public string href { get { return ((IHtmlAnchorElement)Node).Href; } }
-    }
+    public class HTMLAnchorElement : HTMLElement { }
 
     public class HTMLAnchorElementClass : HTMLAnchorElement { }
 
@@ -180,5 +178,4 @@ namespace mshtml
     public class HTMLTableCell : HTMLElement { }
     public class HTMLDivElement : HTMLElement { }
     public class HTMLSpanElement : HTMLElement { }
-    public class HTMLTitleElement : HTMLElement { }
 }
