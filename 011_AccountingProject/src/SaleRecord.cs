@@ -371,6 +371,18 @@ namespace AccountingProject
         public bool SaveInvoiceRecord()
         {
             updateTotals();
+            // The stored lines are read before the transaction opens (loadSaleItems runs outside
+            // it). Their stock was taken only if they were posted: a quote turned into a sale
+            // is already typed INVOICE, but has no "IV" posting yet.
+            BindingList<SaleItem> old = new BindingList<SaleItem>();
+            bool posted = false;
+            if (isUpdate)
+            {
+                DbAccess.loadSaleItems(invoiceid, old);
+                FbCommand find = new FbCommand("select count(*) from as_ledger where tx_reference=@ref", globalvars.connection);
+                find.Parameters.AddWithValue("@ref", reference("IV"));
+                posted = Convert.ToInt32(find.ExecuteScalar()) > 0;
+            }
             DbAccess.BeginTransaction();
             try
             {
@@ -382,9 +394,7 @@ namespace AccountingProject
                 }
                 if (isUpdate)
                 {
-                    BindingList<SaleItem> old = new BindingList<SaleItem>();
-                    DbAccess.loadSaleItems(invoiceid, old);
-                    if (isInvoice) adjustStock(old, 1);
+                    if (posted) adjustStock(old, 1);
                     FbCommand del = command("delete from as_sales where sa_invoiceid=@id");
                     del.Parameters.AddWithValue("@id", invoiceid);
                     del.ExecuteNonQuery();
@@ -459,6 +469,9 @@ namespace AccountingProject
         public bool SavePurchaseRecord()
         {
             updateTotals();
+            // The stored lines are read before the transaction opens (loadPurchaseItems runs outside it).
+            BindingList<SaleItem> old = new BindingList<SaleItem>();
+            if (isUpdate) DbAccess.loadPurchaseItems(invoiceid, old);
             DbAccess.BeginTransaction();
             try
             {
@@ -470,8 +483,6 @@ namespace AccountingProject
                 }
                 if (isUpdate)
                 {
-                    BindingList<SaleItem> old = new BindingList<SaleItem>();
-                    DbAccess.loadPurchaseItems(invoiceid, old);
                     adjustStock(old, -1);
                     FbCommand del = command("delete from as_purchases where po_id=@id");
                     del.Parameters.AddWithValue("@id", invoiceid);

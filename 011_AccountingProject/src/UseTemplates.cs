@@ -91,82 +91,9 @@ namespace AccountingProject
 
             try
             {
-                // Maps each property name to the index of the last object that has it, so later
-                // objects win on shared names. For example, if A and B both have "Total", the
-                // field reads from B.
-                var dictFieldToIndex = new Dictionary<string, int>();
-                for (var i = 0; i < objects.Count; i++)
-                {
-                    var members = objects[i].GetType().GetMembers();
-                    foreach (var m in members)
-                    {
-                        if (m.MemberType == MemberTypes.Property)
-                        {
-                            dictFieldToIndex[m.Name] = i;
-                        }
-                    }
-                }
                 var fullTemplatePath = Main.Default.TemplatesFolder + "\\" + slipTemplate;
                 var odt = new Odt(fullTemplatePath);
-
-                foreach (string fieldname in odt.Inputs.FieldNames)
-                {
-                    if (dictFieldToIndex.ContainsKey(fieldname))
-                    {
-                        // find object
-                        int objIndex = dictFieldToIndex[fieldname];
-
-                        var obj = objects[objIndex];
-                        //get value
-                        var value = getStringValuefromObject(obj, fieldname);
-
-                        // Every SaleItem fills its own numbered copy of the field. With three
-                        // items and a field "price", the template fields "price", "price1" and
-                        // "price2" are filled in list order.
-                        if (obj.GetType().Name == "SaleItem")
-                        {
-                            var objs = new List<object>();
-                            for (var iItem = 0; iItem < objects.Count; iItem++)
-                            {
-                                if (objects[iItem].GetType() == obj.GetType())
-                                {
-                                    objs.Add(objects[iItem]);
-                                }
-                            }
-                            for (var iItem = 0; iItem < objs.Count; iItem++)
-                            {
-                                value = getStringValuefromObject(objs[iItem], fieldname);
-                                if (iItem > 0)
-                                {
-                                    odt.Inputs[fieldname + iItem.ToString()] = value;
-                                }
-                                else
-                                {
-                                    odt.Inputs[fieldname] = value;
-                                }
-                            }
-
-                        }
-
-
-                        else
-                        {
-                            odt.Inputs[fieldname] = value;
-                        }
-                    }
-                    else if (fieldname.EndsWith("1") || fieldname.EndsWith("2") || fieldname.EndsWith("3") || fieldname.EndsWith("4") || fieldname.EndsWith("5") || fieldname.EndsWith("6") || fieldname.EndsWith("7") || fieldname.EndsWith("8") || fieldname.EndsWith("9"))
-                    {
-                        // Unmatched fields ending in 1 to 9 are taken to be item slots beyond the
-                        // number of items, so they are blanked.
-                        odt.Inputs[fieldname] = "";
-                    }
-                    else
-                    {
-                        // Any other unmatched field is shown in the document together with its
-                        // name.
-                        odt.Inputs[fieldname] = "<<MISSING VALUE>>(" + fieldname + ")";
-                    }
-                }
+                fillTemplateOO(odt, objects);
 
                 var tempPath = Path.GetTempPath();
 
@@ -214,6 +141,90 @@ namespace AccountingProject
             {
                 Message.Show("Error while generating document from template: " + slipTemplate + "\nPossible causes: template file not selected, wrong template selected or Open Office not installed\n", ex.Message);
                 Mouse.OverrideCursor = null;
+            }
+        }
+        /// <summary>
+        /// Fills the input fields of an Open Office template from the public properties of the objects.
+        /// </summary>
+        internal static void fillTemplateOO(Odt odt, List<object> objects)
+        {
+            // Maps each property name to the index of the last object that has it, so later
+            // objects win on shared names. For example, if A and B both have "Total", the
+            // field reads from B.
+            var dictFieldToIndex = new Dictionary<string, int>();
+            for (var i = 0; i < objects.Count; i++)
+            {
+                var members = objects[i].GetType().GetMembers();
+                foreach (var m in members)
+                {
+                    if (m.MemberType == MemberTypes.Property)
+                    {
+                        dictFieldToIndex[m.Name] = i;
+                    }
+                }
+            }
+
+            // The numbered fields the SaleItems have filled, which keep their values.
+            var filled = new HashSet<string>();
+            foreach (string fieldname in odt.Inputs.FieldNames)
+            {
+                if (dictFieldToIndex.ContainsKey(fieldname))
+                {
+                    // find object
+                    int objIndex = dictFieldToIndex[fieldname];
+
+                    var obj = objects[objIndex];
+                    //get value
+                    var value = getStringValuefromObject(obj, fieldname);
+
+                    // Every SaleItem fills its own numbered copy of the field. With three
+                    // items and a field "price", the template fields "price", "price1" and
+                    // "price2" are filled in list order.
+                    if (obj.GetType().Name == "SaleItem")
+                    {
+                        var objs = new List<object>();
+                        for (var iItem = 0; iItem < objects.Count; iItem++)
+                        {
+                            if (objects[iItem].GetType() == obj.GetType())
+                            {
+                                objs.Add(objects[iItem]);
+                            }
+                        }
+                        for (var iItem = 0; iItem < objs.Count; iItem++)
+                        {
+                            value = getStringValuefromObject(objs[iItem], fieldname);
+                            if (iItem > 0)
+                            {
+                                odt.Inputs[fieldname + iItem.ToString()] = value;
+                                filled.Add(fieldname + iItem.ToString());
+                            }
+                            else
+                            {
+                                odt.Inputs[fieldname] = value;
+                            }
+                        }
+
+                    }
+
+
+                    else
+                    {
+                        odt.Inputs[fieldname] = value;
+                    }
+                }
+                else if (fieldname.EndsWith("1") || fieldname.EndsWith("2") || fieldname.EndsWith("3") || fieldname.EndsWith("4") || fieldname.EndsWith("5") || fieldname.EndsWith("6") || fieldname.EndsWith("7") || fieldname.EndsWith("8") || fieldname.EndsWith("9"))
+                {
+                    // Unmatched fields ending in 1 to 9 are taken to be item slots; those beyond
+                    // the number of items are blanked.
+                    if (!filled.Contains(fieldname))
+                        odt.Inputs[fieldname] = "";
+                }
+                else
+                {
+                    // Any other unmatched field is shown in the document together with its
+                    // name.
+                    odt.Inputs[fieldname] = "<<MISSING VALUE>>(" + fieldname + ")";
+                }
             }
         }
         /// <summary>

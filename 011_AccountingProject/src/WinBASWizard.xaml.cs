@@ -1529,10 +1529,9 @@ namespace AccountingProject
                     {
                         Message.ShowInfo("Code: " + errors[i].ErrorCode + "\nDescription : " + errors[i].DetailedDescription);
                     }
+                    // Nothing is sent: prelodgereq is produced only from a valid document.
+                    return;
                 }
-                // This reads prelodgereq whether or not validation passed. If there were errors,
-                // the file is the one left by an earlier run, or missing, in which case the reader
-                // throws into the outer catch.
                 StreamReader read = new StreamReader(prelodgereq);
                 String text = read.ReadToEnd();
                 String startRemove ="<xbrli:context id=\"GA01\">";
@@ -1736,8 +1735,8 @@ namespace AccountingProject
                 rp01NameElement.Value = "Activity Statement";
                 rp01NameElement.Context = RP01;
 
-                // The declaration is filled with fixed values: statement type, acceptance,
-                // signature date and signatory.
+                // The declaration: fixed statement type and acceptance, signed today by the holder
+                // of the chosen credential.
                 DRADATIXElement dec = doc2.ChildElementsMap[DECLARATION];
                 DRADATIXElement t2 = dec.ChildElementsMap[DECLARATION_STATEMENTTYPE_CODE];
                 t2.Context = RP01;
@@ -1747,10 +1746,11 @@ namespace AccountingProject
                 t3.Value = "true";
                 DRADATIXElement t4 = dec.ChildElementsMap[DECLARATION_SIGNATURE_DATE];
                 t4.Context = RP01;
-                t4.Value = "2010-04-12";
+                t4.Value = DateTime.Today.ToString("yyyy-MM-dd");
                 DRADATIXElement t5 = dec.ChildElementsMap[DECLARATION_SIGNATORYIDENTIFIER_TEXT];
                 t5.Context = RP01;
-                t5.Value = "John Citizen";
+                AldetixUserCredential holder = credentials[comboBoxCredentials.SelectedIndex] as AldetixUserCredential;
+                t5.Value = holder != null ? holder.GivenNames + " " + holder.FamilyName : credentials[comboBoxCredentials.SelectedIndex].OrganisationLegalName;
 
 
                 IList<DRADATIXValidationError> errors = doc2.Validate();
@@ -1766,6 +1766,7 @@ namespace AccountingProject
                     {
                         Message.ShowInfo("Code: " + errors[i].ErrorCode + "\nDescription: " + errors[i].DetailedDescription);
                     }
+                    return;
                 }
                 StreamReader read = new StreamReader(lodgereq);
                 String text = read.ReadToEnd();

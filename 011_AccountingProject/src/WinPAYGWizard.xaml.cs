@@ -716,7 +716,8 @@ namespace AccountingProject
         {
             try
             {
-                this.ConstructDocument(prelodgereq);
+                if (!this.ConstructDocument(prelodgereq))
+                    return;
                 StandardBusinessDocumentMessageType resultDoc = this.submitSBRrequest(ServiceType.Prelodge, "ps.0002.prelodge.request.02.00", clientCertificate, prelodgereq);
                 if (resultDoc.StandardBusinessDocumentHeader == null)
                 {
@@ -759,7 +760,8 @@ namespace AccountingProject
 
             try
             {
-                this.ConstructDocument(lodgereq);
+                if (!this.ConstructDocument(lodgereq))
+                    return;
                 StandardBusinessDocumentMessageType resultDoc = this.submitSBRrequest(ServiceType.Lodge, "ps.0002.lodge.request.02.00", clientCertificate, lodgereq);
                 if (resultDoc.StandardBusinessDocumentHeader == null)
                 {
@@ -789,7 +791,7 @@ namespace AccountingProject
             
         }
 
-        public void ConstructDocument(string filename)
+        public bool ConstructDocument(string filename)
         {
             DRADATIXSession.Init(REPORT_PROPERTY_FILE);
             _Document = DRADATIXDocumentFactory.GetInstance(REPORT_NAME);
@@ -810,6 +812,7 @@ namespace AccountingProject
 
                 FileInfo outputFile = new FileInfo(filename);
                 _Document.Produce(outputFile, false);
+                return true;
             }
             else
             {
@@ -817,6 +820,7 @@ namespace AccountingProject
                 {
                     Message.ShowInfo("Code: " + validationErrors[i].ErrorCode + " Description : " + validationErrors[i].DetailedDescription);
                 }
+                return false;
             }
 
         }

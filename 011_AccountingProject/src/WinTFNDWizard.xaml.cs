@@ -552,7 +552,8 @@ namespace AccountingProject
             {
                 if (validateTFNfield() == false)
                     return;
-                ConstructDocument(prelodgereq);
+                if (!ConstructDocument(prelodgereq))
+                    return;
                 StandardBusinessDocumentMessageType response = submitSBRrequest(ServiceType.Prelodge, "tfnd.0001.prelodge.request.02.00", clientCertificate, prelodgereq);
                 if (response.StandardBusinessDocumentHeader == null)
                     return;
@@ -588,7 +589,8 @@ namespace AccountingProject
                 return;
             try
             {
-                ConstructDocument(lodgereq);
+                if (!ConstructDocument(lodgereq))
+                    return;
                 StandardBusinessDocumentMessageType response = submitSBRrequest(ServiceType.Lodge, "tfnd.0001.lodge.request.02.00", clientCertificate, lodgereq);
                 if (response.StandardBusinessDocumentHeader == null)
                     return;
@@ -611,7 +613,7 @@ namespace AccountingProject
                 Message.Show("Error while lodging TFN declaration\n", exp.Message);
             }
         }
-        public void ConstructDocument(string filename)
+        public bool ConstructDocument(string filename)
         {
 
             DRADATIXSession.Init(REPORT_PROPERTY_FILE);
@@ -634,6 +636,7 @@ namespace AccountingProject
             {
                 FileInfo newTarget = new FileInfo(filename);
                 _Document.Produce(newTarget, false);
+                return true;
             }
             else
             {
@@ -641,6 +644,7 @@ namespace AccountingProject
                 {
                     Message.ShowInfo("Code: " + errors[i].ErrorCode + " Description : " + errors[i].DetailedDescription);
                 }
+                return false;
             }
 
         }
