@@ -124,6 +124,7 @@ namespace AccountingProject
             //click on js submit to get the transactions page
             do
             {
+                this.WaitForLoggedPage();
                 // The Transactions span may exist only on the first page; when it is missing, the
                 // current page is read as it is.
                 if (this.ClickSpanLink("Transactions").result)

@@ -199,7 +199,7 @@ namespace AccountingProject
                     t.Payee = ((mshtml.HTMLTableCell)tr.cells.item(1)).innerText;
                     string debit = ((mshtml.HTMLTableCell)tr.cells.item(2)).innerText;
                     string credit = ((mshtml.HTMLTableCell)tr.cells.item(3)).innerText;
-                    if (debit != null)
+                    if (!string.IsNullOrWhiteSpace(debit))
                         t.Amount = -Convert.ToDecimal(debit.Replace("$", "").Replace(",", ""));
                     else
                         t.Amount = Convert.ToDecimal(credit.Replace("$", "").Replace(",", ""));

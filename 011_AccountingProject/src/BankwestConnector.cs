@@ -139,6 +139,7 @@ namespace AccountingProject {
 
             //3. iterate over all transactions pages
             do {
+                WaitForLoggedPage();
                  // Rows from every page are appended to the caller's list; the loop stops when no
                  // "Next >" span link can be clicked.
                  tx.AddRange(GetTransactionsFromPage(account));

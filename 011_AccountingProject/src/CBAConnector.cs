@@ -140,6 +140,7 @@ namespace AccountingProject {
 
             //3. iterate over all transactions pages
             do {
+                WaitForPage();
                 //4. Get transactions from the page
                 var extracted = GetTransactionsFromPage(account);
                 // An empty page is treated as failure, so an account with no transactions returns

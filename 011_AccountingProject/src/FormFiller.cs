@@ -30,13 +30,13 @@ namespace AccountingProject
                         using (Stream s = entry.Open())
                             doc = XDocument.Load(s);
                         if (!doc.Descendants(w + "sdt").Any()) continue;
-                        fillRows(doc, rows);
                         foreach (XElement sdt in doc.Descendants(w + "sdt").ToList())
                         {
                             string value;
                             if (formValues.TryGetValue(fieldName(sdt), out value))
                                 setText(sdt, value);
                         }
+                        fillRows(doc, rows);
                         using (Stream s = entry.Open())
                         {
                             s.SetLength(0);

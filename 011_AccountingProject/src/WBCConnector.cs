@@ -152,6 +152,7 @@ namespace AccountingProject {
 
             //3. iterate over all transactions pages
             do {
+                WaitForPage();
                 //4. if no transactions found in this page - wait until they appear
                 bool isProcessed = true;
                 do {

@@ -431,7 +431,7 @@ namespace Xceed.Wpf.DataGrid
             if (AutoCreateColumns && Columns.Count == 0 && newValue != null)
             {
                 foreach (PropertyDescriptor p in ItemProperties(newValue))
-                    Columns.Add(new Column { FieldName = p.Name, Title = p.DisplayName });
+                    Columns.Add(new Column { FieldName = p.Name, Title = p.DisplayName, ReadOnly = p.IsReadOnly });
             }
         }
 

@@ -12,8 +12,8 @@ using Xunit;
 namespace Nominal.Tests
 {
     /// <summary>
-    /// The St George download as WinIBanking runs it, through the browser stand-in, against a bank
-    /// served on 127.0.0.1: sign in, list the accounts, read a statement of two pages.
+    /// Bank downloads as WinIBanking runs them, through the browser stand-in, against banks served
+    /// on 127.0.0.1: statements of two pages are read to their end, and once.
     /// </summary>
     public class BankDownloadTests
     {
@@ -26,9 +26,14 @@ namespace Nominal.Tests
                 "<input name='logonButton' type='submit' value='Log on'></form>",
             ["/stgeorge/logon"] = "<table><tr><td class='accountName'><a href='/stgeorge/statement?page=1'> Complete Freedom </a></td></tr></table>",
             ["/stgeorge/statement?page=1"] = string.Format(Rows, "<tr><td>2024-03-05</td><td>Coffee</td><td>$12.50</td><td></td></tr>" +
-                "<tr><td>2024-03-06</td><td>Salary</td><td></td><td>$1,200.00</td></tr>") +
+                "<tr><td>2024-03-06</td><td>Salary</td><td></td><td>$1,200.00</td></tr><tr><td>2024-03-06</td><td>Interest</td><td>&nbsp;</td><td>$3.10</td></tr>") +
                 "<a href='/stgeorge/statement?page=2'><span>Next &gt;</span></a>",
             ["/stgeorge/statement?page=2"] = string.Format(Rows, "<tr><td>2024-03-07</td><td>Rent</td><td>$400.00</td><td></td></tr>"),
+            // NetBank's accounts page, reached after signing in, and a statement that pages with a "Next >" span.
+            ["/netbank/home"] = "<a href='/netbank/home'>My home</a><a href='/netbank/statement?page=1'>Smart Access</a>",
+            ["/netbank/statement?page=1"] = "<table><tbody id='transactionsTableBody'><tr><td>2024-03-05</td><td></td><td>Coffee</td><td>-12.50</td><td></td></tr>" +
+                "<tr><td>2024-03-06</td><td></td><td>Salary</td><td>1,200.00</td><td>March</td></tr></tbody></table><a href='/netbank/statement?page=2'><span>Next &gt;</span></a>",
+            ["/netbank/statement?page=2"] = "<table><tbody id='transactionsTableBody'><tr><td>2024-03-07</td><td></td><td>Rent</td><td>-400.00</td><td></td></tr></tbody></table>",
         };
 
         static object Call(object o, string method, params object[] args)
@@ -38,15 +43,14 @@ namespace Nominal.Tests
 
         static bool Result(object pair) { return (bool)pair.GetType().GetField("result").GetValue(pair); }
 
-        [Fact]
-        public void StGeorgeStatementOfTwoPagesIsReadToItsEnd()
+        /// <summary>Serves Pages on a free port of 127.0.0.1 and returns its address.</summary>
+        static string Serve(HttpListener server)
         {
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            var server = new HttpListener();
-            server.Prefixes.Add("http://127.0.0.1:" + port + "/stgeorge/");
+            server.Prefixes.Add("http://127.0.0.1:" + port + "/");
             server.Start();
             Task.Run(() =>
             {
@@ -66,8 +70,28 @@ namespace Nominal.Tests
                     c.Response.Close();
                 }
             });
-            Type type = typeof(AccountingProject.globalvars).Assembly.GetType("AccountingProject.STGConnector");
-            object stg = Activator.CreateInstance(type, "http://127.0.0.1:" + port + "/stgeorge/welcome.jsp", "12345678", "4321", "s3cret", false);
+            return "http://127.0.0.1:" + port;
+        }
+
+        static List<BasicTransaction> ReadStatement(object connector, string account)
+        {
+            var tx = new List<BasicTransaction>();
+            var read = Task.Run(() => Call(connector, "GetAccountTransactions", account, tx));
+            Assert.True(read.Wait(TimeSpan.FromSeconds(60)), "the statement's paging never ended");
+            Assert.True(Result(read.Result));
+            return tx;
+        }
+
+        static object Connector(string name, params object[] args)
+        {
+            return Activator.CreateInstance(typeof(AccountingProject.globalvars).Assembly.GetType("AccountingProject." + name), args);
+        }
+
+        [Fact]
+        public void StGeorgeStatementOfTwoPagesIsReadToItsEnd()
+        {
+            var server = new HttpListener();
+            object stg = Connector("STGConnector", Serve(server) + "/stgeorge/welcome.jsp", "12345678", "4321", "s3cret", false);
             try
             {
                 Assert.True(Result(Call(stg, "StartBrowser")));
@@ -76,17 +100,32 @@ namespace Nominal.Tests
                 Call(stg, "WaitForPage");
                 Assert.Equal(new[] { "Complete Freedom" }, (List<string>)Call(stg, "ListAccounts"));
 
-                var tx = new List<BasicTransaction>();
-                var read = Task.Run(() => Call(stg, "GetAccountTransactions", "Complete Freedom", tx));
-                Assert.True(read.Wait(TimeSpan.FromSeconds(60)), "the statement's paging never ended");
-                Assert.True(Result(read.Result));
-                Assert.Equal(new[] { "Coffee", "Salary", "Rent" }, tx.Select(t => t.Payee));
-                Assert.Equal(new[] { -12.50m, 1200m, -400m }, tx.Select(t => t.Amount));
-                Assert.Equal(new DateTime(2024, 3, 7), tx[2].Date);
+                var tx = ReadStatement(stg, "Complete Freedom");
+                Assert.Equal(new[] { "Coffee", "Salary", "Interest", "Rent" }, tx.Select(t => t.Payee));
+                Assert.Equal(new[] { -12.50m, 1200m, 3.10m, -400m }, tx.Select(t => t.Amount));
+                Assert.Equal(new DateTime(2024, 3, 7), tx[3].Date);
             }
             finally
             {
                 Call(stg, "QuitBrowser");
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void CommBankStatementPagedWithASpanIsReadOnce()
+        {
+            var server = new HttpListener();
+            object cba = Connector("CBAConnector", Serve(server) + "/netbank/home", "12345678", "s3cret", false);
+            try
+            {
+                Assert.True(Result(Call(cba, "StartBrowser")));
+                Call(cba, "WaitForPage");
+                Assert.Equal(new[] { "Coffee", "Salary", "Rent" }, ReadStatement(cba, "Smart Access").Select(t => t.Payee));
+            }
+            finally
+            {
+                Call(cba, "QuitBrowser");
                 server.Stop();
             }
         }

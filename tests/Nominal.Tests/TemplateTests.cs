@@ -57,6 +57,23 @@ namespace Nominal.Tests
         }
 
         [Fact]
+        public void StatementRowsKeepTheirOwnInvoices()
+        {
+            XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+            // As printToTemplateWordX passes them: the last invoice's properties are whole-form values too.
+            List<object> invoices = new List<object> { new InvoiceItem { Id = "3", Due = 286m }, new InvoiceItem { Id = "4", Due = 55m } };
+            byte[] filled = FormFiller.GetWordReport(template("Statement-template.docx"), invoices, new Dictionary<string, string> { { "Id", "4" }, { "Due", "55.00" }, { "customer", "Walk-in" } });
+
+            XDocument doc;
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(filled)))
+            using (Stream s = zip.GetEntry("word/document.xml").Open())
+                doc = XDocument.Load(s);
+            List<string> ids = doc.Descendants(w + "sdt").Where(c => (string)c.Descendants(w + "tag").First().Attribute(w + "val") == "Id")
+                .Select(c => string.Concat(c.Descendants(w + "t").Select(t => t.Value))).ToList();
+            Assert.Equal(new[] { "3", "4" }, ids);
+        }
+
+        [Fact]
         public void OpenOfficeInvoiceKeepsEveryLine()
         {
             Odt odt = new Odt(template("Invoice-template.odt"));
