@@ -26,22 +26,26 @@ namespace Nominal.Tests
             public decimal amount { get; set; }
         }
 
+        static readonly XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+
         static string template(string name)
         {
             return Path.Combine(AppContext.BaseDirectory, "Templates", name);
         }
 
+        /// <summary>The main document part of a filled .docx.</summary>
+        static XDocument mainDocument(byte[] docx)
+        {
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(docx)))
+            using (Stream s = zip.GetEntry("word/document.xml").Open())
+                return XDocument.Load(s);
+        }
+
         [Fact]
         public void InvoiceTemplateFillsThroughFormFiller()
         {
-            XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
             List<object> lines = new List<object> { new SaleItem { desc = "Consulting", quantity = 2 }, new SaleItem { desc = "Travel", quantity = 1 } };
-            byte[] filled = FormFiller.GetWordReport(template("Invoice-template.docx"), lines, new Dictionary<string, string> { { "invoiceid", "7" }, { "name", "Walk-in" } });
-
-            XDocument doc;
-            using (ZipArchive zip = new ZipArchive(new MemoryStream(filled)))
-            using (Stream s = zip.GetEntry("word/document.xml").Open())
-                doc = XDocument.Load(s);
+            XDocument doc = mainDocument(FormFiller.GetWordReport(template("Invoice-template.docx"), lines, new Dictionary<string, string> { { "invoiceid", "7" }, { "name", "Walk-in" } }));
             List<string> rows = doc.Descendants(w + "tr").Select(tr => string.Join("|", tr.Descendants(w + "t").Select(t => t.Value))).ToList();
             Assert.Equal("Consulting", rows[1].Split('|')[1]);
             Assert.Equal("Travel", rows[2].Split('|')[1]);
@@ -59,15 +63,9 @@ namespace Nominal.Tests
         [Fact]
         public void StatementRowsKeepTheirOwnInvoices()
         {
-            XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
             // As printToTemplateWordX passes them: the last invoice's properties are whole-form values too.
             List<object> invoices = new List<object> { new InvoiceItem { Id = "3", Due = 286m }, new InvoiceItem { Id = "4", Due = 55m } };
-            byte[] filled = FormFiller.GetWordReport(template("Statement-template.docx"), invoices, new Dictionary<string, string> { { "Id", "4" }, { "Due", "55.00" }, { "customer", "Walk-in" } });
-
-            XDocument doc;
-            using (ZipArchive zip = new ZipArchive(new MemoryStream(filled)))
-            using (Stream s = zip.GetEntry("word/document.xml").Open())
-                doc = XDocument.Load(s);
+            XDocument doc = mainDocument(FormFiller.GetWordReport(template("Statement-template.docx"), invoices, new Dictionary<string, string> { { "Id", "4" }, { "Due", "55.00" }, { "customer", "Walk-in" } }));
             List<string> ids = doc.Descendants(w + "sdt").Where(c => (string)c.Descendants(w + "tag").First().Attribute(w + "val") == "Id")
                 .Select(c => string.Concat(c.Descendants(w + "t").Select(t => t.Value))).ToList();
             Assert.Equal(new[] { "3", "4" }, ids);
