@@ -109,10 +109,9 @@ namespace AccountingProject {
 
                         string debit_table = (tr.cells.item(2) as HTMLTableCell).innerText;
                         string credit_table = (tr.cells.item(3) as HTMLTableCell).innerText;
-                        // Whenever the debit cell has any text at all it is used as a negative
-                        // amount; a blank-but-nonnull debit fails conversion and the row is
-                        // dropped.
-                        if (debit_table != null) {
+                        // A debit cell with an amount gives a negative amount; a blank one
+                        // (null or &nbsp;) leaves the credit cell to give the amount.
+                        if (!string.IsNullOrWhiteSpace(debit_table)) {
                             t.Amount = -Convert.ToDecimal(debit_table.Replace("$", "").Replace(",", ""));
                         } else if (credit_table != null) {
                             t.Amount = Convert.ToDecimal(credit_table.Replace("$", "").Replace(",", ""));

@@ -40,7 +40,7 @@ namespace SHDocVw
         public tagREADYSTATE ReadyState { get { return busy ? tagREADYSTATE.READYSTATE_LOADING : tagREADYSTATE.READYSTATE_COMPLETE; } }
         public object Document { get { return document; } }
         public string LocationURL { get { return document == null ? "" : document.url; } }
-        public string FullName { get { return @"C:\Program Files\Internet Explorer\iexplore.exe"; } }
+        public string FullName { get { return System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "Internet Explorer", "iexplore.exe"); } }
 
         public void Navigate2(ref object URL)
         {
