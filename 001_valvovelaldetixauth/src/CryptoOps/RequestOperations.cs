@@ -310,14 +310,15 @@ namespace valvovel.aldetix.auth.CryptoOps
             }
             certGen.SetSerialNumber(BigInteger.ValueOf(serialisedLong));
             certGen.SetIssuerDN(cert.IssuerDN);            
+            certGen.SetSubjectDN(request.GetCertificationRequestInfo().Subject);
             certGen.SetNotBefore(DateTime.UtcNow);
             certGen.SetNotAfter(DateTime.UtcNow.AddYears(2));
-            certGen.SetPublicKey(cert.GetPublicKey());
+            certGen.SetPublicKey(request.GetPublicKey());
             certGen.SetSignatureAlgorithm("SHA1WithRSA");
             certGen.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.NonRepudiation));            
             certGen.AddExtension(X509Extensions.CertificatePolicies, false, new DerSequence(GetCertPolicies()));            
             certGen.AddExtension(X509Extensions.SubjectKeyIdentifier, false, new SubjectKeyIdentifierStructure(request.GetPublicKey()));
-            certGen.AddExtension(X509Extensions.AuthorityKeyIdentifier, false, new AuthorityKeyIdentifierStructure(cert.GetPublicKey()));
+            certGen.AddExtension(X509Extensions.AuthorityKeyIdentifier, false, new AuthorityKeyIdentifierStructure(GetCAStore().GetCertificate("SkipCA Proto ICA Key").Certificate));
             certGen.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(false));
             AddRequestAttributes(certGen, request);
             return cert;
@@ -369,7 +370,7 @@ namespace valvovel.aldetix.auth.CryptoOps
 
             X509Certificate issuingCert = certGen.Generate(key);
             issuingCert.CheckValidity(DateTime.UtcNow);
-            issuingCert.Verify(userCert.GetPublicKey());
+            issuingCert.Verify(caStore.GetCertificate("SkipCA Proto ICA Key").Certificate.GetPublicKey());
             
             DerSet certs = LoadCerts(issuingCert, caStore.GetCertificateChain("SkipCA Proto ICA Key"));
             Org.BouncyCastle.Asn1.Cms.ContentInfo data = new Org.BouncyCastle.Asn1.Cms.ContentInfo(PkcsObjectIdentifiers.Data, null);
