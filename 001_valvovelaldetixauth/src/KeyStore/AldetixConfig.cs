@@ -164,8 +164,8 @@ namespace valvovel.aldetix.auth.KeyStore
         /// <param name="output">Write destination</param>
         public void Save(Stream output)
         {
-            // Blanks the proxy password for the length of the write so it never reaches the
-            // output, and puts it back in finally even when serialization throws. This assumes
+            // Blanks the proxy passwords of all profiles for the length of the write so they never
+            // reach the output, and puts them back in finally even when serialization throws. This assumes
             // Current and its AldetixRequester are non-null, which InitDefaultConfig ensures for
             // every loaded or default profile.
             using (TracerM.GetInstance())
@@ -175,12 +175,30 @@ namespace valvovel.aldetix.auth.KeyStore
 
                 Current.AldetixRequester.proxyAuthenticationPassword = "";
 
+                AldetixProfile[] profiles = _preferences.AldetixProfile ?? new AldetixProfile[0];
+                String[] passwds = new String[profiles.Length];
+                for (int i = 0; i < profiles.Length; i++)
+                {
+                    if (profiles[i] != null && profiles[i].AldetixRequester != null)
+                    {
+                        passwds[i] = profiles[i].AldetixRequester.proxyAuthenticationPassword;
+                        profiles[i].AldetixRequester.proxyAuthenticationPassword = "";
+                    }
+                }
+
                 try
                 {
                     Write(output);
                 }
                 finally
                 {
+                    for (int i = 0; i < profiles.Length; i++)
+                    {
+                        if (profiles[i] != null && profiles[i].AldetixRequester != null)
+                        {
+                            profiles[i].AldetixRequester.proxyAuthenticationPassword = passwds[i];
+                        }
+                    }
                     Current.AldetixRequester.proxyAuthenticationPassword = passwd;
                 }
 
