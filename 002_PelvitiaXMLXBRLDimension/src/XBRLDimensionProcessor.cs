@@ -1769,6 +1769,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			// it has none.
 			if (!decl.ItemDecl || DimensionalTaxonomyUtils.isDimensionItem(decl) || DimensionalTaxonomyUtils.isHypercubeItem(decl))
 			{
+				elementDeclStack.Pop();
 				if (itt.hasNext())
 				{
 					object[] msgParams = { nextXLinkRole, MessageUtils.convertElementDeclToString(decl) };
