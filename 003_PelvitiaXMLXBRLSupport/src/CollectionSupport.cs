@@ -47,7 +47,7 @@ namespace Pelvitia.XML.XBRL.Support {
 		}
 		
 		public virtual bool ContainsAll(ICollection collection) {
-			bool result = false;
+			bool result = true;
 			IEnumerator collEnumerator = new ArrayList(collection)
 				.GetEnumerator();
 			while (collEnumerator.MoveNext()) {
