@@ -24,9 +24,9 @@ namespace Pelvitia.XML.XBRL.Support {
 			IEnumerator collEnumerator = collection.GetEnumerator();
 			while (collEnumerator.MoveNext()) {
 				if (collEnumerator.Current != null) {
-					// Hashtable.Add throws on a duplicate key, so a source with repeated non-null
-					// items makes this constructor throw.
-					table.Add(collEnumerator.Current, collEnumerator.Current);
+					// The indexer overwrites an existing key, so repeated non-null items are
+					// stored once.
+					table[collEnumerator.Current] = collEnumerator.Current;
 				}
 				else {
 					isContainsNull = true;
