@@ -49,7 +49,7 @@ namespace Pelvitia.XML.XBRL.Support {
 			IEnumerator enumerator = GetEnumerator();
 			// Elements and bound are unboxed as int, so any other type throws
 			// InvalidCastException.
-			while (enumerator.MoveNext() && (int) enumerator.Current < (int) fromElement)
+			while (enumerator.MoveNext()) if ((int) enumerator.Current >= (int) fromElement)
 				subSet.Add(enumerator.Current);
 			return subSet;
 		}
@@ -59,8 +59,8 @@ namespace Pelvitia.XML.XBRL.Support {
 			SortedSetSupport subSet = new SortedSetSupport();
 			IEnumerator enumerator = GetEnumerator();
 			// Same int unboxing as TailSet applies to both bounds.
-			while (enumerator.MoveNext() && (int) enumerator.Current < (int) fromElement && !
-				((int) enumerator.Current < (int) toElement)) subSet.Add(enumerator.Current);
+			while (enumerator.MoveNext()) if ((int) enumerator.Current >= (int) fromElement &&
+				(int) enumerator.Current < (int) toElement) subSet.Add(enumerator.Current);
 			return subSet;
 		}
 	}
