@@ -304,6 +304,9 @@ namespace Pelvitia.XML.XBase.Resolver.Helper {
 		  if (Opaque != testUri.Opaque) {
 			return false;
 		  }
+		  if (Opaque && !testUri.opaquePart.Equals(opaquePart)) {
+			return false;
+		  }
 
 		  if ((((testUri.scheme == null) && (this.scheme == null)) || ((testUri.scheme != null) && (this.scheme != null) && equalsSchemePort(testUri))) && (((testUri.userinfo == null) && (this.userinfo == null)) || ((testUri.userinfo != null) && (this.userinfo != null) && (testUri.userinfo.Equals(userinfo)))) && (((testUri.host == null) && (this.host == null)) || ((testUri.host != null) && (this.host != null) && (testUri.host.Equals(host)))) && (((testUri.path == null) && (this.path == null)) || ((testUri.path != null) && (this.path != null) && (testUri.path.Equals(path)))) && (((testUri.query == null) && (this.query == null)) || ((testUri.query != null) && (this.query != null) && (testUri.query.Equals(query)))) && !((testUri.fragment != null || this.fragment != null) && (!((testUri.fragment != null) && (this.fragment != null)) || !testUri.fragment.Equals(fragment)))) {
 			return true;
