@@ -523,12 +523,15 @@ namespace Pelvitia.XML.XBase.Resolver
         if (scan_offset > 0) {
             last_offset = getNextIndexOfDomainLabel(aUri, scan_offset) ;
         }
-        // Labels are consumed while a following label still exists, leaving offset at the start of
-        // the last label, which is parsed as the top label.
+        // Labels are consumed while a following label still exists; offset then moves to the label
+        // after the last dot when one starts there, and that label is parsed as the top label.
         while (last_offset > 0) {
             offset = scan_offset;
             scan_offset = last_offset;
             last_offset = getNextIndexOfDomainLabel(aUri, scan_offset);
+        }
+        if (scan_offset > 0 && scan_offset < m_uriLength && Helper.URI.isAlpha(aUri[scan_offset])) {
+            offset = scan_offset;
         }
         last_offset = getNextIndexOfTopLabel(aUri, offset );
         // A single trailing dot after the top label is counted in the host length.
@@ -564,8 +567,8 @@ namespace Pelvitia.XML.XBase.Resolver
             int uriLength   = uri.Length ;
             while (i < uriLength) {
                 c = uri[i] ;
-                // Any character except '.' advances the scan, so a label's characters are not
-                // checked beyond its first, and a label without a following '.' gives -1.
+                // A label runs over letters, digits and '-'; a label without a following '.'
+                // gives -1.
                 if (Helper.URI.isAlphaNum(c) || ('-' == c && i != offset)) {
                     // Check rest chars.
                         i++ ;
@@ -575,7 +578,7 @@ namespace Pelvitia.XML.XBase.Resolver
                     return i + 1 ;
                 }
                 else                 {
-                    i++ ;
+                    break ;
                 }
             }
         }
