@@ -78,8 +78,8 @@ namespace Pelvitia.XML.XBase.Resolver
       {
           for (int i = 0; i < ESCAPE_NEEDED.Length; i++)
           {
-              // The table has 127 entries, so the index-127 test never holds here; bytes 127 and
-              // above are never escaped.
+              // The table has 127 entries, so the index-127 test never holds here; when escaping,
+              // bytes 127 and above fall outside the table and are always escaped.
               if ((0 <= i && i <= 32) || 
                   (i == 127 || i == 34 || i == 60 || i == 62 || 
                   i == 123 || i == 125 || i == 124 || i == 92 || 
@@ -282,11 +282,10 @@ namespace Pelvitia.XML.XBase.Resolver
       StringBuilder buf = new StringBuilder( src.Length ) ;
       for (int i = 0; i < utf8buffer.Length; i++)
       {
-        // Each UTF-8 byte becomes one char, so non-ASCII characters come out as their individual
-        // bytes, not percent-encoded.
+        // Each UTF-8 byte becomes one char; bytes outside the table (non-ASCII) are percent-encoded.
         char s = (char) (utf8buffer [i] & 0xff) ;
-        if ( s < ESCAPE_NEEDED.Length 
-            && ESCAPE_NEEDED[s] ) 
+        if ( s >= ESCAPE_NEEDED.Length 
+            || ESCAPE_NEEDED[s] ) 
         {
           buf.Append('%') ;
           // A zero pad keeps every escape two hex digits, e.g. byte 9 becomes "%09" and 32 becomes
