@@ -1542,7 +1542,7 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 												{
 													Locator endingResLocator= linkLocatorList.item(l);
 													// If contained, add it.
-													int posEndingLabel= arc.To.IndexOf(endingResLocator.Label);
+													int posEndingLabel= (arc.To.Length == 0 || arc.To.Equals(endingResLocator.Label)) ? 0 : -1;
 													if (-1 != posEndingLabel)
 													{
 														resultLocators.add(endingResLocator);
@@ -1678,11 +1678,11 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 			for (int i= 0; i < locListLength; i++)
 			{
 				LocatorImpl loc= (LocatorImpl)locList.item(i);
-				// Locators that still have no resources are skipped. This happens when their
-				// target could not be resolved or loaded.
-				if (0 == loc.Resources.Length)
+				// Locators that already have resources are skipped. Their target is already
+				// in scope or is the locator's own element.
+				if (0 != loc.Resources.Length)
 				{
-					//Return if the length of the string displayed by the element is zero
+					//Skip if the locator already has resources
 					continue;// is required "continue".
 				}
 			
