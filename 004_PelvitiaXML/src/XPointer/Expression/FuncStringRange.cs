@@ -208,7 +208,7 @@ namespace Pelvitia.XML.XPointer.Expression
 			bool appending=true;
 			//Append children
 			for(;appending && node!=null;node=XPathNodeUtility.getXPathParentNode(node))
-				for(XmlNode child=node;child!=null && child!=endNode ;child=XPathNodeUtility.getXPathNextSibling(child))
+				for(XmlNode child=node==startNode?node:XPathNodeUtility.getXPathNextSibling(node);child!=null ;child=XPathNodeUtility.getXPathNextSibling(child))
 				{
 					if(!appendTextDataNode(child, endNode))
 					{
@@ -349,8 +349,9 @@ namespace Pelvitia.XML.XPointer.Expression
 					}
 					else
 					{
-						sPoint=new PointImpl(last, suffixPoint.Index);
-						ePoint=new PointImpl(last, suffixPoint.Index);
+						XPathNodeUtility.getXPathStringValue(last, workBuffer);
+						sPoint=new PointImpl(last, workBuffer.Length);
+						ePoint=new PointImpl(last, workBuffer.Length);
 					}
 				}
 				else
