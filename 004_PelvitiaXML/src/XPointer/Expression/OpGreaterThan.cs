@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using Pelvitia.XML.XPointer.Location;
 using Pelvitia.XML.XPointer.Processor;
@@ -64,15 +65,15 @@ namespace Pelvitia.XML.XPointer.Expression
                 int rightLocationSetSize = resultRight.ContextSize;
                 for (int i = 0; i < leftLocationSetSize; i ++) {
                     try {
-                        // double.Parse follows the current culture. Text that is not a number
+                        // double.Parse uses the invariant culture. Text that is not a number
                         // becomes NaN, and every ordered comparison with NaN is false.
-                        digitLeft = double.Parse(resultLeft.getResultLocation(i).StringValue);
+                        digitLeft = double.Parse(resultLeft.getResultLocation(i).StringValue, CultureInfo.InvariantCulture);
                     } catch (FormatException){ 
                         digitLeft = double.NaN; // NOT A NUMBER
                     }
                     for (int j = 0; j < rightLocationSetSize; j ++) {
                         try {
-                            digitRight = double.Parse(resultRight.getResultLocation(j).StringValue);
+                            digitRight = double.Parse(resultRight.getResultLocation(j).StringValue, CultureInfo.InvariantCulture);
                         } catch (FormatException){ 
                             digitRight = double.NaN; // NOT A NUMBER
                         }
@@ -92,7 +93,7 @@ namespace Pelvitia.XML.XPointer.Expression
                 for (int i = 0; i < leftLocationSetSize; i ++) {
                      String leftTxt = resultLeft.getResultLocation(i).StringValue;
                     try {
-                        digitLeft = double.Parse(leftTxt);
+                        digitLeft = double.Parse(leftTxt, CultureInfo.InvariantCulture);
                     } catch (FormatException){
                         digitLeft = double.NaN;
                     }
@@ -108,7 +109,7 @@ namespace Pelvitia.XML.XPointer.Expression
                 for (int i = 0; i < rightLocationSetSize; i ++) {
                     String rightTxt = resultRight.getResultLocation(i).StringValue;
                     try {
-                        digitRight = double.Parse(rightTxt);
+                        digitRight = double.Parse(rightTxt, CultureInfo.InvariantCulture);
                     } catch (FormatException){
                         digitRight = double.NaN;// NOT A NUMBER
                     }
