@@ -625,9 +625,13 @@ public sealed class LocationSetImpl : LocationSet
 			}
 			
 			
-			// This covers an element against its own attribute or namespace node, and is treated
-			// as the same position.
-			return 0; // namespaceIn!=namespaceEx かつ，attrIn != attrEx
+			// This covers an element against its own attribute or namespace node; the element
+			// comes first in document order.
+			if (namespaceIn || attributeIn)
+			{
+				return (- 1);
+			}
+			return 1; // namespaceIn!=namespaceEx かつ，attrIn != attrEx
 		}
 		else
 		{
