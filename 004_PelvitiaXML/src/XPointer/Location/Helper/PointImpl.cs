@@ -90,7 +90,7 @@ public sealed class PointImpl : AbstractLocation, Point
 		get
 		{
 			// XmlDocumentインスタンスを作る。
-			return new XPNodeImpl(container.OwnerDocument);
+			return new XPNodeImpl(container.NodeType == XmlNodeType.Document ? container : container.OwnerDocument);
 		}
 		
 	}
