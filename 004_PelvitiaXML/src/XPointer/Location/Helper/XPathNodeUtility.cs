@@ -52,6 +52,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                             case XmlNodeType.Document:
                                 return node;
                             case XmlNodeType.Entity:
+                            case XmlNodeType.EntityReference:
                                 ;
                                 break;
                             default:
@@ -298,7 +299,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                                 if (isText && isTextNode(firstNonEntityRef))
                                 {
                                     next = firstNonEntityRef;
-                                    current = next.ParentNode;
+                                    current = next;
                                     // This break leaves only the switch. The loop then steps to
                                     // the next sibling of the text node inside the entity.
                                     break;
@@ -411,11 +412,15 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                             if (null != lastNonEntityRef)
                             {
                                 // Text at the end of an entity joins the run being collected. Any
-                                // other last node in the entity is returned directly.
+                                // other last node in the entity is treated like an element met here.
                                 if (isTextNode(lastNonEntityRef))
                                 {
                                     acrossEntityResult = lastNonEntityRef;
                                     break;
+                                }
+                                if (null != acrossEntityResult && !isText)
+                                {
+                                    return acrossEntityResult;
                                 }
                                 return lastNonEntityRef;
                             }
@@ -473,6 +478,10 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                             if (isTextNode(firstNonEntityRef))
                             {
                                 return firstNonEntityRef;
+                            }
+                            if (null != firstNonEntityRef && XmlNodeType.Whitespace != firstNonEntityRef.NodeType)
+                            {
+                                return null;
                             }
                             break;
                         default:
