@@ -251,11 +251,16 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // 値チェック
             try
             {
-                // NumberStyles.Any also admits currency symbols, thousands separators and
-                // parentheses, so the parser accepts more than the schema lexical form. The
-                // invariant culture keeps "." as the decimal point whatever the thread culture is.
-                return System.Single.Parse(normstr, System.Globalization.NumberStyles.Any,
+                // NumberStyles.Float admits only sign, digits, point and exponent; the runtime's
+                // own infinity word is refused. The invariant culture keeps "." as the decimal
+                // point whatever the thread culture is.
+                float value = System.Single.Parse(normstr, System.Globalization.NumberStyles.Float,
                                                         System.Globalization.NumberFormatInfo.InvariantInfo);
+                if (System.Single.IsInfinity(value) && normstr.IndexOfAny("0123456789".ToCharArray()) < 0)
+                {
+                    throw new System.FormatException();
+                }
+                return value;
             }
             catch (System.FormatException)
             {
@@ -310,7 +315,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 // value check: convert str to float type
                 try
                 {
-                    value = System.Single.Parse(normstr, System.Globalization.NumberStyles.Any,
+                    value = System.Single.Parse(normstr, System.Globalization.NumberStyles.Float,
                                                         System.Globalization.NumberFormatInfo.InvariantInfo);
                 }
                 catch (System.FormatException)
@@ -328,7 +333,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 if (value == System.Single.PositiveInfinity
                     || value == System.Single.NegativeInfinity)
                 {
-                    return Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(normstr, nspm);
+                    if (normstr.IndexOfAny("0123456789".ToCharArray()) < 0)
+                    {
+                        args = new string[1] { (getName() != null) ? getName() : ANONYMOUS_TYPE_NAME };
+                        throw new XMLSchemaException(6174, args);
+                    }
+                    return Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(toCanonicalRepresentation(value), nspm);
                 }
             }
 
