@@ -105,7 +105,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						XSCConstraintFacet en = new XSCEnumeration();
 						((XSCEnumeration) en).setValue(this.m_enumeration[i]);
 						((XSCEnumeration) en).setValueType(12);
-						((XSCEnumeration) en).setAnnotation((XSCAnnotation) m_enumerationAnnotation[i]);
+						((XSCEnumeration) en).setAnnotation(m_enumerationAnnotation != null ? (XSCAnnotation) m_enumerationAnnotation[i] : null);
 						m_facets.Add(en);
 					}
 				}
