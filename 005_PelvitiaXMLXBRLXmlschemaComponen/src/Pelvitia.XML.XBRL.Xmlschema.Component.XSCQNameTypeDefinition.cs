@@ -100,14 +100,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		public override XSQName toCanonicalRepresentation(System.String str, NamespacePrefixMap nspm)
 		{
 			System.String str_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, 4);
-			// Syntax is checked on the collapsed text, but XSQName.valueOf is given the raw input.
+			// Syntax is checked on the collapsed text, and XSQName.valueOf is given the same text.
 			if (!FiXmlStringType.isQName(str_Renamed))
 			{
 				System.String[] args;
 				System.String[] tmp_0 = new System.String[3]; tmp_0[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_0[1] = str_Renamed; tmp_0[2] = "QName"; args = tmp_0; throw new XMLSchemaException(6188, args);
 			}
 			
-			XSQName qname = XSQName.valueOf(str, nspm);
+			XSQName qname = XSQName.valueOf(str_Renamed, nspm);
 			// A null namespace is treated as an unresolved prefix and reported as the same lexical
 			// error 6188.
 			if (qname.Namespace == null)
