@@ -567,7 +567,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Helpers
             message[498] = new string[]{"179d", "There is invalid string for gMonthDay datatype."};
             message[499] = new string[]{"179e", "The  identity constraint definition \"{0}\" is already defined."};
             message[500] = new string[]{"179f", "The {0} element of identity constraint definition can't have the {1} attribute."};
-            message[501] = new string[]{"17a0", "The keyref \"[0}\" of identity constraint definition must have same cardinality of field in reference definition."};
+            message[501] = new string[]{"17a0", "The keyref \"{0}\" of identity constraint definition must have same cardinality of field in reference definition."};
             message[502] = new string[]{"17a1", "The identity constraint definition must have the <selector> and <field> child element."};
             message[503] = new string[]{"17a2", "Circular key reference of identity constraint definition is disallowed."};
             message[504] = new string[]{"17a3", "The identity constraint definition \"{0}\" is not found."};
