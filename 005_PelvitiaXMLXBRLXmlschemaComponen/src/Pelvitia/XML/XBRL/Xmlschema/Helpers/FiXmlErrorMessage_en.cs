@@ -514,7 +514,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Helpers
 			new String[]{"179d","There is invalid string for gMonthDay datatype."},
 			new String[]{"179e","The  identity constraint definition \"{0}\" is already defined."},
 			new String[]{"179f","The {0} element of identity constraint definition can\'t have the {1} attribute."},
-			new String[]{"17a0","The keyref \"[0}\" of identity constraint definition must have same cardinality of field in reference definition."},
+			new String[]{"17a0","The keyref \"{0}\" of identity constraint definition must have same cardinality of field in reference definition."},
 			new String[]{"17a1","The identity constraint definition must have the <selector> and <field> child element."},
 			new String[]{"17a2","Circular key reference of identity constraint definition is disallowed."},
 			new String[]{"17a3","The identity constraint definition \"{0}\" is not found."},
