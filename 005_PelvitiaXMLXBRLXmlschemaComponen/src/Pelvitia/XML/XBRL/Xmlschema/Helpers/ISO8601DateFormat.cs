@@ -160,9 +160,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Helpers
 				dt.set(FIELD_HOUR_OF_DAY, 0);
 				dt.set(FIELD_MINUTE, 0);
 				dt.setSec(System.Decimal.Zero);
-				// This returns before the time zone is read, so a zone after 24:00:00 is neither
-				// parsed nor applied.
-				return dt.addDuration(new XSDuration(false, 0, 0, 0, 24));
+				// The 24-hour duration is added after the time zone has been read and applied.
 			}
 			else
 			{
@@ -175,6 +173,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Helpers
 			if (date.TimeZone)
 			{
 				dt.setTimeSpan(zone);
+			}
+			if (hour == 24)
+			{
+				return dt.addDuration(new XSDuration(false, 0, 0, 0, 24));
 			}
 			return dt;
 		}
