@@ -341,9 +341,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 
         // The default decimal text decides the format. A value with a fractional part keeps up to
         // 16 fraction digits, so 5.50 prints as "05.5". A whole value prints as "05".
-        String seconds = m_seconds.ToString();
+        String seconds = m_seconds.ToString(System.Globalization.CultureInfo.InvariantCulture);
         String format = ((seconds.IndexOf(".") < 0) ? "00" : "00.0##############");
-        buf.Append(m_seconds.ToString(format));
+        buf.Append(m_seconds.ToString(format, System.Globalization.CultureInfo.InvariantCulture));
       }
       return buf;
     }
@@ -566,9 +566,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
       const int EQUAL = 0;
       const int GREATER_THAN = 1;
 
-      XSDateTime A = this;
+      XSDateTime A = new XSDateTime(this);
 
       A.normalizeToUTC();
+      Q = new XSDateTime(Q);
       Q.normalizeToUTC();
 
       // Both sides are normalized by this point. If both have a zone or neither has one, the
@@ -844,6 +845,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
         tempMonth = modulo(temp, 1, 13);
         tempYear = tempYear + fQuotient(temp, 1, 13);
       }
+
+      // Restore the fields that were filled in only for the calculation.
+      if (isSetYear) { m_year = NOT_SPECIFIED; }
+      if (isSetMonth) { m_month = NOT_SPECIFIED; }
+      if (isSetDay) { m_day = NOT_SPECIFIED; }
+      if (isSetHour) { m_hour = NOT_SPECIFIED; }
+      if (isSetMinute) { m_minutes = NOT_SPECIFIED; }
+      if (isSetSecond) { m_seconds = Decimal.MinValue; }
 
       // Set Calculated value to XSDateTime in object.
       XSDateTime rslt = new XSDateTime();
