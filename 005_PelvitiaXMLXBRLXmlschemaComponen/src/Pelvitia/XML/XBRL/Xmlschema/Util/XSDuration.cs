@@ -180,6 +180,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 			int startIndex = 0;
 			int state = INITIAL_STATE_CONTROL;
 			bool isFractionUsed = false;
+			m_sign = false;
+			m_years = m_months = m_days = m_hours = m_minutes = 0;
+			m_seconds = 0;
 
 			if (strLen <= 0)
 			{
@@ -221,7 +224,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						{
 							throw new XMLSchemaException(5994);
 						}
-						if (state > YEAR_DESIGNAT_STATE_CONTROL)
+						if (state >= YEAR_DESIGNAT_STATE_CONTROL)
 						{
 							throw new XMLSchemaException(5991);
 						}
@@ -260,7 +263,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						// 'M' means months before 'T' and minutes after it.
 						if (state < TIME_DESIGNAT_STATE_CONTROL)
 						{
-							if (state > MONTH_DESIGNAT_STATE_CONTROL)
+							if (state >= MONTH_DESIGNAT_STATE_CONTROL)
 							{
 								throw new XMLSchemaException(5989);
 							}
@@ -290,7 +293,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						}
 						else
 						{
-							if (state > MINUTE_DESIGNAT_STATE_CONTROL)
+							if (state >= MINUTE_DESIGNAT_STATE_CONTROL)
 							{
 								throw new XMLSchemaException(5988);
 							}
@@ -326,7 +329,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						{
 							throw new XMLSchemaException(5994);
 						}
-						if (state > DAY_DESIGNAT_STATE_CONTROL)
+						if (state >= DAY_DESIGNAT_STATE_CONTROL)
 						{
 							throw new XMLSchemaException(5986);
 						}
@@ -360,7 +363,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						{
 							throw new XMLSchemaException(5994);
 						}
-						if (state > TIME_DESIGNAT_STATE_CONTROL)
+						if (state >= TIME_DESIGNAT_STATE_CONTROL)
 						{
 							throw new XMLSchemaException(5990);
 						}
@@ -381,7 +384,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						{
 							throw new XMLSchemaException(5994);
 						}
-						if (state > HOUR_DESIGNAT_STATE_CONTROL)
+						if (state >= HOUR_DESIGNAT_STATE_CONTROL || state < TIME_DESIGNAT_STATE_CONTROL)
 						{
 							throw new XMLSchemaException(5987);
 						}
@@ -411,7 +414,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 						}
 						break;
 					case 'S':
-						if (state > SECOND_DESIGNAT_STATE_CONTROL)
+						if (state >= SECOND_DESIGNAT_STATE_CONTROL || state < TIME_DESIGNAT_STATE_CONTROL)
 						{
 							throw new  XMLSchemaException(5988);
 						}
@@ -460,7 +463,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 			}
 			// "P" with no parts is rejected, and so is text ending right after 'T', such as
 			// "P1DT".
-			if (state == INITIAL_STATE_CONTROL)
+			if (state == INITIAL_STATE_CONTROL || startIndex != strLen)
 			{
 				string[] args = {value_Renamed};
 				throw new XMLSchemaException(5995, args);
@@ -618,8 +621,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
 		/// </summary>
 		protected static void printSecondPart(double sec, System.Text.StringBuilder strBuf)
 		{
-			string val = sec.ToString().IndexOf('.') < 0 ? "0" : "0.0##############";
-			strBuf.Append(sec.ToString(val));
+			string val = sec.ToString(System.Globalization.CultureInfo.InvariantCulture).IndexOf('.') < 0 ? "0" : "0.0##############";
+			strBuf.Append(sec.ToString(val, System.Globalization.CultureInfo.InvariantCulture));
 			strBuf.Append("S");
 		}
 	}
