@@ -302,7 +302,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema
 
         /// <summary>
         /// Copies the lists and context map shallowly, so schema objects are shared with the source
-        /// pool. The parser is shared too; its schema pool stays the source pool. The namespace
+        /// pool. The parser is not shared; this pool creates its own on the next load. The namespace
         /// name list is not copied.
         /// </summary>
         public virtual void Clone(XMLSchemaPool schemaPool)
@@ -310,11 +310,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema
             this.m_SchemaPool = (ArrayList) schemaPool.m_SchemaPool.Clone();
             this.m_URI = (ArrayList) schemaPool.m_URI.Clone();
             this.m_parsingContextMap = (Hashtable) schemaPool.m_parsingContextMap.Clone();
-            this.m_parser = schemaPool.m_parser;
+            this.m_parser = null;
             this.m_resolver = schemaPool.m_resolver;
             this.m_isNotifyWarningError = schemaPool.m_isNotifyWarningError;
             this.m_isExternalSchemaLocation = schemaPool.m_isExternalSchemaLocation;
-            this.m_externalSchemaNamespace = schemaPool.m_externalSchemaNamespace;
+            this.m_externalSchemaNamespace = (schemaPool.m_externalSchemaLocation != null)
+                ? this.m_namespaceNameList.intern(schemaPool.getExternalSchemaNamespace())
+                : schemaPool.m_externalSchemaNamespace;
             this.m_externalSchemaLocation = schemaPool.m_externalSchemaLocation;
             this.m_baseSchemaPool = schemaPool.m_baseSchemaPool;
         }
