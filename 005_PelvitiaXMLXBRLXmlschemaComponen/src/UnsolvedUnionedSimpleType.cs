@@ -58,6 +58,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                     if (((UnsolvedSimpleType) o).resolve(schema , parser)) {
                         simple = ((UnsolvedSimpleType) o).m_simple;
                     }
+                    if (simple == null) {
+                        continue;
+                    }
                 } else if (o is String[]) {
 					// Once namespaceUp becomes the XML Schema namespace after a built-in member,
 					// later named members skip the referenced-schema lookup. They are then
