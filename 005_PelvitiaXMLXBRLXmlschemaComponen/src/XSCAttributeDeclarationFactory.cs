@@ -710,8 +710,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 m_attrDecl.setTypeDefinition(anySimpleType);
                 if (m_attrDecl.getValueConstraintString() != null)
                     m_attrDecl.setValueConstraint(XSCAttributeDeclaration.VC_NONE, null);
-                // Assumes m_attrUse is set; that holds for local declarations only.
-                if (m_attrUse.getValueConstraintString() != null)
+                // m_attrUse is set for local declarations only.
+                if (m_attrUse != null && m_attrUse.getValueConstraintString() != null)
                     m_attrUse.setValueConstraint(XSCAttributeDeclaration.VC_NONE, null);
                 return;
             }
