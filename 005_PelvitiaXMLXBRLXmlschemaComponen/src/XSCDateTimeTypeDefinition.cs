@@ -159,9 +159,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// <returns> FacetCollection. </returns>
 		public override FacetCollection getFacets()
 		{
-			// The collection is built once and then cached, so facets set after the first call
-			// never appear in it.
-			if (m_facetlist == null)
+			// The collection is built once and then cached, and is rebuilt when a facet has been
+			// set since the last call.
+			if (m_facetlist == null || m_facetset)
 			{
 				m_facetlist = new FacetCollection();
 				int size;
@@ -173,8 +173,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						XSCPattern pattern = new XSCPattern();
 						pattern.setValue((string) m_pattern[i]);
 						// Assumes the annotation list has at least as many entries as patterns; a
-						// null annotation list throws here.
-						pattern.setAnnotation((XSCAnnotation) m_patternAnnotation[i]);
+						// null annotation list leaves the pattern without an annotation.
+						pattern.setAnnotation(m_patternAnnotation == null ? null : (XSCAnnotation) m_patternAnnotation[i]);
 						m_facetlist.Add(pattern);
 					}
 				}
@@ -187,9 +187,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						// The value type 7 matches getEnumerationType, so enumeration facets built
 						// here and in evaluateString carry the same kind.
 						enumeration.setValueType(7);
-						// Needs an annotation list as long as the enumeration; the one-argument
-						// setEnumerationFacet leaves it unset.
-						enumeration.setAnnotation((XSCAnnotation) m_enumerationAnnotation[i]);
+						// Needs an annotation list as long as the enumeration when one is set; the
+						// one-argument setEnumerationFacet leaves it unset.
+						enumeration.setAnnotation(m_enumerationAnnotation == null ? null : (XSCAnnotation) m_enumerationAnnotation[i]);
 						m_facetlist.Add(enumeration);
 					}
 				}
@@ -280,8 +280,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						// length.
 						m_repPattern.Add(XSRegex.toJavaRegex(patt));
 						newPatternRest.Add(patt);
-						// A null annotation list throws here once the first pattern converts.
-						newPatternRestAnnotation.Add(annotation[i]);
+						// A null annotation list stores a null annotation for each pattern.
+						newPatternRestAnnotation.Add(annotation == null ? null : annotation[i]);
 					}
 					catch (XMLSchemaException ce)
 					{
