@@ -105,7 +105,7 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
                 {
                     constraintFacet = new XSCPattern();
                     ((XSCPattern)constraintFacet).setValue((string)m_pattern[i]);
-                    ((XSCPattern)constraintFacet).setAnnotation((XSCAnnotation)m_patternAnnotation[i]);
+                    ((XSCPattern)constraintFacet).setAnnotation(m_patternAnnotation == null ? null : (XSCAnnotation)m_patternAnnotation[i]);
                     m_facetlist.Add(constraintFacet);
                 }
             }
@@ -118,7 +118,7 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
                     constraintFacet = new XSCEnumeration();
                     ((XSCEnumeration)constraintFacet).setValue(m_enumeration[i]);
                     ((XSCEnumeration)constraintFacet).setValueType(4);
-                    ((XSCEnumeration)constraintFacet).setAnnotation((XSCAnnotation)m_enumerationAnnotation[i]);
+                    ((XSCEnumeration)constraintFacet).setAnnotation(m_enumerationAnnotation == null ? null : (XSCAnnotation)m_enumerationAnnotation[i]);
                     m_facetlist.Add(constraintFacet);
                 }
             }
@@ -640,7 +640,7 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
                     string val = (string)facetValue[i];
                     m_repPattern.Add(XSRegex.toJavaRegex(val));
                     pattern.Add(val);
-                    patternAnnotation.Add(annotation[i]);
+                    patternAnnotation.Add(annotation == null ? null : annotation[i]);
                 }
                 catch (XMLSchemaException e)
                 {
@@ -866,16 +866,15 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
                 // parsed straight into decimal.
                 if (str.IndexOf("e") >= 0)
                 {
-                    double dValue = double.Parse(str, NumberStyles.Any, NumberFormatInfo.InvariantInfo);
+                    double dValue = double.Parse(str, NumberStyles.Float, NumberFormatInfo.InvariantInfo);
                     decimal ret = (decimal)dValue;
                     return ret;
                 }
                 else
                 {
-                    // NumberStyles.Any also takes thousands separators, currency signs and
-                    // surrounding blanks, so this parse accepts more than the schema lexical form.
-                    // Patterns, when present, are checked before this in toDecimal.
-                    decimal ret = decimal.Parse(str, NumberStyles.Any, NumberFormatInfo.InvariantInfo);
+                    // NumberStyles.Float takes only blanks, a leading sign, digits, a point and an
+                    // exponent. Patterns, when present, are checked before this in toDecimal.
+                    decimal ret = decimal.Parse(str, NumberStyles.Float, NumberFormatInfo.InvariantInfo);
                     return ret;
                 }
             }
@@ -1098,8 +1097,14 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
         if (m_totalDigits != -1)
         {
             // The sign is removed with Math.Abs so it is not counted. The point is subtracted from
-            // the length, so 123.45 gives five digits.
+            // the length, so 123.45 gives five digits. Below one, the zeros before the first
+            // nonzero digit are not counted, so 0.05 gives one.
             string val = Math.Abs(decimalValue).ToString(CultureInfo.InvariantCulture);
+            if (val.StartsWith("0.", StringComparison.Ordinal))
+            {
+                val = val.Substring(2).TrimStart('0');
+            }
+
             int point = val.IndexOf(".");
             int size = point < 0 ? val.Length : val.Length - 1;
             if (size > m_totalDigits)
