@@ -34,9 +34,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 		public override FacetCollection getFacets()
 		{
-			// The list is built only once. Changes to the fixed flag or annotation after the first
-			// call do not show in the returned list.
-			if (m_facetlist == null)
+			// The list is cached, and is rebuilt when a facet has been set since the last call.
+			if (m_facetlist == null || m_facetset)
 			{
 				m_facetlist = new FacetCollection();
 
@@ -45,6 +44,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				((XSCWhiteSpace)(object)tmpCF).setFixed(m_whiteSpaceFixed);
 				((XSCWhiteSpace)(object)tmpCF).setAnnotation(m_whiteSpaceAnnotation);
 				m_facetlist.Add(tmpCF);
+				m_facetset = false;
 			}
 			return m_facetlist;
 		}
@@ -132,8 +132,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				try
 				{
                     // Malformed text and out-of-range text both end in the same schema error
-                    // below.
-                    return Double.Parse(rawStr, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    // below, and so does the runtime's own infinity word.
+                    double value = Double.Parse(rawStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    if (Double.IsInfinity(value) && rawStr.IndexOfAny("0123456789".ToCharArray()) < 0)
+                    {
+                        throw new System.FormatException();
+                    }
+                    return value;
 				}
 				catch (System.FormatException ex)
 				{
@@ -192,7 +197,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				try
 				{
-                    val = Double.Parse(rawStr, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    val = Double.Parse(rawStr, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo);
 				}
 				catch (System.FormatException ex)
 				{
@@ -224,12 +229,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     }
                     throw new XMLSchemaException(6174, tmpargs);
                 }
-				// A literal that Parse turns into an infinity without matching "INF" or "-INF"
-				// keeps its own whitespace-collapsed text instead of being turned into canonical
-				// text.
-				if (val == Double.PositiveInfinity || val == Double.NegativeInfinity)
+				// A literal that Parse turns into an infinity without matching "INF" or "-INF" is
+				// refused when it has no digits, as the runtime's own infinity word; an overflow
+				// gives the canonical literal.
+				if ((val == Double.PositiveInfinity || val == Double.NegativeInfinity) && rawStr.IndexOfAny("0123456789".ToCharArray()) < 0)
 				{
-					return XSQName.valueOf(rawStr,nspm);
+					throw new XMLSchemaException(6174, new string[] { (getName() != null) ? getName() : ANONYMOUS_TYPE_NAME });
 				}
 			}
 			return XSQName.valueOf(toCanonicalRepresentation(val),nspm);
