@@ -344,8 +344,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						// Translate Unicode-style regular expressions into Java-style regular expressions.
 						m_repPattern.Add(XSRegex.toJavaRegex(fs));
 						pats.Add(fs);
-						// This indexes annotation, so a null annotation list throws here. That
-						// happens when the one-argument overload is used with regex support on.
+						// This indexes annotation, so the list must not be null; the one-argument
+						// overload passes a list of nulls.
 						anns.Add(annotation[i]);
 					}
 					catch (XMLSchemaException xsex)
@@ -367,7 +367,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		}
 		internal override void  setPatternFacet(ArrayList facetValue)
 		{
-			setPatternFacet(facetValue, null);
+			setPatternFacet(facetValue, (facetValue == null) ? null : new ArrayList(new object[facetValue.Count]));
 		}
 		
 		//----------------------------------------------------------
@@ -394,6 +394,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				tmpEnumeration[i] = _evaluateString((XSQName) facetValue[i]);
 			}
 			m_enumeration = tmpEnumeration;
+			m_enumerationAnnotation = new ArrayList(new object[enumItemNum]);
 			m_facetset = true;
 		}
 		
