@@ -314,7 +314,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                             // The colon index is shifted by one because "@" was removed from the
                             // front of the token.
                             if(atTag) colonIndex--;
-                            context.validateNCNameXMLRepresentation(token.Substring(0,colonIndex-1));
+                            context.validateNCNameXMLRepresentation(token.Substring(0,colonIndex));
                         }catch(XMLSchemaException){
                             return null;
                         }
