@@ -603,7 +603,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
         }
         
         internal override void setPatternFacet(System.Collections.ArrayList facetValue) {
-            setPatternFacet(facetValue, null);
+            setPatternFacet(facetValue, facetValue == null ? null : new System.Collections.ArrayList(new object[facetValue.Count]));
         }
 
         internal override void setEnumerationFacet(System.Collections.ArrayList facetValue, System.Collections.ArrayList annotation) {
