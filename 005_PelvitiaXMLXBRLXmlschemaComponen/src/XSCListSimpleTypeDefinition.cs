@@ -52,7 +52,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					{
 						facet = new XSCPattern();
 						((XSCPattern) facet).setValue((System.String) this.m_pattern[j]);
-						((XSCPattern) facet).setAnnotation((XSCAnnotation) this.m_patternAnnotation[j]);
+						((XSCPattern) facet).setAnnotation(this.m_patternAnnotation == null ? null : (XSCAnnotation) this.m_patternAnnotation[j]);
 						this.m_facetlist.Add(facet);
 					}
 				}
@@ -75,7 +75,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						{
 							((XSCEnumeration) facet).setListUnionValueType(this.m_enumType_union[j]);
 						}
-						((XSCEnumeration) facet).setAnnotation((XSCAnnotation) this.m_enumerationAnnotation[j]);
+						((XSCEnumeration) facet).setAnnotation((this.m_enumerationAnnotation != null && j < this.m_enumerationAnnotation.Count) ? (XSCAnnotation) this.m_enumerationAnnotation[j] : null);
 						this.m_facetlist.Add(facet);
 					}
 				}
@@ -389,7 +389,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						System.String p = (System.String) facetValue[i];
 						m_repPattern.Add(Pelvitia.XML.XBRL.Xmlschema.Util.XSRegex.toJavaRegex(p));
                         pat.Add(p);
-						ann.Add(annotation[i]);
+						ann.Add(annotation == null ? null : annotation[i]);
 					}
 					catch (XMLSchemaException e)
 					{
