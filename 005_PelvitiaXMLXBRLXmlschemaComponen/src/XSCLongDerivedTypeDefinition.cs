@@ -146,7 +146,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					{
 						facet = new XSCPattern();
 						((XSCPattern) facet).setValue((string) m_pattern[i]);
-						((XSCPattern) facet).setAnnotation((XSCAnnotation) m_patternAnnotation[i]);
+						((XSCPattern) facet).setAnnotation(m_patternAnnotation == null ? null : (XSCAnnotation) m_patternAnnotation[i]);
 						m_facetlist.Add(facet);
 					}
 				}
@@ -158,7 +158,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						facet = new XSCEnumeration();
 						((XSCEnumeration) facet).setValue(m_enumeration[i]);
                         ((XSCEnumeration)facet).setValueType(6);
-						((XSCEnumeration) facet).setAnnotation((XSCAnnotation) m_enumerationAnnotation[i]);
+						((XSCEnumeration) facet).setAnnotation(m_enumerationAnnotation == null ? null : (XSCAnnotation) m_enumerationAnnotation[i]);
 						m_facetlist.Add(facet);
 					}
 				}
@@ -752,7 +752,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         System.String strFacet = (System.String)facetValue[i];
                         m_repPattern.Add(Pelvitia.XML.XBRL.Xmlschema.Util.XSRegex.toJavaRegex(strFacet));
                         pattern.Add(strFacet);
-                        patternAnnotation.Add(annotation[i]);
+                        patternAnnotation.Add(annotation == null ? null : annotation[i]);
                     }
                     catch (XMLSchemaException e)
                     {
