@@ -517,18 +517,19 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 XMLSchemaComponent parentLocalGroup = parent;
                 while (true)
                 {
-                    if (parentLocalGroup is XSCModelGroupDefinition)
+                    if (parentLocalGroup is XSCModelGroupDefinition
+                        || !(parentLocalGroup is XSCParticle || parentLocalGroup is XSCModelGroup))
                     {
                         break;
                     }
                     // Walks up through particles and model groups until the enclosing named group
-                    // definition is reached; every ancestor must be a particle, a model group or
-                    // the definition itself, or the cast throws.
+                    // definition is reached; any other ancestor, such as a complex type, ends the
+                    // walk without a group definition.
                     parentLocalGroup = (parentLocalGroup is XSCParticle ? ((XSCParticle)parentLocalGroup).Parent : ((XSCModelGroup)parentLocalGroup).Parent);
                 }
 
-                String definitionName = ((XSCModelGroupDefinition)parentLocalGroup).getName();
-                String definitionNamespace = ((XSCModelGroupDefinition)parentLocalGroup).getTargetNamespace();
+                String definitionName = (parentLocalGroup is XSCModelGroupDefinition ? ((XSCModelGroupDefinition)parentLocalGroup).getName() : null);
+                String definitionNamespace = (parentLocalGroup is XSCModelGroupDefinition ? ((XSCModelGroupDefinition)parentLocalGroup).getTargetNamespace() : null);
 
 
                 if (definitionName != null && definitionName.Equals(resolvedName[1]))
