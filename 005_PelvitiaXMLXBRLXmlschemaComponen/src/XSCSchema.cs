@@ -1943,7 +1943,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                     XSCSchema imp = (XSCSchema) imported[i];
                     string uri = imp.getTargetNamespace();
                     if (uri == null ? uri == namespaceURI : uri.Equals(namespaceURI)) {
-                        return imp.getNotationDeclaration(namespaceURI, localName);
+                        return imp.ChangeToArray ? imp.getNotationDeclaration(namespaceURI, localName) : imp.getNotationDeclarationVector(namespaceURI, localName);
                     }
                 }
                 return null;
@@ -2266,8 +2266,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             int includedNum = m_includedSchemasVec.Count;
             for (int i = 0; i < includedNum; i++) {
                 XSCSchema schema = (XSCSchema) (this.m_includedSchemasVec[i]);
-                // This compares the unescaped argument directly with the stored system ID.
-                if (systemId.Equals(schema.getSystemId())) {
+                // This compares the escaped argument with the stored system ID.
+                if (escapedId.Equals(schema.getSystemId())) {
                     return schema;
                 }
             }
