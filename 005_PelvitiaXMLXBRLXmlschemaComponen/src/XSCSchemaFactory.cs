@@ -844,7 +844,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         
             // For each simple type, the base chain is followed until anySimpleType or the ur-type
             // is reached. Returning to the start type means the chain is circular. It is reported,
-            // and the type is re-based on anySimpleType to break the cycle.
+            // and the type is re-based on anySimpleType to break the cycle. A cycle that does not
+            // contain the start type ends the walk; it is reported for its own members.
             XSCDataTypeDefinition[] complexTypes = m_schema.getTypeDefinitions();
             if (complexTypes != null)
             {
@@ -854,6 +855,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     {
                         XSCSimpleTypeDefinition baseSType = (XSCSimpleTypeDefinition) complexTypes[idx];
                         bool isCircular = true;
+                        Hashtable visitedTypes = new Hashtable();
                         do
                         {
                             baseSType = (XSCSimpleTypeDefinition) baseSType.getBaseTypeDefinition();
@@ -862,6 +864,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                                 isCircular = false;
                                 break;
                             }
+                            if (visitedTypes.ContainsKey(baseSType))
+                            {
+                                isCircular = false;
+                                break;
+                            }
+                            visitedTypes.Add(baseSType, null);
                         } while (!baseSType.Equals(complexTypes[idx]));
                         if (isCircular)
                         {
@@ -1340,7 +1348,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                             }
                             catch (XMLSchemaException e)
                             {
-                                m_context.m_parser.OnError(e.ErrorCode, e.Message, (Locator) array[1]);
+                                m_context.m_parser.OnError(e.ErrorCode, e.Message, locator);
                             }
                             if (root != null)
                             {
@@ -1499,7 +1507,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                                 }
                                 catch (XMLSchemaException e)
                                 {
-                                    m_context.m_parser.OnError(e.ErrorCode, e.Message, (Locator) array[1]);
+                                    m_context.m_parser.OnError(e.ErrorCode, e.Message, locator);
                                 }
                                 if (root != null)
                                 {
@@ -1517,7 +1525,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                                 }
                                 catch (XMLSchemaException e)
                                 {
-                                    m_context.m_parser.OnError(e.ErrorCode, e.Message, (Locator) array[1]);
+                                    m_context.m_parser.OnError(e.ErrorCode, e.Message, locator);
                                 }
                                 if (root != null)
                                 {
@@ -1540,7 +1548,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                             }
                             catch (XMLSchemaException e)
                             {
-                                m_context.m_parser.OnError(e.ErrorCode, e.Message, (Locator) array[1]);
+                                m_context.m_parser.OnError(e.ErrorCode, e.Message, locator);
                             }
                             if (root != null)
                             {
@@ -1814,13 +1822,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         {
             bool isTheSame = true;
             int numB = fieldsB.Length;
-            // numB is the base length, and the loop indexes fieldsR with it. The guard only
+            // numB is the base length. The loop runs over the derived fields only, and the guard
             // ensures that fieldsB is at least as long as fieldsR.
             if (fieldsB.Length < fieldsR.Length)
             {
                 return false;
             }
-            for (int j = 0; j < numB; ++j)
+            for (int j = 0; j < fieldsR.Length; ++j)
             {
                 string[] instB = fieldsB[j];
                 string[] instR = fieldsR[j];
