@@ -158,7 +158,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     {
                         facet = new XSCPattern();
                         ((XSCPattern) facet).setValue((System.String) this.m_pattern[i]);
-                        ((XSCPattern) facet).setAnnotation((XSCAnnotation) m_patternAnnotation[i]);
+                        ((XSCPattern) facet).setAnnotation(m_patternAnnotation == null ? null : (XSCAnnotation) m_patternAnnotation[i]);
                         this.m_facetlist.Add(facet);
                     }
                 }
@@ -170,7 +170,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         facet = new XSCEnumeration();
                         ((XSCEnumeration) facet).setValue((System.String) this.m_enumeration[i]);
                         ((XSCEnumeration) facet).setValueType(1);
-                        ((XSCEnumeration) facet).setAnnotation((XSCAnnotation) m_enumerationAnnotation[i]);
+                        ((XSCEnumeration) facet).setAnnotation(m_enumerationAnnotation == null ? null : (XSCAnnotation) m_enumerationAnnotation[i]);
                         this.m_facetlist.Add(facet);
                     }
                 }
@@ -433,9 +433,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						System.String str = (System.String) facetValue[i];
                         this.m_repPattern.Add(XSRegex.toJavaRegex(str));
 						stringList.Add(str);
-						// A null annotation list makes this line throw a non-schema exception,
-						// after the converted pattern has already been added to m_repPattern.
-						anotationList.Add(annotation[i]);
+						// A null annotation list gives each pattern a null annotation.
+						anotationList.Add(annotation == null ? null : annotation[i]);
 					}
 					catch (XMLSchemaException e)
 					{
