@@ -103,7 +103,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 		    // Set values that become the facet
 		    ((XSCEnumeration)facet).setValue(m_enumeration[i]);
 		    ((XSCEnumeration)facet).setValueType(m_enumeration_type[i]);
-		    ((XSCEnumeration)facet).setAnnotation((XSCAnnotation)m_enumerationAnnotation[i]);
+		    ((XSCEnumeration)facet).setAnnotation(m_enumerationAnnotation!=null ? (XSCAnnotation)m_enumerationAnnotation[i] : null);
 		    // add the facet object
 		    m_facetlist.Add(facet);
 		}
@@ -192,7 +192,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 		    // neither list gains an entry, which keeps the two lists index-aligned.
 		    m_repPattern.Add(XSRegex.toJavaRegex(pattern)) ;
 		    newPattern.Add(pattern);
-		    newAnnotation.Add(annotation[i]);
+		    newAnnotation.Add(annotation!=null ? annotation[i] : null);
 		} catch(XMLSchemaException e){
 		    // Only the first conversion error is kept. The rest of the list is still processed so
 		    // that every valid pattern is stored.
