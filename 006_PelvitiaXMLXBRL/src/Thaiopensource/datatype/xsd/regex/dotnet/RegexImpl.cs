@@ -15,10 +15,15 @@ namespace Pelvitia.XML.XBRL.Thaiopensource.datatype.xsd.regex.dotnet
     internal class RegexImpl : Regex
     {
         /// <summary>
-        /// Compiled once from the translated pattern and shared by whole-match, partial-match,
+        /// Compiled once from the translated pattern and shared by partial-match,
         /// replace and tokenize checks.
         /// </summary>
         private readonly SysRegex pattern;
+
+        /// <summary>
+        /// The translated pattern anchored at both ends, used for whole-match checks.
+        /// </summary>
+        private readonly SysRegex wholePattern;
 
         private readonly Parentheses parentheses;
         /// <summary>
@@ -36,18 +41,18 @@ namespace Pelvitia.XML.XBRL.Thaiopensource.datatype.xsd.regex.dotnet
         public RegexImpl(String translated, SysRegexOptions options, Parentheses parentheses)
         {
             pattern = new SysRegex(translated, options);
+            wholePattern = new SysRegex("\\A(?:" + translated + ")\\z", options);
             this.parentheses = parentheses;
             units = null;
         }
 
         /// <summary>
-        /// A single search from the start is enough: the first match must begin at index 0 and run
-        /// to the end, so 5 characters need a match with Index 0 and Length 5.
+        /// The pattern is anchored at both ends, so any alternative that covers the whole string
+        /// counts, not only the first one the engine tries.
         /// </summary>
         public bool matchesAsWhole(String str)
         {
-            Match match = pattern.Match(str);
-            return match.Success && match.Index == 0 && match.Length == str.Length;
+            return wholePattern.IsMatch(str);
         }
 
         /// <summary>
