@@ -745,7 +745,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             ni += XPATH_DATATYPES_SIMPLE_TYPE_NAMES.Length + 1/* anyAtomicType*/;
             i_e = 0;
             enu = typeDecls.GetEnumerator();
-            for (; enu.MoveNext(); i_e++)
+            for (; enu.MoveNext(); )
             {
                 XSCDataTypeDefinition xscType = (XSCDataTypeDefinition)enu.Current;
                 bool isComplexType = xscType.isComplexTypeDefinition();
@@ -775,7 +775,7 @@ namespace Pelvitia.XML.XBRL.Xsc
                     stypes[validTypeCount++] = (XSCSimpleTypeDefinition)xscType;
                 }
                 m_nodes[nType + 3] = m_n_types++;
-                m_nodes[ni + i_e] = nType;
+                m_nodes[ni + i_e++] = nType;
 
                 if (xscType == stXBRL)
                 {
@@ -799,7 +799,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             doType(stString, anyAtomicTypePath, new Stack());
             correctAnyAtomicType(m_anyAtomicType);
 
-            for (int i = 1; i < m_xpathSTypes.Length; i++)
+            for (int i = 0; i < m_xpathSTypes.Length; i++)
                 doType(m_xpathSTypes[i], new Stack());
 
             enu = typeDecls.GetEnumerator();
@@ -3546,11 +3546,11 @@ namespace Pelvitia.XML.XBRL.Xsc
                     return 1;
 
                 case 3:
-                    // mixed
+                    // element-only
                     return 3;
 
                 case 4:
-                    // element-only
+                    // mixed
                     return 2;
 
                 default:
