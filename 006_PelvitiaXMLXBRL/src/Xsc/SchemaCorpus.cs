@@ -4021,7 +4021,7 @@ public sealed class SchemaCorpus : IDeserializationCallback {
     //   strings
     size = m_strings.Length;
     writeInt(writer, (uint)(size - 1));
-    for (p = 0; p < size; p++) {
+    for (p = 1; p < size; p++) {
       short strlen = (short)u8.GetByteCount(m_strings[p]);
       writeShort(writer, (ushort)(strlen));
       writer.Write(u8.GetBytes(m_strings[p]));
