@@ -674,6 +674,11 @@ namespace Pelvitia.XML.XBRL.Xsc
           {
             // For a choice, cursor >> 1 gives the particle whose conditional slot is active.
             int particle = m_cursor >> 1;
+            if (particle == m_n_particles)
+            {
+              // No particle has matched yet; report against the first particle.
+              particle = 0;
+            }
             int particleNode = m_particles[particle];
             int term = m_nodes[particleNode + 5];
             SchemaValidatorException ex = new SchemaValidatorException(
