@@ -17,6 +17,9 @@ namespace Pelvitia.XML.XBRL.Xsc
     // Saved for error messages.
     private NamespacePrefixMap m_namespacePrefixMap;
 
+    // Collects the character chunks so the whole value is validated at the end.
+    private readonly System.Text.StringBuilder m_chars = new System.Text.StringBuilder();
+
     internal SimpleContentState(
       int tp, int level, ElementTagState parent, bool isOrphan)
       : base(tp, level, parent, isOrphan)
@@ -52,6 +55,7 @@ namespace Pelvitia.XML.XBRL.Xsc
       m_hasChars = false;
       m_elemsIgnored = false;
       m_namespacePrefixMap = null;
+      m_chars.Length = 0;
     }
 
     internal override void setNamespacePrefixMap(NamespacePrefixMap nspm)
@@ -81,17 +85,8 @@ namespace Pelvitia.XML.XBRL.Xsc
 
       if (m_document.isValidateValues)
       {
-        try
-        {
-          // Each chunk is validated on its own with the saved prefix map, so a value delivered in
-          // several chunks is checked in pieces.
-          m_stypeValidator.validate(
-            new string(ch, start, len), m_nd, null, m_namespacePrefixMap);
-        }
-        catch (SchemaValidatorException ex)
-        {
-          reportValidatorError(ex, false);
-        }
+        // Chunks are collected and the joined value is validated in end() with the saved prefix map.
+        m_chars.Append(ch, start, len);
       }
     }
 
@@ -131,6 +126,19 @@ namespace Pelvitia.XML.XBRL.Xsc
       {
         reportValidatorError(new SchemaValidatorException(44, new string[0],
           m_schema, this.m_nd), false);
+      }
+
+      if (m_hasChars && m_document.isValidateValues)
+      {
+        try
+        {
+          m_stypeValidator.validate(
+            m_chars.ToString(), m_nd, null, m_namespacePrefixMap);
+        }
+        catch (SchemaValidatorException ex)
+        {
+          reportValidatorError(ex, false);
+        }
       }
 
       finish();
