@@ -85,7 +85,7 @@ public class VanillaSchema{
     public static int NOTATION_TYPE
         { get { return _NOTATION_TYPE; } }
 
-    static VanillaSchema() {}
+    static VanillaSchema() { initCorpus(); }
 
     internal static SchemaCorpus initCorpus() {
         lock(typeof(VanillaSchema)) {
