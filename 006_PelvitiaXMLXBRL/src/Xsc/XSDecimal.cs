@@ -285,9 +285,8 @@ namespace Pelvitia.XML.XBRL.Xsc
 
         public override int GetHashCode()
         {
-            // Mixes in trailing zeros although Equals ignores them, so two equal values can hash
-            // differently.
-            return m_trailingZeros ^ m_value.GetHashCode();
+            // Uses only the decimal value, matching Equals.
+            return m_value.GetHashCode();
         }
         #endregion Calls which use XSDecimal as a base
     }
