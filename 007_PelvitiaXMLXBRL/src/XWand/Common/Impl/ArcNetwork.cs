@@ -148,19 +148,28 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			/* check & expand loop */
 			if (explore)
 			{
-				// All predecessors of the source gain the target, and the source gains all of the
-				// target's successors. This is a single level, not a cross product.
+				// All predecessors of the source gain the target and all of the target's successors,
+				// and the source gains all of the target's successors.
 				Support.SetSupport srcAnchors = (Support.SetSupport)target2DNs[sourceAnchor];
 				Support.SetSupport destAnchors = (Support.SetSupport)source2DNs[targetAnchor];
 				if (srcAnchors != null)
 				{
-					IEnumerator enumerate = srcAnchors.GetEnumerator();
+					ArrayList dests = (destAnchors != null) ? toList(destAnchors) : null;
+					IEnumerator enumerate = toList(srcAnchors).GetEnumerator();
 					while (enumerate.MoveNext())
 					{
 						Anchor anchor = (Anchor)enumerate.Current;
 						// With explore false, these recursive calls only store the pair and do not
 						// expand it further.
 						expandArcs(anchor, targetAnchor, false, source2DNs, target2DNs);
+						if (dests != null)
+						{
+							IEnumerator enumDest = dests.GetEnumerator();
+							while (enumDest.MoveNext())
+							{
+								expandArcs(anchor, (Anchor)enumDest.Current, false, source2DNs, target2DNs);
+							}
+						}
 					}
 				}
 				if (destAnchors != null)
@@ -188,6 +197,17 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				target2DNs[targetAnchor] = srcAnchors1;
 			}
 			srcAnchors1.Add(sourceAnchor);
+		}
+
+		private static ArrayList toList(Support.SetSupport set)
+		{
+			ArrayList list = new ArrayList();
+			IEnumerator e = set.GetEnumerator();
+			while (e.MoveNext())
+			{
+				list.Add(e.Current);
+			}
+			return list;
 		}
 
 		private System.String toDN(RelationLink link)
