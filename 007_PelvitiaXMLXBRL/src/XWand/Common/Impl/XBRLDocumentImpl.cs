@@ -294,7 +294,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			m_xdProps = xdProps;
 			// A plain Hashtable (safe for one writer and many readers): the synchronized wrapper of
 			// .NET cannot be serialized, and documents are serialized with their taxonomy set. The
-			// escaped-URI map is guarded by its own SyncRoot in putNamespacePrefix.
+			// escaped-URI map is guarded by its own SyncRoot in putNamespacePrefix and
+			// removeNamespacePrefix.
 			nsURIToPrefixMap = new Hashtable();
 			ueNsURIToNsURIMap = new Hashtable();
 			lbToSimpleLinkPropsMap = new Hashtable();
@@ -911,6 +912,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				return false;
 			}
+			lock (ueNsURIToNsURIMap.SyncRoot)
+			{
 			try
 			{
 				if (ueNsURIToNsURIMap.Contains(namespaceURI))
@@ -937,6 +940,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			catch (IOException)
 			{
 				return false;
+			}
 			}
 		}
 
