@@ -1812,10 +1812,9 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					}
 
 
-					// The linkbase walk starts at LINK_TYPE_PRESENTATION rather than
-					// LINK_TYPE_UNSPECIFIED, so linkbases listed only under the unspecified type
-					// are not visited by this pass.
-					LinkType linkType = LinkType.LINK_TYPE_PRESENTATION;
+					// The linkbase walk starts at LINK_TYPE_UNSPECIFIED, so linkbases listed only
+					// under the unspecified type are visited by this pass too.
+					LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
 
 					while ((int)linkType <= 5)
 					{
