@@ -135,13 +135,21 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 			{
 				return Interval.EMPTY;
 			}
-			BigDecimal sp = StartPoint.multiply(interval.StartPoint);
-			BigDecimal ep = EndPoint.multiply(interval.EndPoint);
-			bool spContained = StartPointContained && interval.StartPointContained;
-			bool epContained = EndPointContained && interval.EndPointContained;
+			BigDecimal[] ps = { StartPoint.multiply(interval.StartPoint), StartPoint.multiply(interval.EndPoint), EndPoint.multiply(interval.StartPoint), EndPoint.multiply(interval.EndPoint) };
+			bool[] cs = { productContained(StartPoint, StartPointContained, interval.StartPoint, interval.StartPointContained), productContained(StartPoint, StartPointContained, interval.EndPoint, interval.EndPointContained), productContained(EndPoint, EndPointContained, interval.StartPoint, interval.StartPointContained), productContained(EndPoint, EndPointContained, interval.EndPoint, interval.EndPointContained) };
+			BigDecimal sp = ps[0];
+			BigDecimal ep = ps[0];
+			bool spContained = cs[0];
+			bool epContained = cs[0];
+			for (int i = 1; i < ps.Length; i++)
+			{
+				int c = ps[i].compareTo(sp);
+				if (c < 0) { sp = ps[i]; spContained = cs[i]; } else if (c == 0) { spContained = spContained || cs[i]; }
+				c = ps[i].compareTo(ep);
+				if (c > 0) { ep = ps[i]; epContained = cs[i]; } else if (c == 0) { epContained = epContained || cs[i]; }
+			}
 
-			// Products of negative ends can come out reversed, so the ends and their closedness
-			// are swapped to keep start not greater than end.
+			// The ends and their closedness are kept so that start is not greater than end.
 			if (sp.compareTo(ep) < 0)
 			{
 				return new Interval(sp, ep, spContained, epContained);
@@ -158,6 +166,11 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 				}
 				return new Interval(sp, ep, spContained, epContained);
 			}
+		}
+
+		private static bool productContained(BigDecimal a, bool ac, BigDecimal b, bool bc)
+		{
+			return (ac && bc) || (ac && a.compareTo(ZERO) == 0) || (bc && b.compareTo(ZERO) == 0);
 		}
 
 		public Interval and(Interval interval)
