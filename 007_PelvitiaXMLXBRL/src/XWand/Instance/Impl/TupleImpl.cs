@@ -446,10 +446,10 @@ namespace  Pelvitia.XML.XBRL.XWand.Instance.Impl
                             }
                             else
                             {
-                                // The first pair with a mismatched kind (tuple against item, or
-                                // numeric against non-numeric) makes the whole comparison false at
-                                // once, even if a later candidate would have matched.
-                                return false;
+                                // A pair with a mismatched kind (tuple against item, or numeric
+                                // against non-numeric) is skipped, and the search moves on to the
+                                // next candidate.
+                                continue;
                             }
                         }
                     }
