@@ -423,12 +423,19 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 					{
 						// Priority must be a whole number in Int32 range; a decimal such as "1.0"
 						// fails here and is reported as a priority error. An overflowing value
-						// raises OverflowException, which this handler does not catch.
+						// raises OverflowException, which is reported as a priority error too.
 						int i = Int32.Parse(priority, NumberFormatInfo.InvariantInfo);
 						arcInfo.Priority = i;
 					}
 				}
 				catch (FormatException)
+				{
+					systemId = xbrlDoc.SystemId;
+					propList = new String[] { ns, name };
+					argList = new Object[] { elem };
+					XBRLErrorHandlerUtil.error(m_errHandler, new XBRLProcessorException(XBRLMessages.ATTRVALUE_PRIORITY, propList, argList, null, systemId, XBRLProcessorException.LINE_NUM_UNKNOWN, XBRLProcessorException.COL_NUM_UNKNOWN));
+				}
+				catch (OverflowException)
 				{
 					systemId = xbrlDoc.SystemId;
 					propList = new String[] { ns, name };
