@@ -123,7 +123,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 				reportError_ERROR_ANCHOR_NOT_SPECIFIED_TO_RELATION_LINK(relLink);
 			}
 
-			if (anchor.Id == null || anchor.Id.Length == 0)
+			else if (anchor.Id == null || anchor.Id.Length == 0)
 			{
 				reportError_ERROR_ID_OF_ELEMENT_DECL_NOT_SPECIFIED(anchor);
 			}
