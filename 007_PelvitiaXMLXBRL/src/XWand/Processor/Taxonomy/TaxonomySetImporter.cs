@@ -4414,7 +4414,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
             Resource iResource = iResourceAnchor.Resource;
 
             Locator locator = (Locator)getValue(iLocator);
-            Resource resource = (Resource)getValue(iResource);
+            Resource resource = (iResource != null ? (Resource)getValue(iResource) : null);
 
             if (locator == null)
             {
