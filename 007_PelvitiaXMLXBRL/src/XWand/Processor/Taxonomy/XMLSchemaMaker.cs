@@ -2308,10 +2308,10 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			{
 				setAttributeNS(schema, attrElem, W_EMPTY, W_ID, attrId);
 			}
-			// use is left off when it is the unspecified optional default, on global declarations,
-			// and whenever defaults are being omitted. That last case includes an explicit
-			// non-default use.
-			if ((XBRLStringManager.isUseOptional(attrUse) && ! attrDecl.UseSpecified) || global || m_omitDefAttr)
+			// use is left off on global declarations, and when it is the optional default that
+			// was either not given explicitly or is being omitted as a default. A non-default use
+			// is always written on local declarations.
+			if ((XBRLStringManager.isUseOptional(attrUse) && (! attrDecl.UseSpecified || m_omitDefAttr)) || global)
 			{
 				//  default ⇒ none
 			}
