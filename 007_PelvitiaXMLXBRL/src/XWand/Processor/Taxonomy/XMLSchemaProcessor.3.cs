@@ -159,6 +159,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 			Pelvitia.XML.XBRL.Support.Support.PutAll(elemDeclMap, XMLSchemaUtils.createElementDeclMap(taxonomySet, true, m_specVersion));
 			IDictionary idToUriToSchemaMap = new Hashtable();
 			IDictionary schemaAndLnToElemMap = new Hashtable();
+			IDictionary schemaAndLnToGroupMap = new Hashtable();
+			IDictionary schemaAndLnToAttrGroupMap = new Hashtable();
 
 			IDictionary groupDeclMap = XMLSchemaUtils.createGroupDeclMap(taxonomySet);
 			IDictionary attrGroupDeclMap = XMLSchemaUtils.createAttrGroupDeclMap(taxonomySet);
@@ -207,7 +209,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 				if (rf == null && ns != null && skipSchemaURISet.Contains(ns)) {
 					rf = getGroupDecl(taxonomySet, ns, ln,
 					                  idToUriToSchemaMap,
-					                  schemaAndLnToElemMap);
+					                  schemaAndLnToGroupMap);
 				}
 
 				if (rf == null) {
@@ -230,7 +232,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 				if (rf == null && ns != null && skipSchemaURISet.Contains(ns)) {
 					rf = getAttrGroupDecl(taxonomySet, ns, ln,
 					                      idToUriToSchemaMap,
-					                      schemaAndLnToElemMap);
+					                      schemaAndLnToAttrGroupMap);
 				}
 
 				if (rf == null) {
