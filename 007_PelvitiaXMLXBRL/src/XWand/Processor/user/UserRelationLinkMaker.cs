@@ -171,7 +171,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.user
             }
             // Only element-declaration anchors are checked for an id here; user elements, user
             // nodes and unresolved anchors pass without this check.
-            ElementDecl fromElemDecl = fromAnchor.AnchorType == AnchorType.ANCHOR_TYPE_ELEMENT_DECL ? (ElementDecl) fromAnchor : null;
+            ElementDecl fromElemDecl = fromAnchor != null && fromAnchor.AnchorType == AnchorType.ANCHOR_TYPE_ELEMENT_DECL ? (ElementDecl) fromAnchor : null;
             if (fromElemDecl != null)
             {
                 if (fromElemDecl.Id == null || fromElemDecl.Id.Length == 0)
