@@ -84,7 +84,7 @@ public abstract class ModelGroupImpl : ParticleImpl, ModelGroupInt
 			throw new XBRLDataException(4099);
 		}
 
-		// Re-inserting an existing child moves it without marking modified; inserting it before
+		// Re-inserting an existing child moves it and marks modified; inserting it before
 		// itself does nothing.
 		if(particleList.contains(particle))
 		{
@@ -92,6 +92,7 @@ public abstract class ModelGroupImpl : ParticleImpl, ModelGroupInt
 				return;
 
 			particleList.@remove(particle);
+			setModified(true);
 		}
 		else
 		{
