@@ -166,7 +166,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl
 		/// <value>The namespace URI of this <c>DerivedType</c> instance.</value>
 		public virtual string Namespace {
 			get {
-				return OwnerXMLSchema.getTargetNamespaceOfIncludingSchema();
+				return (m_name == null ? null : OwnerXMLSchema.getTargetNamespaceOfIncludingSchema());
 			}
 		}
 
@@ -373,10 +373,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl
 
 				//remove all current enums
 				for (int i = facets.size()-1; i >= 0; i--) {
-					removeFacet(facets.get(i));
+					if (facets.get(i) is Enumeration) {
+						removeFacet(facets.get(i));
+					}
 				}
 
-				// A null or empty array leaves the facet list empty.
+				// A null or empty array leaves no enumeration facets.
 				for (int i = 0; value != null && i < value.Length; i++) {
 					Enumeration enu = owner.createEnumeration(value[i]);
 					addFacet(enu);
