@@ -63,7 +63,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
 						orgList = this.m_orgConType.AttrDecls;
 						// Capacity is the original count; an empty original still yields a cached
 						// empty list, so it is not rebuilt.
-						this.m_wrpAttrDeclList = new AttrDeclListImpl(orgList.size());
+						AttrDeclListImpl wrpList = new AttrDeclListImpl(orgList.size());
 						
 						for (int i=0, num=orgList.size(); i < num; i++)
 						{
@@ -71,8 +71,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
 							// Each declaration is wrapped with the shared schema wrapper, keeping
 							// the original order.
 							AttrDecl wrpAttrDecl = new AttrDeclWrapper(m_wrpSchema, orgAttrDecl);
-							this.m_wrpAttrDeclList.add(wrpAttrDecl);
+							wrpList.add(wrpAttrDecl);
 						}
+						this.m_wrpAttrDeclList = wrpList;
 					}
 					return this.m_wrpAttrDeclList;
 				}
@@ -104,14 +105,15 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
 					if (null == this.m_wrpAttrGroupRefList)
 					{
 						orgList = this.m_orgConType.AttrGroupRefs;
-						this.m_wrpAttrGroupRefList = new AttrGroupRefListImpl(orgList.size());
+						AttrGroupRefListImpl wrpList = new AttrGroupRefListImpl(orgList.size());
 						
 						for (int i=0,num=orgList.size(); i < num; i++)
 						{
 							AttrGroupRef orgAttrGroupRef = orgList.get(i);
 							AttrGroupRef wrpAttrGroupRef = new AttrGroupRefWrapper(m_wrpSchema, orgAttrGroupRef);
-							this.m_wrpAttrGroupRefList.add(wrpAttrGroupRef);
+							wrpList.add(wrpAttrGroupRef);
 						}
+						this.m_wrpAttrGroupRefList = wrpList;
 					}
 					return this.m_wrpAttrGroupRefList;
 				}
