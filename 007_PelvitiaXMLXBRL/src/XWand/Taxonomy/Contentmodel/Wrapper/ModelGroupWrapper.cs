@@ -43,7 +43,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
                         if (m_wrpParticleList == null)
                         {
                             ParticleList orgPs = this.m_orgModelGroup.Particles;
-                            m_wrpParticleList = new ParticleListImpl(orgPs.size());
+                            ParticleListImpl list = new ParticleListImpl(orgPs.size());
                             int i = 0;
                             int n = orgPs.size();
                             for (; i < n; i++)
@@ -53,8 +53,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
                                 // wrappers as this group, so the children share this group's
                                 // context.
                                 Particle wrpP = ParticleWrapper.createParticle(m_wrpSchema, m_wrpConType, orgP);
-                                this.m_wrpParticleList.add(wrpP);
+                                list.add(wrpP);
                             }
+                            m_wrpParticleList = list;
                         }
                         return m_wrpParticleList;
                     }
@@ -82,15 +83,16 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Wrapper
                         if (m_wrpParticleListEx == null)
                         {
                             ParticleList orgPs = this.m_orgModelGroup.ParticlesEx;
-                            m_wrpParticleListEx = new ParticleListImpl(orgPs.size());
+                            ParticleListImpl list = new ParticleListImpl(orgPs.size());
                             int i = 0;
                             int n = orgPs.size();
                             for (; i < n; i++)
                             {
                                 Particle orgP = orgPs.get(i);
                                 Particle wrpP = ParticleWrapper.createParticle(m_wrpSchema, m_wrpConType, orgP);
-                                this.m_wrpParticleListEx.add(wrpP);
+                                list.add(wrpP);
                             }
+                            m_wrpParticleListEx = list;
                         }
                         return m_wrpParticleListEx;
                     }
