@@ -1784,14 +1784,14 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             }
         }
         /// <summary>
-        /// procSet keeps each candidate declaration from being searched twice. Nested model groups
+        /// procSet keeps each model group from being searched twice. Nested model groups
         /// are searched depth-first, and the first match wins.
         /// </summary>
         private ElementDecl getParentElementDecl(ElementDecl curElemDecl, ModelGroup modelGroup, SetSupport procSet) {
-            if (procSet.Contains(curElemDecl) || curElemDecl == this) {
+            if (procSet.Contains(modelGroup) || curElemDecl == this) {
                 return null;
             }
-            procSet.Add(curElemDecl);
+            procSet.Add(modelGroup);
             ParticleList plist = modelGroup.ParticlesEx;
             for (int i = 0, isize = plist.size(); i < isize; i++) {
                 Particle particle = plist.get(i);
