@@ -373,9 +373,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 			if (id != null && !id.Equals(Id))
 			{
 				XMLSchemaInt schema = (XMLSchemaInt)OwnerXMLSchema;
-				// This assumes an owning schema; the ID is checked for uniqueness only while the
-				// role type is in the schema's list.
-				if (schema.RoleTypes.contains(this))
+				// The ID is checked for uniqueness only while the role type has an owning schema
+				// and is in the schema's list.
+				if (schema != null && schema.RoleTypes.contains(this))
 				{
 					// RoleTypeのIDは、指定したIDがすでに使われている場合、
 					// 例外をスローする
