@@ -605,14 +605,14 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 
         private ElementDecl getParentElementDecl(ElementDecl curElemDecl, ModelGroup modelGroup, SetSupport procSet)
         {
-            // Stops on an already visited declaration and on this declaration itself, which guards
+            // Stops on an already visited model group and on this declaration itself, which guards
             // against cycles in recursive content models.
-            if (procSet.Contains(curElemDecl) || (object) curElemDecl == this)
+            if (procSet.Contains(modelGroup) || (object) curElemDecl == this)
             {
                 return null;
             }
 
-            procSet.Add(curElemDecl);
+            procSet.Add(modelGroup);
             ParticleList particleList = modelGroup.ParticlesEx;
 
             for (int i = 0, il = particleList.size(); i < il; i++)
