@@ -257,7 +257,7 @@ namespace Pelvitia.XML.XBRL.XWand.User.Impl
 				XBRLUtils.getRoleTypeByRoleURI(xbrlDoc, role);
 			// Only generic links using a non-XLink role need a role type: a missing one fails with
 			// 4150, one whose usedOn lacks this element fails with 4146.
-			if (Generic && !XBRLStringManager.isXLinkRole(role))
+			if (isGeneric(namespaceURI, localName) && !XBRLStringManager.isXLinkRole(role))
 			{
 				String expandedName = getExpandedName(namespaceURI, localName);
 				if (roleTypeObj != null)
