@@ -1618,10 +1618,10 @@ namespace Pelvitia.XML.XBRL.XWand.Util
                 writer.Close();
                 baos.Close();
 				char[] buf;
-				// GetBuffer can be read after Close, but the copy is limited to baos.Length, and
+				// ToArray can be read after Close and holds only the written bytes, and
 				// bytes are turned into chars one by one, so only ASCII survives.
-				byte[] baosbuf = baos.GetBuffer();
-                buf = new char[baos.Length];
+				byte[] baosbuf = baos.ToArray();
+                buf = new char[baosbuf.Length];
 				Array.Copy(baosbuf, 0, buf, 0, buf.Length);
 				str1 = new System.String(buf);
 			}
