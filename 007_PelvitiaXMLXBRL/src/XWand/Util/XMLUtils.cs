@@ -856,9 +856,8 @@ namespace Pelvitia.XML.XBRL.XWand.Util
 						bool	readable = false;
 						try {
 						    // Peek is used as a probe; a failure is rethrown only when there is no
-						    // system id to fall back on, otherwise the reader is dropped. The cast
-						    // assumes the reader is a StreamReader.
-						    readable = ((StreamReader)reader).Peek() != -1;
+						    // system id to fall back on, otherwise the reader is dropped.
+						    readable = reader.Peek() != -1;
 						} catch (IOException ioe1) {
 							if (sysId == null) {
 								throw ioe1;
@@ -873,8 +872,10 @@ namespace Pelvitia.XML.XBRL.XWand.Util
                             // Reading Length and Position probes whether the stream can be used; a
                             // stream that throws is dropped in favour of the system id, in the
                             // same way as the reader above.
-                            long readableSize = is0.Length - is0.Position;
-                            int readableSizeInt = (int) readableSize;
+                            if (is0.CanSeek) {
+                                long readableSize = is0.Length - is0.Position;
+                                int readableSizeInt = (int) readableSize;
+                            }
 						} catch (IOException ioe2) {
 							if (sysId == null) {
 								throw ioe2;
