@@ -350,7 +350,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
 								pos++;
 							}
 
-							while (str[st] == '0') st++;
+							while (st < pos && str[st] == '0') st++;
 
 							// An all-zero value such as "&#x000;" would leave st equal to pos;
 							// stepping back one keeps a single "0" so the substring is never
@@ -381,7 +381,6 @@ namespace Pelvitia.XML.XBRL.Util.XML
 						}
 						else
 						{
-							pos++;
 							if (pos >= len || !XMLCharCheckUtils.isAsciiDigit(str[pos]))
 							{
 								return false;
@@ -393,7 +392,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
 								pos++;
 							}
 
-							while (str[st] == '0') st++;
+							while (st < pos && str[st] == '0') st++;
 
 							if (st == pos)
 								st--;
@@ -457,7 +456,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
 										pos++;
 									}
 
-									while (str[st] == '0') st++;
+									while (st < pos && str[st] == '0') st++;
 
 									if (st == pos)
 										st--;
@@ -482,7 +481,6 @@ namespace Pelvitia.XML.XBRL.Util.XML
 								}
 								else
 								{
-									pos++;
 									if (pos >= len || !XMLCharCheckUtils.isAsciiDigit(str[pos]))
 									{
 										return false;
@@ -494,7 +492,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
 										pos++;
 									}
 
-									while (str[st] == '0') st++;
+									while (st < pos && str[st] == '0') st++;
 
 									if (st == pos)
 										st--;
@@ -680,7 +678,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
 								pos++;
 							}
 
-							while (str[st] == '0') st++;
+							while (st < pos && str[st] == '0') st++;
 
 							if (st == pos)
 								st--;
@@ -705,7 +703,6 @@ namespace Pelvitia.XML.XBRL.Util.XML
 						}
 						else
 						{
-							pos++;
 							if (pos >= len || !XMLCharCheckUtils.isAsciiDigit(str[pos]))
 							{
 								return false;
@@ -717,7 +714,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
 								pos++;
 							}
 
-							while (str[st] == '0') st++;
+							while (st < pos && str[st] == '0') st++;
 
 							if (st == pos)
 								st--;
