@@ -1571,10 +1571,18 @@ namespace Pelvitia.XML.XBRL.Util.XML
 			xmlInputSource.Bytes = saxInputSource.getByteStream() ;
 			if (saxInputSource.getCharacterStream() != null)
 			{
-				// This cast requires the character stream to be a StreamReader. convertToReader
-				// returns one, but a StreamSource reader of another TextReader type makes the cast
-				// throw.
-				xmlInputSource.Characters = (StreamReader)saxInputSource.getCharacterStream();
+				// A StreamReader is used as it is. Any other TextReader is read to the end and
+				// wrapped in a UTF-8 StreamReader.
+				TextReader chars = saxInputSource.getCharacterStream();
+				if (chars is StreamReader)
+				{
+					xmlInputSource.Characters = (StreamReader)chars;
+				}
+				else
+				{
+					MemoryStream charStream = new MemoryStream(Encoding.UTF8.GetBytes(chars.ReadToEnd()));
+					xmlInputSource.Characters = new StreamReader(charStream,System.Text.Encoding.UTF8);
+				}
 			}
 
 			return xmlInputSource;
