@@ -185,12 +185,14 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			
 		}
 		/// <summary>
-		/// The hash is by reference, so equal byte contents can give different hashes; these values
-		/// are unsafe as hash keys.
+		/// The hash is computed from the byte contents, so equal values give equal hashes.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			int h = 17;
+			foreach (sbyte b in m_value)
+				h = unchecked(h * 31 + b);
+			return h;
 		}
 		
 		protected internal readonly int m_binaryType;
