@@ -204,15 +204,17 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			bool isNegative = (ticks < 0L);
 			if (isNegative)
 				ticks = -ticks;
-			// 36000000000 ticks make one hour. Days are never split off, so 90000000000 ticks give
-			// 2 hours, 30 minutes, 0 seconds, and 25 hours stays 25 hours.
+			// 864000000000 ticks make one day and 36000000000 ticks make one hour, so 90000000000
+			// ticks give 2 hours, 30 minutes, 0 seconds, and 25 hours gives 1 day and 1 hour.
+			int days = (int)(ticks/864000000000L);
+			ticks %= 864000000000L;
 			int hours = (int)(ticks/36000000000L);
 			ticks %= 36000000000L;
 			// 600000000 ticks make one minute; what is left, divided by 10000000, gives seconds
 			// with a fraction.
 			int minutes = (int)(ticks/600000000L);
 			ticks %= 600000000L;
-			return new XSDayTimeDuration(isNegative,  0, hours, minutes, decimal.Divide(ticks, 10000000));
+			return new XSDayTimeDuration(isNegative,  days, hours, minutes, decimal.Divide(ticks, 10000000));
 		}
 	
 		/// <summary>   Converter from a sum of seconds to the atomic period object.
@@ -454,9 +456,8 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <since>1.7</since>
 		internal TimeSpan toTimeSpan()
 		{
-			// Only hours and minutes are carried into the TimeSpan; days and seconds are not
-			// included.
-			return new TimeSpan(this.Hours*36000000000L+this.Minutes*600000000L);
+			// All components, as total seconds, are carried into the TimeSpan.
+			return new TimeSpan(decimal.ToInt64(decimal.Multiply(TotalSeconds, 10000000m)));
 		}
 		
 
