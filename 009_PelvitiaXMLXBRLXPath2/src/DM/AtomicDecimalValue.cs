@@ -29,9 +29,9 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <since>1.3</since>
 		public override string StringValue
 		{
-		    // Uses the current culture's decimal formatting and keeps the decimal's trailing-zero
-		    // scale, so 1.50m shows as "1.50".
-		    get { return m_value.ToString(); }
+		    // Uses the invariant culture and drops trailing zeros and a bare decimal point,
+		    // so 1.50m shows as "1.5" and 2.00m as "2".
+		    get { return m_value == 0m ? "0" : m_value.ToString("0.############################", System.Globalization.CultureInfo.InvariantCulture); }
 		}
 
 	    // Validation.
