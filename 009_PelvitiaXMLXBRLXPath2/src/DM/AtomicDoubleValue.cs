@@ -39,8 +39,8 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <since>1.5</since>
 		public override string StringValue
 		{
-		    // Uses the current culture's formatting of double, not the XPath canonical form.
-		    get { return m_value.ToString(); }
+		    // Uses the invariant culture's formatting of double.
+		    get { return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		}
 
         /// <inheritdoc />
