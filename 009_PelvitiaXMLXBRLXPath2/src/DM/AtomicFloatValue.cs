@@ -12,7 +12,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// <summary><c>Not a Number</c></summary>
 		public static readonly AtomicFloatValue NaN;
 		/// <summary>
-		/// NEGATIVE_ZERO is never assigned in the static constructor, so it stays null.
+		/// <c>-0</c>, assigned in the static constructor.
 		/// </summary>
 		public static readonly AtomicFloatValue NEGATIVE_ZERO;
 
@@ -254,7 +254,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
 			get
 			{
-				return m_value.ToString();
+				return m_value.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 
@@ -281,6 +281,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		static AtomicFloatValue()
 		{
 			NaN = valueOf(float.NaN);
+			NEGATIVE_ZERO = valueOf(-0.0f);
 		}
 	}
 }
