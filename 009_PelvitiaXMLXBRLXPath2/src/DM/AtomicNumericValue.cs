@@ -405,8 +405,12 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 				throw new XPathDataModelException(XPathDataModelException.FOAR0002, null, 
 					new ArrayItemIterator(new Item[]{this, numericValue}));
 			
-			// The quotient is taken in double and then truncated toward zero, so 7 idiv -2 gives
+			// The quotient is taken in decimal when both operands are integer or decimal, else in
+			// double, and then truncated toward zero, so 7 idiv -2 gives
 			// -3. A double quotient too large for decimal makes the decimal constructor throw.
+			if((m_numericType == NUMERIC_INTEGER || m_numericType == NUMERIC_DECIMAL) &&
+				(numericValue.NumericType == NUMERIC_INTEGER || numericValue.NumericType == NUMERIC_DECIMAL))
+				return AtomicIntegerValue.valueOf(decimal.Truncate(this.toDecimal()/numericValue.toDecimal()));
 			return AtomicIntegerValue.valueOf(decimal.Truncate(new decimal(this.toDouble()/numericValue.toDouble())));
 		}
 		
