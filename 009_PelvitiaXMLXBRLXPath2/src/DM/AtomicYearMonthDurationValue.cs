@@ -93,6 +93,11 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 				neg = true;
 				l = -l;
 			}
+			if (multiplier < 0)
+			{
+				neg = !neg;
+				multiplier = -multiplier;
+			}
 			multiplier *= l;
 			l = (long)multiplier;
 			if ((multiplier -= l) >= 0.5)
@@ -109,8 +114,16 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			if (quantity.IsNumeric())
 			{
 				double mm = ((AtomicNumericValue)quantity).toDouble();
+				if (double.IsNaN(mm))
+				{
+					throw new XPathDataModelException(15, null, ((AtomicNumericValue)quantity).toItemIterator(), null);
+				}
+				if (mm == 0)
+				{
+					throw new XPathDataModelException(16, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
+				}
 				int i = TotalMonths;
-				// Dividing by 0 gives an infinity, which the int cast below does not report.
+				// A zero or NaN divisor is reported above, before the division.
 				double r = i / mm;
 				bool negative = false;
 				if (r < 0)
