@@ -72,7 +72,9 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Only the local part, as in NameTableImpl.NameImpl, so names that are equal across
+            // the two Name classes hash alike.
+            return LocalPart.GetHashCode();
         }
 
     }
