@@ -138,7 +138,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 							
 							
 							case 'H': 
-								if(status >= hour || offset >= i)
+								if(status < T || status >= hour || offset >= i)
 								{
 									stop = true;
 									break;
@@ -155,10 +155,10 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 								break;
 							
 							
-							// Once T has been seen, M means minutes. Before T, it still passes the
+							// Once T has been seen, M means minutes. Before T, it fails the
 							// status check.
 							case 'M': 
-								if(status >= min || offset == i)
+								if(status < T || status >= min || offset == i)
 								{
 									stop = true;
 									break;
@@ -176,7 +176,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 							
 							
 							case 'S': 
-								if(status >= sec || offset == i)
+								if(status < T || status >= sec || offset == i)
 								{
 									stop = true;
 									break;
