@@ -490,12 +490,13 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		}
 
 		/// <summary>
-		/// At most one intersect or except is taken per level. A second one stays as the current
-		/// token for the caller to handle.
+		/// Intersect and except associate left, so "a intersect b except c" is parsed as
+		/// (a intersect b) except c.
 		/// </summary>
 		private ConvertibleExpr parseIntersectExceptExpr()
 		{
 			ConvertibleExpr lhs = parseInstanceofExpr();
+			while (currentToken == T_INTERSECT || currentToken == T_EXCEPT)
 			switch (currentToken)
 			{
 				case T_INTERSECT:
@@ -702,7 +703,10 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 						{
 							int attrIdx = corpus.getAttrOfNamespace(nsIdx, type.LocalPart);
 							if (attrIdx != -1)
-								return new SchemaAttributeSequenceType(corpus, attrIdx);
+							{
+								sequenceType = new SchemaAttributeSequenceType(corpus, attrIdx);
+								break;
+							}
 						}
 						throw new XPathParseException(XPathException.ATTR_NAME_NOT_FOUND, new string[] { tokenValue },
 													  tokenStartIndex);
@@ -825,6 +829,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					}
 					next(false);
 					break;
+				default:
+					throw new XPathParseException(XPathException.NOT_ATOMICTYPE, new string[] { currentTokenValue },
+												  currentTokenStartIndex);
 			}
 
 			// An occurrence indicator after the item type sets the cardinality. With no indicator
@@ -1490,6 +1497,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				case T_NODE:
 				case T_SCHEMA_ELEMENT:
 				case T_SCHEMA_ATTRIBUTE:
+				case T_ELEMENT:
 					return true;
 				default:
 					return false;
