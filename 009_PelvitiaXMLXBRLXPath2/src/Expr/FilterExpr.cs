@@ -70,8 +70,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                     int pos_bak = pos;
                     try
                     {
-                        while (next() != null)
-                            ;
+                        while (iter.next() != null)
+                            ++pos;
                         lastPos = pos;
                     }
                     finally
