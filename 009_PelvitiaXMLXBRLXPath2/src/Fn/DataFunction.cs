@@ -12,7 +12,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 		private static string[] m_callSpec = new string[] { "item()*" };
 
 		internal DataFunction(ExprNamespacePrefixMap baseNamespacePrefixMap, SchemaCorpus corpus) 
-		  : base("data", baseNamespacePrefixMap, m_callSpec, 0, 1, corpus)
+		  : base("data", baseNamespacePrefixMap, m_callSpec, 1, 1, corpus)
 		{}
 
 		protected internal override ConvertibleExpr makeCallExpr(ConvertibleExpr[] args, Item item)
