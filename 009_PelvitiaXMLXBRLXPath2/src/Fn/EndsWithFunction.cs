@@ -63,7 +63,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					return AtomicBooleanValue.TRUE;
 				if (s1.Length == 0)
 					return AtomicBooleanValue.FALSE;
-				return AtomicBooleanValue.valueOf(s1.EndsWith(s2));
+				return AtomicBooleanValue.valueOf(s1.EndsWith(s2, StringComparison.Ordinal));
 			}
 		}
 	}
