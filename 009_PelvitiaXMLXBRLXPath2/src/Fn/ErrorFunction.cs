@@ -12,8 +12,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 													  };
 
 		/// <summary>
-		/// These are set per call in makeCallExpr and read later by ErrorFunctionExpr, so each
-		/// compiled call shares this instance's latest arguments.
+		/// These are set per call in makeCallExpr and copied into the ErrorFunctionExpr created
+		/// for that call, so each compiled call keeps its own arguments.
 		/// </summary>
 		private ConvertibleExpr m_qnameExpr;
 		private ConvertibleStringExpr m_descExpr;
@@ -31,6 +31,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 		protected internal override ConvertibleExpr makeCallExpr(ConvertibleExpr[] args, Item exprItem)
 		{
 			int len = args.Length;
+			m_qnameExpr = null;
+			m_descExpr = null;
+			m_items = null;
 			if (len > 0)
 			{
 				m_qnameExpr = args[0];
@@ -56,9 +59,15 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 			private void InitBlock(ErrorFunction enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
+				m_qnameExpr = enclosingInstance.m_qnameExpr;
+				m_descExpr = enclosingInstance.m_descExpr;
+				m_items = enclosingInstance.m_items;
 			}
 
 			private ErrorFunction enclosingInstance;
+			private ConvertibleExpr m_qnameExpr;
+			private ConvertibleStringExpr m_descExpr;
+			private ConvertibleItemIteratorExpr m_items;
 
 			public ErrorFunction Enclosing_Instance
 			{
@@ -70,28 +79,28 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 
 			/// <summary>
 			/// Only the first item of the QName argument is used. When no handler is set, the error
-			/// is dropped and the call yields null instead of an empty iterator.
+			/// is dropped and the call yields an empty iterator.
 			/// </summary>
 			public override ItemIterator eval(Item item, ExprContext context)
 			{
 				AtomicQNameValue qnameValue = null;
-				if (Enclosing_Instance.m_qnameExpr != null)
+				if (m_qnameExpr != null)
 				{
 					ItemIterator ite =
-						Enclosing_Instance.m_qnameExpr.makeItemIteratorExpr().
+						m_qnameExpr.makeItemIteratorExpr().
 						eval(item, context);
 					qnameValue = (AtomicQNameValue) ite.next();
 				}
 
 				// The description and the extra items are evaluated before reporting, so they are
 				// reported together with the QName.
-				string descValue = (Enclosing_Instance.m_descExpr != null) ?
-					Enclosing_Instance.m_descExpr.eval(item, context).StringValue :
+				string descValue = (m_descExpr != null) ?
+					m_descExpr.eval(item, context).StringValue :
 					null;
 
 				ItemIterator itemIterator =
-					(Enclosing_Instance.m_items != null) ?
-					Enclosing_Instance.m_items.eval(item, context) :
+					(m_items != null) ?
+					m_items.eval(item, context) :
 					NullItemIterator.Instance;
 
 				ExprErrorHandler errorHandler = context.ErrorHandler;
@@ -100,7 +109,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					errorHandler.error(new XPathFuncException(
 						qnameValue, descValue, itemIterator));
 				}
-				return null;
+				return NullItemIterator.Instance;
 			}
 		}
 	}
