@@ -19,8 +19,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 
 		internal static ItemIterator subsequence(ItemIterator iter, int stloc, int len)
 		{
-			// Start positions below 1 are clamped to 1, yet the end is computed from the clamped
-			// start: subsequence(s, 0, 3) then takes items 1 through 3.
+			// Start positions below 1 are clamped to 1, and the end is computed from the original
+			// start: subsequence(s, 0, 3) then takes items 1 and 2.
+			int origStart = stloc;
 			if (stloc <= 0) stloc = 1;
 
 			ItemIterator res = NullItemIterator.Instance;
@@ -28,7 +29,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 			{
 				// int.MaxValue means no length was given; skipping the addition keeps stloc + len
 				// from overflowing.
-				int end = (len < int.MaxValue) ? stloc + len : int.MaxValue;
+				int end = (len < int.MaxValue) ? origStart + len : int.MaxValue;
 
 				int cnt = 1;
 				Item item;
