@@ -23,9 +23,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 		/// </summary>
 		private static string stringAfter(string s1, string s2)
 		{
-			// IndexOf(string) is culture-sensitive in .NET, so matching is not a strict ordinal
-			// search.
-			int idx = s1.IndexOf(s2);
+			// An ordinal search keeps the match length equal to the search string's length.
+			int idx = s1.IndexOf(s2, StringComparison.Ordinal);
 			if (idx >= 0)
 			{
 				return s1.Substring(idx + s2.Length);
@@ -69,11 +68,11 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 
 				string ss1 = a1.StringValue;
 				string ss2;
-				// An empty search string returns the zero-length string at once, before the
+				// An empty search string returns the first argument at once, before the
 				// collation is checked.
 				if ((ss2 = a2.StringValue).Length == 0)
 				{
-					return a2;
+					return a1;
 				}
 
 				checkCollation(se3.eval(item, context), context);
