@@ -157,6 +157,9 @@ namespace Fn
 					}
 				}
 
+				// Subtracting the negated result from a typed zero gives it the argument's numeric type.
+				n = (AtomicNumericValue)((AtomicNumericValue)numberArg.subtract(numberArg)).subtract((AtomicNumericValue)n.negate());
+
 				// The sign is restored after scaling back, because rounding worked on the
 				// magnitude.
 				if (isNeg)
