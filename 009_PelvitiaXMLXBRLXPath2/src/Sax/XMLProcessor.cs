@@ -557,7 +557,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 			
 			public virtual void  endPrefixMapping(System.String prefix)
 			{
-				namespacePrefixMap = (NamespacePrefixMap) namespacePrefixMapStack.Pop();
+				namespacePrefixMapStack.Pop();
+				namespacePrefixMap = (NamespacePrefixMap) namespacePrefixMapStack.Peek();
 			}
 			
 			public virtual void  skippedEntity(System.String name)
