@@ -328,7 +328,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 							}
 							// For a namespaced attribute with no declaration on the element, each
 							// schema is searched for a global attribute. The loop does not stop at
-							// a match, so a later schema that also declares the namespace
+							// a match, so a later schema that also declares the attribute
 							// overwrites an earlier result.
 							if (attrUseOrAttr == -1 && attrName.Namespace != null)
 							{
@@ -341,7 +341,11 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 										int nspace = corpus.getNamespaceOfSchema(schema, attrName.Namespace);
 										if (nspace != -1)
 										{
-											attrUseOrAttr = corpus.getAttrOfNamespace(nspace, attrName.LocalPart);
+											int found = corpus.getAttrOfNamespace(nspace, attrName.LocalPart);
+											if (found != -1)
+											{
+												attrUseOrAttr = found;
+											}
 										}
 									}
 								}
@@ -384,11 +388,13 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 							itemSequences[j].append(AtomicStringValue.untypedValueOf(value_Renamed));
 						}
 						
-						// xsi:nil only marks the element as nilled when the schema says the
-						// element is nillable; without a corpus or declaration it is ignored.
+						// xsi:nil only marks the element as nilled when its value is true and the
+						// schema says the element is nillable; without a corpus or declaration it
+						// is ignored.
 						if (!nilled && attrName.Equals(NameTable.XsiNil))
 						{
-							if (corpus != null && elem != -1 && corpus.isNillableElement(elem))
+							string nilValue = value_Renamed.Trim();
+							if (corpus != null && elem != -1 && corpus.isNillableElement(elem) && (nilValue == "true" || nilValue == "1"))
 							{
 								nilled = true;
 							}
