@@ -109,7 +109,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 			
 			//指定されたリンクベースが保持しているリンクベースがすでに登録されている場合は
 			//位置を再設定する			
-			if (this.presLBInfoList.Contains(lbInfo))
+			if (this.presLBInfoList.Contains(lbInfo) &&
+				(lbInfoRef == null || this.presLBInfoList.Contains(lbInfoRef)))
 			{
 				// Moving a linkbase to just before itself leaves the list unchanged.
 				if (lbInfo == lbInfoRef)
@@ -198,7 +199,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 			
 			//指定されたリンクベースが保持しているリンクベースがすでに登録されている場合は
 			//位置を再設定する
-			if (this.calLBInfoList.Contains(lbInfo))
+			if (this.calLBInfoList.Contains(lbInfo) &&
+				(lbInfoRef == null || this.calLBInfoList.Contains(lbInfoRef)))
 			{
 				if (lbInfo == lbInfoRef)
 				{
@@ -277,7 +279,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 			
 			//指定されたリンクベースが保持しているリンクベースがすでに登録されている場合は
 			//位置を再設定する
-			if (this.defLBInfoList.Contains(lbInfo))
+			if (this.defLBInfoList.Contains(lbInfo) &&
+				(lbInfoRef == null || this.defLBInfoList.Contains(lbInfoRef)))
 			{
 				if (lbInfo == lbInfoRef)
 				{
@@ -356,7 +359,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 			
 			//指定されたリンクベースが保持しているリンクベースがすでに登録されている場合は
 			//位置を再設定する
-			if (this.labelLBInfoList.Contains(lbInfo))
+			if (this.labelLBInfoList.Contains(lbInfo) &&
+				(lbInfoRef == null || this.labelLBInfoList.Contains(lbInfoRef)))
 			{
 				if (lbInfo == lbInfoRef)
 				{
@@ -435,7 +439,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 			
 			//指定されたリンクベースが保持しているリンクベースがすでに登録されている場合は
 			//位置を再設定する
-			if (this.refLBInfoList.Contains(lbInfo))
+			if (this.refLBInfoList.Contains(lbInfo) &&
+				(lbInfoRef == null || this.refLBInfoList.Contains(lbInfoRef)))
 			{
 				if (lbInfo == lbInfoRef)
 				{
