@@ -394,6 +394,10 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             }
             // Inserting an entry that is already in the list moves it. It is taken out first, so
             // the list never holds the same object twice.
+            if (presLinkDataRef != null && !presLinkDataList.Contains(presLinkDataRef)) {
+                Object[] dummyParams = null;
+                throw new XBRLDataException(16385, null, dummyParams);
+            }
             if (presLinkDataList.Contains(presLinkData)) {
                 // Asking to place an entry before itself leaves the order as it is. Without this
                 // return, the entry would be removed and the reference lookup below would then
@@ -497,6 +501,10 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             if (calLinkData.OwnerDocument != this) {
                 throw new XBRLDataException(12289, null, null);
             }
+            if (calLinkDataRef != null && !calLinkDataList.Contains(calLinkDataRef)) {
+                Object[] dummyParams = null;
+                throw new XBRLDataException(16385, null, dummyParams);
+            }
             if (calLinkDataList.Contains(calLinkData)) {
                 if (calLinkData == calLinkDataRef) {
                     return; //Nothing to do
@@ -585,6 +593,10 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // null reference appends.
             if (defLinkData.OwnerDocument != this) {
                 throw new XBRLDataException(12289, null, null);
+            }
+            if (defLinkDataRef != null && !defLinkDataList.Contains(defLinkDataRef)) {
+                Object[] dummyParams = null;
+                throw new XBRLDataException(16385, null, dummyParams);
             }
             if (defLinkDataList.Contains(defLinkData)) {
                 if (defLinkData == defLinkDataRef) {
@@ -760,6 +772,11 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // elemSet is used as the membership test because it is a hashed lookup rather than a
             // linear scan of elemList. Re-inserting an element already present moves it within
             // elemList.
+            if (elemRef != null && elemList.IndexOf(elemRef) < 0) {
+                String[] args = { elemRef.Name };
+                Object[] dummyParams = null;
+                throw new XBRLDataException(16386, args, dummyParams);
+            }
             if (elemSet.ContainsKey(elem)) {
                 if (elem == elemRef) {
                     return; //Nothing to do
@@ -946,8 +963,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             removeElemName(elem);
             removeElemId(elem);
             elemSet.Remove(elem);
-            // The lookup indexes are cleared even when the element turns out not to be in
-            // elemList, in which case false is returned.
+            // Index entries are dropped only where they hold this element, so an element that
+            // is not in elemList leaves them alone, and false is returned.
             if (elemList.IndexOf(elem) < 0) {
                 return false;
             }
@@ -966,7 +983,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             String key = elem.Name;
             if (key != null) {
                 Hashtable nameSet = (Hashtable)elemNameSet[elem.OwnerTaxonomyInformation];
-                if (nameSet != null) {
+                if (nameSet != null && nameSet[key] == (Object)elem) {
                     nameSet.Remove(key);
                 }
             }
@@ -983,7 +1000,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             String key = elem.Id;
             if (key != null) {
                 Hashtable idSet = (Hashtable)elemIdSet[elem.OwnerTaxonomyInformation];
-                if (idSet != null) {
+                if (idSet != null && idSet[key] == (Object)elem) {
                     idSet.Remove(key);
                 }
             }
@@ -1061,6 +1078,11 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             }
             // Re-inserting a context already in the list moves it. Placing it before itself is a
             // no-op.
+            if (contextRef != null && !conList.Contains(contextRef)) {
+                String[] args = { contextRef.Id };
+                Object[] dummyParams = null;
+                throw new XBRLDataException(16387, args, dummyParams);
+            }
             if (conList.Contains(context)) {
                 if (context == contextRef) {
                     return; //Nothing to do
@@ -1143,8 +1165,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                 }
             }
 
-            // The id entry is dropped even when the context is not in conList, in which case false
-            // is returned.
+            // The id entry is dropped only where it holds this context, so a context that is not
+            // in conList leaves it alone, and false is returned.
             removeConId(context);
             int pos = conList.IndexOf(context);
             if (pos < 0) {
@@ -1166,7 +1188,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
         /// <param name="context">XBRLInfo object</param>
         public void removeConId(Context context) {
             String key = context.Id;
-            if (key != null) {
+            if (key != null && conIdSet[key] == (Object)context) {
                 conIdSet.Remove(key);
             }
         }
@@ -1228,6 +1250,11 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             }
             // Re-inserting a taxonomy information already present moves it. Placing it before
             // itself is a no-op.
+            if (taxInfoRef != null && !taxInfoList.Contains(taxInfoRef)) {
+                String[] arg = { taxInfoRef.SystemId };
+                Object[] dummyParams = null;
+                throw new XBRLDataException(16388, arg, dummyParams);
+            }
             if (taxInfoList.Contains(taxInfo)) {
                 if (taxInfo == taxInfoRef) {
                     return; //Nothing to do
