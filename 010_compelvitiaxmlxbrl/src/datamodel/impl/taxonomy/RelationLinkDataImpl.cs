@@ -121,7 +121,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy {
 			if ( child.OwnerDocument != OwnerDocument ) {
 				throw new XBRLDataException( XBRLDataExceptionEnum.XBRLDataException_DifferentInstances );
 			}
-			if ( this.children.Contains( child ) ) {
+			if ( this.children.Contains( child ) && ( childRef == null || this.children.Contains( childRef ) ) ) {
 				if ( child == childRef ) {
 					return;
 				}
@@ -316,12 +316,12 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy {
 			if ( this.element == element ) {
 				return this;
 			}
-			// Only this level is filtered by use. Below each resolved child, the search goes
-			// through getRelationLinkDataByElement.
+			// Every level is filtered by use. Below each resolved child, the search goes
+			// through getResolvedRelationLinkDataByElement.
 			IEnumerator		children = ResolvedChildren;
 			while ( children.MoveNext() ) {
 				RelationLinkData	child					= ( RelationLinkData )children.Current;
-				RelationLinkData	linkData				= child.getRelationLinkDataByElement( element );
+				RelationLinkData	linkData				= child.getResolvedRelationLinkDataByElement( element );
 				if ( linkData != null ) {
 					return linkData;
 				}
