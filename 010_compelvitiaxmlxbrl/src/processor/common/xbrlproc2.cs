@@ -186,10 +186,10 @@ namespace com.pelvitia.xml.xbrl.processor.common
         /// </summary>
         public string ATTR_CDATA {get{ return "CDATA"; }}
         /// <summary>
-        /// W_GROUP and W_XBRL return the same text, so code comparing against either one sees the
-        /// same value.
+        /// W_GROUP names the group root element of the 2001 instance format; W_XBRL names the xbrl
+        /// element.
         /// </summary>
-        public string W_GROUP {get{ return "xbrl"; }}
+        public string W_GROUP {get{ return "group"; }}
         public string W_XBRL {get{ return "xbrl"; }}
     }
 }
