@@ -187,7 +187,14 @@ namespace com.pelvitia.xml.xbrl.processor.validator
                 // Parsed as a double with invariant culture, so "1.5" passes regardless of the
                 // machine's locale and "1,5" does not parse as one and a half. An overflowing
                 // value does not raise FormatException, so its outcome here rests on double.Parse.
-                double.Parse(dataString, System.Globalization.NumberFormatInfo.InvariantInfo);
+                foreach (char c in dataString) {
+                    if (char.IsLetter(c)) {
+                        return false;
+                    }
+                }
+                double.Parse(dataString, System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite
+                    | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint,
+                    System.Globalization.NumberFormatInfo.InvariantInfo);
                 return true;
             } catch (System.FormatException) {
                 return false;
