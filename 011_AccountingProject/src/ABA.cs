@@ -78,7 +78,7 @@ namespace AccountingProject
 			_3reelSequence = "01";
 			_4financialInstitution = institution;
 			_5blank = _5blank.PadLeft(7, ' ');
-			_6userName = username.PadRight(26, ' ');
+			_6userName = username.PadRight(26, ' ').Substring(0, 26);
 			_7userNumber =usernumber.ToString().PadLeft(6, '0');
 			_8description = desc.PadRight(12, ' ');
 			// Builds the date as DDMMYY, with day and month zero-padded to two digits and followed
@@ -128,11 +128,11 @@ namespace AccountingProject
 			_5transactionCode = "53";
 			// Cents are padded to ten digits: 12345 gives "0000012345".
 			_6amount =amount.ToString().PadLeft(10,'0');
-			_7accountTitle = accTitle.PadRight(32, ' ');
-			_8lodgeReference = reference.PadRight(18, ' ');
+			_7accountTitle = accTitle.PadRight(32, ' ').Substring(0, 32);
+			_8lodgeReference = reference.PadRight(18, ' ').Substring(0, 18);
 			_9bsbTrace = bsbTrace;
 			_10accountTrace = accTrace.PadLeft(9, ' ');
-			_11remitterName = remitter.PadRight(16, ' ');
+			_11remitterName = remitter.PadRight(16, ' ').Substring(0, 16);
 			// Tax withheld is always written as eight zeros.
 			_12taxWitheld = _12taxWitheld.PadLeft(8, '0');
 		}
