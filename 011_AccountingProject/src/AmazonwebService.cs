@@ -204,10 +204,16 @@ namespace AccountingProject
 
                 upReq.UploadProgressEvent += upReq_UploadProgressEvent;
                 // The database file is closed during the upload so the copy read from disk is not
-                // held open, and it is reopened once Upload returns.
+                // held open, and it is reopened once Upload returns or throws.
                 DbAccess.CloseDatabase();
-                fileTransferUtility.Upload(upReq);
-                DbAccess.OpenDatabase(filename);
+                try
+                {
+                    fileTransferUtility.Upload(upReq);
+                }
+                finally
+                {
+                    DbAccess.OpenDatabase(filename);
+                }
                 return true;
             }
             catch (AmazonS3Exception amazonS3Exception)
@@ -386,7 +392,10 @@ namespace AccountingProject
                 ObservableCollection<AmazonObject> amazonObjects = new ObservableCollection<AmazonObject>();
                 ListObjectsRequest request = new ListObjectsRequest();
                 request.BucketName = bucketName;
-
+                request.Prefix = folder + "/";
+                bool more;
+                do
+                {
                 using (ListObjectsResponse response = client.ListObjects(request))
                 {
                     var sObjects = response.S3Objects;
@@ -424,7 +433,13 @@ namespace AccountingProject
                             amazonObjects.Add(amazonObject);
                         }
                     }
+                    more = response.IsTruncated;
+                    if (more)
+                    {
+                        request.Marker = sObjects.Last().Key;
+                    }
                 }
+                } while (more);
                 return amazonObjects;
 
             }

@@ -124,8 +124,8 @@ namespace Amazon.S3
 
         public ListObjectsResponse ListObjects(ListObjectsRequest request)
         {
-            var res = Run(() => Client.ListObjectsAsync(new V4Model.ListObjectsRequest { BucketName = request.BucketName }));
-            var response = new ListObjectsResponse();
+            var res = Run(() => Client.ListObjectsAsync(new V4Model.ListObjectsRequest { BucketName = request.BucketName, Prefix = request.Prefix, Marker = request.Marker }));
+            var response = new ListObjectsResponse { IsTruncated = res.IsTruncated == true };
             foreach (var o in res.S3Objects ?? new List<V4Model.S3Object>())
                 response.S3Objects.Add(new S3Object
                 {
@@ -165,6 +165,7 @@ namespace Amazon.S3.Model
     public class ListObjectsResponse : S3Response
     {
         public List<S3Object> S3Objects { get; } = new List<S3Object>();
+        public bool IsTruncated { get; set; }
     }
 
     /// <summary>User metadata by its full header name (x-amz-meta-...), any case; a missing name gives null.</summary>
@@ -206,7 +207,11 @@ namespace Amazon.S3.Model
         public DeleteObjectRequest WithKey(string key) { Key = key; return this; }
     }
 
-    public class ListObjectsRequest : S3Request { }
+    public class ListObjectsRequest : S3Request
+    {
+        public string Prefix { get; set; }
+        public string Marker { get; set; }
+    }
 
     public class GetObjectMetadataRequest : S3Request { }
 
