@@ -28,7 +28,7 @@ namespace BillingAPI
             xmlWriter.WriteEndAttribute();
             xmlWriter.WriteEndDocument();
             xmlWriter.Flush();
-            string strXML = System.Text.Encoding.UTF8.GetString(oStream.GetBuffer());
+            string strXML = System.Text.Encoding.UTF8.GetString(oStream.ToArray());
             string sPattern = "<.* />";
             Regex.Replace(strXML, sPattern, "");
             return strXML;
