@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 
@@ -79,7 +80,7 @@ namespace BillingAPI
 
             // Flush so everything written is in the stream before it is decoded.
             txtwriter.Flush();
-            string strRequest = Encoding.UTF8.GetString(str.GetBuffer());
+            string strRequest = Encoding.UTF8.GetString(str.GetBuffer(), 0, (int)str.Length);
             return strRequest;            
         }
 
@@ -99,17 +100,17 @@ namespace BillingAPI
             exp.amount = node.SelectSingleNode("fb:amount", nsmgr).InnerText;
             exp.category_id = node.SelectSingleNode("fb:category_id", nsmgr).InnerText;
             exp.client_id = node.SelectSingleNode("fb:client_id", nsmgr).InnerText;
-            // Date and tax values are parsed with the current thread culture.
+            // Date is parsed with the current thread culture; tax values with the invariant culture.
             exp.date = Convert.ToDateTime(node.SelectSingleNode("fb:date", nsmgr).InnerText);
             exp.notes = node.SelectSingleNode("fb:notes", nsmgr).InnerText;
             exp.project_id = node.SelectSingleNode("fb:project_id", nsmgr).InnerText;
             exp.staff_id = node.SelectSingleNode("fb:staff_id", nsmgr).InnerText;
-            exp.tax1_amount = Convert.ToDouble(node.SelectSingleNode("fb:tax1_amount", nsmgr).InnerText);
+            exp.tax1_amount = Convert.ToDouble(node.SelectSingleNode("fb:tax1_amount", nsmgr).InnerText, CultureInfo.InvariantCulture);
             exp.tax1_name = node.SelectSingleNode("fb:tax1_name", nsmgr).InnerText;
-            exp.tax1_percent = Convert.ToDouble(node.SelectSingleNode("fb:tax1_percent", nsmgr).InnerText);
-            exp.tax2_amount = Convert.ToDouble(node.SelectSingleNode("fb:tax2_amount", nsmgr).InnerText);
+            exp.tax1_percent = Convert.ToDouble(node.SelectSingleNode("fb:tax1_percent", nsmgr).InnerText, CultureInfo.InvariantCulture);
+            exp.tax2_amount = Convert.ToDouble(node.SelectSingleNode("fb:tax2_amount", nsmgr).InnerText, CultureInfo.InvariantCulture);
             exp.tax2_name = node.SelectSingleNode("fb:tax2_name", nsmgr).InnerText;
-            exp.tax2_percent = Convert.ToDouble(node.SelectSingleNode("fb:tax2_percent", nsmgr).InnerText);
+            exp.tax2_percent = Convert.ToDouble(node.SelectSingleNode("fb:tax2_percent", nsmgr).InnerText, CultureInfo.InvariantCulture);
             exp.vendor = node.SelectSingleNode("fb:vendor", nsmgr).InnerText;
             return exp;
 
