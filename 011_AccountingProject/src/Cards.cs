@@ -63,7 +63,7 @@ namespace AccountingProject
                     case "altcontact": if (altcontact != null && altcontact.Length > 250) result = "altcontact value is too long"; break;
                     case "Notes": if (NotesVal != null && NotesVal.Length > 250) result = "Notes value is too long"; break;
 
-                    case "type":
+                    case "cardType":
                         // A null type passes; only an empty string fails.
                         if (typeVal != null && typeVal.Length == 0) result = "Card type must be set";
                         if (typeVal != null && typeVal.Length > 250) result = "Card type is too long"; break;
