@@ -293,14 +293,13 @@ namespace AccountingProject
                 // the date.
                 win.use3cols = true;
                 win.dateGroupField = "tx_date";
-                // Grouping by AC_GROUP gives one row per group and period. Income rows have a null
-                // Expense, expense rows have a null Income, and rows for other groups have both
-                // null.
+                // Grouping by the period alone gives one row per period, with income and expense
+                // summed side by side; other groups add zero to both.
                 string str1 = "select #DATEGROUP# as \"Date\", " +
-                " CASE WHEN AC_GROUP='INCOME' then sum(tx_credit-tx_debit) end as \"Income\", " +
-                " CASE WHEN AC_GROUP='EXPENSE' then sum(tx_debit-tx_credit) end as \"Expense\" " +
+                " sum(CASE WHEN AC_GROUP='INCOME' then tx_credit-tx_debit else 0 end) as \"Income\", " +
+                " sum(CASE WHEN AC_GROUP='EXPENSE' then tx_debit-tx_credit else 0 end) as \"Expense\" " +
                 " from as_ledger l, as_accounts a   where a.ac_id=l.ac_id and tx_date>='#STARTDT#' and tx_date<='#ENDDT#' " +
-                " group by AC_GROUP,1  ";
+                " group by 1  ";
                 win.InitChart(str1, "Income vs Expenses");
                 win.ShowDialog();
             }
