@@ -407,7 +407,8 @@ namespace Harvest
       /// Despite the name, this reads one invoice element. Every child named below must exist, or
       /// InnerText on the null result throws NullReferenceException. Among the number and date
       /// fields, only discount, tax-amount, tax2-amount, period-start and period-end may be empty.
-      /// All other numbers and dates must parse under the current culture.
+      /// All other numbers and dates must parse, numbers in invariant format and dates under the
+      /// current culture.
       /// </summary>
       public static Invoice getClientFromXml(XmlNode node)
       {
@@ -424,7 +425,7 @@ namespace Harvest
          invoice.Discount = 0;
          // An empty discount stays 0 instead of failing in Convert.ToDecimal.
          if (node.SelectSingleNode("discount", ns).InnerText.Length > 0)
-            invoice.discount = Convert.ToDecimal(node.SelectSingleNode("discount", ns).InnerText);
+            invoice.discount = Convert.ToDecimal(node.SelectSingleNode("discount", ns).InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
          // Terms keeps the feed's human-readable due text unchanged; nothing here turns it into a
          // number of days.
@@ -439,8 +440,8 @@ namespace Harvest
          invoice.ClientID = Convert.ToInt32(node.SelectSingleNode("client-id", ns).InnerText);
          invoice.Code = node.SelectSingleNode("client-key", ns).InnerText;
 
-         invoice.Amount = Convert.ToDecimal(node.SelectSingleNode("amount", ns).InnerText);
-         invoice.DueAmount = Convert.ToDecimal(node.SelectSingleNode("due-amount", ns).InnerText);
+         invoice.Amount = Convert.ToDecimal(node.SelectSingleNode("amount", ns).InnerText, System.Globalization.CultureInfo.InvariantCulture);
+         invoice.DueAmount = Convert.ToDecimal(node.SelectSingleNode("due-amount", ns).InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
          // An empty period date leaves the property at DateTime.MinValue.
          if (node.SelectSingleNode("period-end", ns).InnerText != "")
@@ -454,11 +455,11 @@ namespace Harvest
 
          invoice.TaxAmount = 0;
          if (node.SelectSingleNode("tax-amount", ns).InnerText.Length > 0)
-            invoice.TaxAmount = Convert.ToDecimal(node.SelectSingleNode("tax-amount", ns).InnerText);
+            invoice.TaxAmount = Convert.ToDecimal(node.SelectSingleNode("tax-amount", ns).InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
          invoice.TaxAmount2 = 0;
          if (node.SelectSingleNode("tax2-amount", ns).InnerText.Length > 0)
-            invoice.TaxAmount2 = Convert.ToDecimal(node.SelectSingleNode("tax2-amount", ns).InnerText);
+            invoice.TaxAmount2 = Convert.ToDecimal(node.SelectSingleNode("tax2-amount", ns).InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
          invoice.UpdatedAt = Convert.ToDateTime(node.SelectSingleNode("updated-at", ns).InnerText);
          invoice.IssuedAt = Convert.ToDateTime(node.SelectSingleNode("issued-at", ns).InnerText);
@@ -674,13 +675,13 @@ namespace Harvest
                invoiceItem.description = fields[1];
                // An empty column keeps the default 0 or false. A non-empty column must parse,
                // otherwise Convert throws and no list is returned at all. Numbers are parsed with
-               // the current culture.
+               // invariant formats.
                if (fields[2] != "")
-                  invoiceItem.quantity = Convert.ToDecimal(fields[2]);
+                  invoiceItem.quantity = Convert.ToDecimal(fields[2], System.Globalization.CultureInfo.InvariantCulture);
                if (fields[3] != "")
-                  invoiceItem.unit_price = Convert.ToDecimal(fields[3]);
+                  invoiceItem.unit_price = Convert.ToDecimal(fields[3], System.Globalization.CultureInfo.InvariantCulture);
                if (fields[4] != "")
-                  invoiceItem.amount = Convert.ToDecimal(fields[4]);
+                  invoiceItem.amount = Convert.ToDecimal(fields[4], System.Globalization.CultureInfo.InvariantCulture);
                if (fields[5] != "")
                   invoiceItem.taxed = Convert.ToBoolean(fields[5]);
                if (fields[6] != "")
@@ -789,7 +790,7 @@ namespace Harvest
          // Flush pushes buffered output into the stream so that the bytes are there before they
          // are read.
          xmlWriter.Flush();
-         string result = UTF8Encoding.UTF8.GetString(ms.GetBuffer());
+         string result = UTF8Encoding.UTF8.GetString(ms.GetBuffer(), 0, (int)ms.Length).TrimStart('\uFEFF');
          System.Text.RegularExpressions.Regex.Replace(result, "<.* />", "");
 
          return result;
@@ -869,7 +870,7 @@ namespace Harvest
          user.LastName = node.SelectSingleNode("last-name", ns).InnerText;
          
          if (node.SelectSingleNode("default-hourly-rate", ns).InnerText != "")
-         user.DefaultHourlyRate =  Convert.ToDecimal(node.SelectSingleNode("default-hourly-rate", ns).InnerText);
+         user.DefaultHourlyRate =  Convert.ToDecimal(node.SelectSingleNode("default-hourly-rate", ns).InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
          user.IsActive = Convert.ToBoolean(node.SelectSingleNode("is-active", ns).InnerText);
          user.IsAdmin = Convert.ToBoolean(node.SelectSingleNode("is-admin", ns).InnerText);
