@@ -352,9 +352,9 @@ namespace Harvest
 
                 cat.unitName = node.SelectSingleNode("unit-name", nsmgr).InnerText;
 
-                // Numbers and dates are parsed with the current culture's formats.
+                // The unit price is parsed with invariant formats; other numbers and dates with the current culture's formats.
                 if (node.SelectSingleNode("unit-price", nsmgr).InnerText != "")
-                    cat.unitPrice = Convert.ToDecimal(node.SelectSingleNode("unit-price", nsmgr).InnerText);
+                    cat.unitPrice = Convert.ToDecimal(node.SelectSingleNode("unit-price", nsmgr).InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
                 if (node.SelectSingleNode("id", nsmgr).InnerText != "")
                     cat.id = Convert.ToInt32(node.SelectSingleNode("id", nsmgr).InnerText);
