@@ -28,7 +28,7 @@ namespace AccountingProject.Helpers
         {
             BackgroundWorker worker = sender as BackgroundWorker;
 
-            SetNotification();
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(SetNotification));
 
             // Cancellation is only checked once per pass, so a cancel or RemoveNotification can
             // wait out the full ten-minute sleep before the loop ends.
@@ -124,9 +124,8 @@ namespace AccountingProject.Helpers
             try
             {
                 // Decrypt failures are swallowed, so Param2 keeps its stored value and the task
-                // still runs with it. On success Param2 holds the plain value, and since
-                // DbAccess.UpdateTask later saves the same object, that plain value is what gets
-                // written back.
+                // still runs with it. On success Param2 holds the plain value; DbAccess.UpdateTask
+                // saves only the last run and status, so the stored value stays encrypted.
                 depar = RijndaelSimple.Decrypt(tsk.Param2, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                 tsk.Param2 = depar;
             }
