@@ -66,10 +66,9 @@ namespace Highrise
             if (node.SelectSingleNode("party-id", ns) != null)
                 clnt.partyId = Convert.ToInt32(node.SelectSingleNode("party-id", ns).InnerText);
 
-            // Price is parsed as Int32, so a value like "12.50" throws and fractions are never
-            // kept.
+            // Price is parsed as an XML decimal, so a value like "12.50" keeps its fraction.
             if (node.SelectSingleNode("price", ns) != null)
-                clnt.price = Convert.ToInt32(node.SelectSingleNode("price", ns).InnerText);
+                clnt.price = XmlConvert.ToDecimal(node.SelectSingleNode("price", ns).InnerText);
 
             if (node.SelectSingleNode("price-type", ns) != null)
                 clnt.priceType = node.SelectSingleNode("price-type", ns).InnerText;
