@@ -28,7 +28,7 @@ namespace AccountingProject.Integrations
 				{
 					//container accounts are of no use to QB
 					if (account.type != "CONTAINER")
-						file.WriteLine(account.id.ToString() + "," + account.name); ;
+						file.WriteLine(account.id.ToString() + "," + csvField(account.name)); ;
 				}
 			}
 		}
@@ -50,18 +50,30 @@ namespace AccountingProject.Integrations
 				{
 					// Each line has fixed columns: "J", date, 0, transaction id, account, signed
 					// amount, details, then three fixed trailing fields.
-					line = "J," + l.date.ToString("dd/MM/yyyy") + ",0," + l.id + "," + l.account + ",";
+					line = "J," + l.date.ToString("dd/MM/yyyy") + ",0," + l.id + "," + csvField(Convert.ToString(l.account)) + ",";
 					// Credits are written positive and debits negative; a line with neither credit
 					// nor debit above zero gets an empty amount field.
 					if (l.credit > 0)
 						line += l.credit;
 					else if (l.debit > 0)
 						line += "-" + l.debit;
-					line += "," + l.details + ",0,0.00,0";
+					line += "," + csvField(Convert.ToString(l.details)) + ",0,0.00,0";
 					file.WriteLine(line);
 				}
 				file.WriteLine("X"); //print X to show end transaction
 			}
+		}
+
+		/// <summary>
+		/// Quotes a comma-separated field when it holds a comma, quote or line break
+		/// </summary>
+		private static string csvField(string value)
+		{
+			if (value == null)
+				return string.Empty;
+			if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) == -1)
+				return value;
+			return "\"" + value.Replace("\"", "\"\"") + "\"";
 		}
 
 		/// <summary>
@@ -186,6 +198,7 @@ namespace AccountingProject.Integrations
 				if (roots.ContainsKey(newAccount.group))
 				{
 					newAccount.parent = roots[newAccount.group].id;
+					newAccount.id = globalvars.getNewAccountId(roots[newAccount.group]);
 					GLedger.createNewAccountInParent(newAccount, roots[newAccount.group]);
 				}
 			}
