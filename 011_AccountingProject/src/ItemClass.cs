@@ -247,9 +247,9 @@ namespace AccountingProject
                             result = "Default Tax code must be 3 letters long";
                         break;
                     case "name":
-                        if (nameVal == string.Empty)
+                        if (string.IsNullOrEmpty(nameVal))
                             result = "Item name must not be empty";
-                        if (nameVal.Length > 500)
+                        if (nameVal != null && nameVal.Length > 500)
                             result = "Item name is too long";
                         // Every item in the application list is scanned. A match with a different
                         // id counts as a duplicate, so the item is never flagged against itself.
