@@ -117,9 +117,9 @@ namespace AccountingProject
                 if (columnName == "Name")
                 {
                     // A valid name is 1 to 500 characters long.
-                    if (NameVal.Length == 0)
+                    if (string.IsNullOrEmpty(NameVal))
                         result = "Leave type name cannot be empty";
-                    if (NameVal.Length > 500)
+                    else if (NameVal.Length > 500)
                         result = "Name is too long";
                 }
                 if (columnName == "HoursEntitled")
