@@ -109,11 +109,11 @@ namespace AccountingProject
                     {
                         // A null name passes both checks.
                         case "name": if (name != null && name.Trim() == String.Empty) result = "Location name must be set (shipping, home, etc)"; if (name != null && name.Length > 250) result = "name value is too long"; break;
-                        case "address": if (address.Trim() == String.Empty) result = "Location address must be set"; if (address != null && address.Length > 250) result = "address value is too long"; break;
-                        case "city": if (city.Trim() == String.Empty) result = "Location city must be set"; if (city != null && city.Length > 250) result = "city value is too long"; break;
-                        case "state": if (state.Trim() == String.Empty) result = "Location state must be set"; if (state != null && state.Length > 250) result = "state value is too long"; break;
-                        case "country": if (country.Trim() == String.Empty) result = "Location country must be set"; if (country != null && country.Length > 250) result = "country value is too long"; break;
-                        case "postcode": if (postcode.Trim() == String.Empty) result = "Location postcode must be set"; if (postcode != null && postcode.Length > 250) result = "postcode value is too long"; break;
+                        case "address": if (address == null || address.Trim() == String.Empty) result = "Location address must be set"; if (address != null && address.Length > 250) result = "address value is too long"; break;
+                        case "city": if (city == null || city.Trim() == String.Empty) result = "Location city must be set"; if (city != null && city.Length > 250) result = "city value is too long"; break;
+                        case "state": if (state == null || state.Trim() == String.Empty) result = "Location state must be set"; if (state != null && state.Length > 250) result = "state value is too long"; break;
+                        case "country": if (country == null || country.Trim() == String.Empty) result = "Location country must be set"; if (country != null && country.Length > 250) result = "country value is too long"; break;
+                        case "postcode": if (postcode == null || postcode.Trim() == String.Empty) result = "Location postcode must be set"; if (postcode != null && postcode.Length > 250) result = "postcode value is too long"; break;
                     }
                     return result;
                 }
