@@ -499,8 +499,18 @@ namespace AccountingProject
                     return;
                 }
 
+                int previousParent = sourceAccount.parent;
                 sourceAccount.parent = destinationAccount.id;
-                DbAccess.UpdateAccount(sourceAccount);
+                try
+                {
+                    DbAccess.UpdateAccount(sourceAccount);
+                }
+                catch (Exception saveEx)
+                {
+                    sourceAccount.parent = previousParent;
+                    Message.Show("Error while moving account", saveEx.Message);
+                    return;
+                }
                 // Replaces the matching entry in the shared observable list so the rest of the
                 // application sees the new parent without reloading. Only the first entry with
                 // that id is replaced.
