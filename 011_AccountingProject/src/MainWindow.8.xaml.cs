@@ -116,11 +116,10 @@ namespace AccountingProject
                 String message = "Delete Pay Method " + f.desc + "?", caption = "Delete";
                 if (Message.ShowInfo(message, caption, MessageBoxButton.YesNo) != MessageBoxResult.Yes)
                     return;
-                // The database row is deleted first and the list entry is then removed by the
-                // grid's selected index, which assumes the grid rows are in the same order as the
-                // shared list.
+                // The database row is deleted first and the selected pay method is then removed
+                // from the shared list.
                 DbAccess.DeletePayMethod(f);
-                ((App)System.Windows.Application.Current).paymethodslistObserv.RemoveAt(datagridPayMethod.SelectedIndex);
+                ((App)System.Windows.Application.Current).paymethodslistObserv.Remove(f);
             }
             catch (Exception es) { Message.Show("Error while deleting pay method", es.Message); }
         }
