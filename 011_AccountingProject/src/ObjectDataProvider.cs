@@ -50,7 +50,7 @@ namespace AccountingProject
 	{
 		/// <summary>
 		/// Sends the bytes as the request body; the response is requested only to complete the call
-		/// and is not read or closed.
+		/// and is closed without being read.
 		/// </summary>
 		public static void PostBinary(string url, byte[] data)
 		{
@@ -64,7 +64,7 @@ namespace AccountingProject
 				str.Write(data, 0, data.Length);
 				str.Close();
 			}
-			webrequest.GetResponse();
+			webrequest.GetResponse().Close();
 		}
 
 		#region facebook
@@ -97,11 +97,13 @@ namespace AccountingProject
 			try
 			{
 				System.IO.IsolatedStorage.IsolatedStorageFile isf = System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForAssembly();
-				System.IO.IsolatedStorage.IsolatedStorageFileStream isfs = new System.IO.IsolatedStorage.IsolatedStorageFileStream("facebook.xml", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read, isf);
-				System.Xml.Serialization.XmlSerializer formatter = new System.Xml.Serialization.XmlSerializer(typeof(string));
-				token = (string)formatter.Deserialize(isfs);
-				isfs.Close();
-				return token;
+				using (System.IO.IsolatedStorage.IsolatedStorageFileStream isfs = new System.IO.IsolatedStorage.IsolatedStorageFileStream("facebook.xml", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read, isf))
+				{
+					System.Xml.Serialization.XmlSerializer formatter = new System.Xml.Serialization.XmlSerializer(typeof(string));
+					token = (string)formatter.Deserialize(isfs);
+					isfs.Close();
+					return token;
+				}
 			}
 			catch (Exception)
 			{
@@ -137,11 +139,13 @@ namespace AccountingProject
 			try
 			{
 				System.IO.IsolatedStorage.IsolatedStorageFile isf = System.IO.IsolatedStorage.IsolatedStorageFile.GetUserStoreForAssembly();
-				System.IO.IsolatedStorage.IsolatedStorageFileStream isfs = new System.IO.IsolatedStorage.IsolatedStorageFileStream("google.xml", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read, isf);
-				System.Xml.Serialization.XmlSerializer formatter = new System.Xml.Serialization.XmlSerializer(typeof(List<string>));
-				google = (List<string>)formatter.Deserialize(isfs);
-				isfs.Close();
-				return google;
+				using (System.IO.IsolatedStorage.IsolatedStorageFileStream isfs = new System.IO.IsolatedStorage.IsolatedStorageFileStream("google.xml", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Read, isf))
+				{
+					System.Xml.Serialization.XmlSerializer formatter = new System.Xml.Serialization.XmlSerializer(typeof(List<string>));
+					google = (List<string>)formatter.Deserialize(isfs);
+					isfs.Close();
+					return google;
+				}
 			}
 			catch (Exception)
 			{
