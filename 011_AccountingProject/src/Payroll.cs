@@ -325,7 +325,9 @@ namespace AccountingProject
                 {
                     // A holiday counts when it is marked "All", when it matches the company's
                     // state, or when it is an "All Except" entry naming a different state. Each
-                    // matching entry in range removes one day, whatever weekday it falls on.
+                    // matching entry in range that falls on a weekday removes one day.
+                    if (holiday.DayOfWeek == DayOfWeek.Saturday || holiday.DayOfWeek == DayOfWeek.Sunday)
+                        continue;
                     if (day.state == "All" || day.state == globalvars.mycompany.companyState || (day.state.Contains("All Except") && day.state != "All Except " + globalvars.mycompany.companyState))
                         businessDays -= 1;
                 }
