@@ -448,11 +448,14 @@ namespace AccountingProject
 
                     // In inclusive mode the line's posting excludes its tax, which is posted once
                     // to the GST account. In exclusive mode the amount is posted as entered.
-                    if (this.checkBoxTax == true)  dt = Math.Round((anItem.amount * 100) / (100 + (decimal)fRate),4);
-                    else dt = Math.Round(anItem.amount,4);
+                    if (this.checkBoxTax == true)  dt = Math.Round((anItem.amount * 100) / (100 + (decimal)fRate),2);
+                    else dt = Math.Round(anItem.amount,2);
 
                     records.Add(new GLrecord { account = anItem.account.str1, credit=0, debit = dt});
                 }
+                // The lines are rounded to cents one by one; the last line takes what their sum
+                // differs from the ex-tax total by, so the entry balances.
+                records[records.Count - 1].debit += records.Sum(r => r.credit - r.debit);
 
                 int transactionno = GLedger.getTransactionId();
 
@@ -543,11 +546,12 @@ namespace AccountingProject
                     if (anItem.taxCode != null)
                         fRate = globalvars.convertCodeToRate(anItem.taxCode);
 
-                    if (this.checkBoxTax == true) dt = Math.Round((anItem.amount * 100) / (100 + (decimal)fRate), 4);
-                    else dt = Math.Round(anItem.amount, 4);
+                    if (this.checkBoxTax == true) dt = Math.Round((anItem.amount * 100) / (100 + (decimal)fRate), 2);
+                    else dt = Math.Round(anItem.amount, 2);
 
                     records.Add(new GLrecord { account = anItem.account.str1, debit = 0, credit = dt });
                 }
+                records[records.Count - 1].credit += records.Sum(r => r.debit - r.credit);
 
                  int transactionno = GLedger.getTransactionId();
                 if (GLedger.insertLedgerRecord(
