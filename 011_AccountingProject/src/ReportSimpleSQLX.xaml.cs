@@ -673,7 +673,7 @@ namespace AccountingProject
             command.Parameters.AddWithValue("@reference", reference);
             try
             {
-                var reader = command.ExecuteReader();
+                using (var reader = command.ExecuteReader())
                 if (reader.Read())
                 {
                     if (reader[0].GetType() == typeof(System.DBNull))
