@@ -108,7 +108,7 @@ namespace AccountingProject.Reports
                 // building the relation throws.
                 DataRelation relation = new DataRelation("SubEmployees",
                    returndata.Tables["master"].Columns[masterKey],
-                   returndata.Tables["details"].Columns[slaveKey]);
+                   returndata.Tables["details"].Columns[slaveKey], false);
                 // Adding the relation to the master table is what gives the grid expandable detail
                 // lines under each header.
                 returndata.Tables["master"].ChildRelations.Add(relation);
