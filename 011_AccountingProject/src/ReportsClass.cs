@@ -31,13 +31,13 @@ namespace AccountingProject
             reportCashflow.repKey = "repCashflow";
             reportCashflow.Title = "Cash flow";
             reportCashflow.useDateRange = true;
-            // The month column is built from the text '1/' plus the month and year of RG_DATE,
+            // The month column is built from the text '1.' plus the month and year of RG_DATE,
             // then cast to a date, so every day of a month falls on one grouping key. For example,
-            // a row on 17 March 2024 gives the text '1/3/2024'. "group by 1 order by 1" refers to
+            // a row on 17 March 2024 gives the text '1.3.2024'. "group by 1 order by 1" refers to
             // that first column, so it must stay first. coalesce turns a missing sum into 0, so
             // Difference is never null.
             reportCashflow.SQLquery = @" select
-                    ( cast( '1/'||extract(month from RG_DATE) ||'/'|| extract(year from RG_DATE) as Date)   )  as ""Month"",
+                    ( cast( '1.'||extract(month from RG_DATE) ||'.'|| extract(year from RG_DATE) as Date)   )  as ""Month"",
                     cast( coalesce (sum(RG_DEPOSIT),0) as decimal(17, 2))     ""Banking Deposits"",
                     cast( coalesce (sum(RG_WITHDRAWAL),0) as decimal(17, 2))     ""Banking Withdrawals"",
                     cast( coalesce (sum(RG_DEPOSIT),0)-coalesce(sum(RG_WITHDRAWAL),0) as decimal(17, 2))  ""Difference""
