@@ -602,7 +602,7 @@ namespace AccountingProject
             // scale 3 Withholding payment for working holiday makers
             scale3.Add(new Threshold(1538, 0.3250, 0.3250));
             scale3.Add(new Threshold(3461, 0.3700, 69.2308));
-            scale3.Add(new Threshold(3461, 0.4500, 415.3846));
+            scale3.Add(new Threshold(3461, 0.4700, 415.3846));
 
             // scale 5
             scale5.Add(new Threshold(355, 0.0000, 0.0000));
