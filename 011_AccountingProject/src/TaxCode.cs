@@ -104,7 +104,7 @@ namespace AccountingProject
                 {
                     // Exactly three characters are required. Any characters count, not only
                     // letters.
-                    if(codeVal.Length != 3)
+                    if(codeVal == null || codeVal.Length != 3)
                         result = "Tax code must be 3 letters long";
                     //count matching codes in the full list, so a duplicate is detected
                     //even when several rows are added in quick succession
@@ -116,14 +116,14 @@ namespace AccountingProject
                 }
                 else if (columnName == "desc")
                 {
-                    if (descVal.Length == 0)
+                    if (string.IsNullOrEmpty(descVal))
                         result = "Tax code description must not be empty";
-                    if (descVal.Length > 64)
+                    if (descVal != null && descVal.Length > 64)
                         result = "Tax code description is too long";
                 }
                 else if (columnName == "type")
                 {
-                    if (typeVal.Length == 0)
+                    if (string.IsNullOrEmpty(typeVal))
                         result = "Tax code type must not be empty";
                 }
                 else if (columnName == "rate")
