@@ -73,6 +73,8 @@ namespace AccountingProject
                 string result = string.Empty;
                 if (columnName == "desc")
                 {
+                    if (descVal == null)
+                        return "Term name must not be empty";
                     if (descVal.Length == 0)
                         result = "Term name must not be empty";
                     if (descVal.Length > 64)
