@@ -164,7 +164,7 @@ namespace AccountingProject
                     // Goes back to this week's Monday and then a further 7 days.
                     dtPickFrom.SelectedDate = DateTime.Today.AddDays(-7 - diff);
 
-                    dtPickTo.SelectedDate = ((DateTime)dtPickFrom.SelectedDate).AddDays(7);
+                    dtPickTo.SelectedDate = ((DateTime)dtPickFrom.SelectedDate).AddDays(6);
                     break;
 
 
@@ -298,13 +298,15 @@ namespace AccountingProject
 
                     // These two presets keep the From date the user already picked and derive only
                     // To.
-                    dtPickTo.SelectedDate = ((DateTime)dtPickFrom.SelectedDate).AddDays(7);
+                    if (dtPickFrom.SelectedDate != null)
+                        dtPickTo.SelectedDate = ((DateTime)dtPickFrom.SelectedDate).AddDays(7);
 
                     break;
 
                 case "Month From":
 
-                    dtPickTo.SelectedDate =  ((DateTime)dtPickFrom.SelectedDate).AddDays( DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
+                    if (dtPickFrom.SelectedDate != null)
+                        dtPickTo.SelectedDate =  ((DateTime)dtPickFrom.SelectedDate).AddDays( DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month));
 
                     break;
 
