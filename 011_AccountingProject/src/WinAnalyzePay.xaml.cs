@@ -128,7 +128,7 @@ namespace AccountingProject
                 // Days and amount come from each document; days before the due date come out
                 // negative and lower the weighted total.
                 total += ((decimal)(Convert.ToInt32(rdr[0])) * Convert.ToDecimal(rdr[1]));
-                if ( ((decimal)Convert.ToInt32(rdr[0]))  >days)
+                if ( ((decimal)Convert.ToInt32(rdr[0]))  >days && Convert.ToDecimal(rdr[1]) > 0)
                     days = (decimal)Convert.ToInt32(rdr[0]);
 
                 if (Convert.ToDecimal(rdr[1])>amount)
@@ -188,6 +188,7 @@ namespace AccountingProject
 
 
                 // getting to 60...
+                rdr.Close();
                 sql =Prefix + filtersSales[1] + Suffix;
                 cmd.CommandText = sql;
                 rdr = cmd.ExecuteReader();
@@ -208,6 +209,7 @@ namespace AccountingProject
                 }
 
                 // getting to 90...
+                rdr.Close();
                 sql = Prefix + filtersSales[2] + Suffix;
                 cmd.CommandText = sql;
                 rdr = cmd.ExecuteReader();
@@ -228,6 +230,7 @@ namespace AccountingProject
                 }
 
                 // getting more than 90...
+                rdr.Close();
                 sql = Prefix + filtersSales[3] + Suffix;
                 cmd.CommandText = sql;
                 rdr = cmd.ExecuteReader();
@@ -248,6 +251,7 @@ namespace AccountingProject
                 }
 
                 // getting total
+                rdr.Close();
                 sql = Prefix + Suffix;
                 cmd.CommandText = sql;
                 rdr = cmd.ExecuteReader();
