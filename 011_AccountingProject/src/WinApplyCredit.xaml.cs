@@ -134,6 +134,7 @@ namespace AccountingProject
                     }
                 }
                 // Update the credit notice paid amount
+                updateTotals();
                 decimal creditpaid = origtotalPaid - Convert.ToDecimal(textTotalApplied.Text);
                 DbAccess.UpdateInvoiceSetPaid(creditpaid, creditId.ToString());
             }
