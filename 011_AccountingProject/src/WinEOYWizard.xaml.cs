@@ -478,10 +478,9 @@ namespace AccountingProject
                 cmd.ExecuteNonQuery();
 
                 cmd.Parameters.Clear();
-                // The timesheet cutoff is a week past the year start, so a timesheet starting up
-                // to six days into the new year is removed too; a start exactly seven days in is
-                // kept.
-                cmd.Parameters.AddWithValue("@date", begin.AddDays(7));
+                // The timesheet cutoff is the year start, so only timesheets starting before the
+                // new year are removed.
+                cmd.Parameters.AddWithValue("@date", begin);
                 cmd.CommandText = "delete FROM AS_TIMESHEET where TS_STARTDATE<@date";
                 cmd.ExecuteNonQuery();
 
