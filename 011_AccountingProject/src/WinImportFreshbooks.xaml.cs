@@ -91,6 +91,7 @@ namespace AccountingProject
                         location2.postcode = guestData.SCode;
                         location2.state = guestData.SState;
 
+                        card.locations.Add(location);
                         card.locations.Add(location2);
 
                         MainWindow mainWindow = (MainWindow)System.Windows.Application.Current.MainWindow;
