@@ -184,6 +184,25 @@ namespace AccountingProject
             }
             return "";
         }
+
+        /// <summary>
+        /// Returns the name of an existing card for the client: the organization itself, or the
+        /// first of its contacts that has a card. Otherwise returns the given organization.
+        /// </summary>
+        private string getCardNameByClientId(string id, string organization)
+        {
+            if (globalvars.cards.ContainsKey(organization)) return organization;
+            foreach (Harvest.Client client in this.dataGridControl1.Items)
+            {
+                if (client.Id.ToString() != id) continue;
+                foreach (Harvest.Contact contact in client.contacts)
+                {
+                    string name = contact.FirstName + " " + contact.LastName;
+                    if (globalvars.cards.ContainsKey(name)) return name;
+                }
+            }
+            return organization;
+        }
         
         /// <summary>
         /// Searches the Expense Categories grid, so it returns an empty string until categories are
@@ -297,7 +316,7 @@ namespace AccountingProject
                     {
                         Message.ShowInfo("couldn't find client id: "+invoice.ClientID+" in client table\nPlease make sure you load client table before loading invoices", "Import Harvest invoices");
                     }
-                    else if (!globalvars.cards.ContainsKey(client))
+                    else if (!globalvars.cards.ContainsKey(client = getCardNameByClientId(invoice.ClientID.ToString(), client)))
                     {
                         Message.ShowInfo("couldn't find card: " + client + " in cards list\nPlease make sure you import client table into Nominal before loading invoices", "Import Harvest invoices");
                     }
