@@ -206,7 +206,7 @@ namespace AccountingProject
         public void LoadRecordsfromOFXFile(string filename)
         {
             XElement xe = ImportOfx.toXElement(filename);
-            string dateFormat = "yyyyMMddhhmmss";
+            string dateFormat = "yyyyMMddHHmmss";
             DateTime callDate;
             IEnumerable<BasicTransaction> RecordsEnumerable;
 
@@ -573,7 +573,8 @@ namespace AccountingProject
 
                 if (window.RegisterRecord.tags == null)
                     window.RegisterRecord.tags = "";
-                window.RegisterRecord.tags.Insert(0, "REGISTER,");
+                if (!window.RegisterRecord.tags.StartsWith("REGISTER,"))
+                    window.RegisterRecord.tags = window.RegisterRecord.tags.Insert(0, "REGISTER,");
                 
                 // Save entered item to imports table
                 saveBasicToRegisterTx(reg, window.RegisterRecord.records[0], window.RegisterRecord);
@@ -777,7 +778,9 @@ namespace AccountingProject
                 
                 if(window.InvoiceRecord.tags == null)
                         window.InvoiceRecord.tags = "";
-                window.InvoiceRecord.tags.Insert(0, "SALE,");
+                if (!window.InvoiceRecord.tags.StartsWith("SALE,"))
+                    window.InvoiceRecord.tags = window.InvoiceRecord.tags.Insert(0, "SALE,");
+                rg.tags = window.InvoiceRecord.tags;
                 
                 rg.details = window.InvoiceRecord.glmemo;
 
@@ -1072,7 +1075,8 @@ namespace AccountingProject
                 
                 if(rg.tags == null)
                         rg.tags = "";
-                rg.tags.Insert(0, "TRANSFER,");
+                if (!rg.tags.StartsWith("TRANSFER,"))
+                    rg.tags = rg.tags.Insert(0, "TRANSFER,");
                 
                 // Save entered item to imports table
                 saveBasicToRegisterTx(bank, item, rg);
