@@ -83,7 +83,7 @@ namespace AccountingProject
             qr = client.query(
                 "SELECT Id,IsDeleted,MasterRecordId,AccountId,LastName,FirstName,Salutation,Name,OtherStreet,"+
                 "OtherCity,OtherState,OtherPostalCode,OtherCountry,MailingStreet,MailingCity,MailingState,MailingPostalCode,MailingCountry,"+
-                "Phone,Fax,MobilePhone,HomePhone,OtherPhone,AssistantPhone,ReportsToId FROM Contact");
+                "Phone,Fax,MobilePhone,HomePhone,OtherPhone,AssistantPhone,ReportsToId,Email,AssistantName,Description FROM Contact");
             bool done = false;
             // Ids run on from one base across all batches, for example 500, 501, 502 and so on for
             // every record returned. Each location's cardId copies the id of its card.
@@ -170,7 +170,7 @@ namespace AccountingProject
                 "SELECT Id,IsDeleted,MasterRecordId,Name,Type,ParentId,BillingStreet,BillingCity,"+
                 "BillingState,BillingPostalCode,BillingCountry,ShippingStreet,"+
                 "ShippingCity,ShippingState,ShippingPostalCode,ShippingCountry,Phone,"+
-                "Fax,AccountNumber,Website,Sic,Industry,AnnualRevenue,Ownership FROM Account");
+                "Fax,AccountNumber,Website,Sic,Industry,AnnualRevenue,Ownership,Description FROM Account");
             bool done = false;
             int id = globalvars.getNewCardId();
             while (!done)
@@ -248,9 +248,9 @@ namespace AccountingProject
                             Message.ShowInfo("Account ID could not be found in accounts grid, please load accounts before trying to load opportunities"); 
                         sr.comment = getFieldValue("Name", qr.records[i].Any);
                         sr.customerPO = getFieldValue("OrderNumber__c", qr.records[i].Any);
-                        // getFieldValue returns "" for a missing field, and Convert.ToDateTime and
-                        // Convert.ToDecimal throw on "". One opportunity without CloseDate,
-                        // CreatedDate or Amount therefore ends the whole load in the caller's
+                        // getFieldValue returns "" for a missing field, and Convert.ToDateTime
+                        // throws on "". A blank Amount is read as zero. One opportunity without
+                        // CloseDate or CreatedDate therefore ends the whole load in the caller's
                         // catch, and the grid keeps its earlier items.
                         sr.dueDate = Convert.ToDateTime(getFieldValue("CloseDate", qr.records[i].Any));
                         sr.glmemo = getFieldValue("Description", qr.records[i].Any);
@@ -260,7 +260,8 @@ namespace AccountingProject
                         // The opportunity Id kept in tags is the only link from the invoice back
                         // to its source record.
                         sr.tags = "Saleforce Opportunity: "+getFieldValue("Id", qr.records[i].Any);
-                        sr.totalDue = Convert.ToDecimal(getFieldValue("Amount", qr.records[i].Any));
+                        string amount = getFieldValue("Amount", qr.records[i].Any);
+                        sr.totalDue = amount.Length == 0 ? 0m : Convert.ToDecimal(amount);
                         list.Add(sr);
                 }
                 if (qr.done)
