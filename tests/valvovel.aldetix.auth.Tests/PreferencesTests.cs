@@ -32,5 +32,19 @@ namespace valvovel.aldetix.auth.Tests
             Assert.Equal("http://127.0.0.1:8790/", loaded.Current.AldetixRequester.sendEndpoint);
             Assert.Equal("", loaded.Current.AldetixRequester.proxyAuthenticationPassword);
         }
+
+        [Fact]
+        public void SavesNoProxyPasswordOfAnotherProfile()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(TestKeyStore.NewPath()), "Preferences.xml");
+            AldetixConfig config = new AldetixConfig(file, "");
+            Cfg.AldetixProfile office = new Cfg.AldetixProfile { id = "office", AldetixRequester = new Cfg.AldetixRequester { proxyAuthenticationPassword = "secret" } };
+            config.Preferences.AldetixProfile = new[] { config.Current, office };
+
+            config.Save();
+
+            Assert.DoesNotContain("secret", File.ReadAllText(file));
+            Assert.Equal("secret", office.AldetixRequester.proxyAuthenticationPassword);
+        }
     }
 }
