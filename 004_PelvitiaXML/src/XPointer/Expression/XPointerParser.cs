@@ -425,9 +425,9 @@ namespace Pelvitia.XML.XPointer.Expression {
                 break;
              case NUMBER_ID :
                 try {
-                    // Double.Parse uses the current culture, and a parse failure is reported as an
+                    // Double.Parse uses the invariant culture, and a parse failure is reported as an
                     // internal error.
-                    double value = Double.Parse(tokenizer.CurrentTokenString);
+                    double value = Double.Parse(tokenizer.CurrentTokenString, System.Globalization.CultureInfo.InvariantCulture);
                     expr = new ExprNumber(value);
                 }
                 catch (System.FormatException) {
