@@ -112,7 +112,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 
 			// A part already in the list is taken out first so it moves rather than appearing
 			// twice; inserting a part before itself changes nothing.
-			if( partList.Contains(part) ){
+			if( partList.Contains(part) && (partRef == null || partList.Contains(partRef)) ){
 				if( part == partRef ){
 					return;
 				}
@@ -122,7 +122,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			// The index is looked up after that removal, so it points to partRef's current
 			// position. For parts A,B,C, inserting C before A gives C,A,B.
 			int index = partRef == null ? partList.Count : partList.IndexOf(partRef);
-			// If partRef is missing, the part has already been removed when this throws.
+			// If partRef is missing, the part is left where it was when this throws.
 			if(index < 0){
 				string[] msgArguments = {partRef.LocalName};
 				throw new XBRLDataException(XBRLDataException.REF_PART_IS_NOT_EXIST_IN_REF,
