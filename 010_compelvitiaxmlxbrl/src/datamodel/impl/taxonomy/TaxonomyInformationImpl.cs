@@ -152,7 +152,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			}
 			// Re-inserting an existing import moves it. It is removed first so that the index of
 			// sImportRef is computed on the list without it.
-			if (schemaImportList.Contains(sImport))
+			if (schemaImportList.Contains(sImport) && (sImportRef == null || schemaImportList.Contains(sImportRef)))
 			{
 				// Inserting an import before itself changes nothing, so return before removing it.
 				if (sImport == sImportRef)
@@ -162,8 +162,8 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 				schemaImportList.Remove(sImport);
 			}
 			int i = sImportRef == null?schemaImportList.Count:schemaImportList.IndexOf(sImportRef);
-			// A reference point not in the list raises scenario 16390. By then an existing sImport
-			// has already been removed, so it is left out of the list.
+			// A reference point not in the list raises scenario 16390. An existing sImport is then
+			// left where it was.
 			if (i < 0)
 			{
 				String[] sValues = new String[1];
