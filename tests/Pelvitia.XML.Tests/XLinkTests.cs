@@ -159,5 +159,11 @@ namespace Pelvitia.XML.Tests
 			Assert.Equal("file:///t/doc.xml", resolver.resolveBaseURI(Parse("<d/>").DocumentElement));
 			Assert.Throws<XBaseException>(() => new XMLBaseResolver("rel/doc.xml"));
 		}
+
+		[Fact]
+		public void EscapesAUriByItsUtf8Bytes()
+		{
+			Assert.Equal("file:///t/%c3%a9%20x.xsd", XMLBaseResolver.toEscapedUri("file:///t/\u00e9 x.xsd"));
+		}
 	}
 }

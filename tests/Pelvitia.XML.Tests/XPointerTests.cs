@@ -64,6 +64,7 @@ namespace Pelvitia.XML.Tests
 		[InlineData("xpointer(//item[not(@n = '1')]/..)", "b")]
 		[InlineData("xpointer(//item/@n)", "Attribute Attribute")]
 		[InlineData("xpointer(/root/namespace::*)", "18 18")]
+		[InlineData("xpointer(//item[1] | //item[1]/@n)", "item1 Attribute")]
 		[InlineData("element(/1/9) foo(bar) element(/1/1)", "a")]
 		public void EvaluatesXPathRulesAndFallsBackAcrossParts(string pointer, string expected)
 		{
@@ -89,6 +90,19 @@ namespace Pelvitia.XML.Tests
 		}
 
 		[Theory]
+		[InlineData("eo")]
+		[InlineData("f")]
+		public void StringRangeSearchesOnlyTheTextOfTheRange(string text)
+		{
+			// The range runs from the start of "one" to the end of <b>: its text is "onetwothree".
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<r><p><a id='a'>one</a>two<b id='b'>three</b></p>four</r>");
+			string range = "start-point(range(id('a')/text()))/range-to(end-point(range(id('b'))))";
+			XPointerException e = Assert.Throws<XPointerException>(() => Processor("loose").retrieveLocations("xpointer(string-range(" + range + ", '" + text + "'))", doc, null, null));
+			Assert.Equal(8231, e.Code);
+		}
+
+		[Theory]
 		[InlineData("xpointer(range(id('p')))", "midend")]
 		[InlineData("xpointer(id('a')/range-to(id('b')))", "mid")]
 		public void RangeStringValueIsTheTextInsideTheRange(string pointer, string expected)
@@ -96,6 +110,33 @@ namespace Pelvitia.XML.Tests
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml("<r>head<p id='p'><a id='a'/>mid<b id='b'/>end</p>tail</r>");
 			Assert.Equal(expected, Processor("loose").retrieveLocations(pointer, doc, null, null).getLocation(0).StringValue);
+		}
+
+		[Fact]
+		public void NumbersReadTheSameInEveryCulture()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<r><v>2.5</v></r>");
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				Assert.Equal("v", Names(Processor("loose").retrieveNodes("xpointer(//v[. < 3])", doc, null, null)));
+				Assert.Equal("v", Names(Processor("loose").retrieveNodes("xpointer(//v[. > 2.4])", doc, null, null)));
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
+		public void EntityReferencesAreLookedThrough()
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<!DOCTYPE r [<!ENTITY e '<z/>'><!ENTITY t 'tx'>]><r><p>&e;</p><q>a&t;<y/></q></r>");
+			Assert.Equal("p", Names(Processor("loose").retrieveNodes("xpointer(//z/..)", doc, null, null)));
+			Assert.Equal("y", Names(Processor("loose").retrieveNodes("xpointer(//q/text()/following-sibling::*)", doc, null, null)));
 		}
 
 		[Fact]
