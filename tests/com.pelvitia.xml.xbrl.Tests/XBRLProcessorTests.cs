@@ -289,6 +289,16 @@ namespace com.pelvitia.xml.xbrl.Tests
 		}
 
 		[Fact]
+		public void LoadInstance_ADecimalInExponentFormIsAFatalDataModelError()
+		{
+			File.WriteAllText(file("bad.xml"), File.ReadAllText(file("valid.xml")).Replace("numericContext=\"c1\">60", "numericContext=\"c1\">6E1"));
+
+			XBRLProcessorException e = Assert.Throws<XBRLProcessorException>(() => proc.loadInstance(new StreamSource(file("bad.xml"))));
+			Assert.Equal(XBRLProcessorException.FATAL_ERROR_DATAMODEL_CREATION_ERROR, e.Code);
+			Assert.Contains("'6E1'", e.Message);
+		}
+
+		[Fact]
 		public void LoadInstance_ReportsAFactWithAnUnknownContextAndGoesOn()
 		{
 			File.WriteAllText(file("bad.xml"), File.ReadAllText(file("valid.xml")).Replace("numericContext=\"c1\">60", "numericContext=\"cX\">60"));
