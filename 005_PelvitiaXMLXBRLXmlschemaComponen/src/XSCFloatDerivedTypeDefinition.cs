@@ -1214,9 +1214,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                try
                {
-                  // NumberStyles.Any accepts more than XML Schema does, such as thousands
-                  // separators, currency symbols and parentheses.
-                  floatValue = Single.Parse(normalizedValue, System.Globalization.NumberStyles.Any, System.Globalization.NumberFormatInfo.InvariantInfo);
+                  // NumberStyles.Float admits only sign, digits, point and exponent.
+                  floatValue = Single.Parse(normalizedValue, System.Globalization.NumberStyles.Float, System.Globalization.NumberFormatInfo.InvariantInfo);
                }
                catch (System.FormatException)
                {
@@ -1227,10 +1226,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                   throw new XMLSchemaException((short)6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
                }
 
-               // Parsing can overflow to infinity; such values, and the INF and -INF words, skip
-               // the canonical conversion and are returned in their normalised text.
+               // Parsing can overflow to infinity; such values are returned as the schema literal.
+               // The runtime's own infinity word has no digits and is refused.
                if ((floatValue == System.Single.PositiveInfinity) || (floatValue == System.Single.NegativeInfinity) || (m_pattern != null))
                {
+                  if (normalizedValue.IndexOfAny("0123456789".ToCharArray()) < 0)
+                  {
+                     throw new XMLSchemaException((short)6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
+                  }
 				  this.checkValidationValue(floatValue);
 				  
                   // Checks whether the value is an element of enumeration.
@@ -1238,7 +1241,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                   {
                      throw new XMLSchemaException((short)6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
                   }
-                  return(Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(normalizedValue, nspm));
+                  return(Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(toCanonicalRepresentation(floatValue), nspm));
                }
             }
 
