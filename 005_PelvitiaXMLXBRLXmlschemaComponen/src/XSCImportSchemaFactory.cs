@@ -520,7 +520,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                 // Only annotation may appear inside the import element. Any other child is
                 // reported, and its whole subtree is then ignored.
-                m_context.m_parser.OnError(MlmXmlMessages.E6120, new System.String[] { localName, m_elemName }, m_context.m_locator);
+                m_parentContext.m_parser.OnError(MlmXmlMessages.E6120, new System.String[] { localName, m_elemName }, m_parentContext.m_locator);
                 setNullContentHandler();
             }
             else
