@@ -92,6 +92,70 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component.Tests
 		}
 
 		[Fact]
+		public void RefusesNumbersWithGroupingSignsOrTheRuntimesInfinityWord()
+		{
+			Errors errors = new Errors();
+			XSCSchema schema = load(
+				"<xs:simpleType name='Amount'><xs:restriction base='xs:decimal'/></xs:simpleType>" +
+				"<xs:simpleType name='Rate'><xs:restriction base='xs:float'/></xs:simpleType>" +
+				"<xs:element name='f' type='xs:float'/><xs:element name='d' type='xs:double'/>", errors);
+
+			Assert.Empty(errors.Reported);
+			XSCSimpleTypeDefinition amount = (XSCSimpleTypeDefinition) schema.getTypeDefinition(NS, "Amount");
+			XSCSimpleTypeDefinition rate = (XSCSimpleTypeDefinition) schema.getTypeDefinition(NS, "Rate");
+			XSCSimpleTypeDefinition f = (XSCSimpleTypeDefinition) schema.getElementDeclaration(NS, "f").getTypeDefinition();
+			XSCSimpleTypeDefinition d = (XSCSimpleTypeDefinition) schema.getElementDeclaration(NS, "d").getTypeDefinition();
+			Assert.Equal(6174, Assert.Throws<XMLSchemaException>(() => amount.validateSimpleTypeXMLRepresentation("1,000", null)).ErrorCode);
+			Assert.Equal(6174, Assert.Throws<XMLSchemaException>(() => rate.validateSimpleTypeXMLRepresentation("(5)", null)).ErrorCode);
+			Assert.Equal(6174, Assert.Throws<XMLSchemaException>(() => f.validateSimpleTypeXMLRepresentation("1,000", null)).ErrorCode);
+			Assert.Equal(6174, Assert.Throws<XMLSchemaException>(() => d.validateSimpleTypeXMLRepresentation("1,000", null)).ErrorCode);
+			Assert.Equal(6174, Assert.Throws<XMLSchemaException>(() => f.validateSimpleTypeXMLRepresentation("Infinity", null)).ErrorCode);
+			Assert.Equal(6174, Assert.Throws<XMLSchemaException>(() => d.validateSimpleTypeXMLRepresentation("Infinity", null)).ErrorCode);
+			Assert.Equal("INF", f.validateSimpleTypeXMLRepresentation("1e39", null).QualifiedName);
+		}
+
+		[Fact]
+		public void CountsTotalDigitsBelowOneFromTheFirstSignificantDigit()
+		{
+			Errors errors = new Errors();
+			XSCSchema schema = load(
+				"<xs:simpleType name='Share'><xs:restriction base='xs:decimal'><xs:totalDigits value='1'/></xs:restriction></xs:simpleType>", errors);
+
+			Assert.Empty(errors.Reported);
+			XSCSimpleTypeDefinition share = (XSCSimpleTypeDefinition) schema.getTypeDefinition(NS, "Share");
+			Assert.Equal(0.5m, share.toDecimal("0.5"));
+			Assert.Equal(0.05m, share.toDecimal("0.05"));
+			Assert.Throws<XMLSchemaException>(() => share.toDecimal("0.15"));
+		}
+
+		[Fact]
+		public void RefusesDurationsWithRepeatedOrMisplacedParts()
+		{
+			Errors errors = new Errors();
+			XSCSchema schema = load("<xs:simpleType name='Term'><xs:restriction base='xs:duration'/></xs:simpleType>", errors);
+
+			XSCSimpleTypeDefinition term = (XSCSimpleTypeDefinition) schema.getTypeDefinition(NS, "Term");
+			Assert.Equal("P1Y2M", term.toTimeDuration("P1Y2M").ToString());
+			Assert.Throws<XMLSchemaException>(() => term.toTimeDuration("P1Y2Y"));
+			Assert.Throws<XMLSchemaException>(() => term.toTimeDuration("P1H"));
+			Assert.Throws<XMLSchemaException>(() => term.toTimeDuration("P1Y5"));
+		}
+
+		[Fact]
+		public void KeepsTheZoneOfMidnightWrittenAs24AndTheBoundAsWritten()
+		{
+			Errors errors = new Errors();
+			XSCSchema schema = load(
+				"<xs:simpleType name='Until'><xs:restriction base='xs:dateTime'>" +
+				"<xs:maxInclusive value='2001-04-01T10:00:00+05:00'/></xs:restriction></xs:simpleType>", errors);
+
+			Assert.Empty(errors.Reported);
+			XSCSimpleTypeDefinition until = (XSCSimpleTypeDefinition) schema.getTypeDefinition(NS, "Until");
+			Assert.Equal("2001-04-01T00:00:00Z", until.validateSimpleTypeXMLRepresentation("2001-03-31T24:00:00Z", null).QualifiedName);
+			Assert.Equal("2001-04-01T10:00:00+05:00", facet<XSCDateTimeMaxInclusive>(until).getValue().ToString());
+		}
+
+		[Fact]
 		public void ReportsUndeclaredTypeWithItsPlace()
 		{
 			Errors errors = new Errors();
