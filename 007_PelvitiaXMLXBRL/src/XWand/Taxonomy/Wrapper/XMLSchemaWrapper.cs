@@ -179,7 +179,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpRoleTypeList == null)
                     {
-                        m_wrpRoleTypeList = new RoleTypeListImpl();
+                        RoleTypeListImpl list = new RoleTypeListImpl();
                         RoleTypeList orgRoleTypeList = m_orgSchema.RoleTypes;
                         for (int i = 0, n = orgRoleTypeList.size(); i < n; i++)
                         {
@@ -196,8 +196,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 // getWrpObj.
                                 m_taxonomySet.putWrpObj(orgRoleType, wrpRoleType);
                             }
-                            m_wrpRoleTypeList.add(wrpRoleType);
+                            list.add(wrpRoleType);
                         }
+                        m_wrpRoleTypeList = list;
                     }
                 }
                 return m_wrpRoleTypeList;
@@ -216,7 +217,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpArcroleTypeList == null)
                     {
-                        m_wrpArcroleTypeList = new ArcroleTypeListImpl();
+                        ArcroleTypeListImpl list = new ArcroleTypeListImpl();
                         ArcroleTypeList orgArcroleTypeList = m_orgSchema.ArcroleTypes;
                         for (int i = 0, n = orgArcroleTypeList.size(); i < n; i++)
                         {
@@ -227,8 +228,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpArcroleType = new ArcroleTypeWrapper(this, orgArcroleType);
                                 m_taxonomySet.putWrpObj(orgArcroleType, wrpArcroleType);
                             }
-                            m_wrpArcroleTypeList.add(wrpArcroleType);
+                            list.add(wrpArcroleType);
                         }
+                        m_wrpArcroleTypeList = list;
                     }
                 }
                 return m_wrpArcroleTypeList;
@@ -253,7 +255,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpAttrDeclList == null)
                     {
-                        m_wrpAttrDeclList = new AttrDeclListImpl();
+                        AttrDeclListImpl list = new AttrDeclListImpl();
                         AttrDeclList orgAttrDeclList = m_orgSchema.AttrDecls;
                         for (int i = 0, n = orgAttrDeclList.size(); i < n; i++)
                         {
@@ -264,8 +266,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpAttrDecl = new AttrDeclWrapper(this, orgAttrDecl);
                                 m_taxonomySet.putWrpObj(orgAttrDecl, wrpAttrDecl);
                             }
-                            m_wrpAttrDeclList.add(wrpAttrDecl);
+                            list.add(wrpAttrDecl);
                         }
+                        m_wrpAttrDeclList = list;
                     }
                 }
                 return m_wrpAttrDeclList;
@@ -283,7 +286,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpAttrGroupDeclList == null)
                     {
-                        m_wrpAttrGroupDeclList = new AttrGroupDeclListImpl();
+                        AttrGroupDeclListImpl list = new AttrGroupDeclListImpl();
                         AttrGroupDeclList orgGroupList = m_orgSchema.AttrGroupDecls;
                         for (int i = 0, n = orgGroupList.size(); i < n; i++)
                         {
@@ -294,8 +297,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpGroup = new AttrGroupDeclWrapper(this, orgGroup);
                                 m_taxonomySet.putWrpObj(orgGroup, wrpGroup);
                             }
-                            m_wrpAttrGroupDeclList.add(wrpGroup);
+                            list.add(wrpGroup);
                         }
+                        m_wrpAttrGroupDeclList = list;
                     }
                 }
                 return m_wrpAttrGroupDeclList;
@@ -326,7 +330,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpSimpleTypeList == null)
                     {
-                        m_wrpSimpleTypeList = new SimpleTypeListImpl();
+                        SimpleTypeListImpl list = new SimpleTypeListImpl();
                         SimpleTypeList orgSimpleTypeList = m_orgSchema.SimpleTypes;
                         for (int i = 0, n = orgSimpleTypeList.size(); i < n; i++)
                         {
@@ -337,8 +341,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpSimpleType = new SimpleTypeWrapper(this, orgSimpleType);
                                 m_taxonomySet.putWrpObj(orgSimpleType, wrpSimpleType);
                             }
-                            m_wrpSimpleTypeList.add(wrpSimpleType);
+                            list.add(wrpSimpleType);
                         }
+                        m_wrpSimpleTypeList = list;
                     }
                 }
                 return m_wrpSimpleTypeList;
@@ -356,7 +361,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpConTypeList == null)
                     {
-                        m_wrpConTypeList = new ContentTypeListImpl();
+                        ContentTypeListImpl list = new ContentTypeListImpl();
                         ContentTypeList orgConTypeList = m_orgSchema.ContentTypes;
                         for (int i = 0, n = orgConTypeList.size(); i < n; i++)
                         {
@@ -379,8 +384,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 // ContentTypes or getContentTypeByName return this same wrapper.
                                 m_taxonomySet.putWrpObj(orgConType, wrpConType);
                             }
-                            m_wrpConTypeList.add(wrpConType);
+                            list.add(wrpConType);
                         }
+                        m_wrpConTypeList = list;
                     }
                 }
                 return m_wrpConTypeList;
@@ -398,7 +404,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                 {
                     if (m_wrpGroupList == null)
                     {
-                        m_wrpGroupList = new GroupDeclListImpl();
+                        GroupDeclListImpl list = new GroupDeclListImpl();
                         GroupDeclList orgGroupList = m_orgSchema.GroupDecls;
                         for (int i = 0, n = orgGroupList.size(); i < n; i++)
                         {
@@ -415,8 +421,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpGroup = new GroupDeclWrapper(this, orgGroup);
                                 m_taxonomySet.putWrpObj(orgGroup, wrpGroup);
                             }
-                            m_wrpGroupList.add(wrpGroup);
+                            list.add(wrpGroup);
                         }
+                        m_wrpGroupList = list;
                     }
                 }
                 return m_wrpGroupList;
@@ -498,7 +505,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                         // The list is filled with wrappers rather than originals.
                         // getWrpSchemaPutIfNeeded returns an existing schema wrapper or registers
                         // one.
-                        m_wrpDesAndSelfSchemaList = new XBRLDocumentListImpl();
+                        XBRLDocumentListImpl list = new XBRLDocumentListImpl();
                         XBRLDocumentList orgSchemaList = m_orgSchema.DescendantAndSelfSchemas;
                         for (int i = 0, n = orgSchemaList.size(); i < n; i++)
                         {
@@ -512,8 +519,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpSchema = orgSchema;
                                 System.Console.Error.WriteLine("[INTERNAL ERROR] XMLSchemaWrapper#getDescendantAndSelfSchemas()");//DEBUG
                             }
-                            m_wrpDesAndSelfSchemaList.add((XBRLDocument)wrpSchema);
+                            list.add((XBRLDocument)wrpSchema);
                         }
+                        m_wrpDesAndSelfSchemaList = list;
                     }
                 }
                 return m_wrpDesAndSelfSchemaList;
