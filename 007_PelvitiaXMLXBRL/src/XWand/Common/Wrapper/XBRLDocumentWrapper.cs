@@ -261,10 +261,9 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 					if (m_wrpArcroleTypeList == null)
 					{
 						ArcroleTypeList orgArcroleTypeList = m_orgXbrlDoc.ReferencedArcroleTypes;
-						// The field is assigned before the list is filled, so a reader that passes
-						// the unlocked check above during this loop can see a list that is still
-						// partly filled.
-						m_wrpArcroleTypeList = new ArcroleTypeListImpl();
+						// The list is filled first and then assigned, so a reader that passes the
+						// unlocked check above never sees a partly filled list.
+						ArcroleTypeListImpl list = new ArcroleTypeListImpl();
 						for (int i = 0, n = orgArcroleTypeList.size(); i < n; i++)
 						{
 							ArcroleType orgArcroleType = orgArcroleTypeList.get(i);
@@ -312,8 +311,9 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 								// --------------------------------
 								m_taxonomySet.putOrgObj(wrpArcroleType, orgArcroleType);
 							}
-							m_wrpArcroleTypeList.add(wrpArcroleType);
+							list.add(wrpArcroleType);
 						}
+						m_wrpArcroleTypeList = list;
 					}
 					return m_wrpArcroleTypeList;
 				}
@@ -342,7 +342,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 					if (m_wrpRoleTypeList == null)
 					{
 						RoleTypeList orgRoleTypeList = m_orgXbrlDoc.ReferencedRoleTypes;
-						m_wrpRoleTypeList = new RoleTypeListImpl();
+						RoleTypeListImpl list = new RoleTypeListImpl();
 						for (int i = 0, n = orgRoleTypeList.size(); i < n; i++)
 						{
 							RoleType orgRoleType = orgRoleTypeList.get(i);
@@ -386,8 +386,9 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 								// --------------------------------
 								m_taxonomySet.putOrgObj(wrpRoleType, orgRoleType);
 							}
-							m_wrpRoleTypeList.add(wrpRoleType);
+							list.add(wrpRoleType);
 						}
+						m_wrpRoleTypeList = list;
 					}
 					return m_wrpRoleTypeList;
 				}
