@@ -153,6 +153,20 @@ namespace Pelvitia.XML.XBRL.Tests
         }
 
         [Fact]
+        public void SchemaValidationReportsATupleMissingItsRequiredChoice()
+        {
+            XBRLProcessor validating = new XBRLProcessor();
+            CollectingHandler local = new CollectingHandler();
+            validating.ErrorHandler = local;
+            validating.setProperty(XBRLProperties_Fields.PERFORM_SCHEMA_VALIDATION, XBRLProperties_Fields.YES);
+            TaxonomySet ts = validating.loadTaxonomySet(TestData.Source("choice.xsd"));
+
+            validating.loadInstance(ts, TestData.Source("choice.xml"));
+            // the second Address holds neither Street nor Box
+            Assert.Equal(1, local.Errors.Count(e => e.Code == 36864));
+        }
+
+        [Fact]
         public void ABrokenInstanceFileIsAFatalError()
         {
             Assert.ThrowsAny<System.Exception>(() => processor.loadInstance(taxonomySet, TestData.Source("no-such.xml")));
