@@ -360,7 +360,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
         /// </returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_qname.GetHashCode();
         }
 		
 	}
