@@ -61,9 +61,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 
 				if (s1.Length == 0) return AtomicBooleanValue.FALSE;
 
-				// Plain StartsWith is culture-sensitive in .NET, so this comparison is not a
-				// strict code-point comparison.
-				return AtomicBooleanValue.valueOf(s1.StartsWith(s2));
+				// An ordinal comparison matches codepoint collation.
+				return AtomicBooleanValue.valueOf(s1.StartsWith(s2, StringComparison.Ordinal));
 			}
 
 			private readonly StringExpr se1;
