@@ -23,9 +23,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 		/// </summary>
 		private static string stringBefore(string s1, string s2)
 		{
-			// IndexOf(string) is culture-sensitive in .NET, so matching is not a strict ordinal
-			// search.
-			int idx = s1.IndexOf(s2);
+			// An ordinal search matches codepoint collation.
+			int idx = s1.IndexOf(s2, StringComparison.Ordinal);
 			if (idx >= 0)
 			{
 				return s1.Substring(0, idx);
