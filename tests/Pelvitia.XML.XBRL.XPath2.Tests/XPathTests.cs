@@ -83,20 +83,27 @@ namespace Pelvitia.XML.XBRL.XPath2.Tests
         [InlineData("/order/p:note", "x")]
         [InlineData("/order/item[1]/following-sibling::*", "pear|x")]
         [InlineData("//item[2] | //item", "apple|pear")]
+        [InlineData("/order/element(item)", "apple|pear")]
+        [InlineData("//item intersect //item except //item[1]", "pear")]
         // arithmetic
         [InlineData("1 + 2 * 3", "7")]
         [InlineData("7 idiv 2, 7 mod 2, 10 div 4", "3|1|2.5")]
         [InlineData("sum((1, 2.5))", "3.5")]
+        [InlineData("(for $i in 1 to 100, $j in 1 to 100 return $j)[last()]", "100")]
         [InlineData("xs:integer('12') - 2", "10")]
+        [InlineData("123456789012345678 idiv 1, 1.5 * 2", "123456789012345678|3")]
         // comparisons
         [InlineData("2 = (1, 2), 'a' lt 'b', //item[1]/@qty eq '2', 3 < 2", "true|true|true|false")]
         // functions: string, numeric, boolean, sequence, node, date and duration
         [InlineData("concat('a', 'b'), substring('hello', 2, 3), upper-case('ab'), string-length('abc')", "ab|ell|AB|3")]
         [InlineData("abs(-2), round(2.5), floor(2.7)", "2|3|2")]
+        [InlineData("round(xs:float('-0.3')), round-half-to-even(2.5e0) instance of xs:double", "-0|true")]
         [InlineData("not(false()), contains('abc', 'b'), exists(//p:note)", "true|true|true")]
         [InlineData("count((1, 2, 3)), reverse((1, 2)), distinct-values((1, 1, 2))", "3|2|1|1|2")]
+        [InlineData("subsequence((1, 2, 3, 4), 0, 3), substring-after('abc', '')", "1|2|abc")]
         [InlineData("name(/order/p:note), local-name(/order/p:note)", "p:note|note")]
         [InlineData("year-from-date(xs:date('2020-05-01')), xs:dayTimeDuration('PT1H') * 2", "2020|PT2H")]
+        [InlineData("xs:yearMonthDuration('P1Y') * -2", "-P2Y")]
         public void EvaluatesExpressionsAgainstALoadedDocument(string expr, string expected)
         {
             Assert.Equal(expected, Eval(expr));
