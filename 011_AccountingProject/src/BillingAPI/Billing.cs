@@ -58,8 +58,8 @@ namespace BillingAPI
         /// </summary>
         private List<T> List<T>(string request, string record, Func<XmlNode, T> read)
         {
-            // The request builders decode their whole stream buffer, so the text can carry a byte
-            // order mark in front and unused buffer bytes behind.
+            // The request builders decode the bytes they wrote, so the text can carry a byte
+            // order mark in front.
             request = request.Trim('\0', '\uFEFF');
             var handler = new HttpClientHandler();
             if (proxy != null) handler.Proxy = proxy;
