@@ -29,6 +29,16 @@ namespace Nominal.Tests
         }
 
         [Fact]
+        public void AbaLinesKeepTheirWidthForLongNames()
+        {
+            var aba = new ABACreator();
+            aba.setHeader("CBA", "Nominal Accounting Pty Limited", 123456, "PAYMENTS", new System.DateTime(2024, 3, 5));
+            aba.addRecord("062-000", "12345678", 12345, "Harbourside Property Management Trust", "Rent March 2024 unit 4B", "062-001", "87654321", "Nominal Accounting Pty Limited");
+            foreach (string line in aba.generateABA().Split(new[] { "\r\n" }, System.StringSplitOptions.RemoveEmptyEntries))
+                Assert.Equal(120, line.Length);
+        }
+
+        [Fact]
         public void SavedLoginsDecryptWithTheSameKeyOnly()
         {
             string cipher = RijndaelSimple.Encrypt("s3cret pass", "phrase", "saltvalue", "SHA1", 2, "0123456789abcdef", 256);
