@@ -154,8 +154,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				Support.SetSupport destAnchors = (Support.SetSupport)source2DNs[targetAnchor];
 				if (srcAnchors != null)
 				{
-					ArrayList dests = (destAnchors != null) ? toList(destAnchors) : null;
-					IEnumerator enumerate = toList(srcAnchors).GetEnumerator();
+					Object[] dests = (destAnchors != null) ? destAnchors.ToArray() : null;
+					IEnumerator enumerate = srcAnchors.ToArray().GetEnumerator();
 					while (enumerate.MoveNext())
 					{
 						Anchor anchor = (Anchor)enumerate.Current;
@@ -197,17 +197,6 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				target2DNs[targetAnchor] = srcAnchors1;
 			}
 			srcAnchors1.Add(sourceAnchor);
-		}
-
-		private static ArrayList toList(Support.SetSupport set)
-		{
-			ArrayList list = new ArrayList();
-			IEnumerator e = set.GetEnumerator();
-			while (e.MoveNext())
-			{
-				list.Add(e.Current);
-			}
-			return list;
 		}
 
 		private System.String toDN(RelationLink link)
