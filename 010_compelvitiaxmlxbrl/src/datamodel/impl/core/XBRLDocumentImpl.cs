@@ -394,11 +394,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             }
             // Inserting an entry that is already in the list moves it. It is taken out first, so
             // the list never holds the same object twice.
-            if (presLinkDataRef != null && !presLinkDataList.Contains(presLinkDataRef)) {
-                Object[] dummyParams = null;
-                throw new XBRLDataException(16385, null, dummyParams);
-            }
-            if (presLinkDataList.Contains(presLinkData)) {
+            if (presLinkDataList.Contains(presLinkData) && (presLinkDataRef == null || presLinkDataList.Contains(presLinkDataRef))) {
                 // Asking to place an entry before itself leaves the order as it is. Without this
                 // return, the entry would be removed and the reference lookup below would then
                 // fail.
@@ -501,11 +497,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             if (calLinkData.OwnerDocument != this) {
                 throw new XBRLDataException(12289, null, null);
             }
-            if (calLinkDataRef != null && !calLinkDataList.Contains(calLinkDataRef)) {
-                Object[] dummyParams = null;
-                throw new XBRLDataException(16385, null, dummyParams);
-            }
-            if (calLinkDataList.Contains(calLinkData)) {
+            if (calLinkDataList.Contains(calLinkData) && (calLinkDataRef == null || calLinkDataList.Contains(calLinkDataRef))) {
                 if (calLinkData == calLinkDataRef) {
                     return; //Nothing to do
                 }
@@ -594,11 +586,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             if (defLinkData.OwnerDocument != this) {
                 throw new XBRLDataException(12289, null, null);
             }
-            if (defLinkDataRef != null && !defLinkDataList.Contains(defLinkDataRef)) {
-                Object[] dummyParams = null;
-                throw new XBRLDataException(16385, null, dummyParams);
-            }
-            if (defLinkDataList.Contains(defLinkData)) {
+            if (defLinkDataList.Contains(defLinkData) && (defLinkDataRef == null || defLinkDataList.Contains(defLinkDataRef))) {
                 if (defLinkData == defLinkDataRef) {
                     return; //Nothing to do
                 }
@@ -772,12 +760,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // elemSet is used as the membership test because it is a hashed lookup rather than a
             // linear scan of elemList. Re-inserting an element already present moves it within
             // elemList.
-            if (elemRef != null && elemList.IndexOf(elemRef) < 0) {
-                String[] args = { elemRef.Name };
-                Object[] dummyParams = null;
-                throw new XBRLDataException(16386, args, dummyParams);
-            }
-            if (elemSet.ContainsKey(elem)) {
+            if (elemSet.ContainsKey(elem) && (elemRef == null || elemList.IndexOf(elemRef) >= 0)) {
                 if (elem == elemRef) {
                     return; //Nothing to do
                 }
@@ -1078,12 +1061,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             }
             // Re-inserting a context already in the list moves it. Placing it before itself is a
             // no-op.
-            if (contextRef != null && !conList.Contains(contextRef)) {
-                String[] args = { contextRef.Id };
-                Object[] dummyParams = null;
-                throw new XBRLDataException(16387, args, dummyParams);
-            }
-            if (conList.Contains(context)) {
+            if (conList.Contains(context) && (contextRef == null || conList.Contains(contextRef))) {
                 if (context == contextRef) {
                     return; //Nothing to do
                 }
@@ -1250,12 +1228,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             }
             // Re-inserting a taxonomy information already present moves it. Placing it before
             // itself is a no-op.
-            if (taxInfoRef != null && !taxInfoList.Contains(taxInfoRef)) {
-                String[] arg = { taxInfoRef.SystemId };
-                Object[] dummyParams = null;
-                throw new XBRLDataException(16388, arg, dummyParams);
-            }
-            if (taxInfoList.Contains(taxInfo)) {
+            if (taxInfoList.Contains(taxInfo) && (taxInfoRef == null || taxInfoList.Contains(taxInfoRef))) {
                 if (taxInfo == taxInfoRef) {
                     return; //Nothing to do
                 }
