@@ -165,16 +165,10 @@ namespace valvovel.aldetix.auth.KeyStore
         public void Save(Stream output)
         {
             // Blanks the proxy passwords of all profiles for the length of the write so they never
-            // reach the output, and puts them back in finally even when serialization throws. This assumes
-            // Current and its AldetixRequester are non-null, which InitDefaultConfig ensures for
-            // every loaded or default profile.
+            // reach the output, and puts them back in finally even when serialization throws.
             using (TracerM.GetInstance())
             {
-                // clear the proxy password so that it is not written out
-                String passwd = Current.AldetixRequester.proxyAuthenticationPassword;
-
-                Current.AldetixRequester.proxyAuthenticationPassword = "";
-
+                // clear the proxy passwords so that they are not written out
                 AldetixProfile[] profiles = _preferences.AldetixProfile ?? new AldetixProfile[0];
                 String[] passwds = new String[profiles.Length];
                 for (int i = 0; i < profiles.Length; i++)
@@ -199,7 +193,6 @@ namespace valvovel.aldetix.auth.KeyStore
                             profiles[i].AldetixRequester.proxyAuthenticationPassword = passwds[i];
                         }
                     }
-                    Current.AldetixRequester.proxyAuthenticationPassword = passwd;
                 }
 
             }
