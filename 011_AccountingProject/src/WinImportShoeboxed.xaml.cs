@@ -20,7 +20,7 @@ namespace AccountingProject
         List<Cards> cards = new List<Cards>();
         /// <summary>
         /// Holds the result of the first login call made in this window; empty means no call yet.
-        /// Later Load clicks reuse it instead of logging in again.
+        /// Later Load clicks reuse a successful result instead of logging in again.
         /// </summary>
         string loginRes = string.Empty;
 
@@ -111,7 +111,7 @@ namespace AccountingProject
                     return;
 
                 ShoeBoxAPI api = new ShoeBoxAPI();
-                if (loginRes == string.Empty)
+                if (loginRes == string.Empty || loginRes.StartsWith("ERROR"))
                     loginRes = api.GetLoginCall(textBoxUsername.Text, textBoxPassword.Password);
                 // A failed login comes back as a string starting with ERROR rather than as an
                 // exception, so it has to be checked here.
@@ -147,7 +147,7 @@ namespace AccountingProject
                     return;
 
                 ShoeBoxAPI api = new ShoeBoxAPI();
-                if (loginRes == string.Empty)
+                if (loginRes == string.Empty || loginRes.StartsWith("ERROR"))
                     loginRes = api.GetLoginCall(textBoxUsername.Text, textBoxPassword.Password);
                 if (loginRes.StartsWith("ERROR"))
                 {
@@ -179,7 +179,7 @@ namespace AccountingProject
 
                 ShoeBoxAPI api = new ShoeBoxAPI();
                 // login to connection
-                if (loginRes == string.Empty)
+                if (loginRes == string.Empty || loginRes.StartsWith("ERROR"))
                     loginRes = api.GetLoginCall(textBoxUsername.Text, textBoxPassword.Password);
                 if (loginRes.StartsWith("ERROR"))
                 {
@@ -381,7 +381,7 @@ namespace AccountingProject
                 if (!validateFields())
                     return;
                 ShoeBoxAPI api = new ShoeBoxAPI(); // login to connection
-                if (loginRes == string.Empty)
+                if (loginRes == string.Empty || loginRes.StartsWith("ERROR"))
                     loginRes = api.GetLoginCall(textBoxUsername.Text, textBoxPassword.Password);
                 List<shoebox.Category> Categorys = api.ListCategory(loginRes);
                 if (Categorys.Count == 0)
