@@ -106,8 +106,6 @@ namespace AccountingProject
             // Contacts are looked up by display name, so two payers who share a name resolve to
             // the same card.
             Cards card = globalvars.getCardbyName(tx.PayerDisplayName);
-            // A new id is reserved before the lookup result is checked, because an existing card
-            // that needs a different role is saved as a new card under this id.
             int newId = globalvars.getNewCardId();
 
             if (card == null)
@@ -163,17 +161,13 @@ namespace AccountingProject
                 }
             }
 
-            // Types other than payment and refund fall through to here with no role change and
-            // still create the card.
+            // Types other than payment and refund fall through to here with no role change, and
+            // a new card is still created.
             MainWindow m = (MainWindow)Application.Current.MainWindow;
 
-            // An existing card that needs another role is saved as a new card, with "#" and the
-            // new id added to its name. For example, "Jo" with new id 42 becomes "Jo#42".
-            if (card.id != newId)
-            {
-                card.name = card.name + "#" + newId;
-                card.id = newId;
-            }
+            // A card that already exists under this name is kept as it is; later imports use it
+            // by that name.
+            if (card.id != newId) return;
 
             m.createnewCardItem(card);
         }
@@ -684,9 +678,9 @@ namespace AccountingProject
                                     if (globalvars.paymethods.ContainsKey(Util.setting["cbPPpaymethod"]))
                                         win.comboBoxPayMethod.Text = Util.setting["cbPPpaymethod"];
                                     win.datePayment.SelectedDate = tx.Timestamp;
-                                    // For supplier payments the amount is the negative gross as
-                                    // returned by PayPal.
-                                    win.textTotalPaid.Text = tx.GrossAmount.ToString();
+                                    // For supplier payments the amount is the negated gross, as
+                                    // PayPal returns it negative.
+                                    win.textTotalPaid.Text = (-tx.GrossAmount).ToString();
                                     win.textMemo.Text = "PayPal: " + tx.Type + " " + tx.Status + " " + tx.Subject;
                                     win.ShowDialog();
                                 }
