@@ -163,8 +163,8 @@ namespace AccountingProject
 
                     // Same arithmetic as for invoices. Example: sale 250, due 250, applied 100
                     // gives due 150, and covers = 100 is stored as the order's total paid.
-                    pr.dueAmount = pr.dueAmount - pr.appliedAmount;                                                 // Calculate new amount does not cover total
-                    decimal covers = pr.saleAmount - pr.dueAmount;                                                  // Calculate new amount this payment covers
+                    decimal newDue = pr.dueAmount - pr.appliedAmount;                                                 // Calculate new amount does not cover total
+                    decimal covers = pr.saleAmount - newDue;                                                  // Calculate new amount this payment covers
 
                     // Update invoice with payment
                     if (!DbAccess.UpdatePurchasePayment(payMethod, payDetails, covers, pr.invoiceID))
@@ -429,11 +429,11 @@ namespace AccountingProject
                     }
                     else
                     {
-                        // The row object is changed in place before the database write. Example:
+                        // The new due amount is computed without changing the row object. Example:
                         // sale 100, due 60, applied 20 gives due 40 and totalPaid 100 - 40 = 60,
                         // the cumulative amount paid on the invoice.
-                        pr.dueAmount = pr.dueAmount - pr.appliedAmount;                                                 // Calculate new amount does not cover total
-                        totalPaid = pr.saleAmount - pr.dueAmount;                                                  // Calculate new amount this payment covers
+                        decimal newDue = pr.dueAmount - pr.appliedAmount;                                                 // Calculate new amount does not cover total
+                        totalPaid = pr.saleAmount - newDue;                                                  // Calculate new amount this payment covers
                     }
 
 
