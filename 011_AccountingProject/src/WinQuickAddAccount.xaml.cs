@@ -130,11 +130,9 @@ namespace AccountingProject
                 this.textboxAccount.Background = new SolidColorBrush(Colors.Red);
                 return;
             }
-            float result = 0.0f;
-            // TryParse uses the current culture, and so does Convert.ToDecimal below. The float
-            // parse only validates the text, while the stored balance comes from the decimal
-            // conversion.
-            if (!float.TryParse(this.textboxBalance.Text, out result))
+            decimal result = 0m;
+            // TryParse uses the current culture. The parsed value is the stored balance.
+            if (!decimal.TryParse(this.textboxBalance.Text, out result))
             {
                 this.textboxBalance.Text = "";
                 Message.Popup("Account balance is not valid", this.textboxBalance);
@@ -148,7 +146,7 @@ namespace AccountingProject
             account.id = globalvars.getNewAccountId(parentAccount);
             account.parent = parentAccount.id;
             account.type = "Detail";
-            account.balance = System.Convert.ToDecimal(this.textboxBalance.Text);
+            account.balance = result;
             account.name = this.textboxAccount.Text;
             // The account takes the parent's group, which is also exposed through accountGroup for
             // the caller once the dialog closes.
