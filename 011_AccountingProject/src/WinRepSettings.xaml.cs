@@ -329,6 +329,11 @@ namespace AccountingProject
                         }
                     }
                 }
+                if (td.Triggers.Count == 0)
+                {
+                    Message.Popup("Select at least one day of the week", radioMon);
+                    return;
+                }
                 // Double quotes are removed from the e-mail so it cannot end the quoted argument
                 // early. Trailing backslashes are trimmed because under Windows command-line rules
                 // a backslash before the closing quote escapes it and merges the next argument
