@@ -94,7 +94,7 @@ namespace AccountingProject
                      
 
             
-                FirebirdSql.Data.FirebirdClient.FbCommand cmd = new FirebirdSql.Data.FirebirdClient.FbCommand
+                using FirebirdSql.Data.FirebirdClient.FbCommand cmd = new FirebirdSql.Data.FirebirdClient.FbCommand
                     ("", globalvars.connection);
                 results.Clear();
                 // The text is passed through globalvars.quote before being spliced inside single
@@ -107,7 +107,7 @@ namespace AccountingProject
                     cmd.CommandText = "select * from " + term.table + " where " + term.field + " Containing '" +
                         str + "'";
                    
-                    FirebirdSql.Data.FirebirdClient.FbDataReader rdr = cmd.ExecuteReader();
+                    using FirebirdSql.Data.FirebirdClient.FbDataReader rdr = cmd.ExecuteReader();
 
                     while (rdr.Read())
                     {
