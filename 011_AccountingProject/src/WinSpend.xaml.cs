@@ -227,8 +227,8 @@ namespace AccountingProject
                 if (textBoxTags.Text.Contains("image:"))
                 {
                     WinAttach win = new WinAttach(true);
-                    Match match = Regex.Match(textBoxTags.Text, @"image:(.*);");
-                    win.filename = match.Value.Substring(6);
+                    Match match = Regex.Match(textBoxTags.Text, @"image:(.*?);");
+                    win.filename = match.Groups[1].Value;
                     win.ShowDialog();
                 }
                 else
