@@ -321,6 +321,11 @@ namespace AccountingProject
                 var procPatcher = new System.Diagnostics.ProcessStartInfo(patchFile, siPatcher);
                 var patcher = System.Diagnostics.Process.Start(procPatcher);
                 patcher.WaitForExit();
+                if (patcher.ExitCode != 0 || !System.IO.File.Exists(nominalFileNew))
+                {
+                    Message.ShowInfo("The update could not be applied", "Error while upgrading Nominal Accounting");
+                    return;
+                }
 
                 //copy updater
                 if (System.IO.File.Exists(updaterPath)) System.IO.File.Delete(updaterPath);
