@@ -375,6 +375,8 @@ namespace AccountingProject
             if (credentials == null)
                 return;
 
+            comboBoxCredentials.Items.Clear();
+
             for (int i = 0; i < credentials.Count; i++)
                 comboBoxCredentials.Items.Add("Name: " + credentials[i].OrganisationLegalName + " ABN: " + credentials[i].OrganisationAbn);
             comboBoxCredentials.SelectedIndex = 0;
@@ -525,6 +527,8 @@ namespace AccountingProject
 
         private void comboBoxCredentials_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (comboBoxCredentials.SelectedIndex < 0)
+                return;
             try
             {
                 textBoxABN.Text = credentials[comboBoxCredentials.SelectedIndex].OrganisationAbn;
