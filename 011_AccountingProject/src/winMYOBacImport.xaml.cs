@@ -88,16 +88,14 @@ namespace AccountingProject
                     string text;
                     while ((text = reader.ReadLine()) != null)
                     {
-                        // The pattern is greedy, so it spans from the first quote to the last
-                        // quote on the line. Every comma in that span is removed before splitting,
-                        // e.g. "Smith, Jones" becomes Smith Jones, which keeps the column
-                        // positions fixed.
-                        Regex pattern = new Regex("\".*\"");
+                        // Each quoted field is matched on its own and every comma in it is
+                        // removed before splitting, e.g. "Smith, Jones" becomes Smith Jones,
+                        // which keeps the column positions fixed.
+                        Regex pattern = new Regex("\"[^\"]*\"");
                         Match resultMatch = pattern.Match(text);
                         if(resultMatch.Success)
                         {
-                            string replacedString = resultMatch.Value.Replace("\"", "").Replace(",", "");
-                            text = text.Replace(resultMatch.Value, replacedString);
+                            text = pattern.Replace(text, m => m.Value.Replace("\"", "").Replace(",", ""));
                         }
 
                         string[] splitline = text.Split(',');
