@@ -88,9 +88,9 @@ namespace AccountingProject
                         if (line == 0)
                         {
                             // The export pads the continuation headers with leading spaces, hence
-                            // Trim on column 5 and column 18. Twenty columns are required, but the
-                            // second address reads up to index 26 or 27, so a shorter row throws
-                            // and ends the read.
+                            // Trim on column 5 and column 18. Twenty columns are required; the
+                            // second address reads up to index 26 or 27, and columns that a
+                            // shorter row lacks are read as empty.
                             if (splitline.Count() < 20 || splitline[0] != "Co./Last Name" || splitline[1] != "First Name" || splitline[2] != "Card ID" || splitline[3] != "Card Status" || splitline[4] != "Addr 1 - Line 1" || splitline[5].Trim() != "- Line 2")
                             {
                                 Message.ShowInfo("Co./Last Name,First Name,Card ID,Card Status,Addr 1 - Line 1,           - Line 2,           - Line 3,           - Line 4,           - City,           - State,           - Postcode,           - Country,           - Phone # 1,           - Phone # 2,           - Phone # 3,           - Fax #,           - Email,           - WWW", "Incorrect number of fields in file, expecting following fields:\n");
@@ -109,6 +109,11 @@ namespace AccountingProject
                         }
                         else
                         {
+                            if (splitline.Length < 18 + iscontactExists)
+                            {
+                                continue;
+                            }
+                            splitline = splitline.Concat(Enumerable.Repeat("", 28)).ToArray();
                             Cards RowObj = new Cards();
                             RowObj.id = newid++;
                             RowObj.name = splitline[0];
