@@ -81,15 +81,14 @@ namespace AccountingProject
                     string text;
                     while ((text = reader.ReadLine()) != null)
                     {
-                        Regex pattern = new Regex("\".*\"");
+                        Regex pattern = new Regex("\"[^\"]*\"");
                         Match resultMatch = pattern.Match(text);
                         if(resultMatch.Success)
                         {
-                            string replacedString = resultMatch.Value.Replace("\"", "").Replace(",", "");
-                            text = text.Replace(resultMatch.Value, replacedString);
+                            text = pattern.Replace(text, m => m.Value.Replace("\"", "").Replace(",", ""));
                         }
                         string[] splitline = text.Split(',');
-                        // Strips the quotes that the greedy match missed, e.g. when only one quote
+                        // Strips the quotes that the match missed, e.g. when only one quote
                         // is on the line.
                         for (int m = 0; m < splitline.Count(); m++ )
                         {
@@ -110,6 +109,11 @@ namespace AccountingProject
                         }
                         else
                         {
+                            if (splitline.Count() < 32)
+                            {
+                                continue;
+                            }
+
                             ItemClass newitem = new ItemClass();
 
                             newitem.type    = "Item";
