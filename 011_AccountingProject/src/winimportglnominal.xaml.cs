@@ -45,13 +45,14 @@ namespace AccountingProject
                 {
                     return;
                 }
-                // GetItemsFromFile catches its own errors and returns what it parsed before the
-                // failure, so a bad row can leave a partial list in the grid.
-                itemsImported = GetItemsFromFile(dlg.FileName);
-                if (itemsImported == null)
+                // GetItemsFromFile catches its own errors and returns null on failure, so a bad
+                // row leaves the previous list in the grid.
+                List<GLrecord> loaded = GetItemsFromFile(dlg.FileName);
+                if (loaded == null)
                 {
                     return;
                 }
+                itemsImported = loaded;
                 dataGridControl1.ItemsSource =  itemsImported;
                 Message.Popup("Loaded " + itemsImported.Count + " records from " + dlg.FileName, button1);               
             }
@@ -116,6 +117,7 @@ namespace AccountingProject
             catch (Exception ex1)
             {
                 Message.Show("Error while importing records, please make sure you use Nominal ledger export format (Excel xml)", ex1.Message);
+                itemsimported = null;
             }
             return itemsimported;
         }
