@@ -37,7 +37,7 @@ namespace AccountingProject
                     card= new Cards();
                     // When Name is set it names the card and the person's first and last name
                     // become the contact. Otherwise the person's name is the card name.
-                    if (item.Name != null)
+                    if (!string.IsNullOrEmpty(item.Name))
                     {
                         card.name = item.Name;
                         card.contact = item.firstName + " " + item.lastName;
