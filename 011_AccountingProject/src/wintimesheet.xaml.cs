@@ -197,10 +197,10 @@ namespace AccountingProject
                     {
                         // Get customer number as in database
                         int accountId = globalvars.convertAccountToId(t.account.str1);
-                        // This return leaves the transaction neither committed nor rolled back.
-                        if (accountId == -1) return;
+                        // An unknown account rolls the transaction back before returning.
+                        if (accountId == -1) { dbTransaction.Rollback(); return; }
                         // These indexer lookups throw KeyNotFoundException if item or customer is
-                        // not in the maps, which the FbException handler does not catch.
+                        // not in the maps, which rolls the transaction back below.
                         int itemId = globalvars.items[t.item].id;
                         int customerId = Convert.ToInt32(globalvars.cards[t.customer]);
 
@@ -239,6 +239,11 @@ namespace AccountingProject
             }
 
             catch (FbException err)
+            {
+                Message.Show("Error while saving time sheet\n", err.Message);
+                dbTransaction.Rollback();
+            }
+            catch (KeyNotFoundException err)
             {
                 Message.Show("Error while saving time sheet\n", err.Message);
                 dbTransaction.Rollback();
@@ -502,6 +507,7 @@ namespace AccountingProject
 
             // save time sheet before starting the invoice
             buttonSave_Click(sender, e);
+            if (isUpdated) return;
 
             // load invoice data from time sheets
             List<SaleItem> invoiceItems = new List<SaleItem>();
