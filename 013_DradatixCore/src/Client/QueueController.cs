@@ -21,6 +21,7 @@ namespace Dradatix.Core.Client
         public QueueController()
         {
             thread = new Thread(SendRequests);
+            thread.IsBackground = true;
             thread.Start();
         }
 
