@@ -99,6 +99,7 @@ namespace Dradatix.Core.Signing
 				// copied from the original reply. The original reply was consumed when it was read
 				// into the document.
 				Message newReply = Message.CreateMessage(xnr2, Int32.MaxValue, reply.Version);
+				newReply.Headers.Clear();
 				newReply.Headers.CopyHeadersFrom(reply.Headers);
 				newReply.Properties.CopyProperties(reply.Properties);
 				reply = newReply;
@@ -154,9 +155,9 @@ namespace Dradatix.Core.Signing
 				// If there isnt a header at all then we need to add it
 				if (findHeader == null)
 				{
-					XmlElement envelope = findWsseSecurity.SelectSingleNode(SOAP_ENVELOPE_NAME, namespaceManager).UnderlyingObject as XmlElement;
+					XmlElement envelope = findWsseSecurity.SelectSingleNode(SOAP_NS_PREFIX + ":" + SOAP_ENVELOPE_NAME, namespaceManager).UnderlyingObject as XmlElement;
 					soapHeader = stdBusDocMessage.CreateElement(SOAP_NS_PREFIX, SOAP_HEADER_NAME, SOAP_1_2_NS);
-					envelope.AppendChild(soapHeader);
+					envelope.PrependChild(soapHeader);
 				}
 				else
 				{
