@@ -77,8 +77,10 @@ namespace Dradatix.Core.Validation.Schema
 
     private static void ValidationCallBack(object sender, System.Xml.Schema.ValidationEventArgs e)
     {
-      // Problems are only written to the console. The message still goes on.
+      // Problems are written to the console. Errors stop the message with a fault.
       Console.WriteLine("Schema Validation  Error: {0}", e.Message);
+      if (e.Severity == System.Xml.Schema.XmlSeverityType.Error)
+        throw new FaultException(e.Message);
     }
 
     #endregion
