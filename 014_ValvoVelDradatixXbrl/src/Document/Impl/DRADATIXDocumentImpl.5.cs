@@ -657,12 +657,12 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
                 ResourceHandler.LogEntering(logger, CLASS_NAME, methodName);
             }
 
-            // The build runs once per instance. Later calls find validContextSegments set and do
+            // The list is set only once a build succeeds. Later calls find it set and do
             // nothing. The lookup maps filled here are also what CreateContextSegment uses to
             // check its input.
             if (validContextSegments == null)
             {
-                validContextSegments = new List<DRADATIXContextSegment>();
+                List<DRADATIXContextSegment> builtSegments = new List<DRADATIXContextSegment>();
                 IList<DRADATIXDimensionDomains> AllDimensions;
 
                 HypercubeSet hypercubeSet = dimensionalTaxonomy.HypercubeSet;
@@ -786,8 +786,9 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 
                         DRADATIXContextSegment allContextSegmentsPerHyper = new DRADATIXContextSegmentImpl(instance, dimensionDomaincombinations[i]);
                         // add validContextSegment
-                        validContextSegments.Add(allContextSegmentsPerHyper);
+                        builtSegments.Add(allContextSegmentsPerHyper);
                     }
+                    validContextSegments = builtSegments;
                 }
             }
             if (isEnabled)
