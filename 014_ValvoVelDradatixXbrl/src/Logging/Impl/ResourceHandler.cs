@@ -286,14 +286,14 @@ namespace ValvoVel.Dradatix.Xbrl.Logging.Impl
             sb.Append(" ");
             sb.Append("ENTRY");
 
-            // Every argument is converted with ToString, so a null element inside args throws
-            // NullReferenceException.
+            // Every argument is converted with ToString; a null element inside args is written
+            // as the text "null".
             if (args != null)
             {
                 foreach (Object arg in args)
                 {
                     sb.Append(" ");
-                    sb.Append(arg.ToString());
+                    sb.Append(arg == null ? NULL_VALUE : arg.ToString());
                 }
             }
 
