@@ -126,13 +126,16 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
 						string domain = null;
 						string domainNamespaceQualifiedName = null;
 						// Only the first child is read, so the domain is that node's value; if the
-						// first child is an element rather than text, Value is null and the next
-						// call fails on IndexOf.
+						// first child is an element rather than text, Value is null and the domain
+						// is left null.
 						XmlNode domainNode = segmentElement.FirstChild;
 						if( domainNode != null )
 						{
 							domain = domainNode.Value;
-							domainNamespaceQualifiedName = getNamespaceQualifiedNameFromPrefixQualifiedName( domain );
+							if( domain != null )
+							{
+								domainNamespaceQualifiedName = getNamespaceQualifiedNameFromPrefixQualifiedName( domain );
+							}
 						}
 
 						// Build the dimension
