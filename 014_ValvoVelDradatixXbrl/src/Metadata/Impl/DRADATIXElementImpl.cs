@@ -2405,13 +2405,13 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
                {
                   var numericItem = (NumericItem) item;
                   numericItem.Unit = null;
+                  unit = null;
                }
             }
             UserAttrList userAttrs = element.UserAttrs;
             userAttrs.clear ();
             if (userDefinedAttributes != null)
             {
-               userDefinedAttributes.Clear ();
                userDefinedAttributes = null;
             }
             if (occurrences != null)
