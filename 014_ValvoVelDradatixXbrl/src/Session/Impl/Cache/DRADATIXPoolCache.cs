@@ -279,7 +279,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
             String reportName = reportProperties.ReportName;
             // The pool lock is held while all items are built, so getPoolItem and returnPoolItem
             // for every report block until the load finishes.
-            lock (pool)
+            lock (typeof(DRADATIXPoolCache))
             {
                 if (pool.ContainsKey(reportName))
                 {
@@ -394,7 +394,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
                     if (taxonomySetURL != null)
                     {
                         String path = taxonomySetURL.LocalPath;
-                        taxonomySetFileName = path.Substring(path.LastIndexOf("/"));
+                        taxonomySetFileName = path.Substring(path.LastIndexOf("/") + 1);
                     }
                     else
                     {
@@ -805,7 +805,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
                 // registers a fresh waiter and waits again.
                 for (;;)
                 {
-                    lock (pool)
+                    lock (typeof(DRADATIXPoolCache))
                     {
                         IList<DRADATIXPoolItem> reportPoolItemList = null;
 
@@ -949,7 +949,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
                             "poolItem = " + poolItem);
                 }
                 
-                lock (pool)
+                lock (typeof(DRADATIXPoolCache))
                 {
                     // Marking the item free and notifying happen under the same lock that
                     // getPoolItem holds while it scans and registers its waiter. Without this, a
@@ -999,7 +999,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
             // both must use the same order to avoid deadlock.
             lock (DRADATIXPropertiesAccess.getLockObject())
             {
-                lock (pool)
+                lock (typeof(DRADATIXPoolCache))
                 {
                     // Load properties before refresh to determine pools for notification.
                     loadedPropertiesBeforeRefresh = DRADATIXPropertiesAccess.reloadLoadedReportProperties();
@@ -1035,6 +1035,10 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Cache
                         if (oldPoolsListEnd != null)
                         {
                             oldPoolsListEnd.setNext(oldPool);
+                        }
+                        else
+                        {
+                            oldPoolsListStart = oldPool;
                         }
                         oldPoolsListEnd = oldPool;
                         
