@@ -93,9 +93,9 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public IList<URIMapInfo> getMappings() {
-            // Returns a read-only view of the live list, not a snapshot. Later additions show
-            // through it, and enumerating it while another thread adds entries can throw.
-            return uriMapList.AsReadOnly();
+            // Returns a read-only snapshot taken under the lock, so callers (addAll, even on this
+            // map itself) can enumerate it while other threads add or clear entries.
+            return new List<URIMapInfo>(uriMapList).AsReadOnly();
         }
     }
 }
