@@ -91,8 +91,6 @@ namespace AccountingProject
         private void checkAndCreateCard(OrderType order, AddressType addr)
         {
             Cards card = globalvars.getCardbyName(addr.Name);
-            // The new id is taken before the lookup so that it can serve both a brand-new card and
-            // the renamed copy made further down.
             int newCardId = globalvars.getNewCardId();
 
             if (card == null)
@@ -115,14 +113,8 @@ namespace AccountingProject
             }
 
             MainWindow mw = (MainWindow)System.Windows.Application.Current.MainWindow;
-            // A card found by name keeps its stored id, which differs from the freshly issued one.
-            // It is then renamed with a "#" suffix and given the new id, so an existing "Jo"
-            // becomes e.g. "Jo#42" rather than being overwritten.
-            if (card.id != newCardId)
-            {
-                card.name = card.name + "#" + newCardId;
-                card.id = newCardId;
-            }
+            // A card found by name is kept as it is; later imports use it by that name.
+            if (card.id != newCardId) return;
             mw.createnewCardItem(card);            
         }
 
