@@ -112,11 +112,10 @@ namespace AccountingProject
                     Payments p = (Payments)datagridRecords.Items[i];
                     if (p.appliedAmount != 0)
                     {
-                        // The due amount is reduced in place first, so the amount below is the
-                        // invoice's total paid so far and not just this credit. For example, sale
-                        // 300, due 200, applied 50 gives due 150 and paid 150.
-                        p.dueAmount = p.dueAmount - p.appliedAmount;
-                        decimal amountpaid = p.saleAmount - p.dueAmount;
+                        // The new due amount is computed without changing the row, so the amount
+                        // below is the invoice's total paid so far and not just this credit. For
+                        // example, sale 300, due 200, applied 50 gives due 150 and paid 150.
+                        decimal amountpaid = p.saleAmount - (p.dueAmount - p.appliedAmount);
                         DbAccess.UpdateInvoiceSetPaid(amountpaid, p.invoiceID);
                         // Debit invoice amount from the client trade account
                         // GL Ledger
