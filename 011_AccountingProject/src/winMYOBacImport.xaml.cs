@@ -116,7 +116,7 @@ namespace AccountingProject
                         {
                             // Header ("H") rows are summary accounts and are not imported, and
                             // they do not advance line.
-                            if (splitline[2] != "H")
+                            if (splitline.Count() >= 5 && splitline[2] != "H")
                             {
                                 Account newitem = new Account();
 
