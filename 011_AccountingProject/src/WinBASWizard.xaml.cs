@@ -502,8 +502,7 @@ namespace AccountingProject
                         return;
                     }
                     
-                    // Items are appended without clearing, so loading a second keystore makes the
-                    // combo longer than credentials. Apply's count check then refuses to continue.
+                    comboBoxCredentials.Items.Clear();
                     for (i = 0; i < credentials.Count; i++)
                     {
                         comboBoxCredentials.Items.Add(credentials[i].OrganisationAbn);
@@ -1256,6 +1255,8 @@ namespace AccountingProject
 
         private void comboBoxCredentials_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (comboBoxCredentials.SelectedIndex < 0)
+                return;
             try
             {
                 textBoxABN.Text = credentials[comboBoxCredentials.SelectedIndex].OrganisationAbn;
