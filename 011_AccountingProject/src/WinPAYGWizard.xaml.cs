@@ -439,6 +439,7 @@ namespace AccountingProject
                 return;
             }
             //// parse and display credentials to the user
+            comboBoxCredentials.Items.Clear();
             for (int i = 0; i < credentials.Count; i++)
             {
 
@@ -695,6 +696,8 @@ namespace AccountingProject
 
         private void comboBoxCredentials_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            if (comboBoxCredentials.SelectedIndex < 0)
+                return;
             try
             {
             textBoxABN.Text = credentials[comboBoxCredentials.SelectedIndex].OrganisationAbn;
