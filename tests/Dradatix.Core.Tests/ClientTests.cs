@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
@@ -166,7 +167,7 @@ namespace Dradatix.Core.Tests
         }
 
         [Fact]
-        public void ReplyThatFailsSchemaValidationIsReportedAndStillDelivered()
+        public void ReplyThatFailsSchemaValidationIsReportedAndFaulted()
         {
             // The schema asks for a message body, which the reply to a faulty instance does not carry.
             PreLodge02Client client = new PreLodge02Client("PreLodge.02.Port");
@@ -175,12 +176,11 @@ namespace Dradatix.Core.Tests
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
-            ResponsePreLodgeReport response;
             try
             {
-                response = client.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00",
-                    Instance("11000000003", "2024-07-01", "2024-09-30", "<pyin:IncomeTax.Amount contextRef='OTHER'>1</pyin:IncomeTax.Amount>"))));
-                client.Close();
+                Assert.Throws<FaultException>(() => client.PreLodgeReport(new RequestPreLodgeReport(Message("as.0001.prelodge.request.02.00",
+                    Instance("11000000003", "2024-07-01", "2024-09-30", "<pyin:IncomeTax.Amount contextRef='OTHER'>1</pyin:IncomeTax.Amount>")))));
+                client.Abort();
             }
             finally
             {
@@ -189,7 +189,19 @@ namespace Dradatix.Core.Tests
 
             Assert.Contains("Schema Validation  Error", output.ToString());
             Assert.Contains("StandardBusinessDocumentBody", output.ToString());
-            Assert.Equal("as.0001.prelodge.response.02.00", response.StandardBusinessDocumentMessage.StandardBusinessDocumentHeader.MessageTypeText);
+        }
+
+        [Fact]
+        public void LodgeReplyCarriesTheNonRepudiationHeaderOnce()
+        {
+            Lodge02Client client = new Lodge02Client("Lodge.02.Port");
+            client.ClientCredentials.ClientCertificate.Certificate = service.Certificate;
+            using (new OperationContextScope(client.InnerChannel))
+            {
+                client.LodgeReport(new RequestLodgeReport(Message("as.0001.lodge.request.02.00", Instance("11000000007", "2024-07-01", "2024-09-30"))));
+                Assert.True(OperationContext.Current.IncomingMessageHeaders.FindHeader("NonRepudiation", "http://dradatix.dormezo.au/comn/core.02.data") >= 0);
+            }
+            client.Close();
         }
 
         [Fact]
