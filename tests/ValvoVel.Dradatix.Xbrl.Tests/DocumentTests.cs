@@ -140,6 +140,36 @@ namespace ValvoVel.Dradatix.Xbrl.Tests
         }
 
         [Fact]
+        public void ResetItemsCanBeFilledAgainAndAreWrittenWithTheDefaultUnit()
+        {
+            DRADATIXDocument document = NewRequest(out DRADATIXContext rp01);
+            DRADATIXElement name = document.ChildElementsMap[TST + "Name.Text"];
+            Assert.Empty(name.UserDefinedAttributes);
+            name.Reset();
+            name.Context = rp01;
+            name.Value = "Other Traders";
+
+            DRADATIXElement income = document.ChildElementsMap[TST + "Income.Amount"];
+            Assert.NotNull(income.Unit);
+            income.Reset();
+            income.Context = rp01;
+            income.Decimals = "0";
+            income.NumericValue = 2000;
+            FileInfo file = TempFile();
+            Assert.Empty(document.Produce(file, true));
+
+            XmlDocument xml = new XmlDocument();
+            xml.Load(file.FullName);
+            XmlNamespaceManager ns = new XmlNamespaceManager(xml.NameTable);
+            ns.AddNamespace("xbrli", "http://www.xbrl.org/2003/instance");
+            ns.AddNamespace("tst", "http://dradatix.dormezo.au/rprt/tst/tst.0001.request.02.00.report");
+            Assert.Equal("Other Traders", xml.SelectSingleNode("//tst:Name.Text", ns).InnerText);
+            XmlElement written = (XmlElement)xml.SelectSingleNode("//tst:Income.Amount", ns);
+            Assert.Equal("2000", written.InnerText);
+            Assert.EndsWith(":AUD", xml.SelectSingleNode("//xbrli:unit[@id='" + written.GetAttribute("unitRef") + "']/xbrli:measure", ns).InnerText);
+        }
+
+        [Fact]
         public void ClearValuesResetAndFree()
         {
             DRADATIXDocument document = NewRequest(out _);
