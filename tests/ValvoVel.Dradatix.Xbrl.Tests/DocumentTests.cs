@@ -47,6 +47,23 @@ namespace ValvoVel.Dradatix.Xbrl.Tests
         }
 
         [Fact]
+        public void ConsumeReadsAContextWithATypedMember()
+        {
+            FileInfo typed = TempFile(File.ReadAllText(Instance.FullName).Replace("<xbrli:unit ",
+                "<xbrli:context id=\"TD\"><xbrli:entity><xbrli:identifier scheme=\"" + ABN_SCHEME + "\">12345678901</xbrli:identifier>"
+                + "<xbrli:segment><xbrldi:typedMember dimension=\"tst:ReportPartyTypeDimension\"><b:Branch xmlns:b=\"urn:branch\">North</b:Branch></xbrldi:typedMember></xbrli:segment></xbrli:entity>"
+                + "<xbrli:period><xbrli:startDate>2024-07-01</xbrli:startDate><xbrli:endDate>2024-09-30</xbrli:endDate></xbrli:period></xbrli:context>\n  <xbrli:unit "));
+            DRADATIXDocument document = DRADATIXDocumentFactory.GetInstance(REPORT);
+            // the dimension is explicit, so the typed member is listed as an error, not thrown
+            Assert.NotEmpty(document.Consume(typed, true));
+
+            DRADATIXDimensionDomain member = document.ContextsMap["TD"].Segment.DimensionDomains.Single();
+            Assert.Equal(DIMENSION, member.Dimension);
+            Assert.Null(member.Domain);
+            Assert.Equal("Test Traders", document.ChildElementsMap[TST + "Name.Text"].Value);
+        }
+
+        [Fact]
         public void ConsumeListsInvalidFactsOrFailsWhenErrorsAreNotAllowed()
         {
             FileInfo bad = TempFile(File.ReadAllText(Instance.FullName).Replace(">1500<", ">abc<"));
