@@ -92,11 +92,7 @@ namespace AccountingProject
                         // removed before splitting, e.g. "Smith, Jones" becomes Smith Jones,
                         // which keeps the column positions fixed.
                         Regex pattern = new Regex("\"[^\"]*\"");
-                        Match resultMatch = pattern.Match(text);
-                        if(resultMatch.Success)
-                        {
-                            text = pattern.Replace(text, m => m.Value.Replace("\"", "").Replace(",", ""));
-                        }
+                        text = pattern.Replace(text, m => m.Value.Replace("\"", "").Replace(",", ""));
 
                         string[] splitline = text.Split(',');
 

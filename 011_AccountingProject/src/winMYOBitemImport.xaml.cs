@@ -82,11 +82,7 @@ namespace AccountingProject
                     while ((text = reader.ReadLine()) != null)
                     {
                         Regex pattern = new Regex("\"[^\"]*\"");
-                        Match resultMatch = pattern.Match(text);
-                        if(resultMatch.Success)
-                        {
-                            text = pattern.Replace(text, m => m.Value.Replace("\"", "").Replace(",", ""));
-                        }
+                        text = pattern.Replace(text, m => m.Value.Replace("\"", "").Replace(",", ""));
                         string[] splitline = text.Split(',');
                         // Strips the quotes that the match missed, e.g. when only one quote
                         // is on the line.
