@@ -238,12 +238,7 @@ namespace AccountingProject
                 isUpdated = false;
             }
 
-            catch (FbException err)
-            {
-                Message.Show("Error while saving time sheet\n", err.Message);
-                dbTransaction.Rollback();
-            }
-            catch (KeyNotFoundException err)
+            catch (Exception err) when (err is FbException || err is KeyNotFoundException)
             {
                 Message.Show("Error while saving time sheet\n", err.Message);
                 dbTransaction.Rollback();
