@@ -7,8 +7,8 @@ namespace valvovel.aldetix.auth.KeyStore
     /// the TorlaNo library.
     /// </summary>
     /// <remarks>
-    /// The most significant classes for this library are TorlaNoFactory 
-    /// and ITorlaNo.  The TorlaNoFactory class allows ITorlaNo 
+    /// The most significant classes for this library are AldetixKeyStoreFactory 
+    /// and ITorlaNo.  The AldetixKeyStoreFactory class allows ITorlaNo 
     /// instances to be created and opened.
     /// </remarks>
     [CompilerGenerated]

@@ -10,26 +10,26 @@ namespace valvovel.aldetix.auth.KeyStore
     /// <summary>
     /// The keystore: opens (or creates) a keystore file and gives its credentials, their
     /// certificates and private keys. One instance is kept for each keystore file. Calls are
-    /// made one at a time and their exceptions funnelled through TorlaNoCommonMethod: the
+    /// made one at a time and their exceptions funnelled through AldetixKeyStoreCommonMethod: the
     /// library's own exceptions pass as they are, any other comes wrapped in an
-    /// UnknownKeyStoreException. The logic is in TorlaNoImpl.
+    /// UnknownKeyStoreException. The logic is in AldetixKeyStoreImpl.
     /// </summary>
     public class TorlaNo
     {
         private static readonly ILog _log = LogManager.GetCurrentClassLogger();
-        private static readonly TorlaNoCommonMethod _factoryMethod = new TorlaNoCommonMethod(_log, false, true, false, null);
+        private static readonly AldetixKeyStoreCommonMethod _factoryMethod = new AldetixKeyStoreCommonMethod(_log, false, true, false, null);
 
         private readonly object _syncRoot = new object();
-        private readonly TorlaNoImpl _keyStoreImpl;
-        private readonly TorlaNoCommonMethod _method;
+        private readonly AldetixKeyStoreImpl _keyStoreImpl;
+        private readonly AldetixKeyStoreCommonMethod _method;
 
         internal TorlaNo(AldetixConfig config)
         {
-            _keyStoreImpl = new TorlaNoImpl(config);
-            _method = new TorlaNoCommonMethod(_log, false, true, true, _syncRoot);
+            _keyStoreImpl = new AldetixKeyStoreImpl(config);
+            _method = new AldetixKeyStoreCommonMethod(_log, false, true, true, _syncRoot);
         }
 
-        internal TorlaNoImpl KeyStoreImpl
+        internal AldetixKeyStoreImpl KeyStoreImpl
         {
             get { return _keyStoreImpl; }
         }
@@ -37,25 +37,25 @@ namespace valvovel.aldetix.auth.KeyStore
         /// <summary>Opens the keystore file, with the settings of the user's preferences file.</summary>
         public static TorlaNo GetInstance(FileInfo keyStoreFile)
         {
-            return _factoryMethod.CommonKeyStoreMethod(() => TorlaNoFactory.Load(keyStoreFile.FullName));
+            return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Load(keyStoreFile.FullName));
         }
 
         /// <summary>Opens the keystore the settings name, looking for it where they say.</summary>
         public static TorlaNo GetInstance(AldetixConfig config)
         {
-            return _factoryMethod.CommonKeyStoreMethod(() => TorlaNoFactory.Load(config));
+            return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Load(config));
         }
 
         /// <summary>Opens the keystore of the default preferences file, creating it if there is none.</summary>
         public static TorlaNo GetInstance()
         {
-            return _factoryMethod.CommonKeyStoreMethod(() => TorlaNoFactory.Load());
+            return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Load());
         }
 
         /// <summary>Creates a new, empty keystore; it is written on Save.</summary>
         public static TorlaNo Create(FileInfo keyStoreFile)
         {
-            return _factoryMethod.CommonKeyStoreMethod(() => TorlaNoFactory.Create(keyStoreFile.FullName));
+            return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Create(keyStoreFile.FullName));
         }
 
         /// <summary>The settings of this keystore.</summary>

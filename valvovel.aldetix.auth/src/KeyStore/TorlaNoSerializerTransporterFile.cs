@@ -9,8 +9,9 @@ namespace valvovel.aldetix.auth.KeyStore
     /// Default transporter: the keystore is a file (the configured keystore location), its backup
     /// the same name with ".bak" added, and its lock a file with ".lock" added that is held open
     /// while the store is read or written.
+    /// A preferences file may name this class by its full name (Transporter ntype), so the name stays.
     /// </summary>
-    internal class TorlaNoSerializerTransporterFile : TorlaNoSerializerTransporter
+    internal class TorlaNoSerializerTransporterFile : AldetixKeyStoreSerializerTransporter
     {
         private FileStream _lock;
 

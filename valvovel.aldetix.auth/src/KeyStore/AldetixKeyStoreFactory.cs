@@ -14,7 +14,7 @@ namespace valvovel.aldetix.auth.KeyStore
 
     /// <summary>Called to get a new instance of an TorlaNo.
     ///  Ensures that there is only 1 instance created for each keystore file.</summary>
-    internal static class TorlaNoFactory
+    internal static class AldetixKeyStoreFactory
     {
         private static readonly ILog _log = LogManager.GetCurrentClassLogger();
 

@@ -8,7 +8,7 @@ namespace valvovel.aldetix.auth.KeyStore
     /// <summary>
     /// Internal abstract to provide access to transport methods for ALDETIX keystore.
     /// </summary>
-    internal abstract class TorlaNoSerializerTransporter
+    internal abstract class AldetixKeyStoreSerializerTransporter
     {
         /// <summary>
         /// Name of transport file
@@ -70,11 +70,11 @@ namespace valvovel.aldetix.auth.KeyStore
         /// <summary>
         /// Private, so every subclass has to supply a store.
         /// </summary>
-        private TorlaNoSerializerTransporter()
+        private AldetixKeyStoreSerializerTransporter()
         {
         }
 
-        protected TorlaNoSerializerTransporter(ISerializableStore store)
+        protected AldetixKeyStoreSerializerTransporter(ISerializableStore store)
         {
             _store = store as ISerializableStoreExt;
         }

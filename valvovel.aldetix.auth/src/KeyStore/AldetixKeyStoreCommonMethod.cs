@@ -12,7 +12,7 @@ namespace valvovel.aldetix.auth.KeyStore
     /// <summary>
     /// Generic class to funnel and log exceptions thrown by keystore methods
     /// </summary>
-    internal class TorlaNoCommonMethod
+    internal class AldetixKeyStoreCommonMethod
     {
         /// <summary>
         /// Settings are fixed at construction, so one instance applies the same locking and logging
@@ -37,7 +37,7 @@ namespace valvovel.aldetix.auth.KeyStore
         /// <param name="logOnException">Should non abrexceptions be logged - set to false to supress logging exceptions if exception is expected.</param>
         /// <param name="locking">Locking is required for public methods</param>
         /// <param name="syncRoot">Object provide the thread sync.</param>
-        public TorlaNoCommonMethod(ILog log, bool logOnAldetixException, bool logOnException, bool locking, object syncRoot)
+        public AldetixKeyStoreCommonMethod(ILog log, bool logOnAldetixException, bool logOnException, bool locking, object syncRoot)
         {
             _log = log;
             _logOnAldetixException = logOnAldetixException;

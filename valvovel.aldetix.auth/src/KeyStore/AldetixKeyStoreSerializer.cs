@@ -15,7 +15,7 @@ namespace valvovel.aldetix.auth.KeyStore
     /// Base for store formatters. Subclasses parse bytes into the store and build bytes from
     /// credentials. Read returns true when the data should be written back in an upgraded form.
     /// </summary>
-    abstract class TorlaNoSerializerFormatter
+    abstract class AldetixKeyStoreSerializerFormatter
     {
         private ISerializableStoreExt _store;
 
@@ -28,7 +28,7 @@ namespace valvovel.aldetix.auth.KeyStore
         protected abstract bool Read(Stream stream);
         protected abstract void Write(Stream stream, System.Collections.Generic.Dictionary<string, AldetixCredentialImpl>.ValueCollection aldetixCredentials);
 
-        protected TorlaNoSerializerFormatter(ISerializableStoreExt store)
+        protected AldetixKeyStoreSerializerFormatter(ISerializableStoreExt store)
         {
             _store = store;
         }
@@ -66,7 +66,8 @@ namespace valvovel.aldetix.auth.KeyStore
         }
     }
 
-    class TorlaNoSerializerFormatterXml : TorlaNoSerializerFormatter
+    // A preferences file may name this class by its full name (Formatter ntype), so the name stays.
+    class TorlaNoSerializerFormatterXml : AldetixKeyStoreSerializerFormatter
     {
         public TorlaNoSerializerFormatterXml(ISerializableStoreExt store) : base(store)
         {
@@ -340,14 +341,14 @@ namespace valvovel.aldetix.auth.KeyStore
     /// <summary>
     /// Default serializer class - Convert the supplied data to XML and write it to the filesystem
     /// </summary>
-    class TorlaNoSerializer
+    class AldetixKeyStoreSerializer
     {
         private readonly ISerializableStoreExt _store;
-        private TorlaNoSerializerTransporter _transporter;
-        private TorlaNoSerializerFormatter _formatter;
+        private AldetixKeyStoreSerializerTransporter _transporter;
+        private AldetixKeyStoreSerializerFormatter _formatter;
 
         readonly object _syncRoot = new Object();
-        public TorlaNoSerializer(ISerializableStoreExt store)
+        public AldetixKeyStoreSerializer(ISerializableStoreExt store)
         {
             _store = store;
         }
@@ -356,7 +357,7 @@ namespace valvovel.aldetix.auth.KeyStore
         /// Created lazily from the configured type name, with the file transporter as the default.
         /// The instance is cached, so changing the profile later has no effect on it.
         /// </summary>
-        private TorlaNoSerializerTransporter Transporter
+        private AldetixKeyStoreSerializerTransporter Transporter
         {
             get
             {
@@ -368,14 +369,14 @@ namespace valvovel.aldetix.auth.KeyStore
                             string.Format("AldetixSerializer.Transporter.ntype value of '{0}' cannot be resolved to a known type,assembly. ",
                                           _store.Config.Current.AldetixSerializer.Transporter.ntype));
 
-                    _transporter = Activator.CreateInstance(st, _store) as TorlaNoSerializerTransporter;
+                    _transporter = Activator.CreateInstance(st, _store) as AldetixKeyStoreSerializerTransporter;
                 }
 
                 return _transporter;
             }
         }
 
-        private TorlaNoSerializerFormatter Formatter
+        private AldetixKeyStoreSerializerFormatter Formatter
         {
             get
             {
@@ -387,7 +388,7 @@ namespace valvovel.aldetix.auth.KeyStore
                             string.Format("AldetixSerializer.Formatter.ntype value of '{0}' cannot be resolved to a known type,assembly. ",
                                           _store.Config.Current.AldetixSerializer.Formatter.ntype));
 
-                    _formatter = Activator.CreateInstance(sf, _store) as TorlaNoSerializerFormatter;
+                    _formatter = Activator.CreateInstance(sf, _store) as AldetixKeyStoreSerializerFormatter;
                 }
                 return _formatter;
             }
