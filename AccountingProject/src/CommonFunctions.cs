@@ -97,7 +97,7 @@ namespace AccountingProject
         /// were restored, so the caller can load the certificate at once.
         /// </summary>
         public static bool loadLastSBRfields(out List<valvovel.aldetix.auth.KeyStore.AldetixCredential> credentials, ComboBox comboBoxCredentials,
-            PasswordBox passwordBox, out valvovel.aldetix.auth.KeyStore.TorlaNo keyStore, Microsoft.Win32.OpenFileDialog dlg)
+            PasswordBox passwordBox, out valvovel.aldetix.auth.KeyStore.AldetixKeyStore keyStore, Microsoft.Win32.OpenFileDialog dlg)
         {
             credentials = null;
             keyStore = null;
@@ -105,7 +105,7 @@ namespace AccountingProject
             if (string.IsNullOrEmpty(file) || !File.Exists(file)) return false;
             try
             {
-                keyStore = valvovel.aldetix.auth.KeyStore.TorlaNo.GetInstance(new FileInfo(file));
+                keyStore = valvovel.aldetix.auth.KeyStore.AldetixKeyStore.GetInstance(new FileInfo(file));
                 credentials = keyStore.GetAllCredentials().ToList();
             }
             catch (Exception)

@@ -33,7 +33,7 @@ namespace AccountingProject
     {
         private X509Certificate2 clientCertificate=null;
         private List<AldetixCredential> credentials=null;
-        private TorlaNo keyStore=null;
+        private AldetixKeyStore keyStore=null;
         private Dictionary<string, string> convertSBRtoBAS = new Dictionary<string, string>();
 
 
@@ -495,7 +495,7 @@ namespace AccountingProject
                 // Process open file dialog box results 
                 if (result == true && result != null)
                 {
-                    keyStore = TorlaNo.GetInstance(new FileInfo(dlg.FileName));
+                    keyStore = AldetixKeyStore.GetInstance(new FileInfo(dlg.FileName));
                     credentials = keyStore.GetAllCredentials().ToList();
                     if (credentials == null)
                     {

@@ -133,7 +133,7 @@ namespace AccountingProject
         private DRADATIXDocument _Document;
         private X509Certificate2 clientCertificate;
         private List<AldetixCredential> credentials;
-        private TorlaNo keyStore;
+        private AldetixKeyStore keyStore;
 
         private string prelodgereq = Environment.GetEnvironmentVariable("TEMP") + "\\prelodgereq.tfn.xml";
         private string prelodgeres = Environment.GetEnvironmentVariable("TEMP") + "\\prelodgeres.tfn.xml";
@@ -397,7 +397,7 @@ namespace AccountingProject
 
             try
             {
-                keyStore = TorlaNo.GetInstance(new FileInfo(filename));
+                keyStore = AldetixKeyStore.GetInstance(new FileInfo(filename));
                 AldetixConfig config = keyStore.Config;
                 String sksLocation = config.GetKeyStoreLocation().FullName;
 

@@ -342,13 +342,13 @@ namespace AccountingProject
 
         X509Certificate2 clientCertificate;
         List<AldetixCredential> credentials;
-        TorlaNo keyStore;
+        AldetixKeyStore keyStore;
 
         private List<AldetixCredential> getCredentialsFromStore(string filename)
         {
             try
             {
-                keyStore = TorlaNo.GetInstance(new FileInfo(filename));
+                keyStore = AldetixKeyStore.GetInstance(new FileInfo(filename));
                 AldetixConfig aldetixConfig = keyStore.Config;
                 string sysKeyStoreLocation = aldetixConfig.GetKeyStoreLocation().FullName;
 

@@ -42,7 +42,7 @@ namespace LodgeActivityStatement
       if (args.Length > 3)
         ServiceEndpoints.Settings["Dradatix.ServiceUrl"] = args[3];
 
-      TorlaNo keyStore = TorlaNo.GetInstance(new FileInfo(args[0]));
+      AldetixKeyStore keyStore = AldetixKeyStore.GetInstance(new FileInfo(args[0]));
       AldetixCredential credential = keyStore.GetAllCredentials().First(c => c.Alias == args[2]);
       SecureString password = new SecureString();
       foreach (char c in args[1])

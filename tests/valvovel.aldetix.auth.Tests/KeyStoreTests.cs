@@ -26,7 +26,7 @@ namespace valvovel.aldetix.auth.Tests
         {
             string path = Copy(Make(FarExpiry));
 
-            TorlaNo store = TorlaNo.GetInstance(new FileInfo(path));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(path));
 
             Assert.Equal(path, store.Config.GetKeyStoreLocation().FullName);
             AldetixUserCredential credential = Assert.IsType<AldetixUserCredential>(Assert.Single(store.GetAllCredentials()));
@@ -43,13 +43,13 @@ namespace valvovel.aldetix.auth.Tests
             string path = Copy(Make(FarExpiry));
             File.WriteAllText(path, File.ReadAllText(path).Replace("<abn>" + Abn + "</abn>", "<abn>99999999999</abn>"));
 
-            Assert.Throws<InvalidIntegrityValueException>(() => TorlaNo.GetInstance(new FileInfo(path)));
+            Assert.Throws<InvalidIntegrityValueException>(() => AldetixKeyStore.GetInstance(new FileInfo(path)));
         }
 
         [Fact]
         public void GivesCertificateWithPrivateKeyForThePassword()
         {
-            TorlaNo store = TorlaNo.GetInstance(new FileInfo(Make(FarExpiry)));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(Make(FarExpiry)));
 
             X509Certificate2 certificate = store.GetPrivateKey(Alias, Password);
 
@@ -62,7 +62,7 @@ namespace valvovel.aldetix.auth.Tests
         [Fact]
         public void RefusesWrongPasswordAndSlowsDownRepeatedFailures()
         {
-            TorlaNo store = TorlaNo.GetInstance(new FileInfo(Make(FarExpiry)));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(Make(FarExpiry)));
 
             Assert.Throws<IncorrectPasswordException>(() => store.GetPrivateKey(Alias, Secure("Wr0ngPassword")));
             Assert.Equal(1, store.GetIncorrectPasswordAttempts());
@@ -82,13 +82,13 @@ namespace valvovel.aldetix.auth.Tests
         [Fact]
         public void ChangesPasswordUnderThePolicyAndSavesIt()
         {
-            TorlaNo store = TorlaNo.GetInstance(new FileInfo(Make(FarExpiry)));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(Make(FarExpiry)));
 
             Assert.Throws<PasswordPolicyException>(() => store.ChangePassword(Password, Secure("alllowercase1")));
             Assert.True(store.ChangePassword(Password, Secure("N3wPassword")));
             store.Save();
 
-            TorlaNo reopened = TorlaNo.GetInstance(new FileInfo(Copy(store.Config.GetKeyStoreLocation().FullName)));
+            AldetixKeyStore reopened = AldetixKeyStore.GetInstance(new FileInfo(Copy(store.Config.GetKeyStoreLocation().FullName)));
             Assert.False(reopened.IsCorrectPassword(Password));
             Assert.True(reopened.GetPrivateKey(Alias, Secure("N3wPassword")).HasPrivateKey);
         }
@@ -96,8 +96,8 @@ namespace valvovel.aldetix.auth.Tests
         [Fact]
         public void CopiesCredentialIntoNewKeystoreAndExportsItAsPkcs12()
         {
-            TorlaNo from = TorlaNo.GetInstance(new FileInfo(Make(FarExpiry)));
-            TorlaNo to = TorlaNo.Create(new FileInfo(NewPath()));
+            AldetixKeyStore from = AldetixKeyStore.GetInstance(new FileInfo(Make(FarExpiry)));
+            AldetixKeyStore to = AldetixKeyStore.Create(new FileInfo(NewPath()));
 
             Assert.True(from.CopyCredential(Alias, Password, to, Secure("0therPassword"), false));
             to.Save();
@@ -112,7 +112,7 @@ namespace valvovel.aldetix.auth.Tests
         [Fact]
         public void DeletesCredentialsAllOrNothing()
         {
-            TorlaNo store = TorlaNo.GetInstance(new FileInfo(Make(FarExpiry)));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(Make(FarExpiry)));
 
             Assert.Throws<NoSuchAliasException>(() => store.DeleteCredentials(new[] { Alias, "missing" }));
             Assert.Single(store.GetAllCredentials());
@@ -130,16 +130,16 @@ namespace valvovel.aldetix.auth.Tests
             string preferences = Path.Combine(Path.GetDirectoryName(path), "Preferences.xml");
             WritePreferences(preferences, "<KeystoreLocation source=\"keystore.xml\"/>");
 
-            TorlaNo store = TorlaNo.GetInstance(new AldetixConfig(preferences, ""));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new AldetixConfig(preferences, ""));
 
             Assert.Equal(path, store.Config.GetKeyStoreLocation().FullName);
             Assert.Single(store.GetAllCredentials());
             // creating over a keystore, opening none, and searching drives that hold none are refused
-            Assert.Throws<KeyStoreFoundException>(() => TorlaNo.GetInstance(new AldetixConfig(preferences, "") { IsCreatingKeyStore = true }));
+            Assert.Throws<KeyStoreFoundException>(() => AldetixKeyStore.GetInstance(new AldetixConfig(preferences, "") { IsCreatingKeyStore = true }));
             WritePreferences(preferences, "<KeystoreLocation source=\"none.xml\"/>");
-            Assert.Throws<KeyStoreNotFoundException>(() => TorlaNo.GetInstance(new AldetixConfig(preferences, "")));
+            Assert.Throws<KeyStoreNotFoundException>(() => AldetixKeyStore.GetInstance(new AldetixConfig(preferences, "")));
             WritePreferences(preferences, "<KeystoreLocation/><PortableMediaDevice usePortableMediaDevices=\"true\" mobileAppData=\"AUSkey/none.xml\"/>");
-            Assert.Throws<KeyStoreNotFoundException>(() => TorlaNo.GetInstance(new AldetixConfig(preferences, "")));
+            Assert.Throws<KeyStoreNotFoundException>(() => AldetixKeyStore.GetInstance(new AldetixConfig(preferences, "")));
         }
 
         [Fact]
@@ -153,7 +153,7 @@ namespace valvovel.aldetix.auth.Tests
 
             using (CredentialServer.RenewalServer server = new CredentialServer.RenewalServer(endpoint))
             {
-                Assert.True(TorlaNo.GetInstance(new FileInfo(path)).GetPrivateKey(Alias, Password).HasPrivateKey);
+                Assert.True(AldetixKeyStore.GetInstance(new FileInfo(path)).GetPrivateKey(Alias, Password).HasPrivateKey);
                 Assert.Equal(1, server.Requests);
             }
             AldetixConfig saved = new AldetixConfig(preferences, "");
@@ -165,9 +165,9 @@ namespace valvovel.aldetix.auth.Tests
         public void RefusesToOpenMissingKeystoreFileOrCreateOverAnExistingOne()
         {
             string path = NewPath();
-            Assert.Throws<KeyStoreNotFoundException>(() => TorlaNo.GetInstance(new FileInfo(path)));
+            Assert.Throws<KeyStoreNotFoundException>(() => AldetixKeyStore.GetInstance(new FileInfo(path)));
             File.WriteAllText(path, "");
-            Assert.Throws<KeyStoreFoundException>(() => TorlaNo.Create(new FileInfo(path)));
+            Assert.Throws<KeyStoreFoundException>(() => AldetixKeyStore.Create(new FileInfo(path)));
         }
 
         private static void WritePreferences(string file, string profile)

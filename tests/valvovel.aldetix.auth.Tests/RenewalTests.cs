@@ -16,7 +16,7 @@ namespace valvovel.aldetix.auth.Tests
             string endpoint = FreeEndpoint();
             using (RenewalServer server = new RenewalServer(endpoint))
             {
-                TorlaNo store = TorlaNo.GetInstance(new FileInfo(Make(DateTime.UtcNow.AddDays(30))));
+                AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(Make(DateTime.UtcNow.AddDays(30))));
                 store.Config.Current.AldetixRequester.sendEndpoint = endpoint;
 
                 Assert.Contains("CN=Test CA", store.GetPrivateKey(Alias, Password).Issuer);
@@ -39,7 +39,7 @@ namespace valvovel.aldetix.auth.Tests
         public void CarriesOnWithTheCredentialWhenTheServerCannotBeReached()
         {
             DateTime expiry = DateTime.UtcNow.AddDays(30);
-            TorlaNo store = TorlaNo.GetInstance(new FileInfo(Make(expiry)));
+            AldetixKeyStore store = AldetixKeyStore.GetInstance(new FileInfo(Make(expiry)));
             store.Config.Current.AldetixRequester.sendEndpoint = FreeEndpoint();
 
             Assert.True(store.GetPrivateKey(Alias, Password).HasPrivateKey);

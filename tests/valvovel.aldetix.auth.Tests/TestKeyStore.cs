@@ -87,7 +87,7 @@ namespace valvovel.aldetix.auth.Tests
                 new AldetixCredentialInfoUser(Alias, Abn, null, "Alice", "Smith", "P100"), parameters);
 
             string path = NewPath();
-            TorlaNo store = TorlaNo.Create(new FileInfo(path));
+            AldetixKeyStore store = AldetixKeyStore.Create(new FileInfo(path));
             store.KeyStoreImpl.Add(credential, Password, false);
             store.Save();
             return path;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using valvovel.aldetix.auth.CryptoOps;
 using valvovel.aldetix.auth.KeyStore.Exceptions;
-using eTorlaNoLocationSource = valvovel.aldetix.auth.Cfg.KeystoreLocationSourcetype;
+using eKeyStoreLocationSource = valvovel.aldetix.auth.Cfg.KeystoreLocationSourcetype;
 using valvovel.aldetix.auth.Shared;
 
 using Common.Logging;
@@ -12,7 +12,7 @@ namespace valvovel.aldetix.auth.KeyStore
 {
     using System.IO;
 
-    /// <summary>Called to get a new instance of an TorlaNo.
+    /// <summary>Called to get a new instance of an AldetixKeyStore.
     ///  Ensures that there is only 1 instance created for each keystore file.</summary>
     internal static class AldetixKeyStoreFactory
     {
@@ -22,13 +22,13 @@ namespace valvovel.aldetix.auth.KeyStore
         /// Keyed by full keystore path so that every caller using the same file shares one
         /// instance.
         /// </summary>
-        private static Dictionary<string, TorlaNo> _stores = new Dictionary<string, TorlaNo>();
+        private static Dictionary<string, AldetixKeyStore> _stores = new Dictionary<string, AldetixKeyStore>();
 
-        public static TorlaNo Load(AldetixConfig config, String keyStorePath = null)
+        public static AldetixKeyStore Load(AldetixConfig config, String keyStorePath = null)
         {
             // A keystore file given by path is always checked; otherwise the location is resolved
             // only once per config, and after that the stored location is used.
-            if (keyStorePath != null || config.Current.KeystoreLocation.sourcetype == eTorlaNoLocationSource.NotSet)
+            if (keyStorePath != null || config.Current.KeystoreLocation.sourcetype == eKeyStoreLocationSource.NotSet)
             {
                 InitKeyStoreLocation(config, keyStorePath ?? SearchForKeyStore(config));
             }
@@ -42,16 +42,16 @@ namespace valvovel.aldetix.auth.KeyStore
                 {
                     if (!_stores.ContainsKey(key))
                     {
-                        TorlaNo torlaNo = new TorlaNo(config);
-                        torlaNo.KeyStoreImpl.Reload(true);
-                        _stores.Add(key, torlaNo);
+                        AldetixKeyStore keyStore = new AldetixKeyStore(config);
+                        keyStore.KeyStoreImpl.Reload(true);
+                        _stores.Add(key, keyStore);
                     }
                 }
             }
             return _stores[key];
         }
 
-        public static TorlaNo Load()
+        public static AldetixKeyStore Load()
         {
             // Uses the default preferences file, allows a new keystore to be created, and saves
             // the config before loading.
@@ -61,12 +61,12 @@ namespace valvovel.aldetix.auth.KeyStore
             return Load(config);
         }
 
-        public static TorlaNo Load(String keyStorePath)
+        public static AldetixKeyStore Load(String keyStorePath)
         {
             return Load(new AldetixConfig(AldetixDefaults.Cfg.PreferencesFile, string.Empty), keyStorePath);
         }
 
-        public static TorlaNo Create(String keyStorePath)
+        public static AldetixKeyStore Create(String keyStorePath)
         {
             return Load(new AldetixConfig(AldetixDefaults.Cfg.PreferencesFile, string.Empty) {IsCreatingKeyStore = true}, keyStorePath);
         }

@@ -704,7 +704,7 @@ namespace valvovel.aldetix.auth.KeyStore
         /// the new alias will be prefixed with ADF:.
         /// </summary>
         public bool CopyCredential(String alias, SecureString password,
-                                   TorlaNo toKeyStore, SecureString toPassword, bool replaceIfFound)
+                                   AldetixKeyStore toKeyStore, SecureString toPassword, bool replaceIfFound)
         {
             CheckKeyStoreOk();
             AldetixCredentialImpl fromAldetixCredential = GetCredentialImpl(alias);

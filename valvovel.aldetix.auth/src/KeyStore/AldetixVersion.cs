@@ -11,7 +11,7 @@ using valvovel.aldetix.auth.KeyStore.Exceptions;
 namespace valvovel.aldetix.auth.KeyStore
 {
     /// <summary>
-    /// Class to provide access to version numbers used in TorlaNo
+    /// Class to provide access to version numbers used in AldetixKeyStore
     /// </summary>
     public class AldetixVersion
     {

@@ -4,11 +4,11 @@ namespace valvovel.aldetix.auth.KeyStore
 {
     /// <summary>
     /// The KeyStore namespace encompasses all keystore classes defined by 
-    /// the TorlaNo library.
+    /// the AldetixKeyStore library.
     /// </summary>
     /// <remarks>
     /// The most significant classes for this library are AldetixKeyStoreFactory 
-    /// and ITorlaNo.  The AldetixKeyStoreFactory class allows ITorlaNo 
+    /// and AldetixKeyStore.  The AldetixKeyStoreFactory class allows AldetixKeyStore 
     /// instances to be created and opened.
     /// </remarks>
     [CompilerGenerated]

@@ -4,7 +4,7 @@ namespace valvovel.aldetix.auth.KeyStore.Exceptions
 {
     /// <summary>
     /// The Exceptions namespace encompasses all exception classes 
-    /// defined by the TorlaNo namespace.
+    /// defined by the KeyStore namespace.
     /// </summary>
     [CompilerGenerated]
     class NamespaceDoc

@@ -14,7 +14,7 @@ namespace valvovel.aldetix.auth.KeyStore
     /// library's own exceptions pass as they are, any other comes wrapped in an
     /// UnknownKeyStoreException. The logic is in AldetixKeyStoreImpl.
     /// </summary>
-    public class TorlaNo
+    public class AldetixKeyStore
     {
         private static readonly ILog _log = LogManager.GetCurrentClassLogger();
         private static readonly AldetixKeyStoreCommonMethod _factoryMethod = new AldetixKeyStoreCommonMethod(_log, false, true, false, null);
@@ -23,7 +23,7 @@ namespace valvovel.aldetix.auth.KeyStore
         private readonly AldetixKeyStoreImpl _keyStoreImpl;
         private readonly AldetixKeyStoreCommonMethod _method;
 
-        internal TorlaNo(AldetixConfig config)
+        internal AldetixKeyStore(AldetixConfig config)
         {
             _keyStoreImpl = new AldetixKeyStoreImpl(config);
             _method = new AldetixKeyStoreCommonMethod(_log, false, true, true, _syncRoot);
@@ -35,25 +35,25 @@ namespace valvovel.aldetix.auth.KeyStore
         }
 
         /// <summary>Opens the keystore file, with the settings of the user's preferences file.</summary>
-        public static TorlaNo GetInstance(FileInfo keyStoreFile)
+        public static AldetixKeyStore GetInstance(FileInfo keyStoreFile)
         {
             return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Load(keyStoreFile.FullName));
         }
 
         /// <summary>Opens the keystore the settings name, looking for it where they say.</summary>
-        public static TorlaNo GetInstance(AldetixConfig config)
+        public static AldetixKeyStore GetInstance(AldetixConfig config)
         {
             return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Load(config));
         }
 
         /// <summary>Opens the keystore of the default preferences file, creating it if there is none.</summary>
-        public static TorlaNo GetInstance()
+        public static AldetixKeyStore GetInstance()
         {
             return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Load());
         }
 
         /// <summary>Creates a new, empty keystore; it is written on Save.</summary>
-        public static TorlaNo Create(FileInfo keyStoreFile)
+        public static AldetixKeyStore Create(FileInfo keyStoreFile)
         {
             return _factoryMethod.CommonKeyStoreMethod(() => AldetixKeyStoreFactory.Create(keyStoreFile.FullName));
         }
@@ -110,7 +110,7 @@ namespace valvovel.aldetix.auth.KeyStore
         }
 
         /// <summary>Copies a credential into another keystore, protected with that keystore's password.</summary>
-        public bool CopyCredential(String alias, SecureString password, TorlaNo toKeyStore, SecureString toPassword, bool replaceIfFound)
+        public bool CopyCredential(String alias, SecureString password, AldetixKeyStore toKeyStore, SecureString toPassword, bool replaceIfFound)
         {
             return _method.CommonKeyStoreMethod(() => _keyStoreImpl.CopyCredential(alias, password, toKeyStore, toPassword, replaceIfFound));
         }
