@@ -79,7 +79,7 @@ namespace Dradatix.Core.Client
 
         #endregion
 
-        #region IDisposable தனிபாணி
+        #region IDisposable implementation
 
         // Flag: Has Dispose already been called?
         volatile bool m_disposed = false;

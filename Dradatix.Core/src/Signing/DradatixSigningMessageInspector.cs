@@ -124,14 +124,14 @@ namespace Dradatix.Core.Signing
 			XmlDocument stdBusDocMessage = MessageToXmlDocument(request);
 			XPathNavigator findWsseSecurity = stdBusDocMessage.CreateNavigator();
 			// A new SAML token is requested from the token service for every outgoing message.
-			SecurityToken zsecToken = GetSecurityToken();
-			string newToken = zsecToken.AssertionAsString;
+			SecurityToken securityToken = GetSecurityToken();
+			string newToken = securityToken.AssertionAsString;
 			XmlDocument newTokenXmlDoc = new XmlDocument();
 
 			newTokenXmlDoc.LoadXml(newToken);
 
 			// The proof token bytes become the HMAC key for the second signature.
-			byte[] hmacKey = zsecToken.ProofTokenAsBytes;
+			byte[] hmacKey = securityToken.ProofTokenAsBytes;
 
 			/*
 			 * Get the WSSE Security Header:
@@ -328,11 +328,11 @@ namespace Dradatix.Core.Signing
 			// SigningKey.
 			wsseSignedXml.ComputeSignature(hmac);
 
-			XmlElement somethingseperate = wsseSignedXml.GetXml();
+			XmlElement hmacDigitalSignature = wsseSignedXml.GetXml();
 			wsseSecurityHeader = stdBusDocMessage.SelectSingleNode(SECURITY_HEADER_XPATH, namespaceManager) as XmlElement;
 			// This is appended after the first signature, so the Security header ends up holding
 			// the assertion, the token, the RSA signature and then the HMAC signature.
-			wsseSecurityHeader.AppendChild(somethingseperate);
+			wsseSecurityHeader.AppendChild(hmacDigitalSignature);
 
 			/************************* 2nd Signature end *************************/
 
