@@ -53,8 +53,7 @@ namespace Dradatix.Core.Signing
 		{
 			get
 			{
-				ClaimsCollection claimsCollection = (ClaimsCollection) this["claims"];
-				return claimsCollection;
+				return (ClaimsCollection) this["claims"];
 			}
 		}
 

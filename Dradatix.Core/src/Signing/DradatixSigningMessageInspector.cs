@@ -226,7 +226,7 @@ namespace Dradatix.Core.Signing
 
 			// Create Signature - overwrite signing key for signing assertion
 			string signatureID = "Signature-" + Guid.NewGuid().ToString();
-			((Signature) wsseSignedXml.Signature).Id = signatureID;
+			wsseSignedXml.Signature.Id = signatureID;
 			// The first signature uses RSA with the certificate key and covers the sbdm header and
 			// the binary security token.
 			wsseSignedXml.SigningKey = clientCertificate.PrivateKey;
@@ -285,7 +285,7 @@ namespace Dradatix.Core.Signing
 			wsseSignedXml = new WsseSignedXml(stdBusDocMessage);
 
 			// Second time reference the saml assertion and the body - so that it is signed with hmac
-			((Signature) wsseSignedXml.Signature).Id = "Signature-" + Guid.NewGuid().ToString();
+			wsseSignedXml.Signature.Id = "Signature-" + Guid.NewGuid().ToString();
 
             /*
              * The second time SIGN:
