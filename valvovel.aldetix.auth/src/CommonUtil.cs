@@ -52,7 +52,7 @@ namespace valvovel.aldetix.auth
                 if (methodInfo is MethodInfo)
                 {
                     declName = methodInfo.DeclaringType.FullName;
-                    fqMethodName = ((MethodInfo) methodInfo).ToString();
+                    fqMethodName = methodInfo.ToString();
                     tks = fqMethodName.Split(new[] { ' ' });
                     
                     // ToString gives the return type first, so the first token keeps that and the

@@ -40,8 +40,7 @@ namespace valvovel.aldetix.auth.CryptoOps
             SecureRandom secureRandom = new SecureRandom();
             KeyGenerationParameters keyGenerationParameters = new KeyGenerationParameters(secureRandom, 2048);
             rsaGenerator.Init(keyGenerationParameters);
-            AsymmetricCipherKeyPair rsaKeys = rsaGenerator.GenerateKeyPair();            
-            return rsaKeys;
+            return rsaGenerator.GenerateKeyPair();
         }
 
         /// <summary>
@@ -61,8 +60,7 @@ namespace valvovel.aldetix.auth.CryptoOps
             fields.Add(X509Name.C, "AU");
 
             ArrayList ol = new ArrayList() { X509Name.CN, X509Name.DnQualifier, X509Name.O, X509Name.C };            
-            X509Name x509Principle = new X509Name(ol, fields);
-            return x509Principle;
+            return new X509Name(ol, fields);
         }
 
         /// <summary>
@@ -79,8 +77,7 @@ namespace valvovel.aldetix.auth.CryptoOps
             fields.Add(X509Name.C, "AU");
 
             ArrayList ol = new ArrayList() { X509Name.CN, X509Name.O, X509Name.C };
-            X509Name x509Principle = new X509Name(ol, fields);
-            return x509Principle;
+            return new X509Name(ol, fields);
         }
 
         /// <summary>
@@ -92,8 +89,7 @@ namespace valvovel.aldetix.auth.CryptoOps
         {
             DerIA5String der = new DerIA5String(abn);
             DerOctetString deroct = new DerOctetString(der);
-            X509Extension abnExtension = new X509Extension(false, deroct);
-            return abnExtension;
+            return new X509Extension(false, deroct);
         }
 
         /// <summary>
@@ -124,8 +120,7 @@ namespace valvovel.aldetix.auth.CryptoOps
             DerSet x509ExtensionDerSet = new DerSet(x509Extensions);            
             AttributePkcs x509ExtensionAttributePkcs = new AttributePkcs(PkcsObjectIdentifiers.Pkcs9AtExtensionRequest, x509ExtensionDerSet);
             
-            DerSet attributeDerSet = new DerSet(x509ExtensionAttributePkcs);
-            return attributeDerSet;
+            return new DerSet(x509ExtensionAttributePkcs);
         }
 
         /// <summary>
@@ -178,8 +173,7 @@ namespace valvovel.aldetix.auth.CryptoOps
         #region Crypto Operations for CMS signing
         private static AsymmetricKeyParameter GetKey(EncryptedPrivateKeyInfo currentProtectedPrivateKey, SecureString password)
         {            
-            AsymmetricKeyParameter key = SecurePasswordOperations.DecryptPrivateKey(currentProtectedPrivateKey, password);
-            return key;
+            return SecurePasswordOperations.DecryptPrivateKey(currentProtectedPrivateKey, password);
         }
 
         /// <summary>
@@ -190,8 +184,7 @@ namespace valvovel.aldetix.auth.CryptoOps
         public static X509Certificate GetPrincipleCert(X509Certificate2Collection currentCertificates)
         {
             X509CertificateParser certParser = new X509CertificateParser();
-            X509Certificate principleCert = certParser.ReadCertificate(currentCertificates[0].GetRawCertData());
-            return principleCert;
+            return certParser.ReadCertificate(currentCertificates[0].GetRawCertData());
         }
 
         private static IX509Store GetX509Store(X509Certificate2Collection currentCertificates)
@@ -204,8 +197,7 @@ namespace valvovel.aldetix.auth.CryptoOps
                 bouncyCertList.Add(bouncyCert);
             }
             X509CollectionStoreParameters x509CollectionStoreParameters = new X509CollectionStoreParameters(bouncyCertList);
-            IX509Store x509Store = X509StoreFactory.Create("Certificate/Collection", x509CollectionStoreParameters);
-            return x509Store;
+            return X509StoreFactory.Create("Certificate/Collection", x509CollectionStoreParameters);
         }
 
         /// <summary>

@@ -76,8 +76,7 @@ namespace valvovel.aldetix.auth.KeyStore
         private XmlSchema GetSchema(Assembly a, string xsd)
         {
             Stream stream = a.GetManifestResourceStream(xsd);
-            XmlSchema schema = XmlSchema.Read(stream, null);
-            return schema;
+            return XmlSchema.Read(stream, null);
         }
 
         /// <summary>
@@ -315,8 +314,7 @@ namespace valvovel.aldetix.auth.KeyStore
                Util.WriteStreamAsBytes(ms, cscc.protectedPrivateKey);
                bytesToHash = ms.ToArray();
            }
-           byte[] hmac = Util.GenerateHMac(bytesToHash, cscc.credentialSalt);
-           return hmac;
+           return Util.GenerateHMac(bytesToHash, cscc.credentialSalt);
        }
 
        private static bool ValidateIntegrityValue(credentialStoreCredentialsCredential cscc)
@@ -333,8 +331,7 @@ namespace valvovel.aldetix.auth.KeyStore
        {
            char credentialTypeChar = credentialType.ToString()[0];
            string credentialTypeStr = credentialTypeChar.ToString();
-           StoreCredentialType scredential = (StoreCredentialType)Enum.Parse(typeof(StoreCredentialType), credentialTypeStr);
-           return scredential;
+           return (StoreCredentialType)Enum.Parse(typeof(StoreCredentialType), credentialTypeStr);
        }
     }
 
