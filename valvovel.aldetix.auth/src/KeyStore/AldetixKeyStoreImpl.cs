@@ -568,8 +568,8 @@ namespace valvovel.aldetix.auth.KeyStore
                 {
                     // GetCredentialImpl skips deleted entries, so an alias held only by deleted
                     // records may still be replaced when replaceIfFound is false.
-                    AldetixCredentialImpl existing1 = GetCredentialImpl(aldetixCredential.Alias);
-                    if (existing1 != null)
+                    AldetixCredentialImpl existing = GetCredentialImpl(aldetixCredential.Alias);
+                    if (existing != null)
                     {
                         throw new CannotReplaceCredentialException(aldetixCredential.Alias);
                     }

@@ -162,8 +162,8 @@ namespace valvovel.aldetix.auth.KeyStore
             cs.salt = Store.Salt;
             cs.storeExtensions = Store.StoreExtensions;
             cs.credentials = new credentialStoreCredentials();
-            credentialStoreCredentialsCredential[] a_ccrdntl = new credentialStoreCredentialsCredential[aldetixCredentials.Count];
-            cs.credentials.credential = a_ccrdntl;
+            credentialStoreCredentialsCredential[] storeCredentials = new credentialStoreCredentialsCredential[aldetixCredentials.Count];
+            cs.credentials.credential = storeCredentials;
             int i = 0;
             foreach (AldetixCredentialImpl aldetixCredential in aldetixCredentials)
             {
@@ -176,12 +176,12 @@ namespace valvovel.aldetix.auth.KeyStore
                             (aldetixCredential.Request.Status == AldetixCredentialRequest.eStatus.PendingSave) ||
                             (aldetixCredential.Request.Status == AldetixCredentialRequest.eStatus.Saved))
                         {
-                            a_ccrdntl[i++] = GenerateStoreCredential(aldetixCredential.Request.AldetixResponseCredential);
+                            storeCredentials[i++] = GenerateStoreCredential(aldetixCredential.Request.AldetixResponseCredential);
                             aldetixCredential.Request.Status = AldetixCredentialRequest.eStatus.Saved;
                             continue;
                         }
                     }
-                    a_ccrdntl[i++] = GenerateStoreCredential(aldetixCredential);
+                    storeCredentials[i++] = GenerateStoreCredential(aldetixCredential);
                 }
             }
 
