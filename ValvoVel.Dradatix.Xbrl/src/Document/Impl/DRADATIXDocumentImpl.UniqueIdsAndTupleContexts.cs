@@ -13,8 +13,8 @@ using ValvoVel.Dradatix.Xbrl.Metadata.Impl;
 
 using Pelvitia.XML.XBRL.XWand;
 using Pelvitia.XML.XBRL.XWand.Instance;
-using F3 = Pelvitia.XML.XBRL.XWand.Taxonomy;
-using F3C5 = Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
+using Taxonomy = Pelvitia.XML.XBRL.XWand.Taxonomy;
+using Contentmodel = Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
 
 using XmlException= System.Xml.XmlException;
 
@@ -664,7 +664,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
         /// Registers namespaces from the element and from each attribute declaration of its content
         /// type.
         /// </summary>
-        public void RegisterElementNamespacePrefix(F3.ElementDecl elementDecl)
+        public void RegisterElementNamespacePrefix(Taxonomy.ElementDecl elementDecl)
         {
             string methodName = "RegisterElementNamespacePrefix";
             if (logger.IsDebugEnabled)
@@ -685,17 +685,17 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
                     instance.putNamespacePrefix(elemNamespace, elemPrefix);
                 }
             }
-            F3C5.ContentType contentType = elementDecl.ContentType;
+            Contentmodel.ContentType contentType = elementDecl.ContentType;
             // element can be abstract and yet have attribute decl, hence null ptr checks are needed
             if (contentType != null)
             {
-                F3C5.AttrDeclList attrDeclList = contentType.AttrDecls;
+                Contentmodel.AttrDeclList attrDeclList = contentType.AttrDecls;
                 int attrDeclCount = attrDeclList.size();
                 // Attribute namespaces go through the same first-one-wins rule as the element
                 // namespace.
                 for (int ii = 0; ii < attrDeclCount; ii++)
                 {
-                    F3C5.AttrDecl attrDecl = attrDeclList.get(ii);
+                    Contentmodel.AttrDecl attrDecl = attrDeclList.get(ii);
                     elemNamespace = attrDecl.Namespace;
                     elemPrefix = attrDecl.Prefix;
                     if ((elemNamespace != null) && (elemPrefix != null))
