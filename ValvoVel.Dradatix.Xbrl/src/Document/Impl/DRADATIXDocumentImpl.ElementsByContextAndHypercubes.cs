@@ -281,7 +281,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 						{
 							DomainMember domainMember = dimensionDomainRelationships.get(k).DomainMember;
 							String domainMemberQualifiedName = getElementDeclQualifiedName(domainMember.ElementDecl);
-							dimensionDomainList.Add((DRADATIXDimensionDomain)new DRADATIXDimensionDomainImpl(dimensionItemElementDeclQualifiedName, domainMemberQualifiedName));
+							dimensionDomainList.Add(new DRADATIXDimensionDomainImpl(dimensionItemElementDeclQualifiedName, domainMemberQualifiedName));
 						}
 					}
 					else

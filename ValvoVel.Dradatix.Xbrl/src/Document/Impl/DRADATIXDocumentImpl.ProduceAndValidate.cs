@@ -130,7 +130,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 	            // dimension errors are collected at all.
 	            try 
 	            {
-              		isValid = dimProc.validateInstance((DimensionalTaxonomy)dimensionalTaxonomy, instance);
+              		isValid = dimProc.validateInstance(dimensionalTaxonomy, instance);
 	            }
 	            catch (XBRLDimensionException xde) 
 	            {
@@ -160,7 +160,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 	            {
 	                // Writes the instance into the XWand result. The DOM and stream wrappers built
 	                // by the callers are both handled by this one call.
-	                xbrlProc.saveInstance(instance, (Pelvitia.XML.XBRL.Jaxp.Transform.Result) result);
+	                xbrlProc.saveInstance(instance, result);
 	            }        
 	            catch (XBRLProcessorException xpe) 
 	            {

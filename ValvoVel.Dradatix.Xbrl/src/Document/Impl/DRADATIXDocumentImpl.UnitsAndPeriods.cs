@@ -52,7 +52,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
                    // another document is rejected by reference identity, not by id. The cast
                    // assumes every DRADATIXSimpleUnit passed in is an DRADATIXUnitImpl, and any other
                    // implementation throws InvalidCastException.
-                   if (!object.ReferenceEquals(instance, ((DRADATIXUnitImpl)(object)value).GetUnit().OwnerInstance)) {
+                   if (!object.ReferenceEquals(instance, ((DRADATIXUnitImpl)value).GetUnit().OwnerInstance)) {
                        ResourceHandler.ThrowError(logger, CLASS_NAME, METHOD_NAME,
                             "ERROR_ILLEGAL_DEFAULT_MONETARY_UNIT",
                             value.Id);
@@ -256,7 +256,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
             // second call registers the same id again. What that does depends on
             // addUnitToUnitsMap.
             DRADATIXSimpleUnit simpleUnit = CreateSimpleUnit(id,
-                (DRADATIXMeasure)new DRADATIXMeasureImpl(instance, namespaceURI, localName));
+                new DRADATIXMeasureImpl(instance, namespaceURI, localName));
             addUnitToUnitsMap(id, simpleUnit);
 
             if (logger.IsDebugEnabled)

@@ -363,7 +363,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 			InstanceElementList instanceElements = (object)instanceParentTuple == null? instance.Children: instanceParentTuple.Children;
 			// A null parentTuple means the root level: children come from the instance and are
 			// matched against rootElementsMap.
-			IDictionary<string, DRADATIXElement> parentElementsMap = parentTuple != null? (IDictionary<string, DRADATIXElement>)parentTuple.ChildElementsMap: rootElementsMap;
+			IDictionary<string, DRADATIXElement> parentElementsMap = parentTuple != null? parentTuple.ChildElementsMap: rootElementsMap;
 
 			DRADATIXElementImpl topLevelParentTuple;
 			if (parentTuple == null)
@@ -491,9 +491,9 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 							{
 								if (topLevelParentTuple != null)
 								{
-									// The cast is needed because the lookup yields null for a
-									// missing key, and null starts a new entry.
-									TupleContextInfo tupleContextInfo = (TupleContextInfo)tupleContextInfoMap[topLevelParentTupleElementUniqueID];
+									// The lookup yields null for a missing key, and null starts
+									// a new entry.
+									TupleContextInfo tupleContextInfo = tupleContextInfoMap[topLevelParentTupleElementUniqueID];
 
 									if (tupleContextInfo == null)
 									{
