@@ -117,7 +117,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 				switch (ex.Code)
 				{
 					// For this code the second source object is the one reported.
-					case 261:
+					case XBRLDimensionException.XBRLDIE_EXPLICIT_MEMBER_NOT_EXPLICIT_DIMENSION_ERROR:
 						// source object array contains: [0] 1st object processed (relevant element), [1] object processed already (other element) 
 						Object source = sourceObjects[1];
 						if (source is XmlElement)
@@ -128,7 +128,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 						break;
 					// For this code the first source object is reported, and only when it is an
 					// instance item.
-					case 258:
+					case XBRLDimensionException.XBRLDIE_PRIMARY_ITEM_DIMENSIONALLY_INVALID_ERROR:
 						// source object array contains: [0] 1st object processed (relevant element), [1] object processed already (other element)
 						Object source2 = sourceObjects[0];
 						if (source2 is Pelvitia.XML.XBRL.XWand.Instance.Item)
@@ -183,7 +183,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 							locations.Add(DRADATIXElementImpl.ConstructQualifiedName(item.Name, item.Namespace));
 						}
 						break;
-					case 39321:
+					case Pelvitia.XML.XBRL.XWand.Processor.XBRLProcessorException.DATAMODEL_ERROR_WHILE_BUILDING:
 						// supplementObjects array contains: [0] 1st processed object (other element processed later down the line), [1] object processed already (relevant element)
 						Object supplement2 = supplementObjects[1];
 						if (supplement2 is XmlNode)
