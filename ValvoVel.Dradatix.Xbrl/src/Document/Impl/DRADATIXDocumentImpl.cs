@@ -595,7 +595,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 
 			throwIllegalStateIfFreed(METHOD_NAME);
 
-			DRADATIXPoolItem privatePoolItem = null;
+			DRADATIXPoolItem localPoolItem = null;
 			SBRXBRLErrorHandler errorHandler = null;
 			SBRXBRLDimensionErrorHandler dimErrorHandler = null;
 
@@ -607,18 +607,18 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 			{
 				// A private pool item is used as held. Otherwise one is borrowed from the cache
 				// for this report and returned in the finally block.
-				privatePoolItem = this.privatePoolItem != null ? this.privatePoolItem : DRADATIXPoolCache.getPoolItem(reportName);
+				localPoolItem = this.privatePoolItem != null ? this.privatePoolItem : DRADATIXPoolCache.getPoolItem(reportName);
 
-				XBRLProcessor xbrlProcessor = privatePoolItem.GetXBRLProcessor();
+				XBRLProcessor xbrlProcessor = localPoolItem.GetXBRLProcessor();
 
-				errorHandler = privatePoolItem.GetErrorHandler();
+				errorHandler = localPoolItem.GetErrorHandler();
 				// Both handlers are configured per load and reset in finally, so settings and
 				// errors never carry over to the next user of the pool item.
 				errorHandler.SetAllowRecoverableErrors(allowRecoverableErrors);
 
-				XBRLDimensionProcessor xbrlDimensionProcessor = privatePoolItem.GetXBRLDimensionProcessor();
+				XBRLDimensionProcessor xbrlDimensionProcessor = localPoolItem.GetXBRLDimensionProcessor();
 
-				dimErrorHandler = privatePoolItem.GetDimensionErrorHandler();
+				dimErrorHandler = localPoolItem.GetDimensionErrorHandler();
 				dimErrorHandler.SetAllowRecoverableErrors(allowRecoverableErrors);
 
 				try
@@ -688,9 +688,9 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 				}
 
 				// Return the pool item if it was not held privately
-				if (this.privatePoolItem == null && privatePoolItem != null)
+				if (this.privatePoolItem == null && localPoolItem != null)
 				{
-					DRADATIXPoolCache.returnPoolItem(privatePoolItem);
+					DRADATIXPoolCache.returnPoolItem(localPoolItem);
 				}
 			}
 
