@@ -286,8 +286,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
         {
             // The caller's document and system ID are wrapped for XWand. After production,
             // CopyFromXWandDOMResult copies them back so the caller sees whatever XWand set.
-            Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMResult xwandDomResult = new Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMResult(result.Document, result.SystemId);
-            return xwandDomResult;
+            return new Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMResult(result.Document, result.SystemId);
         }
 
         /// <summary>
@@ -351,8 +350,7 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
         /// </returns>
         private Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMSource CreateXWandDOMSource(ValvoVel.Dradatix.Xbrl.Metadata.DOMSource source)
         {
-            Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMSource xwandSource = new Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMSource(source.Node, source.SystemId);
-            return xwandSource;
+            return new Pelvitia.XML.XBRL.Jaxp.Transform.Dom.DOMSource(source.Node, source.SystemId);
         }
 
         /// <summary>

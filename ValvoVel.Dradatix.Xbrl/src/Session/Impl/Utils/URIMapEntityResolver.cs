@@ -41,8 +41,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 
 		private static String decodeURI(String uri)
 		{
-			String result = new Uri(uri).ToString();
-			return result;
+			return new Uri(uri).ToString();
 		}
 
 		private String getValidURI(String localURI)
