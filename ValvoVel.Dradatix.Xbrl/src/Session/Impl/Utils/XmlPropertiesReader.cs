@@ -18,7 +18,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
     [Serializable]
     internal class XmlPropertiesReader : ExceptionlessDictionary<string, string>
     {
-        private const long serialVersionUID = unchecked((long)(-8746328965706604126L));
+        private const long serialVersionUID = -8746328965706604126L;
         
         private string name;
         private string content;
@@ -235,7 +235,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 
             // The exceptionless dictionary is relied on to give null for an unknown name here,
             // which starts a new list.
-            IList<XmlPropertiesReader> tags = (IList<XmlPropertiesReader>) nameChildren[name];
+            IList<XmlPropertiesReader> tags = nameChildren[name];
             if (tags == null)
             {
                 tags = new List<XmlPropertiesReader>();
@@ -296,7 +296,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 
             // A missing name comes back as null from the exceptionless dictionary and is replaced
             // just below.
-            IList<XmlPropertiesReader> childrenArr = (IList<XmlPropertiesReader>) nameChildren[name];
+            IList<XmlPropertiesReader> childrenArr = nameChildren[name];
             if (childrenArr == null)
             {
                 childrenArr = new List<XmlPropertiesReader>();
