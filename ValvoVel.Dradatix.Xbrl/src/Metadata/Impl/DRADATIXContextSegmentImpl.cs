@@ -450,7 +450,7 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
 				string localName = prefixQualifiedName.Substring( i + 1 );
 				// The prefix is resolved against the owning instance's namespace declarations, so
 				// a prefix it does not declare yields whatever URI getNamespaceURI returns for it.
-				string namespaceUri = ( (XBRLDocument)instance ).getNamespaceURI( prefix );
+				string namespaceUri = instance.getNamespaceURI( prefix );
 				str = NS_START_CHAR + namespaceUri + NS_END_CHAR + localName;
 			}
 
