@@ -97,9 +97,9 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
             // Unlike the other constructors, this wraps the caller's list, not the private copy,
             // so the exposed view follows changes the caller makes to that list.
             this.unmodifiableNumeratorMeasures = new ReadOnlyCollection<DRADATIXMeasure>(numeratorMeasures);
-            foreach(DRADATIXMeasure denominatorMeasures2 in denominatorMeasures)
+            foreach(DRADATIXMeasure denominatorMeasure in denominatorMeasures)
             {
-                this.denominatorMeasures.Add(denominatorMeasures2);
+                this.denominatorMeasures.Add(denominatorMeasure);
             }
             this.unmodifiableDenominatorMeasures = new ReadOnlyCollection<DRADATIXMeasure>(denominatorMeasures);
 			// Creating the divide with an id the library rejects is reported as an invalid unit
@@ -163,9 +163,9 @@ namespace ValvoVel.Dradatix.Xbrl.Metadata.Impl
             // The wrappers here are built over the private copies, so the caller's lists can
             // change later without affecting this unit.
             this.unmodifiableNumeratorMeasures = new ReadOnlyCollection<DRADATIXMeasure>(this.numeratorMeasures);
-            foreach(DRADATIXUnit_StandardMeasure denominatorMeasures2 in denominatorMeasures)
+            foreach(DRADATIXUnit_StandardMeasure denominatorMeasure in denominatorMeasures)
             {
-                this.denominatorMeasures.Add(new DRADATIXMeasureImpl(instance, DRADATIXUnit_StandardMeasure_Util.GetNamespaceURI(denominatorMeasures2), DRADATIXUnit_StandardMeasure_Util.GetLocalName(denominatorMeasures2)));
+                this.denominatorMeasures.Add(new DRADATIXMeasureImpl(instance, DRADATIXUnit_StandardMeasure_Util.GetNamespaceURI(denominatorMeasure), DRADATIXUnit_StandardMeasure_Util.GetLocalName(denominatorMeasure)));
             }
             this.unmodifiableDenominatorMeasures = new ReadOnlyCollection<DRADATIXMeasure>(this.denominatorMeasures);
 			try
