@@ -200,9 +200,9 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 
 			throwIllegalStateIfFreed(METHOD_NAME);
 			ContextList instanceContexts = instance.Contexts;
-			for (int occurrenceCount = 0; occurrenceCount < instanceContexts.size(); ++occurrenceCount)
+			for (int contextIndex = 0; contextIndex < instanceContexts.size(); ++contextIndex)
 			{
-				instance.removeContext(instanceContexts.get(occurrenceCount));
+				instance.removeContext(instanceContexts.get(contextIndex));
 			}
 
 			contextsMap.Clear();
@@ -232,9 +232,9 @@ namespace ValvoVel.Dradatix.Xbrl.Document.Impl
 
 			throwIllegalStateIfFreed(METHOD_NAME);
 			UnitList instanceUnits = instance.Units;
-			for (int occurrenceCount = 0; occurrenceCount < instanceUnits.size(); ++occurrenceCount)
+			for (int unitIndex = 0; unitIndex < instanceUnits.size(); ++unitIndex)
 			{
-				instance.removeUnit(instanceUnits.get(occurrenceCount));
+				instance.removeUnit(instanceUnits.get(unitIndex));
 			}
 
 			unitsMap.Clear();
