@@ -1,777 +1,626 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Xml;
+
+using Pelvitia.XML.XBRL.Support;
+using Pelvitia.XML.XBRL.Jaxp.Parsers;
+using Pelvitia.XML.XBRL.Jaxp.Transform;
 using Pelvitia.XML.XBRL.XWand.Common;
+using Pelvitia.XML.XBRL.XWand.Common.Internal;
 using Pelvitia.XML.XBRL.XWand.Helper;
 using Pelvitia.XML.XBRL.XWand.Processor.Common;
 using Pelvitia.XML.XBRL.XWand.Taxonomy;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel;
 using Pelvitia.XML.XBRL.XWand.Taxonomy.Impl;
+using Pelvitia.XML.XBRL.XWand.Taxonomy.Internal;
+using Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper;
 using Pelvitia.XML.XBRL.XWand.Util;
 
 namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 {
-    using XML = System.Xml;
+	using LRRBinder = Pelvitia.XML.XBRL.XWand.Processor.LRR.LRRBinder;
+	using QNameResolver = Pelvitia.XML.XBRL.XWand.Common.QNameResolver;
 
-    public sealed partial class XMLSchemaProcessor : ProcessorBase
-    {
-        /// <summary>
-        /// Copies the attributes of one attribute element onto attrDecl. Missing-name and prefix
-        /// errors are reported first, then each value that is present is set on its own, so a
-        /// failing setter is reported and the rest still go ahead.
-        /// </summary>
-        private void embedAttrDecl(XMLSchema schema, AttrDecl attrDecl,
-                XML.XmlElement attrElem, XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            // Read before the attributes, but used only at the end, after the annotations are
-            // embedded.
-            XML.XmlNodeList simpleTypeElems = XMLUtils.getChildElementsByTagNameNS(attrElem,
-                                     XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI,
-                                     XBRLWords_Fields.W_SIMPLE_TYPE);
-            String valDefault = XMLUtils.getAttribute(attrElem,
-                                     XBRLWords_Fields.W_DEFAULT);
-            String valFixed = XMLUtils.getAttribute(attrElem,
-                                     XBRLWords_Fields.W_FIXED);
-            String valForm = XMLUtils.getAttribute(attrElem,
-                                     XBRLWords_Fields.W_FORM);
-            String valName = XMLUtils.getAttribute(attrElem,
-                                     XBRLWords_Fields.W_NAME);
-            String valId = XMLUtils.getAttribute(attrElem,
-                                     XBRLWords_Fields.W_ID);
+	/// <summary>
+	/// Reads XML Schema documents into the taxonomy data model: the schema with its root
+	/// attributes, element, attribute and type declarations, role and arcrole types, imports,
+	/// includes and the linkbases it refers to. Linkbase documents met on the way are handed to
+	/// the link processors of lbProcList.
+	/// </summary>
+	public sealed partial class XMLSchemaProcessor : ProcessorBase
+	{
+		private static SetSupport trueSet;
+		private static SetSupport falseSet;
+		private static QNameFilter QNAME_FILTER_GLOBAL_ELEM_ATTR;
+		private static QNameFilter QNAME_FILTER_LOCAL_ELEM_ATTR;
 
-            String ref_Renamed = Utils.trim(
-                attrElem.GetAttribute(XBRLWords_Fields.W_REF));
-            String refLocalName = XMLUtils.getLocalName(ref_Renamed);
-            String refPrefix = XMLUtils.getNamespacePrefix(ref_Renamed);
-            // With no ref, refUri stays null, so no namespace lookup or error happens for an
-            // absent reference.
-            String refUri = refLocalName.Length > 0
-                ? XMLUtils.getNamespaceURI(attrElem, refPrefix)
-                : null;
+		// link processors that get every schema and linkbase document read here
+		private IList lbProcList;
+		// namespaces whose schemas are not read; references into them get placeholders
+		private SetSupport skipSchemaURISet;
+		// owner document of the annotation fragments
+		private XmlDocument m_doc = new XmlDocument();
 
-            String type = Utils.trim(
-                attrElem.GetAttribute(XBRLWords_Fields.W_TYPE));
-            String typeLocalName = XMLUtils.getLocalName(type);
-            String typePrefix = XMLUtils.getNamespacePrefix(type);
-            String typeUri = typeLocalName.Length > 0
-                ? XMLUtils.getNamespaceURI(attrElem, typePrefix)
-                : null;
+		private bool m_xsv;
+		private bool m_idAttrDeclCheck;
+		private bool m_mergeIncluded = true;
+		private string m_specVersion = XBRLPropertiesImpl.SPEC_VERSION_LATEST;
+		private LRRBinder m_lrrBinder;
 
-            String use = XMLUtils.getAttribute(attrElem,
-                                     XBRLWords_Fields.W_USE);
+		public XMLSchemaProcessor(DocumentBuilder parser, Transformer transformer, IList lbProcList,
+			SetSupport skipSchemaURISet, XBRLErrorHandler errHandler, XBRLEntityResolver entResolver,
+			TaxonomySetResolver taxSetResolver, QNameResolver qNameResolver)
+			: base(parser, transformer, errHandler, entResolver, taxSetResolver, qNameResolver)
+		{
+			this.lbProcList = lbProcList;
+			this.skipSchemaURISet = skipSchemaURISet;
+		}
 
-            bool isQNameDefVal = false;
-            // QName-typed default and fixed values are only looked for when this schema has a
-            // non-empty duplicate-prefix set, since only then can a prefix inside the value stand
-            // for more than one namespace; the type check is skipped when neither default nor
-            // fixed is present.
-            if ((valDefault != null || valFixed != null) &&
-                xbrlDocToDupPrefixSetMap.containsKey(schema) &&
-                ((ICollection)xbrlDocToDupPrefixSetMap.get(schema)).Count > 0)
-            {
-                isQNameDefVal = isQNameDecl(schema, attrElem);
-            }
+		/// <summary>Whether each document is validated against its schemas while it is read.</summary>
+		public bool SchemaValidationEnabled
+		{
+			get { return m_xsv; }
+			set { m_xsv = value; }
+		}
 
-            // An empty namespace URI from the lookup is treated the same as an unresolved prefix,
-            // so an empty URI here reports the missing-namespace error below and is never stored
-            // as a real namespace.
-            if (refUri != null && refUri.Length == 0)
-            {
-                refUri = null;
-            }
-            if (typeUri != null && typeUri.Length == 0)
-            {
-                typeUri = null;
-            }
+		public bool IdAttrDeclCheckEnabled
+		{
+			get { return m_idAttrDeclCheck; }
+			set { m_idAttrDeclCheck = value; }
+		}
 
-            // 12819: ERROR: Name and ref of attribute declaration are both not specified.
-            if (valName == null && refLocalName.Length == 0)
-            {
-                // Processing goes on after this error, so an unnamed declaration is still filled
-                // in.
-                reportError_ERROR_NAME_AND_REF_OF_ATTR_DECL_NOT_SPECIFIED(
-                        schema, attrElem);
-            }
-            if (refUri == null && refLocalName.Length > 0)
-            {
-                // 12323: ERROR: No namespace declaration for the specified prefix.
-                reportError_ERROR_NO_NAMESPACE_DECL(schema, attrElem, refPrefix);
-            }
-            if (typeUri == null && typeLocalName.Length > 0)
-            {
-                // 12323: ERROR: No namespace declaration for the specified prefix.
-                reportError_ERROR_NO_NAMESPACE_DECL(schema, attrElem, typePrefix);
-            }
+		/// <summary>Whether included schema documents are merged into the including schema.</summary>
+		public bool MergeIncludedSchemaEnabled
+		{
+			get { return m_mergeIncluded; }
+			set { m_mergeIncluded = value; }
+		}
 
-            if (valDefault != null)
-            {
-                // Prefix rewriting runs when the value is a QName or a resolver is set, and never
-                // for an empty string, which has no prefix to change.
-                if ((isQNameDefVal || m_qNameResolver != null) && valDefault.Length > 0)
-                {
-                    valDefault = changePrefixIfNeeded(schema, attrElem,
-                            XBRLWords_Fields.W_EMPTY, XBRLWords_Fields.W_DEFAULT,
-                            valDefault, isQNameDefVal, xbrlDocToDupPrefixSetMap);
-                }
-                try
-                {
-                    attrDecl.Default = (valDefault);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+		public string SpecVersion
+		{
+			get { return m_specVersion; }
+			set { m_specVersion = value != null ? value : XBRLPropertiesImpl.SPEC_VERSION_LATEST; }
+		}
 
-            if (valFixed != null)
-            {
-                if ((isQNameDefVal || m_qNameResolver != null) && valFixed.Length > 0)
-                {
-                    valFixed = changePrefixIfNeeded(schema, attrElem,
-                            XBRLWords_Fields.W_EMPTY, XBRLWords_Fields.W_FIXED,
-                                valFixed, isQNameDefVal, xbrlDocToDupPrefixSetMap);
-                }
-                try
-                {
-                    attrDecl.Fixed = (valFixed);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+		/// <summary>Binds the role and arcrole types read to the link role registry; null binds none.</summary>
+		public LRRBinder LRRBinder
+		{
+			get { return m_lrrBinder; }
+			set { m_lrrBinder = value; }
+		}
 
-            if (valForm != null)
-            {
-                try
-                {
-                    attrDecl.Form = string.Intern(valForm);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+		private string XbrlLinkbaseNsURI
+		{
+			get { return XBRLNamespaceURIs_Fields.XBRL_LINKBASE_NS_URI; }
+		}
 
-            if (valName != null)
-            {
-                try
-                {
-                    attrDecl.Name = (valName);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+		/// <summary>Drops the nodes kept from the last load.</summary>
+		public void clear()
+		{
+			m_doc = new XmlDocument();
+		}
 
-            if (valId != null)
-            {
-                try
-                {
-                    attrDecl.Id = (valId);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+		/// <summary>
+		/// Builds the schema of one XML Schema document, with everything it imports, includes and
+		/// refers to by linkbaseRef. A document already read under the same system id gives the
+		/// schema built for it. Returns null when the document is not an XML Schema.
+		/// </summary>
+		public XMLSchema processTaxonomy(TaxonomySet taxonomySet, XmlDocument xsDoc, string xsSysId,
+			ProcessInformation procInfo, ArrayList loopChecker, DocumentCache docCache, SetSupport specifiedDocSysIdSet)
+		{
+			XmlElement siElem = xsDoc.DocumentElement;
+			if (!checkXMLSchemaRootElement(xsDoc, xsSysId, siElem))
+			{
+				return null;
+			}
+			string escSysId = xsSysId != null ? Utils.toEscapedAbsoluteURIString(xsSysId) : null;
+			if (escSysId != null)
+			{
+				XMLSchema known = (XMLSchema)procInfo.sysIdToSchemaMap[escSysId];
+				if (known != null)
+				{
+					return known;
+				}
+				if (loopChecker.Contains(escSysId))
+				{
+					return XBRLUtils.getXMLSchemaBySystemId(taxonomySet, xsSysId);
+				}
+			}
+			string targetNs = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_TARGETNAMESPACE);
 
-            if (use != null)
-            {
-                try
-                {
-                    attrDecl.Use = string.Intern(use);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+			if (taxonomySet is TaxonomySetWrapper)
+			{
+				bindBaseTaxonomySet(taxonomySet, xsDoc, targetNs, xsSysId, procInfo, loopChecker, docCache);
+			}
 
-            if (refLocalName.Length > 0)
-            {
-                if (refUri != null)
-                {
-                    refUri = string.Intern(refUri);
-                }
-                try
-                {
-                    // Interned like form and use, since the same namespace URIs and names occur
-                    // many times.
-                    attrDecl.setRef(refUri, string.Intern(refLocalName));
-                    if (refUri != null)
-                    {
-                        // The prefix is registered only after setRef succeeds and only when it
-                        // resolved.
-                        registNamespacePrefix(schema, attrElem, refPrefix, refUri);
-                    }
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+			XMLSchema schema = taxonomySet.createXMLSchema(false);
+			try
+			{
+				schema.SystemId = xsSysId;
+			}
+			catch (SystemException e)
+			{
+				dataModelCreationError(e, xsDoc);
+			}
+			if (targetNs != null)
+			{
+				try
+				{
+					schema.TargetNamespace = targetNs;
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, xsDoc);
+				}
+				if (!procInfo.nsURIToSchemaMap.Contains(targetNs))
+				{
+					procInfo.nsURIToSchemaMap[targetNs] = schema;
+				}
+			}
+			else
+			{
+				string resourceFile_ = Utils.toUnescapedURIString(Utils.getFileName(xsSysId));
+				XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8229, new string[] { resourceFile_ },
+					new object[] { xsDoc }, null, xsSysId, -1, -1));
+			}
+			((XMLSchemaInt)schema).setDocument(xsDoc);
+			procInfo.docToSchemaMap.put(xsDoc, schema);
+			if (escSysId != null)
+			{
+				procInfo.sysIdToSchemaMap[escSysId] = schema;
+				loopChecker.Add(escSysId);
+			}
+			XBRLValidator xsv_ = ((TaxonomySetImpl)taxonomySet).Validator;
+			try
+			{
+				if (xsv_ != null && !XBRLStringManager.isXbrlIgnorableNsURI(targetNs))
+				{
+					if (m_xsv)
+					{
+						validate(xsDoc, xsSysId, xsv_);
+					}
+					else
+					{
+						updateSchemaCorpus(xsDoc, xsSysId, xsv_);
+					}
+				}
+				embedRoleTypesAndArcroleTypes(schema, xsDoc, null, false);
+				embedSchemaImports(taxonomySet, schema, xsDoc, xsSysId, procInfo, loopChecker, docCache, specifiedDocSysIdSet);
+				embedSchemaIncludes(taxonomySet, schema, xsDoc, xsSysId, procInfo, loopChecker, docCache, specifiedDocSysIdSet);
+				checkSchemaRedefines(taxonomySet, schema, xsDoc, xsSysId, procInfo, loopChecker, docCache);
+				if (m_reportMessage)
+				{
+					string fileName_ = xsSysId != null ? XBRLUtils.getIdString(xsSysId) : XBRLUtils.getIdString(targetNs);
+					XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(4353, new string[0],
+						new object[] { fileName_ }, null, fileName_, -1, -1));
+				}
+				embedNamespaceDeclarations(schema, siElem.Attributes);
+				SetSupport dupPrefixSet_ = null;
+				if (!XBRLStringManager.isXbrlIgnorableNsURI(schema.TargetNamespace))
+				{
+					dupPrefixSet_ = embedAllNamespaceDecls((XBRLDocument)schema, siElem);
+					procInfo.xbrlDocToDupPrefixSetMap.addAll(schema, dupPrefixSet_);
+					dupPrefixSet_ = procInfo.xbrlDocToDupPrefixSetMap.get(schema);
+				}
+				embedSchemaLocation(schema, siElem);
+				embedId(schema, siElem);
+				embedLang(schema, siElem);
+				embedBaseURI(schema, siElem);
+				embedAttributeFormDefault(schema, siElem);
+				embedElementFormDefault(schema, siElem);
+				embedBlockDefault(schema, siElem);
+				embedFinalDefault(schema, siElem);
+				embedVersionDefault(schema, siElem);
+				XBRLUtils.embedAttributesToDM((XBRLDocument)schema, schema.UserAttrs, siElem, dupPrefixSet_, xsv_, errHandler, m_qNameResolver);
+				embedElementDecls(schema, xsDoc, procInfo.elemRefToElemDeclIdMap,
+					procInfo.elemRefToElemRefElemMap, procInfo.xbrlDocToDupPrefixSetMap, false);
+				embedAttrDecls(schema, xsDoc, procInfo.xbrlDocToDupPrefixSetMap);
+				embedSimpleTypes(schema, xsDoc, procInfo.xbrlDocToDupPrefixSetMap);
+				embedContentTypes(schema, xsDoc, procInfo.elemRefToElemDeclIdMap,
+					procInfo.elemRefToElemRefElemMap, procInfo.xbrlDocToDupPrefixSetMap);
+				embedGroupDecls(schema, xsDoc, procInfo.elemRefToElemDeclIdMap,
+					procInfo.elemRefToElemRefElemMap, procInfo.xbrlDocToDupPrefixSetMap);
+				embedAttrGroupDecls(schema, xsDoc, procInfo.elemRefToElemDeclIdMap,
+					procInfo.elemRefToElemRefElemMap, procInfo.xbrlDocToDupPrefixSetMap);
+				embedRoleRefsAndArcroleRefs(schema, xsDoc, xsSysId, procInfo, loopChecker, docCache, specifiedDocSysIdSet);
+			}
+			finally
+			{
+				if (escSysId != null)
+				{
+					Support.Support.StackPop(loopChecker);
+				}
+			}
+			if (!XBRLStringManager.isXbrlIgnorableNsURI(targetNs) && !schema.ReadOnly && !((XBRLDocumentInt)schema).Invalid)
+			{
+				DOMResource domRes = new DOMResource(xsDoc, null, xsSysId);
+				for (int i = 0, n = lbProcList.Count; i < n; i++)
+				{
+					((LinkProcessor)lbProcList[i]).addDocument(domRes);
+				}
+			}
+			loadLinkbase(schema, xsDoc, xsSysId, procInfo, loopChecker, docCache, specifiedDocSysIdSet);
+			return schema;
+		}
 
-            if (typeLocalName.Length > 0)
-            {
-                try
-                {
-                    if (typeUri != null)
-                    {
-                        typeUri = string.Intern(typeUri);
-                    }
-                    // A type with an unresolved prefix is still set, with a null namespace, after
-                    // the error above.
-                    attrDecl.setType(typeUri, string.Intern(typeLocalName));
-                    if (typeUri != null)
-                    {
-                        registNamespacePrefix(schema, attrElem, typePrefix, typeUri);
-                    }
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, attrElem);
-                }
-            }
+		/*----------------------------------------------------------------
+		 * schema root attributes
+		 *----------------------------------------------------------------*/
 
-            embedAnnotations(attrDecl, attrElem, xbrlDocToDupPrefixSetMap);
+		private void embedSchemaLocation(XMLSchema schema, XmlElement siElem)
+		{
+			string schemaLocation = XMLUtils.getAttributeNS(siElem, XBRLNamespaceURIs_Fields.XML_SCHEMA_INSTANCE_NS_URI, XBRLWords_Fields.W_SCHEMALOCATION);
+			if (schemaLocation != null)
+			{
+				try
+				{
+					ValidationUtils.validateSchemaLocation(schema.SystemId, siElem, schemaLocation,
+						((TaxonomySetImpl)schema.OwnerTaxonomySet).Validator, errHandler);
+					schema.SchemaLocation = schemaLocation;
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, siElem);
+				}
+			}
+		}
 
-            if (simpleTypeElems.Count > 0)
-            {
-                // Only the first inline simpleType is used; any others are ignored.
-                XML.XmlElement simpleTypeElem = (XML.XmlElement)simpleTypeElems.Item(0);
-                SimpleType simpleType = this.createSimpleType(schema, simpleTypeElem,
-                    xbrlDocToDupPrefixSetMap);
-                if (simpleType != null)
-                {
-                    try
-                    {
-                        attrDecl.SimpleType = (simpleType);
-                    }
-                    catch (SystemException e)
-                    {
-                        dataModelCreationError(e, attrElem);
-                    }
-                }
-            }
-        }
+		private void embedId(XMLSchema schema, XmlElement siElem)
+		{
+			string id = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_ID);
+			if (id != null)
+			{
+				try { schema.Id = id; }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-        /// <summary>
-        /// Returns true only when a validator exists and the element's type, or its base type, has
-        /// the QName primitive type. With no validator it returns false.
-        /// </summary>
-        private bool isQNameDecl(XMLSchema schema, XML.XmlElement elem)
-        {
-            bool doesExist = false;
-            XBRLValidator validator = ((TaxonomySetImpl)schema.OwnerTaxonomySet).Validator;
-            if (validator != null)
-            {
-                QName elemFullType = XMLUtils.getTypeOrBaseType(elem);
-                if (elemFullType != null)
-                {
-                    doesExist =
-                       validator.getPrimitiveType(elemFullType.NamespaceURI, elemFullType.LocalName) ==
-                                             XBRLValidator.PRIMITIVE_TYPE_QNAME;
-                }
-            }
-            return doesExist;
-        }
+		private void embedLang(XMLSchema schema, XmlElement siElem)
+		{
+			string language = XMLUtils.getAttributeNS(siElem, XBRLNamespaceURIs_Fields.XML_NS_URI, XBRLWords_Fields.W_LANG);
+			if (language != null)
+			{
+				try { schema.Language = string.Intern(language); }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-        private void reportError_ERROR_NAME_AND_REF_OF_ATTR_DECL_NOT_SPECIFIED(
-                        XMLSchema schema, XML.XmlElement attrElem)
-        {
-            String schemaId = schema.SystemId;
-            // This error has no message arguments; the element is passed so the handler can locate
-            // it. -1 marks an unknown line and column.
-            string[] args = new string[0];
-            object[] objArgs = {
-                attrElem };
-            XBRLErrorHandlerUtil.error(errHandler,
-                new XBRLProcessorException(12819, args, objArgs, (string)null, schemaId, -1, -1));
-        }
+		private void embedBaseURI(XMLSchema schema, XmlElement siElem)
+		{
+			string baseURI = XMLUtils.getAttributeNS(siElem, XBRLNamespaceURIs_Fields.XML_NS_URI, XBRLWords_Fields.W_BASE);
+			if (baseURI != null)
+			{
+				try { schema.BaseURI = string.Intern(baseURI); }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-        // Subroutines to embed specific parts
-        private void embedSimpleTypes(XMLSchema schema, XmlDocument xsDoc,
-                        XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            XML.XmlElement schemaElem = xsDoc.DocumentElement;
+		private void embedAttributeFormDefault(XMLSchema schema, XmlElement siElem)
+		{
+			string value = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_ATTR_FORM_DEF);
+			if (value != null)
+			{
+				try { schema.AttributeFormDefault = string.Intern(value); }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-            // select all global SimpleType elements.
-            XML.XmlNodeList namedSimpleTypeElems =
-                XMLUtils.getChildElementsByTagNameNS(schemaElem,
-                             XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI,
-                             XBRLWords_Fields.W_SIMPLE_TYPE);
+		private void embedElementFormDefault(XMLSchema schema, XmlElement siElem)
+		{
+			string value = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_ELEM_FORM_DEF);
+			if (value != null)
+			{
+				try { schema.ElementFormDefault = string.Intern(value); }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-            for (int n = 0, num = namedSimpleTypeElems.Count; n < num; n++)
-            {
-                XML.XmlElement simpleTypeElem = (XML.XmlElement)namedSimpleTypeElems.Item(n);
-                SimpleType simpleType = this.createSimpleType(schema, simpleTypeElem,
-                                                              xbrlDocToDupPrefixSetMap);
-                if (simpleType != null)
-                {
-                    try
-                    {
-                        schema.addSimpleType(simpleType);
-                    }
-                    catch (XBRLDataException e)
-                    {
-                        dataModelCreationError(e, simpleTypeElem);
-                        // On a duplicate name (4139) or a second add of the same object (4140) the
-                        // error is still reported, then the type is added again without a name so
-                        // it stays in the model, only unnamed. Any other code leaves the type out
-                        // of the schema.
-                        if (e.Code == 4139 || e.Code == 4140)
-                        {
-                            // 4139: ERROR: Same SimpleType name already in map. (Set without name)
-                            // 4140: ERROR: SimpleType was already added to map. (Set without name)
-                            simpleType.Name = (null);
-                            schema.addSimpleType(simpleType);
-                        }
-                    }
-                }
-            }
-        }
+		private void embedBlockDefault(XMLSchema schema, XmlElement siElem)
+		{
+			string value = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_BLOCK_DEF);
+			if (value != null)
+			{
+				try { schema.BlockDefault = string.Intern(value); }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-        // subroutines to embed specific parts
-        private void embedContentTypes(XMLSchema schema, XML.XmlDocument xsDoc,
-                           RefToQNameMap elemRefToElemDeclIdMap, IDictionary elemRefToElemRefElemMap,
-                           XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            XML.XmlElement schemaElem = xsDoc.DocumentElement;
+		private void embedFinalDefault(XMLSchema schema, XmlElement siElem)
+		{
+			string value = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_FINAL_DEF);
+			if (value != null)
+			{
+				try { schema.FinalDefault = string.Intern(value); }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-            XML.XmlNodeList complexTypeElems =
-                XMLUtils.getChildElementsByTagNameNS(schemaElem,
-                             XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI,
-                             XBRLWords_Fields.W_COMPLEX_TYPE);
+		private void embedVersionDefault(XMLSchema schema, XmlElement siElem)
+		{
+			string value = XMLUtils.getAttribute(siElem, XBRLWords_Fields.W_VERSION);
+			if (value != null)
+			{
+				try { schema.Version = value; }
+				catch (SystemException e) { dataModelCreationError(e, siElem); }
+			}
+		}
 
-            for (int i = 0, iend = complexTypeElems.Count; i < iend; i++)
-            {
-                XML.XmlElement complexTypeElem = (XML.XmlElement)complexTypeElems.Item(i);
-                ContentType contentType = this.createContentType(schema, null, null,
-                    complexTypeElem, elemRefToElemDeclIdMap, elemRefToElemRefElemMap,
-                    xbrlDocToDupPrefixSetMap);
-                if (contentType != null)
-                {
-                    try
-                    {
-                        schema.addContentType(contentType);
-                    }
-                    catch (XBRLDataException e)
-                    {
-                        dataModelCreationError(e, complexTypeElem);
-                        // Same recovery as for simple types: the error is reported, then the
-                        // content type is added again without a name so it is kept. Other codes
-                        // drop it.
-                        if (e.Code == 4139 || e.Code == 4140)
-                        {
-                            // 4139: ERROR: Same ContentType name already in map. (Set without name)
-                            // 4140: ERROR: ContentType was already added to map. (Set without name)
-                            contentType.Name = (null);
-                            schema.addContentType(contentType);
-                        }
-                    }
-                }
-            }
-        }
+		/*----------------------------------------------------------------
+		 * element declarations
+		 *----------------------------------------------------------------*/
 
-        private void embedGroupDecls(XMLSchema schema, XmlDocument xsDoc,
-                                RefToQNameMap elemRefToElemDeclIdMap,
-                                IDictionary elemRefToElemRefElemMap,
-                                XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            XML.XmlElement schemaElem = xsDoc.DocumentElement;
+		/// <summary>
+		/// Adds every global xs:element of the document to the schema. With autoIDCorrection an
+		/// id already taken in the schema is replaced by a unique one and a warning is given.
+		/// </summary>
+		private void embedElementDecls(XMLSchema schema, XmlDocument xsDoc,
+			RefToQNameMap elemRefToElemDeclIdMap, IDictionary elemRefToElemRefElemMap,
+			XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap, bool autoIDCorrection)
+		{
+			XmlNodeList elemElems = XMLUtils.getChildElementsByTagNameNS(xsDoc.DocumentElement,
+				XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI, XBRLWords_Fields.W_ELEMENT);
+			for (int i = 0, n = elemElems.Count; i < n; i++)
+			{
+				embedElementDecl(schema, null, (XmlElement)elemElems.Item(i), elemRefToElemDeclIdMap,
+					elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap, autoIDCorrection);
+			}
+		}
 
-            XML.XmlNodeList grElems =
-                XMLUtils.getChildElementsByTagNameNS(schemaElem,
-                             XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI,
-                             XBRLWords_Fields.W_GROUP);
+		/// <summary>
+		/// Builds one element declaration from an xs:element. A null model group makes it a
+		/// global declaration of the schema; otherwise it is a local particle of that group. Each
+		/// value is set on its own, so a failing setter is reported and the rest still go ahead.
+		/// </summary>
+		private void embedElementDecl(XMLSchema schema, ModelGroup modelGroup, XmlElement elemElem,
+			RefToQNameMap elemRefToElemDeclIdMap, IDictionary elemRefToElemRefElemMap,
+			XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap, bool autoIDCorrection)
+		{
+			bool global = modelGroup == null;
+			ElementDecl elemDecl = schema.createElementDecl();
 
-            for (int i = 0, iend = grElems.Count; i < iend; i++)
-            {
-                XML.XmlElement grElem = (XML.XmlElement)grElems.Item(i);
-                embedGroupDecl(schema, grElem, elemRefToElemDeclIdMap,
-                               elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap);
-            }
-        }
+			string name = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_NAME);
+			if (name != null)
+			{
+				try { elemDecl.Name = name; }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			if (global)
+			{
+				try
+				{
+					schema.addElementDecl(elemDecl);
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, elemElem);
+					return;
+				}
+			}
+			else
+			{
+				embedParticleAttributes(schema, elemDecl, elemElem, modelGroup.ParticleType == ParticleEnumType.PARTICLE_TYPE_ALL);
+				try
+				{
+					modelGroup.addParticle(elemDecl);
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, elemElem);
+				}
+			}
 
-        private void embedGroupDecl(XMLSchema schema, XML.XmlElement grElem,
-                                RefToQNameMap elemRefToElemDeclIdMap,
-                                IDictionary elemRefToElemRefElemMap,
-                                XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            // The group is added to the schema before its name is set, so a failed add is reported
-            // and the group is still filled in.
-            GroupDecl group = schema.createGroupDecl();
-            try
-            {
-                schema.addGroupDecl(group);
-            }
-            catch (SystemException e)
-            {
-                dataModelCreationError(e, grElem);
-            }
+			string id = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_ID);
+			if (id != null)
+			{
+				try
+				{
+					if (autoIDCorrection)
+					{
+						try
+						{
+							((XMLSchemaInt)schema).checkElementDeclId(elemDecl, id);
+						}
+						catch (XBRLDataException)
+						{
+							id = XBRLUtils.getUniqueId(elemDecl, id, 1);
+							XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(
+								ExceptionType.WARNING_AUTOMATIC_CORRECTION_OF_INVALID_ID_ON_ELEMENT_DECL,
+								new string[] { id }, new object[] { elemElem }, null, schema.SystemId));
+						}
+					}
+					elemDecl.Id = id;
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, elemElem);
+				}
+			}
 
-            embedName(group, grElem);
-            embedAnnotations(group, grElem, xbrlDocToDupPrefixSetMap);
+			string type = Utils.trim(elemElem.GetAttribute(XBRLWords_Fields.W_TYPE));
+			if (type.Length > 0)
+			{
+				string typeLocalName = XMLUtils.getLocalName(type);
+				string typePrefix = XMLUtils.getNamespacePrefix(type);
+				string typeUri = Utils.nullify(XMLUtils.getNamespaceURI(elemElem, typePrefix));
+				if (typeUri == null)
+				{
+					reportError_ERROR_NO_NAMESPACE_DECL(schema, elemElem, typePrefix);
+				}
+				try
+				{
+					elemDecl.setType(typeUri != null ? string.Intern(typeUri) : null, string.Intern(typeLocalName));
+					if (typeUri != null)
+					{
+						registNamespacePrefix(schema, elemElem, typePrefix, typeUri);
+					}
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, elemElem);
+				}
+			}
 
-            for (XML.XmlNode elemChild = grElem.FirstChild;
-                 elemChild != null;
-                 elemChild = elemChild.NextSibling)
-            {
-                // Text, comment and foreign-namespace children are skipped; only XML Schema
-                // elements are looked at.
-                if (elemChild.NamespaceURI != null &&
-                    elemChild.LocalName != null &&
-                    XBRLStringManager.isXmlSchemaNsURI(elemChild.NamespaceURI))
-                {
-                    XML.XmlElement elem = (XML.XmlElement)elemChild;
+			string subst = Utils.trim(elemElem.GetAttribute(XBRLWords_Fields.W_SUBGROUP));
+			if (subst.Length > 0)
+			{
+				string substLocalName = XMLUtils.getLocalName(subst);
+				string substPrefix = XMLUtils.getNamespacePrefix(subst);
+				string substUri = Utils.nullify(XMLUtils.getNamespaceURI(elemElem, substPrefix));
+				if (substUri == null)
+				{
+					reportError_ERROR_NO_NAMESPACE_DECL(schema, elemElem, substPrefix);
+				}
+				try
+				{
+					elemDecl.setSubstitutionGroup(substUri != null ? string.Intern(substUri) : null, string.Intern(substLocalName));
+					if (substUri != null)
+					{
+						registNamespacePrefix(schema, elemElem, substPrefix, substUri);
+					}
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, elemElem);
+				}
+			}
 
-                    // Only the first choice, sequence or all child becomes the model group; once
-                    // ModelGroup is set, later ones are skipped without any error.
-                    if (group.ModelGroup == null &&
-                        elem.LocalName.Equals(XBRLWords_Fields.W_CHOICE))
-                    {
-                        Choice choice = schema.createChoice();
-                        this.embedComplexContent_modelGroup(schema, group,
-                            choice, elem, elemRefToElemDeclIdMap,
-                            elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap);
-                    }
-                    else if (group.ModelGroup == null &&
-                        elem.LocalName.Equals(XBRLWords_Fields.W_SEQUENCE))
-                    {
-                        Sequence sequence = schema.createSequence();
-                        this.embedComplexContent_modelGroup(schema, group,
-                            sequence, elem, elemRefToElemDeclIdMap,
-                            elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap);
-                    }
-                    else if (group.ModelGroup == null &&
-                        elem.LocalName.Equals(XBRLWords_Fields.W_ALL))
-                    {
-                        All all = schema.createAll();
-                        this.embedComplexContent_modelGroup(schema, group,
-                            all, elem, elemRefToElemDeclIdMap,
-                            elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap);
-                    }
-                }
-            }
-        }
+			string abst = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_ABSTRACT);
+			if (abst != null)
+			{
+				try
+				{
+					elemDecl.Abstract = trueSet.Contains(abst);
+					elemDecl.AbstractSpecified = true;
+				}
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string nillable = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_NILLABLE);
+			if (nillable != null)
+			{
+				try
+				{
+					elemDecl.Nillable = trueSet.Contains(nillable);
+					elemDecl.NillableSpecified = true;
+				}
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string periodType = XMLUtils.getAttributeNS(elemElem, XBRLNamespaceURIs_Fields.XBRL_INSTANCE_NS_URI, XBRLWords_Fields.W_PERIODTYPE);
+			if (periodType != null)
+			{
+				try { elemDecl.PeriodType = string.Intern(periodType); }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string balance = XMLUtils.getAttributeNS(elemElem, XBRLNamespaceURIs_Fields.XBRL_INSTANCE_NS_URI, XBRLWords_Fields.W_BALANCE);
+			if (balance != null)
+			{
+				try { elemDecl.Balance = string.Intern(balance); }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string valDefault = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_DEFAULT);
+			if (valDefault != null)
+			{
+				try { elemDecl.Default = valDefault; }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string valFixed = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_FIXED);
+			if (valFixed != null)
+			{
+				try { elemDecl.Fixed = valFixed; }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string block = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_BLOCK);
+			if (block != null)
+			{
+				try { elemDecl.Block = string.Intern(block); }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string fin = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_FINAL);
+			if (fin != null)
+			{
+				try { elemDecl.Final = string.Intern(fin); }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
+			string form = XMLUtils.getAttribute(elemElem, XBRLWords_Fields.W_FORM);
+			if (form != null)
+			{
+				try { elemDecl.Form = string.Intern(form); }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
 
-        private void embedName(GroupDecl group, XML.XmlElement grElem)
-        {
-            String valName = XMLUtils.getAttribute(grElem,
-                                     XBRLWords_Fields.W_NAME);
-            // The error is reported, and the group is left without a name, yet still keeps its
-            // content.
-            if (valName == null)
-            {
-                // 12343: ERROR: Name attribute of group declaration is not specified.
-                this.reportError_ERROR_NAME_OF_GROUP_DECL_NOT_SPECIFIED(group, grElem);
-            }
+			string baseURI = XMLUtils.getAttributeNS(elemElem, XBRLNamespaceURIs_Fields.XML_NS_URI, XBRLWords_Fields.W_BASE);
+			if (baseURI != null)
+			{
+				try { elemDecl.BaseURI = baseURI; }
+				catch (SystemException e) { dataModelCreationError(e, elemElem); }
+			}
 
-            if (valName != null)
-            {
-                try
-                {
-                    group.Name = (valName);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, grElem);
-                }
-            }
-        }
+			SetSupport dupPrefixSet = xbrlDocToDupPrefixSetMap.get(schema);
+			XBRLUtils.embedAttributesToDM((XBRLDocument)schema, elemDecl.UserAttrs,
+				global ? QNAME_FILTER_GLOBAL_ELEM_ATTR : QNAME_FILTER_LOCAL_ELEM_ATTR, elemElem, dupPrefixSet,
+				((TaxonomySetImpl)schema.OwnerTaxonomySet).Validator, errHandler, m_qNameResolver);
 
-        private void reportError_ERROR_NAME_OF_GROUP_DECL_NOT_SPECIFIED(
-                GroupDecl group, XML.XmlElement grElem)
-        {
-            XMLSchema schema = group.OwnerXMLSchema;
-            String schemaId = schema.SystemId;
-            string[] args = new string[0];
-            object[] objArgs = { grElem };
-            XBRLErrorHandlerUtil.error(errHandler,
-                new XBRLProcessorException(12343, args, objArgs, (string)null, schemaId, -1, -1));
-        }
+			embedAnnotations(schema, elemDecl, elemElem, xbrlDocToDupPrefixSetMap);
+			embedContentType(elemDecl, elemElem, elemRefToElemDeclIdMap, elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap);
+		}
 
-        private void embedAttrGroupDecls(XMLSchema schema, XmlDocument xsDoc,
-                                RefToQNameMap elemRefToElemDeclIdMap,
-                                IDictionary elemRefToElemRefElemMap,
-                                XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            XML.XmlElement schemaElem = xsDoc.DocumentElement;
+		/*----------------------------------------------------------------
+		 * attribute declarations
+		 *----------------------------------------------------------------*/
 
-            // select all global AttrGroupDecl elements.
-            XML.XmlNodeList agrElems =
-                XMLUtils.getChildElementsByTagNameNS(schemaElem,
-                             XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI,
-                             XBRLWords_Fields.W_ATTRIBUTE_GROUP);
+		private void embedAttrDecls(XMLSchema schema, XmlDocument xsDoc, XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
+		{
+			XmlNodeList attrElems = XMLUtils.getChildElementsByTagNameNS(xsDoc.DocumentElement,
+				XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI, XBRLWords_Fields.W_ATTRIBUTE);
+			for (int i = 0, n = attrElems.Count; i < n; i++)
+			{
+				XmlElement attrElem = (XmlElement)attrElems.Item(i);
+				AttrDecl attrDecl = schema.createAttrDecl();
+				try
+				{
+					schema.addAttrDecl(attrDecl);
+					embedAttrDecl(schema, attrDecl, attrElem, xbrlDocToDupPrefixSetMap);
+				}
+				catch (SystemException e)
+				{
+					dataModelCreationError(e, attrElem);
+				}
+			}
+		}
 
-            for (int i = 0, iend = agrElems.Count; i < iend; i++)
-            {
-                XML.XmlElement agrElem = (XML.XmlElement)agrElems.Item(i);
-                embedAttrGroupDecl(schema, agrElem, elemRefToElemDeclIdMap,
-                                   elemRefToElemRefElemMap, xbrlDocToDupPrefixSetMap);
-            }
-        }
+		/// <summary>Adds a local attribute declaration of a complex type.</summary>
+		private void addAttrDecl(XMLSchema schema, ContentType conType, XmlElement attrElem, XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
+		{
+			AttrDecl attrDecl = schema.createAttrDecl();
+			try
+			{
+				conType.addAttrDecl(attrDecl);
+				embedAttrDecl(schema, attrDecl, attrElem, xbrlDocToDupPrefixSetMap);
+			}
+			catch (SystemException e)
+			{
+				dataModelCreationError(e, attrElem);
+			}
+		}
 
-        private void embedAttrGroupDecl(XMLSchema schema, XML.XmlElement agrElem,
-                                RefToQNameMap elemRefToElemDeclIdMap,
-                                IDictionary elemRefToElemRefElemMap,
-                                XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            // Added to the schema before naming, as for model groups; a failed add does not stop
-            // the rest.
-            AttrGroupDecl attrGroup = schema.createAttrGroupDecl();
-            try
-            {
-                schema.addAttrGroupDecl(attrGroup);
-            }
-            catch (SystemException e)
-            {
-                dataModelCreationError(e, agrElem);
-            }
+		private void embedAnnotations(GroupDecl group, XmlElement grElem, XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
+		{
+			embedAnnotations(group.OwnerXMLSchema, group, grElem, xbrlDocToDupPrefixSetMap);
+		}
 
-            this.embedName(attrGroup, agrElem);
-            this.embedAnnotations(attrGroup, agrElem, xbrlDocToDupPrefixSetMap);
+		/*----------------------------------------------------------------
+		 * errors
+		 *----------------------------------------------------------------*/
 
-            for (XML.XmlNode elemChild = agrElem.FirstChild;
-                 elemChild != null;
-                 elemChild = elemChild.NextSibling)
-            {
-                if (elemChild.NamespaceURI != null &&
-                    elemChild.LocalName != null &&
-                    XBRLStringManager.isXmlSchemaNsURI(elemChild.NamespaceURI))
-                {
-                    XML.XmlElement elem = (XML.XmlElement)elemChild;
+		private void reportError_ERROR_NO_NAMESPACE_DECL(XMLSchema schema, XmlElement elem, string prefix)
+		{
+			XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(ExceptionType.ERROR_NO_NAMESPACE_DECL,
+				new string[] { prefix }, new object[] { elem }, null, schema.SystemId, -1, -1));
+		}
 
-                    // Only the first anyAttribute is kept; a later one is not matched by this
-                    // branch and falls through to the checks below, which it fails, so it is
-                    // ignored.
-                    if (attrGroup.AnyAttr == null &&
-                        elem.LocalName.Equals(XBRLWords_Fields.W_ANYATTRIBUTE))
-                    {
-                        AnyAttr anyAttr = schema.createAnyAttr();
-                        try
-                        {
-                            attrGroup.AnyAttr = (anyAttr);
-                            this.embedAnyAttribute_sub(schema, anyAttr, elem);
-                        }
-                        catch (SystemException e)
-                        {
-                            dataModelCreationError(e, agrElem);
-                        }
-                    }
-                    else if (elem.LocalName.Equals(XBRLWords_Fields.W_ATTRIBUTE))
-                    {
-                        // The declaration is added to the group before it is filled, so a failure
-                        // while filling is reported against the group element and the partly
-                        // filled declaration stays in place.
-                        AttrDecl attrDecl = schema.createAttrDecl();
-                        try
-                        {
-                            attrGroup.addAttrDecl(attrDecl);
-                            this.embedAttrDecl(schema, attrDecl, elem, xbrlDocToDupPrefixSetMap);
-                        }
-                        catch (SystemException e)
-                        {
-                            dataModelCreationError(e, agrElem);
-                        }
-                    }
-                    else if (elem.LocalName.Equals(XBRLWords_Fields.W_ATTRIBUTE_GROUP))
-                    {
-                        this.embedAttrGroupRef(schema, attrGroup, elem,
-                                               elemRefToElemDeclIdMap, elemRefToElemRefElemMap);
-                    }
-                }
-            }
-        }
-
-        private void embedName(AttrGroupDecl attrGroup, XML.XmlElement grElem)
-        {
-            String valName = XMLUtils.getAttribute(grElem,
-                                     XBRLWords_Fields.W_NAME);
-            // The error is reported and the attribute group is left without a name.
-            if (valName == null)
-            {
-                // 12345: ERROR: Name attribute of attribute group declaration is not specified.
-                this.reportError_ERROR_NAME_OF_ATTR_GROUP_DECL_NOT_SPECIFIED(attrGroup, grElem);
-            }
-
-            if (valName != null)
-            {
-                try
-                {
-                    attrGroup.Name = (valName);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, grElem);
-                }
-            }
-        }
-
-        private void reportError_ERROR_NAME_OF_ATTR_GROUP_DECL_NOT_SPECIFIED(
-                AttrGroupDecl attrGroup, XML.XmlElement grElem)
-        {
-            XMLSchema schema = attrGroup.OwnerXMLSchema;
-            String schemaId = schema.SystemId;
-            string[] args = new string[0];
-            object[] objArgs = { grElem };
-            XBRLErrorHandlerUtil.error(errHandler,
-                new XBRLProcessorException(12345, args, objArgs, (string)null, schemaId, -1, -1));
-        }
-
-        private void embedAttrGroupRef(XMLSchema schema, AttrGroupDecl attrGroup,
-                            XML.XmlElement cElem, RefToQNameMap elemRefToElemDeclIdMap,
-                            IDictionary elemRefToElemRefElemMap)
-        {
-            AttrGroupRef attrGroupRef = schema.createAttrGroupRef();
-
-            String ref_Renamed = Utils.trim(
-                cElem.GetAttribute(XBRLWords_Fields.W_REF));
-            String refLocalName = XMLUtils.getLocalName(ref_Renamed);
-            String refPrefix = XMLUtils.getNamespacePrefix(ref_Renamed);
-            // Unlike attribute declarations, an unresolved prefix here becomes the empty string
-            // rather than null, so the reference is still recorded with an empty namespace.
-            // Example: ref="p:grp" with no declaration for p gives refUri "" and refLocalName
-            // "grp".
-            String refUri = (refLocalName.Length > 0)
-                ? Utils.getNonNullString(XMLUtils.getNamespaceURI(cElem, refPrefix))
-                : XBRLWords_Fields.W_EMPTY;
-
-            if (refUri.Length == 0 && refLocalName.Length > 0)
-            {
-                // 12323: ERROR: No namespace declaration for the specified prefix.
-                this.reportError_ERROR_NO_NAMESPACE_DECL(schema, cElem, refPrefix);
-            }
-
-            // Registered even when refUri is empty or there is no ref, so the prefix is always
-            // recorded for this element.
-            this.registNamespacePrefix(schema, cElem, refPrefix, refUri);
-
-            // Regardless of attributing ref or not, add component.
-            attrGroup.addAttrGroupRef(attrGroupRef);
-
-            // The reference is only recorded here. The two maps let a later pass find the target
-            // attribute group by QName and report errors against the source element.
-            elemRefToElemDeclIdMap.putQName(attrGroupRef, refUri, refLocalName);
-            elemRefToElemRefElemMap[attrGroupRef] = cElem;
-        }
-
-        private void embedAttrGroupRef(XMLSchema schema, ContentType conType,
-                            XML.XmlElement cElem, RefToQNameMap elemRefToElemDeclIdMap,
-                            IDictionary elemRefToElemRefElemMap)
-        {
-            AttrGroupRef attrGroupRef = schema.createAttrGroupRef();
-
-            String ref_Renamed = Utils.trim(
-                cElem.GetAttribute(XBRLWords_Fields.W_REF));
-            String refLocalName = XMLUtils.getLocalName(ref_Renamed);
-            String refPrefix = XMLUtils.getNamespacePrefix(ref_Renamed);
-            // Same rule as the other overload: an unresolved prefix becomes the empty string, and
-            // an error is reported only when a local name is present.
-            String refUri = (refLocalName.Length > 0)
-                ? Utils.getNonNullString(XMLUtils.getNamespaceURI(cElem, refPrefix))
-                : XBRLWords_Fields.W_EMPTY;
-
-            if (refUri.Length == 0 && refLocalName.Length > 0)
-            {
-                // 12323: ERROR: No namespace declaration for the specified prefix.
-                this.reportError_ERROR_NO_NAMESPACE_DECL(schema, cElem, refPrefix);
-            }
-
-            // Registered even when refUri is empty or there is no ref.
-            this.registNamespacePrefix(schema, cElem, refPrefix, refUri);
-
-            // Regardless of attributing ref or not, add component.
-            conType.addAttrGroupRef(attrGroupRef);
-
-            // The reference is recorded for a later pass, which finds the target attribute group
-            // by QName and uses the element when reporting errors.
-            elemRefToElemDeclIdMap.putQName(attrGroupRef, refUri, refLocalName);
-            elemRefToElemRefElemMap[attrGroupRef] = cElem;
-        }
-
-        /// <summary>
-        /// Collects the documentation and appinfo children of every annotation child, in document
-        /// order. The result is an empty array when there are none. Other child elements are
-        /// ignored.
-        /// </summary>
-        private Annotation[] getAnnotations(XMLSchema schema, XML.XmlElement elem,
-                        XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            ArrayList annotList = new ArrayList();
-            XML.XmlNodeList annotElems =
-                XMLUtils.getChildElementsByTagNameNS(elem,
-                             XBRLNamespaceURIs_Fields.XML_SCHEMA_NS_URI,
-                             XBRLWords_Fields.W_ANNOTATION);
-
-            for (int n = 0, num = annotElems.Count; n < num; n++)
-            {
-                XML.XmlElement annotElem = (XML.XmlElement)annotElems.Item(n);
-                for (XML.XmlNode elemChild = annotElem.FirstChild;
-                     elemChild != null;
-                     elemChild = elemChild.NextSibling)
-                {
-                    if (elemChild.NodeType == XmlNodeType.Element)
-                    {
-                        XML.XmlElement compElem = (XML.XmlElement)elemChild;
-                        // Only documentation and appinfo in the XML Schema namespace are taken, so
-                        // those names from other namespaces are not picked up.
-                        if (XBRLStringManager.isXmlSchemaNsURI(compElem.NamespaceURI))
-                        {
-                            if (XBRLWords_Fields.W_DOCUMENTATION.Equals(compElem.LocalName))
-                            {
-                                XSDocumentation documentation = schema.createXSDocumentation();
-                                this.embedDocumentation(schema, documentation, compElem, xbrlDocToDupPrefixSetMap);
-                                annotList.Add(documentation);
-                            }
-                            else if (XBRLWords_Fields.W_APPINFO.Equals(compElem.LocalName))
-                            {
-                                Appinfo appinfo = schema.createAppinfo();
-                                this.embedAppinfo(schema, appinfo,
-                                    compElem, xbrlDocToDupPrefixSetMap);
-                                annotList.Add(appinfo);
-                            }
-                        }
-                    }
-                }
-            }
-
-            Annotation[] annotations = new Annotation[annotList.Count];
-            annotList.CopyTo(annotations);
-            return annotations;
-        }
-
-        private void embedAppinfo(XMLSchema schema, Appinfo appinfo, XML.XmlElement appElem,
-                                XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            embedAnnotation(schema, appinfo, appElem, xbrlDocToDupPrefixSetMap);
-        }
-
-        private void embedDocumentation(XMLSchema schema, XSDocumentation documentation,
-                            XML.XmlElement docElem, XBRLDocToDupPrefixSetMap xbrlDocToDupPrefixSetMap)
-        {
-            this.embedAnnotation(schema, documentation, docElem,
-                                 xbrlDocToDupPrefixSetMap);
-
-            // The language is read from xml:lang in the XML namespace, not from a plain lang
-            // attribute.
-            String valLang = XMLUtils.getAttributeNS(docElem,
-                                     XBRLNamespaceURIs_Fields.XML_NS_URI,
-                                     XBRLWords_Fields.W_LANG);
-            if (valLang != null)
-            {
-                try
-                {
-                    documentation.Language = string.Intern(valLang);
-                }
-                catch (SystemException e)
-                {
-                    dataModelCreationError(e, docElem);
-                }
-            }
-        }
-    }
+		private void reportError_ERROR_DOCUMENT_IS_NOT_XML_SCHEMA(XmlDocument xsDoc, string xsSysId)
+		{
+			XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(ExceptionType.ERROR_DOCUMENT_IS_NOT_XML_SCHEMA,
+				new string[0], new object[] { xsDoc }, null, xsSysId, -1, -1));
+		}
+	}
 }
