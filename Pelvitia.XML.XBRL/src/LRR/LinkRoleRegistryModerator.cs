@@ -1,50 +1,36 @@
-using System.Runtime.InteropServices;
-using Filter = Pelvitia.XML.XBRL.LRR.Impl.Filter;
-using Impl = Pelvitia.XML.XBRL.LRR.Impl;
-
+using System;
+using Pelvitia.XML.XBRL.Jaxp.Parsers;
+using Pelvitia.XML.XBRL.Sax;
 namespace Pelvitia.XML.XBRL.LRR
 {
-	/// <summary>
-	/// LinkRoleRegistryの登録情報ファイルの場所を表す定数です。
-	/// </summary>
-	[Guid("D41F3188-D586-4906-B4F0-478B8A2B9609")]
-	public struct LinkRoleRegistryModerator_Fields
-	{
-		public static readonly System.String LRR_LATEST_PARENTPATH = "http://www.xbrl.org/2005/";
-		public static readonly System.String LRR_REGISTROY_SYSID = "lrr.xml";
-		public static readonly System.String LRR_REGISTROY_SCHEMA = "lrr.xsd";
-	}
 	
-	/// <summary>
-	/// LinkRoleRegistryモデラーのファクトリクラスです。
+	/// <summary>accesses official LRR defined at resources/&lt;version-date&gt;.xml.<br />
+	/// &lt;version-date&gt; means "yyyy-mm-dd" format version publish date.
 	/// </summary>
-	[Guid("78813695-9F2F-47ae-B7A4-0F95D895D302")]
-	public class LinkRoleRegistryModeratorFactory
+	[System.Runtime.InteropServices.Guid("F087403F-3C1C-4a98-89C1-F833166A01FD")]
+	public interface LinkRoleRegistryModerator
 	{
-		///<summary> コンストラクタ。
-		///<para>ユーザの指示により、newInstanceを介してインスタンス化します。</para>
-		///</summary>
-		private LinkRoleRegistryModeratorFactory()
+		/// <summary>
+		/// Resolver and builder used when the registry document is parsed.
+		/// </summary>
+		EntityResolver EntityResolver
 		{
-			// 非公開コンストラクタ
+			get;
+			set;
 		}
 		
-		///<summary>LinkRoleRegistryモデラーの新しいインスタンスを返すメソッドです。</summary>
-		///<returns>新しい LinkRoleRegistryModeratorFactory を返します。</returns>		
-		public static LinkRoleRegistryModeratorFactory newInstance()
+		DocumentBuilder DocumentBuilder
 		{
-			// Each call makes a new factory. No instance is shared.
-			return new LinkRoleRegistryModeratorFactory();
+			get;
+			set;
 		}
-
-		///<summary>LinkRoleRegistryモデラーのインスタンスを作成し返すメソッドです。</summary>
-		///<returns>LinkRoleRegistryModerator を返します。</returns>
-		public virtual LinkRoleRegistryModerator newLinkRoleRegistryModerator()
-		{
-			// Each call returns a new moderator, so state is not shared between callers.
-			Pelvitia.XML.XBRL.LRR.Impl.LinkRoleRegistryModeratorImpl impl = new Pelvitia.XML.XBRL.LRR.Impl.LinkRoleRegistryModeratorImpl();
-			return impl;
-		}
+		
+		/// <summary>
+		/// The parameterless overload loads the default registry, while the other takes a publish
+		/// date in "yyyy-mm-dd" form.
+		/// </summary>
+		LinkRoleRegistryDataModel loadLinkRoleRegistry();
+		
+		LinkRoleRegistryDataModel loadLinkRoleRegistry(System.String versionDate);
 	}
-	
 }
