@@ -94,10 +94,10 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				{
 					// When normalization is enabled, the normalized form returned by the validator
 					// replaces the raw value.
-					string text = m_validator.validate(value, XBRLValidator.FUJ_XBRL_URI, "systemId");
-					if (text != null && m_xdProps.NormalizeValueEnabled)
+					string normalized = m_validator.validate(value, XBRLValidator.FUJ_XBRL_URI, "systemId");
+					if (normalized != null && m_xdProps.NormalizeValueEnabled)
 					{
-						value = text;
+						value = normalized;
 					}
 				}
 				sysId = value;
@@ -154,10 +154,10 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				if (m_validator != null)
 				{
-					string text = m_validator.validate(value, XBRLValidator.XML_SCHEMA_NS_URI, "anyURI");
-					if (text != null && m_xdProps.NormalizeValueEnabled)
+					string normalized = m_validator.validate(value, XBRLValidator.XML_SCHEMA_NS_URI, "anyURI");
+					if (normalized != null && m_xdProps.NormalizeValueEnabled)
 					{
-						value = string.Intern(text);
+						value = string.Intern(normalized);
 					}
 				}
 				baseURI = value;
@@ -174,10 +174,10 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				if (m_validator != null)
 				{
-					string text = m_validator.validateID(value);
-					if (text != null && m_xdProps.NormalizeValueEnabled)
+					string normalized = m_validator.validateID(value);
+					if (normalized != null && m_xdProps.NormalizeValueEnabled)
 					{
-						value = text;
+						value = normalized;
 					}
 				}
 				// The new id is checked only when it changes, so setting the current id again does
@@ -212,10 +212,10 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				if (m_validator != null)
 				{
-					string text = m_validator.validate(value, XBRLValidator.XML_SCHEMA_NS_URI, "language");
-					if (text != null && m_xdProps.NormalizeValueEnabled)
+					string normalized = m_validator.validate(value, XBRLValidator.XML_SCHEMA_NS_URI, "language");
+					if (normalized != null && m_xdProps.NormalizeValueEnabled)
 					{
-						value = string.Intern(text);
+						value = string.Intern(normalized);
 					}
 				}
 				lang = value;
@@ -395,8 +395,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				return false;
 			}
-			bool flag = m_linkbaseLists[(int)linkType].remove(linkbase);
-			if (flag)
+			bool removed = m_linkbaseLists[(int)linkType].remove(linkbase);
+			if (removed)
 			{
 				lbToSimpleLinkPropsMap.Remove(linkbase);
 				m_lbToSimpleLinkPropsMaps[(int)linkType].Remove(linkbase);
@@ -405,7 +405,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 					((LinkbaseInt)linkbase).removeParentSchema((XMLSchema)(object)this);
 				}
 			}
-			return flag;
+			return removed;
 		}
 
 		public void addReferencedArcroleType(ArcroleType arcroleType)
@@ -596,8 +596,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				throw new XBRLDataException(4195, null, null);
 			}
-			bool flag = isLoading();
-			if (flag || !xlDeclList.contains(xlDecl))
+			bool loading = isLoading();
+			if (loading || !xlDeclList.contains(xlDecl))
 			{
 				// ID checks run before any state changes. A duplicate therefore throws with the
 				// list and the locator maps left untouched.
@@ -650,7 +650,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			// A declaration that is already present is removed and then re-added at the new
 			// position. Because its locators stay registered, moving it does not double-count
 			// them.
-			if (!flag && xlDeclList.contains(xlDecl))
+			if (!loading && xlDeclList.contains(xlDecl))
 			{
 				if (xlDecl == ref_)
 				{
@@ -742,8 +742,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			}
 			// Locators are unregistered only when the declaration was really in the list, so
 			// removing an unknown declaration leaves the maps alone.
-			bool flag = xlDeclList.remove(xlDecl);
-			if (flag)
+			bool removed = xlDeclList.remove(xlDecl);
+			if (removed)
 			{
 				i = 0;
 				int num = linkInformationList.size();
@@ -767,7 +767,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 					i++;
 				}
 			}
-			return flag;
+			return removed;
 		}
 
 		public virtual XLinkDeclList getXLinkDeclsByRole(string role)
@@ -806,17 +806,17 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			}
 			if (m_validator != null)
 			{
-				string text = m_validator.validate(namespaceURI, XBRLValidator.XML_SCHEMA_NS_URI, "anyURI");
-				if (text != null && m_xdProps.NormalizeValueEnabled)
+				string normalizedURI = m_validator.validate(namespaceURI, XBRLValidator.XML_SCHEMA_NS_URI, "anyURI");
+				if (normalizedURI != null && m_xdProps.NormalizeValueEnabled)
 				{
-					namespaceURI = text;
+					namespaceURI = normalizedURI;
 				}
 				if (prefix.Length > 0)
 				{
-					string text2 = m_validator.validateNCName(prefix);
-					if (text2 != null && m_xdProps.NormalizeValueEnabled)
+					string normalizedPrefix = m_validator.validateNCName(prefix);
+					if (normalizedPrefix != null && m_xdProps.NormalizeValueEnabled)
 					{
-						prefix = text2;
+						prefix = normalizedPrefix;
 					}
 				}
 				// An empty namespace URI may only go with the empty (default) prefix. This rule is
@@ -891,11 +891,11 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				while (enumerator.MoveNext())
 				{
 					DictionaryEntry dictionaryEntry = (DictionaryEntry)enumerator.Current;
-					string text = (string)dictionaryEntry.Key;
-					string obj = (string)dictionaryEntry.Value;
-					if (obj.Equals(prefix))
+					string nsURI = (string)dictionaryEntry.Key;
+					string mappedPrefix = (string)dictionaryEntry.Value;
+					if (mappedPrefix.Equals(prefix))
 					{
-						return text;
+						return nsURI;
 					}
 				}
 				return null;
@@ -1225,7 +1225,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				{
 					return false;
 				}
-				bool num = linkInformationListImpl.remove(linkInfo);
+				bool removed = linkInformationListImpl.remove(linkInfo);
 				if (linkInformationListImpl.size() == 0)
 				{
 					m_locToLinkInfoListMap.Remove(loc);
@@ -1235,7 +1235,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 						m_locIdToLocMap.Remove(key);
 					}
 				}
-				return num;
+				return removed;
 			}
 		}
 
@@ -1253,7 +1253,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				{
 					return false;
 				}
-				bool num = isolatedLinkInformationListImpl.remove(isoLinkInfo);
+				bool removed = isolatedLinkInformationListImpl.remove(isoLinkInfo);
 				if (isolatedLinkInformationListImpl.size() == 0)
 				{
 					m_locToIsoLinkInfoListMap.Remove(loc);
@@ -1263,7 +1263,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 						m_locIdToLocMap.Remove(key);
 					}
 				}
-				return num;
+				return removed;
 			}
 		}
 
