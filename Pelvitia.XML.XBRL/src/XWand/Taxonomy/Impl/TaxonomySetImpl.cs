@@ -39,7 +39,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         private bool m_modified;
         private bool m_loading;
         private bool m_merged;
-        // #630 SchemaCache
         private bool m_changing;
         [NonSerialized]
         private XMLSchemaPool m_schemaPool;
@@ -95,7 +94,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             }
         }
         
-        // #630 SchemaCache
         public virtual bool Changing {
             get {
                 return m_changing;
@@ -148,7 +146,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 for (int i = 0; i < builtInArcroleTypes.Length; i++) {
                     ArcroleType arcroleType = builtInArcroleTypes[i];
                     m_arcroleTypeSet.put(arcroleType, arcroleType);
-                    m_builtinArcroleTypeMap[arcroleType.ArcroleURI] = arcroleType;//#65
+                    m_builtinArcroleTypeMap[arcroleType.ArcroleURI] = arcroleType;
                 }
             }
             
@@ -159,7 +157,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 for (int i = 0; i < builtInRoleTypes.Length; i++) {
                     RoleType roleType = builtInRoleTypes[i];
                     m_roleTypeSet.put(roleType, roleType);
-                    m_builtinRoleTypeMap[roleType.RoleURI] = roleType;//#65
+                    m_builtinRoleTypeMap[roleType.RoleURI] = roleType;
                 }
             }
             m_allSchemaList = new XBRLDocumentListImpl();
@@ -167,7 +165,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             m_modified = false;
             m_loading = false;
             m_merged = false;
-            // #630 SchemaCache
             m_changing = false;
             m_schemaToReferencedMap = new Hashtable();
             m_linkbaseToReferencedMaps = new Hashtable[6];
@@ -192,7 +189,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             if (schema == null) throw new NullReferenceException();
             if (schema.OwnerTaxonomySet != this) throw new XBRLDataException(4109, null, null);
             if (ref_ != null && !m_schemaList.contains(ref_)) throw new XBRLDataException(4099, null, null);
-            // #648
             XBRLDocumentList schemaList2 = schema.DescendantAndSelfSchemas;
             for (int i2 = 0, size2 = schemaList2.size(); i2 < size2; i2++) {
                 XMLSchema childSchema = (XMLSchema)schemaList2.get(i2);
@@ -209,7 +205,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                     }
                 }
             }
-            // #172
             if (m_schemaList.contains(schema)) { // modify
                 // Inserting a schema before itself does nothing. Removing it first would make
                 // indexOf(ref_) return -1.
@@ -289,7 +284,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 XMLSchema schema2 = (XMLSchema)schemaList.get(i);
                 // Skips descendants that are not in AllSchemas, so types are only registered from
                 // schemas that are actually part of the set.
-                if (AllSchemas.contains(schema2)) { // #154
+                if (AllSchemas.contains(schema2)) {
                     RoleTypeList roleTypes = schema2.RoleTypes;
                     ArcroleTypeList arcroleTypes = schema2.ArcroleTypes;
                     for (int j = 0, size3 = roleTypes.size(); j < size3; j++) {
@@ -310,7 +305,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 XMLSchema schema2 = (XMLSchema)schemaList.get(i);
                 // Only schemas no longer reachable from any primary schema lose their types.
                 // Shared descendants keep theirs.
-                if (!AllSchemas.contains(schema2)) { // #154
+                if (!AllSchemas.contains(schema2)) {
                     RoleTypeList roleTypes = schema2.RoleTypes;
                     ArcroleTypeList arcroleTypes = schema2.ArcroleTypes;
                     for (int j = 0, size3 = roleTypes.size(); j < size3; j++) {
@@ -403,7 +398,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             if (linkbase.OwnerTaxonomySet != this) throw new XBRLDataException(4109, null, null);
             XBRLDocumentListImpl linkbaseList = m_linkbaseLists[(int)linkType];
             if (ref_ != null && !linkbaseList.contains(ref_)) throw new XBRLDataException(4099, null, null);
-            // #170
             if (linkbaseList.contains(linkbase)) { // modify
                 if (linkbase == ref_) {
                     return;
@@ -415,7 +409,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             linkbaseList.add(index, linkbase);
             // Creates the referenced entry. setReferencedByLinkbaseRef updates only keys that
             // already exist.
-            m_linkbaseToReferencedMaps[(int)linkType][linkbase] = true;//#65
+            m_linkbaseToReferencedMaps[(int)linkType][linkbase] = true;
         }
         
         // primary
@@ -585,7 +579,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             return getRootRelationLinks_int(LinkType.LINK_TYPE_DEFINITION, filter, role, arcrole);
         }
         
-        // #431 root
         // thread-safe
         public LinkList getRootRelationLinks(LinkType linkType) {
             checkLinkTypeForRelationLink(linkType);
@@ -596,17 +589,15 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             return m_rootLinkLists[(int)linkType];
         }
         
-        // #17
         public void addRootRelationLink(LinkType linkType, RelationLink link) {
             checkLinkTypeForRelationLink(linkType);
             addRootRelationLink_int(linkType, link);
         }
         
-        private void addRootRelationLink_int(LinkType linkType, RelationLink link) { // #17
+        private void addRootRelationLink_int(LinkType linkType, RelationLink link) {
             insertRootRelationLink_int(linkType, link, null);
         }
 
-        // #17
         public void insertRootRelationLink(LinkType linkType, RelationLink link,
                 RelationLink ref_) {
             checkLinkTypeForRelationLink(linkType);
@@ -619,9 +610,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         /// matches linkType; a mismatched link throws InvalidCastException.
         /// </summary>
         private void insertRootRelationLink_int(LinkType linkType, RelationLink link,
-                RelationLink ref_) { // #17
+                RelationLink ref_) {
             if (link == null) throw new NullReferenceException();
-            // #17
             TaxonomySet owner = null;
             switch (linkType) {                    
             case LinkType.LINK_TYPE_PRESENTATION:
@@ -651,7 +641,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
  たいていのインターフェースはこの規約を実行するために努力すると考えられる。しかし、もし、ループが検知された場合は、
 セマンティックなリンク木はいかなるパスの下でも無限ループを引き起こすべきではない。
 */
-            // #170
             if (rootList.contains(link)) { // modify
                 if (link == ref_) {
                     return;
@@ -663,13 +652,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             rootList.add(index, link);
         }
 
-        // #17
         public bool removeRootRelationLink(LinkType linkType, RelationLink link) {
             checkLinkTypeForRelationLink(linkType);
             return removeRootRelationLink_int(linkType, link);
         }
         
-        private bool removeRootRelationLink_int(LinkType linkType, RelationLink link) {// #17
+        private bool removeRootRelationLink_int(LinkType linkType, RelationLink link) {
             if (link == null) return false;
             LinkListImpl rootList = m_rootLinkLists[(int)linkType];
             bool result = rootList.remove(link);
@@ -678,7 +666,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             return result;
         }
 
-        // #17
         public LinkList getRootRelationLinks(LinkType linkType,
                 String role, String arcrole) {
             checkLinkTypeForRelationLink(linkType);
@@ -686,11 +673,10 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         private LinkList getRootRelationLinks_int(LinkType linkType,
-                String role, String arcrole) {// #17
+                String role, String arcrole) {
             return getRootRelationLinks_int(linkType, null, role, arcrole);
         }
 
-        // #17
         public LinkList getRootRelationLinks(LinkType linkType,
                 RelationLinkFilter filter, String role, String arcrole) {
             checkLinkTypeForRelationLink(linkType);
@@ -698,22 +684,19 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         private LinkList getRootRelationLinks_int(LinkType linkType,
-                RelationLinkFilter filter, String role, String arcrole) {// #17
+                RelationLinkFilter filter, String role, String arcrole) {
             return getRootRelationLinks_int_sub(getRootRelationLinks_int(linkType), filter, role, arcrole);
         }
         
-        // #17
         public RelationLinkMap getRelationLinkMap(LinkType linkType) {
             return getRelationLinkMap(linkType, null, null);
         }
         
-        // #17
         public RelationLinkMap getRelationLinkMap(LinkType linkType,
                 String arcrole) {
             return getRelationLinkMap(linkType, null, arcrole);
         }
         
-        // #17
         public RelationLinkMap getRelationLinkMap(LinkType linkType,
                 RelationLinkFilter filter, String arcrole) {
             checkLinkTypeForRelationLink(linkType);
@@ -721,7 +704,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         private RelationLinkMap getRelationLinkMap_int(LinkType linkType,
-                RelationLinkFilter filter, String arcrole) {// #17
+                RelationLinkFilter filter, String arcrole) {
             return getRelationLinkMap_int_sub(getRootRelationLinks_int(linkType), filter, arcrole);
         }
         
@@ -730,7 +713,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         /// copy. Any other query builds a new list, and that list can include links that are not in
         /// the registered root list.
         /// </summary>
-        private LinkList getRootRelationLinks_int_sub(LinkList relLinkList, // #17
+        private LinkList getRootRelationLinks_int_sub(LinkList relLinkList,
                 RelationLinkFilter filter,
                 String role, String arcrole) {
             if (filter == null) filter = RelationLink_Fields.FILTER_DO_NOTHING;
@@ -741,10 +724,10 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             }
             LinkListImpl rootList = new LinkListImpl();
             if (relLinkList.size() > 0) {
-                SetSupport rootSet = new HashSetSupport(); // #228
-                SetSupport ngSet = new HashSetSupport(); // #228
+                SetSupport rootSet = new HashSetSupport();
+                SetSupport ngSet = new HashSetSupport();
                 SetSupport path = new HashSetSupport(); // 経路
-                for (int i = 0, size = relLinkList.size(); i < size; i++) {// #228
+                for (int i = 0, size = relLinkList.size(); i < size; i++) {
                     RelationLink relLink = (RelationLink)relLinkList.get(i);
                     embedRootRelationLinks(null, relLink, filter, role, arcrole,
                             rootList, rootSet, ngSet, path);
@@ -765,13 +748,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         private void embedRootRelationLinks(RelationLink curRootRelLink,
                 RelationLink relLink, RelationLinkFilter filter,
                 String role, String arcrole,
-                LinkListImpl rootList, SetSupport rootSet, SetSupport ngSet, SetSupport path) { // #228
+                LinkListImpl rootList, SetSupport rootSet, SetSupport ngSet, SetSupport path) {
             // Visit guard. Because path persists across the whole query, a link reached again
             // through a second parent is skipped entirely, including its children.
             if (path.Contains(relLink)) return; // 経路
             path.Add(relLink);
             LinkModelList childModels = relLink.getChildModels(filter, role, arcrole);
-            // #bug1011307
             if (childModels.size() > 0 && !ngSet.Contains(relLink) && !rootSet.Contains(relLink)) {
                 rootList.add(relLink); // ルート
                 rootSet.Add(relLink);
@@ -782,16 +764,16 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 }
             }
             SetSupport linkModelSet = new HashSetSupport();
-            for (int i = 0, size = childModels.size(); i < size; i++) {// #171
+            for (int i = 0, size = childModels.size(); i < size; i++) {
                 RelationLinkModel childModel = (RelationLinkModel)childModels.get(i);
                 RelationLink childRelLink = childModel.ChildRelationLink;
-                // ルートで無限ループ防止の判定 #228
+                // ルートで無限ループ防止の判定
                 if ((curRootRelLink != null && childRelLink != curRootRelLink)
                         || !hasLoop(childRelLink, filter, role, arcrole)) {
                     if (rootSet.Contains(childRelLink)) {
                         rootList.remove(childRelLink);
                         rootSet.Remove(childRelLink);
-                    } // #bug1011307
+                    }
                     ngSet.Add(childRelLink);
                 }
                 // Records which children came from the filtered child models. Only these children
@@ -804,7 +786,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 // Children that appear in relLink.Children but not among the filtered models start
                 // with no current root, so the loop exception above cannot apply to them.
                 RelationLink curRootRelLink2 = linkModelSet.Contains(childRelLink) ? curRootRelLink : null;
-                embedRootRelationLinks(curRootRelLink2, // #228
+                embedRootRelationLinks(curRootRelLink2,
                         childRelLink, filter, role, arcrole, rootList, rootSet, ngSet, path);
             }
         }
@@ -820,7 +802,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             for (int i = 0, size = childModels.size(); i < size; i++) {
                 RelationLink childRelLink = ((RelationLinkModel)childModels.get(i)).ChildRelationLink;
                 RelationLink childCalcLinkWithAnchor = childRelLink
-                        .getRelationLinkByAnchor(relLink.Anchor, filter, role, arcrole); // #bug1012111
+                        .getRelationLinkByAnchor(relLink.Anchor, filter, role, arcrole);
                 if (childRelLink == relLink || childCalcLinkWithAnchor == relLink) {
                     return true;
                 }
@@ -828,7 +810,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             return false;
         }
         
-        private RelationLinkMap getRelationLinkMap_int_sub(LinkList relLinkList, // #17
+        private RelationLinkMap getRelationLinkMap_int_sub(LinkList relLinkList,
                 RelationLinkFilter filter,
                 String arcrole) {
             if (filter == null) filter = RelationLink_Fields.FILTER_DO_NOTHING;
@@ -853,7 +835,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         /// their role. path is shared across the whole map build, so each link is visited once no
         /// matter which roles reach it.
         /// </summary>
-        private void embedRelationLinkMap(IDictionary roleToCurRootRelLinkMap, // #17
+        private void embedRelationLinkMap(IDictionary roleToCurRootRelLinkMap,
                 RelationLink relLink, RelationLinkFilter filter,
                 String arcrole,
                 RelationLinkMapImpl roleToRootListMap,
@@ -864,10 +846,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             // model's role is then read from its own link information.
             LinkModelList childModels = relLink.getChildModels(filter, null, arcrole);
             IDictionary childToRoleSetMap = new Hashtable();
-            for (int i = 0, size = childModels.size(); i < size; i++) {// #374
+            for (int i = 0, size = childModels.size(); i < size; i++) {
                 RelationLinkModel model = (RelationLinkModel)childModels.get(i);
                 RelationLink childRelLink = model.ChildRelationLink;
-                // #17 #bug1011307
                 String roleChild = model.LinkInformation
                         .OwnerXLinkDecl.Role;
                 RelationLink curRootRelLinkTmp = (RelationLink)roleToCurRootRelLinkMap[roleChild];
@@ -883,19 +864,18 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                         roleToCurRootRelLinkMap[roleChild] = curRootRelLinkTmp;
                     }
                 }
-                // #17 mapに対して、curRootごとに無限ループ防止の判定して、rootListから削除。
+                // mapに対して、curRootごとに無限ループ防止の判定して、rootListから削除。
                 if ((curRootRelLinkTmp != null && childRelLink != curRootRelLinkTmp)
                         || !hasLoop(childRelLink, filter, roleChild, arcrole)) {
                     if (containsInSet(roleToRootSetMap, roleChild, childRelLink)) {
                         removeFromList(roleToRootListMap, roleChild, childRelLink);
                         removeFromSet(roleToRootSetMap, roleChild, childRelLink);
                     }
-                    // #bug1011307
                     addToSet(roleToNgSetMap, roleChild, childRelLink);
                 }
-                // #17 どのrootの配下にある路線リンクかをマッピング
+                // どのrootの配下にある路線リンクかをマッピング
                 embedChildToRoleSetMap(childRelLink, roleChild, childToRoleSetMap);
-                // #17 mapに追加
+                // mapに追加
                 roleToRootListMap.addModel(roleChild, model);
             }
             LinkList childLinks = relLink.Children;
@@ -978,18 +958,16 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             return roleToListMap.removeRootRelationLink(role, relLink);
         }
 
-        // #17, #358 logic
-        public virtual RelationLink getRelationLinkByAnchor(LinkType linkType, Anchor anchor) {// #187 #358
+        public virtual RelationLink getRelationLinkByAnchor(LinkType linkType, Anchor anchor) {
             return getRelationLinkByAnchor(linkType, anchor, null, null, null);
         }
 
-        // #17, #358 logic
         public virtual RelationLink getRelationLinkByAnchor(LinkType linkType, Anchor anchor, 
                 RelationLinkFilter filter, String role, String arcrole) {
             LinkList relLinks = getRootRelationLinks(linkType, filter, role, arcrole);
             for (int i = 0, size = relLinks.size(); i < size; i++) {
                 RelationLink relLink = (RelationLink)relLinks.get(i);
-                RelationLink relLinkTmp = relLink.getRelationLinkByAnchor(anchor, filter, role, arcrole);// #187
+                RelationLink relLinkTmp = relLink.getRelationLinkByAnchor(anchor, filter, role, arcrole);
                 if (relLinkTmp != null) {
                     return relLinkTmp;
                 }
@@ -1196,13 +1174,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                     m_arcroleTypeSet.put(arcroleType, arcroleType);
                     if (m_arcroleTypeMapForLoading != null) {
                         String arcroleURI = arcroleType.ArcroleURI;
-                        if (arcroleURI != null) { // #777
-                            ArcroleTypeListImpl arcroleTypeList = (ArcroleTypeListImpl)m_arcroleTypeMapForLoading[arcroleURI]; // #65
+                        if (arcroleURI != null) {
+                            ArcroleTypeListImpl arcroleTypeList = (ArcroleTypeListImpl)m_arcroleTypeMapForLoading[arcroleURI];
                             if (arcroleTypeList == null) {
                                 arcroleTypeList = new ArcroleTypeListImpl(2);
-                                m_arcroleTypeMapForLoading[arcroleURI] = arcroleTypeList; // #65
+                                m_arcroleTypeMapForLoading[arcroleURI] = arcroleTypeList;
                             }
-                            if (!arcroleTypeList.contains(arcroleType)) { // #427
+                            if (!arcroleTypeList.contains(arcroleType)) {
                                 arcroleTypeList.add(arcroleType);
                             }
                         }
@@ -1234,8 +1212,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         public ArcroleTypeList getArcroleTypesByArcroleURI(
                 String arcroleURI, XMLSchema[] supSchemas) {
             if (arcroleURI != null) {
-                if (m_arcroleTypeMapForLoading != null) { // #17
-                    ArcroleTypeList arcroleTypeList = (arcroleURI != null) ? (ArcroleTypeList)m_arcroleTypeMapForLoading[arcroleURI] : null; // #65
+                if (m_arcroleTypeMapForLoading != null) {
+                    ArcroleTypeList arcroleTypeList = (arcroleURI != null) ? (ArcroleTypeList)m_arcroleTypeMapForLoading[arcroleURI] : null;
                     if (arcroleTypeList != null) {
                         return arcroleTypeList;
                     }
@@ -1243,13 +1221,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 ArcroleTypeListImpl arcroleTypeList2 = new ArcroleTypeListImpl(2);
                 IList arcroleTypeList1 = createArcroleTypeList(arcroleURI,
                         supSchemas);
-                for (int i = 0, size = arcroleTypeList1.Count; i < size; i++) { // #258
+                for (int i = 0, size = arcroleTypeList1.Count; i < size; i++) {
                     ArcroleTypeInt arcroleType = (ArcroleTypeInt)arcroleTypeList1[i];
                     arcroleTypeList2.add(arcroleType);
                 }
                 return arcroleTypeList2;
             } else {
-                ArcroleTypeListImpl arcroleTypeList = new ArcroleTypeListImpl(1); // #261
+                ArcroleTypeListImpl arcroleTypeList = new ArcroleTypeListImpl(1);
                 return arcroleTypeList;
             }            
         }
@@ -1266,9 +1244,9 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 // usedOn.
                 IList arcroleTypeList1 = createArcroleTypeList(null, supSchemas);
                 System.Collections.ArrayList arcroleList2 = new System.Collections.ArrayList(arcroleTypeList1.Count);
-                for (int i = 0, size = arcroleTypeList1.Count; i < size; i++) { // #258
+                for (int i = 0, size = arcroleTypeList1.Count; i < size; i++) {
                     ArcroleTypeInt arcroleType = (ArcroleTypeInt)arcroleTypeList1[i];
-                    if (arcroleType.ArcroleURI != null && arcroleType.hasUsedOn(usedOn)) { // #517
+                    if (arcroleType.ArcroleURI != null && arcroleType.hasUsedOn(usedOn)) {
                         arcroleList2.Add(arcroleType);
                     }
                 }
@@ -1277,7 +1255,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 return arcroleTypeArray;
             } else {
                 ArcroleType[] arcroleTypeArray = new ArcroleType[0];
-                return arcroleTypeArray; // #261
+                return arcroleTypeArray;
             }
         }
 
@@ -1291,13 +1269,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                     m_roleTypeSet.put(roleType, roleType);
                     if (m_roleTypeMapForLoading != null) {
                         String roleURI = roleType.RoleURI;
-                        if (roleURI != null) { // #777
-                            RoleTypeListImpl roleTypeList = (RoleTypeListImpl)m_roleTypeMapForLoading[roleURI]; // #65
+                        if (roleURI != null) {
+                            RoleTypeListImpl roleTypeList = (RoleTypeListImpl)m_roleTypeMapForLoading[roleURI];
                             if (roleTypeList == null) {
                                 roleTypeList = new RoleTypeListImpl(2);
-                                m_roleTypeMapForLoading[roleURI] = roleTypeList; // #65
+                                m_roleTypeMapForLoading[roleURI] = roleTypeList;
                             }
-                            if (!roleTypeList.contains(roleType)) { // #427
+                            if (!roleTypeList.contains(roleType)) {
                                 roleTypeList.add(roleType);
                             }
                         }
@@ -1320,8 +1298,8 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         public RoleTypeList getRoleTypesByRoleURI(String roleURI,
                 XMLSchema[] supSchemas) {
             if (roleURI != null) {
-                if (m_roleTypeMapForLoading != null) { // #17
-                    RoleTypeList roleTypeList = (roleURI != null) ? (RoleTypeList)m_roleTypeMapForLoading[roleURI] : null; // #65
+                if (m_roleTypeMapForLoading != null) {
+                    RoleTypeList roleTypeList = (roleURI != null) ? (RoleTypeList)m_roleTypeMapForLoading[roleURI] : null;
                     if (roleTypeList != null) {
                         return roleTypeList;
                     }
@@ -1335,7 +1313,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 }
                 return roleTypeList2;
             } else {
-                RoleTypeListImpl roleTypeList = new RoleTypeListImpl(2); // #261
+                RoleTypeListImpl roleTypeList = new RoleTypeListImpl(2);
                 return roleTypeList;
             }            
         }
@@ -1386,7 +1364,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             String arcroleURI;
             if ((arcroleURI = arcroleTypeImpl.ArcroleURI) != null) {
                 IList arcroleTypeList = createArcroleTypeList(arcroleURI, supSchemas);
-                for (int i = 0, size = arcroleTypeList.Count; i < size; i++) { // #258
+                for (int i = 0, size = arcroleTypeList.Count; i < size; i++) {
                     ArcroleTypeInt arcroleType2 = (ArcroleTypeInt)arcroleTypeList[i];
                     if (arcroleTypeImpl != arcroleType2) {
                         if (!arcroleTypeImpl.s_equals(arcroleType2)) {
@@ -1631,7 +1609,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             }
         }
         
-        // #358
         public XBRLDocumentList getAllLinkbases(LinkType linkType) {
             // Combines linkbases referenced from every schema in the set with the primary
             // linkbases of this type, in that order. Repeats are dropped by identity.
@@ -1658,7 +1635,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             return linkbaseList;
         }
         
-        // #154
         public void updateAllSchemaList() {
             lock (this) {
                 m_allSchemaList.clear();
@@ -1682,14 +1658,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                     // Keeps the first schema found for a namespace, so an include later in the
                     // order does not replace the schema that was registered first.
                     if (ns != null && !m_namespaceToSchemaMap.Contains(ns)) {
-                        // #bug1029183
                         m_namespaceToSchemaMap[ns] = schema2;
                     }
                 }
             }
         }
         
-        // #309 PoolResolver
         public XmlDocument EmptyDocument {
             get {
                 if (m_emptyDoc == null) {
@@ -1699,7 +1673,6 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             }
         }
         
-        // #309 PoolResolver
         private TaxonomySetImpl(System.Runtime.Serialization.SerializationInfo info,
                                    System.Runtime.Serialization.StreamingContext context) {
             // The empty document is not serialized, so it has to be created again after
