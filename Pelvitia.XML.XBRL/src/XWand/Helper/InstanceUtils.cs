@@ -126,7 +126,6 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			InstanceElementList numItems = null;
 			NumericValue[] calValArray = null;
 			
-			// fix for 4063538, fix for 4062394.
 			if (!isLoading)
 			{
 				numItems = instance.getDescendantsAndSelf(NUMERIC_ITEM_FILTER);
@@ -295,7 +294,6 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 				}
 			}
 			
-			// fix for 4062374
 			LinkModelList childModelList = (roleToLinkListMap != null)?roleToLinkListMap.getChildModels(role, calLink):calLink.getChildModels(RelationLink_Fields.FILTER_DO_NOTHING, role, CalculationArc_Fields.ARCROLE_SUMMATION_ITEM);
 
             for (int i = 0, x = childModelList.size(); i < x; i++)
