@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Pelvitia.XML.XBRL.Tests
 {
-    /// <summary>Issue 7, jobs 4 and 5: cache a taxonomy set and save taxonomy documents.</summary>
+    /// <summary>Cache a taxonomy set and save taxonomy documents.</summary>
     public class CacheAndSaveTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Tuple = Pelvitia.XML.XBRL.XWand.Instance.Tuple;
 
 namespace Pelvitia.XML.XBRL.Tests
 {
-    /// <summary>Issue 7, jobs 1 and 2: read instances with their taxonomy, walk and validate them.</summary>
+    /// <summary>Read instances with their taxonomy, walk and validate them.</summary>
     public class InstanceTests
     {
         private readonly XBRLProcessor processor = new XBRLProcessor();

@@ -9,7 +9,7 @@ using Tuple = Pelvitia.XML.XBRL.XWand.Instance.Tuple;
 
 namespace Pelvitia.XML.XBRL.Tests
 {
-    /// <summary>Issue 7, job 3: create an instance, write it out with saveInstance and read it back.</summary>
+    /// <summary>Create an instance, write it out with saveInstance and read it back.</summary>
     public class InstanceWriteTests
     {
         private const string ISO4217 = "http://www.xbrl.org/2003/iso4217";

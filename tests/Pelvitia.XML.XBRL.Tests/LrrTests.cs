@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Pelvitia.XML.XBRL.Tests
 {
-    /// <summary>Issue 6, job 4: load the Link Role Registry and filter roles and arcroles by it.</summary>
+    /// <summary>Load the Link Role Registry and filter roles and arcroles by it.</summary>
     public class LrrTests
     {
         private const string LINK_NS = "http://www.xbrl.org/2003/linkbase";

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Pelvitia.XML.XBRL.Tests
 {
-    /// <summary>Issue 6, jobs 2 and 3: load the test taxonomy and walk it.</summary>
+    /// <summary>Load the test taxonomy and walk it.</summary>
     public class TaxonomyTests
     {
         private const string STATEMENT_ROLE = "http://example.com/t/role/Statement";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Pelvitia.XML.XBRL.Tests
 {
-    /// <summary>Issue 6, job 1: compile an XML Schema with Xsc and validate values and documents.</summary>
+    /// <summary>Compile an XML Schema with Xsc and validate values and documents.</summary>
     public class XscSchemaTests
     {
         private const string O_NS = "http://example.com/o";
