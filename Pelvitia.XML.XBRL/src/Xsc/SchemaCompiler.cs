@@ -1001,7 +1001,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             int xscTypeNodeType = m_nodes[xscTypeIndex];
 
             m_nodes[nd + 3] = xscTypeIndex;
-            m_nodes[nd + 11] = internName(((XSCAbstractSchemaComponent)xscElem).getId());
+            m_nodes[nd + 11] = internName(xscElem.getId());
 
             m_nodes[nd + 12] = getValueConstraintType(xscElem);
             m_nodes[nd + 13] = doVariantFacet(xscElem.getValueConstraintValue());
@@ -1112,7 +1112,7 @@ namespace Pelvitia.XML.XBRL.Xsc
                 bool isInstance = false;
                 string stRelValue = null;
 
-                if ((stRelValue = ((XSCAbstractSchemaComponent)xscElem).getNonSchemaNsAttribute("http://www.xbrl.org/2003/instance", "periodType")) != null)
+                if ((stRelValue = xscElem.getNonSchemaNsAttribute("http://www.xbrl.org/2003/instance", "periodType")) != null)
                 {
                     if (SchemaCorpus._isXBRLItem(nd, m_nodes))
                     {
@@ -1162,7 +1162,7 @@ namespace Pelvitia.XML.XBRL.Xsc
                     if (isInstance == true)
                         flags2 |= 2;
 
-                    string stBalance = ((XSCAbstractSchemaComponent)xscElem).getNonSchemaNsAttribute("http://www.xbrl.org/2003/instance", "balance");
+                    string stBalance = xscElem.getNonSchemaNsAttribute("http://www.xbrl.org/2003/instance", "balance");
 
                     if (stBalance != null)
                     {
@@ -2980,7 +2980,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             int roleTypePno = -1;
 
             string reference = roleTypeNode.GetAttribute("roleURI");
-            int roleUriAttr = (m_xbrlCorpus != null && m_roleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_roleType, (string)null, "roleURI") : -1;
+            int roleUriAttr = (m_xbrlCorpus != null && m_roleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_roleType, null, "roleURI") : -1;
             try
             {
                 reference = validateDatatype(roundify(reference), roleUriAttr, null);
@@ -3064,7 +3064,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             int arcRoleTypePno = -1;
 
             string reference = arcRoleTypeNode.GetAttribute("arcroleURI");
-            int referenceT = (m_xbrlCorpus != null && m_arcroleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, (string)null, "arcroleURI") : -1;
+            int referenceT = (m_xbrlCorpus != null && m_arcroleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, null, "arcroleURI") : -1;
             try
             {
                 reference = validateDatatype(roundify(reference), referenceT, null);
@@ -3081,7 +3081,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             }
             reference = nullify(reference);
             string cyclesAllowed = arcRoleTypeNode.GetAttribute("cyclesAllowed");
-            int cyclesAllowedT = (m_xbrlCorpus != null && m_arcroleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, (string)null, "cyclesAllowed") : -1;
+            int cyclesAllowedT = (m_xbrlCorpus != null && m_arcroleType != -1) ? m_xbrlCorpus.getAttrUseOfElem(m_arcroleType, null, "cyclesAllowed") : -1;
             try
             {
                 cyclesAllowed = validateDatatype(cyclesAllowed, cyclesAllowedT, null);
@@ -3226,11 +3226,11 @@ namespace Pelvitia.XML.XBRL.Xsc
                 else if (obj is XSCComplexTypeDefinition)
                 {
                     XSCComplexTypeDefinition xscCT = (XSCComplexTypeDefinition)obj;
-                    name = ((XSCDataTypeDefinition)xscCT).getName();
+                    name = xscCT.getName();
                     if (name == null)
                         continue;
 
-                    namespace_ = ((XSCDataTypeDefinition)xscCT).getTargetNamespace();
+                    namespace_ = xscCT.getTargetNamespace();
                     isElement = false;
                     break;
                 }
@@ -3342,7 +3342,7 @@ namespace Pelvitia.XML.XBRL.Xsc
          */
         private static int getBuiltinSerialOfAtomicSimpleTypeDefinition(XSCAtomicSimpleTypeDefinition asType)
         {
-            int builtInType = ((XSCSimpleTypeDefinition)asType).getBuiltInType();
+            int builtInType = asType.getBuiltInType();
             switch (builtInType)
             {
                 case 2:
@@ -3426,7 +3426,7 @@ namespace Pelvitia.XML.XBRL.Xsc
                 for (int i = 0, l = xscFacets.Count; i < l; i++)
                 {
                     XSCConstraintFacet xscFacet = (XSCConstraintFacet)xscFacets[i];
-                    if (4 == ((XSCFacet)xscFacet).getFacetType())
+                    if (4 == xscFacet.getFacetType())
                     {
                         patterns.Add(((XSCPattern)xscFacet).getValue());
                     }
@@ -3452,7 +3452,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             for (int i = 0, l = xscFacets.Count; i < l; i++)
             {
                 XSCConstraintFacet xscFacet = (XSCConstraintFacet)xscFacets[i];
-                if (5 == ((XSCFacet)xscFacet).getFacetType())
+                if (5 == xscFacet.getFacetType())
                 {
                     enumerations.Add((XSCEnumeration)xscFacet);
                 }

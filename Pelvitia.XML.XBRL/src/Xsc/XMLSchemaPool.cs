@@ -91,7 +91,7 @@ namespace Pelvitia.XML.XBRL.Xsc
         }
 
         internal XMLSchemaPool(bool loadXBRLInstanceSchema, SchemaCompilerEntityResolver schemaCompilerEntityResolver)
-            : this(loadXBRLInstanceSchema, schemaCompilerEntityResolver, (EntityResolverEx)null)
+            : this(loadXBRLInstanceSchema, schemaCompilerEntityResolver, null)
         {
         }
 

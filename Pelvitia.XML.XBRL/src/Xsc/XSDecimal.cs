@@ -78,7 +78,7 @@ namespace Pelvitia.XML.XBRL.Xsc
             int i = 0;
             int textLength = text.Length;
             bool break_ = false;
-            int decimalState = (int)XSDecimal.DECIMAL_MODE_MAYBE_SIGN;
+            int decimalState = XSDecimal.DECIMAL_MODE_MAYBE_SIGN;
             while ((i < textLength) &&
                 !break_)
             {

@@ -12,7 +12,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
         /// use starts as optional, the same value setUse gives for any string other than
         /// "prohibited" or "required".
         /// </summary>
-        private short use = (short)Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_OPTIONAL;
+        private short use = Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_OPTIONAL;
         private string ncName = "";
 
         public LRRAttributeImpl()
@@ -51,15 +51,15 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
         {
             if (ATTRIBUTE_PROHIBITED.Equals(value_Renamed))
             {
-                use = (short)Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_PROHIBITED;
+                use = Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_PROHIBITED;
             }
             else if (ATTRIBUTE_REQUIRED.Equals(value_Renamed))
             {
-                use = (short)Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_REQUIRED;
+                use = Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_REQUIRED;
             }
             else
             {
-                use = (short)Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_OPTIONAL;
+                use = Pelvitia.XML.XBRL.LRR.RegisteredArcrole_Fields.LRR_ABSTRACT_OPTIONAL;
             }
         }
 

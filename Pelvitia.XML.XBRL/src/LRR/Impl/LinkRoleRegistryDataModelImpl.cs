@@ -84,7 +84,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
 			RegisteredRoleList roleList = regRoleList.get(roleURI);
 			for (int i = 0; i < roleList.size(); i++)
 			{
-				RegisteredRole role = (RegisteredRole)roleList.get(i);
+				RegisteredRole role = roleList.get(i);
 				if (role.isUsedOn(usedOnNamespaceURI, usedOnLocalName))
 				{
 					return true;
@@ -102,7 +102,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
 			RegisteredArcroleList arcroleList = regArcroleList.get(roleURI);
 			for (int i = 0; i < arcroleList.size(); i++)
 			{
-				RegisteredArcrole arcrole = (RegisteredArcrole) arcroleList.get(i);
+				RegisteredArcrole arcrole = arcroleList.get(i);
 				if (arcrole.isUsedOn(usedOnNamespaceURI, usedOnLocalName))
 				{
 					return true;
@@ -126,7 +126,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
 			RegisteredRoleList roleList = regRoleList.get(roleURI);
 			for (int i = 0; i < roleList.size(); i++)
 			{
-				RegisteredRole regRole = (RegisteredRole) roleList.get(i);
+				RegisteredRole regRole = roleList.get(i);
 				if (regRole.isUsedOn(usedOnNamespaceURI, usedOnLocalName))
 				{
 					if (filter.accept(regRole))
@@ -154,7 +154,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
 			RegisteredArcroleList arcroleList = regArcroleList.get(arcroleURI);
 			for (int i = 0; i < arcroleList.size(); i++)
 			{
-				RegisteredArcrole regArcrole = (RegisteredArcrole) arcroleList.get(i);
+				RegisteredArcrole regArcrole = arcroleList.get(i);
 				if (regArcrole.isUsedOn(usedOnNamespaceURI, usedOnLocalName))
 				{
 					if (filter.accept(regArcrole))

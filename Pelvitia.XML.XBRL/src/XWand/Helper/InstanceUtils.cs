@@ -56,7 +56,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			
 			// A zero mantissa has no significant digits to count, so zero is returned with
 			// precision - 1 decimal places instead.
-			if (valNoDecimalPoint.compareTo(ZERO) == ((System.Int32) 0))
+			if (valNoDecimalPoint.compareTo(ZERO) == 0)
 			{
 				return ZERO.setScale(precision - 1, roundingMode);
 			}
@@ -350,7 +350,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			
 			// The checks run in order: a concrete value first, then INF, negative infinity and
 			// NaN. If none of these apply, the empty word is returned.
-			if (value_Renamed.Value != (BigDecimal) null)
+			if (value_Renamed.Value != null)
 			{
 				return Utils.ToString(value_Renamed.Value);
 			}
@@ -385,7 +385,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		
 		private static System.String ToString(BigDecimal bd)
 		{
-			if (bd != (BigDecimal) null)
+			if (bd != null)
 			{
 				return Utils.ToString(bd);
 			}

@@ -877,7 +877,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			{
 				UserLocatorImpl uLoc = (UserLocatorImpl)loc;
 
-				if (((UserLocatorImpl)uLoc).hasUserAttrs())
+				if (uLoc.hasUserAttrs())
 				{
 					UserAttrList attrs = loc.UserAttrs;
 					changeNamespaceURIsOfUserAttrList(attrs, oldURI, newURI);

@@ -41,7 +41,7 @@ public abstract class RoleExtractor {
         XBRLDocumentList schemas = taxonomySet.AllSchemas;
         for (int i = 0, n = schemas.size(); i < n; ++i) {
             XMLSchema schema = (XMLSchema)schemas.get(i);
-            roleInfoCol.Add((RoleInfo)getRoleInfo(schema, roleType, linkType));
+            roleInfoCol.Add(getRoleInfo(schema, roleType, linkType));
         }
 
         for (LinkType lt = LinkType.LINK_TYPE_UNSPECIFIED; lt <= LinkType.LINK_TYPE_REFERENCE; ++lt) {
@@ -49,7 +49,7 @@ public abstract class RoleExtractor {
             for (int i = 0, n = linkbases.size(); i < n; ++i) {
                 Linkbase linkbase = (Linkbase)linkbases.get(i);
                 if (!checkedLinkbases.Contains(linkbase)) {
-                    roleInfoCol.Add((RoleInfo)getRoleInfo(linkbase, roleType, linkType));
+                    roleInfoCol.Add(getRoleInfo(linkbase, roleType, linkType));
                     checkedLinkbases.Add(linkbase);
                 }
             }

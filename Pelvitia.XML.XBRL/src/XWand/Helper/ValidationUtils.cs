@@ -112,7 +112,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
         {
             // With no document, validation runs without a namespace binding map.
             IDictionary nsMap = (xbrlDoc != null) ? XBRLUtils.getNamespaceBindMap(xbrlDoc) : null;
-            IList validationExceptions = validator.validate(elem, (String)null, nsMap);
+            IList validationExceptions = validator.validate(elem, null, nsMap);
             if (validationExceptions.Count > 0)
             {
                 // Only the first reported violation is turned into an error. The rest are dropped,
@@ -125,7 +125,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                 XmlNode erroredNode = (src is XmlNode) ? (XmlNode)src : elem;
                 String nsURI = Utils.getNonNullString(erroredNode.NamespaceURI);
                 String nodeName = erroredNode.LocalName;
-                String[] msgArgs = { nsURI, nodeName, ((Exception)sve).Message };
+                String[] msgArgs = { nsURI, nodeName, sve.Message };
                 Object[] errObjs = { erroredNode };
                 throw new XBRLDataException(36864, msgArgs, errObjs);
             }
@@ -133,7 +133,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
         public static void validate(XBRLDocument xbrlDoc, XmlElement pElem, XmlDocumentFragment cElems, XBRLValidator validator)
         {
             IDictionary nsMap = (xbrlDoc != null) ? XBRLUtils.getNamespaceBindMap(xbrlDoc) : null;
-            IList validationExceptions = validator.validate(pElem, cElems, (String)null, nsMap);
+            IList validationExceptions = validator.validate(pElem, cElems, null, nsMap);
             if (validationExceptions.Count > 0 )
             {
                 XSCValidationException sce = (XSCValidationException)validationExceptions[0];
@@ -144,7 +144,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                 XmlNode erroredNode = (src is XmlNode) ? (XmlNode)src : cElems;
                 String nsURI = Utils.getNonNullString(erroredNode.NamespaceURI);
                 String nodeName = erroredNode.LocalName;
-                String[] msgArgs = { nsURI, nodeName, ((Exception)sve).Message };
+                String[] msgArgs = { nsURI, nodeName, sve.Message };
                 Object[] errObjs = { erroredNode };
                 throw new XBRLDataException(36864, msgArgs, errObjs);
             }
@@ -166,7 +166,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                 Object[] errObjs = { xbrlDoc };
                 // This overload needs a non-null document for its system id, even though validate
                 // accepts a null document. It checks only the pair count and not the URIs.
-                XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8226, msgArgs, errObjs, (String)null, xbrlDoc.SystemId, -1, -1));
+                XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8226, msgArgs, errObjs, null, xbrlDoc.SystemId, -1, -1));
             }
         }
 
@@ -216,7 +216,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
         {
             String[] msgArgs = { schemaLocation };
             Object[] errObjs = { docElem };
-            XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8226, msgArgs, errObjs, (String)null, sysId, -1, -1));
+            XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8226, msgArgs, errObjs, null, sysId, -1, -1));
         }
         #endregion
     }

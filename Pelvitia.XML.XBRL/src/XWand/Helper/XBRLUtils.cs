@@ -96,7 +96,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			if (checkSysId && (systemId == null || systemId.Length == 0))
 			{
 				fatalError(errHandler, new XBRLProcessorException(12309,
-					(String[]) null, new Object[] {source}));
+					null, new Object[] {source}));
 			}
 
 			systemId = Utils.toAbsoluteURLString(systemId);
@@ -648,7 +648,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 
 			for (int i = 0, l = attrs.Count; i < l; i++)
 			{
-				XmlNode attr = (XmlNode) attrs.Item(i);
+				XmlNode attr = attrs.Item(i);
 
 				String namespace_Renamed = Utils.getNonNullString(attr.NamespaceURI);
 				String localName = attr.LocalName;
@@ -821,7 +821,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			XmlDocument doc = elem.OwnerDocument;
 			for (int i = 0, l = dsList.size(); i < l; i++)
 			{
-				Documentation ds = (Documentation) dsList.get(i);
+				Documentation ds = dsList.get(i);
 
 				String language = ds.Language;
 				String value_Renamed = ds.Value;
@@ -877,7 +877,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			
 			for (int i = 0, l = atts.Count; i < l; i++)
 			{
-				XmlNode att = (XmlNode) atts.Item(i);
+				XmlNode att = atts.Item(i);
 
 				String namespaceURIOfFQAN = att.NamespaceURI;
 				String value_Renamed = att.Value;
@@ -1806,7 +1806,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			String newQName = qName;
 			// Nothing is rewritten unless there are duplicate prefixes to resolve. With a null or
 			// empty dupPrefixSet the value is returned as given.
-			if ( dupPrefixSet != null && ((ICollection) dupPrefixSet).Count > 0 )
+			if ( dupPrefixSet != null && dupPrefixSet.Count > 0 )
 			{
 				if ( isQName )
 				{
@@ -1911,7 +1911,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 		{
 			// All three conditions are needed. Without duplicates or a validator there is no way
 			// to tell which values are QNames, so the node is returned unchanged.
-			if ( node != null && dupPrefixSet != null && ((ICollection) dupPrefixSet).Count > 0 &&
+			if ( node != null && dupPrefixSet != null && dupPrefixSet.Count > 0 &&
 					validator != null )
 			{
 				return changePrefixIfNeeded_int(xbrlDoc, node, null, dupPrefixSet, nsBindMap,
@@ -1928,7 +1928,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			SetSupport dupPrefixSet, IDictionary nsBindMap, 
 			XBRLValidator validator, XBRLErrorHandler errHandler, QNameResolver qNameResolver)
 		{
-			if ( docFrag != null && dupPrefixSet != null && ((ICollection) dupPrefixSet).Count > 0 &&
+			if ( docFrag != null && dupPrefixSet != null && dupPrefixSet.Count > 0 &&
 					validator != null && pElem != null && docFrag.HasChildNodes )
 			{
 				String namespaceURI = pElem.NamespaceURI;
@@ -3395,7 +3395,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 				// Read-only documents are never modified.
 				if (!schema.ReadOnly)
 				{
-					fixSchemaLocation((XBRLDocument) schema, errHandler);
+					fixSchemaLocation(schema, errHandler);
 				}
 			}
 
@@ -3408,7 +3408,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					Linkbase linkbase = (Linkbase) lbsList.get(i);
 					if (!linkbase.ReadOnly)
 					{
-						fixSchemaLocation((XBRLDocument) linkbase, errHandler);
+						fixSchemaLocation(linkbase, errHandler);
 					}
 				}
 			}
@@ -3532,7 +3532,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 												XBRLErrorHandlerUtil.warning(errHandler, 
 													new XBRLProcessorException(
 													8233,
-													parameters, (Object[]) null,
+													parameters, null,
 													null, xbrlDoc.SystemId, -1, -1));
 											}
 										}
@@ -3960,7 +3960,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 				
 				if (!schema.ReadOnly)
 				{
-					removeUnusedRoleRefs((XBRLDocument) schema, errHandler);
+					removeUnusedRoleRefs(schema, errHandler);
 				}
 			}
 
@@ -3973,7 +3973,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					Linkbase linkbase = (Linkbase) lbsList.get(i);
 					if (!linkbase.ReadOnly)
 					{
-						removeUnusedRoleRefs((XBRLDocument) linkbase, errHandler);
+						removeUnusedRoleRefs(linkbase, errHandler);
 					}
 				}
 			}

@@ -345,7 +345,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 						{
 							String			message		= e.Message;
 							String []		args		= {message};
-							throw new XBRLDataException(4134, args, (Object []) null);
+							throw new XBRLDataException(4134, args, null);
 						}
 						putURI(str);
 					}
@@ -379,7 +379,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 								{
 									String			message		= e.Message;
 									String []		args		= {message};
-									throw new XBRLDataException(4134, args, (Object []) null);
+									throw new XBRLDataException(4134, args, null);
 								}
 							}
 						}
@@ -396,7 +396,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					{
 						String			message		= e1.Message;
 						String []		args		= {message};
-						throw new XBRLDataException(4134, args, (Object []) null);
+						throw new XBRLDataException(4134, args, null);
 					}
 					result			= str;
 				}

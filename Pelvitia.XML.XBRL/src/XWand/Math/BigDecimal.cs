@@ -505,13 +505,13 @@ namespace Pelvitia.XML.XBRL.XWand.Math
 			if (scale < 0)
 			{
 				// A negative shift to the right is a shift to the left by the same amount.
-				return movePointLeft(val, (int) (scale * - 1));
+				return movePointLeft(val, scale * -1);
 			}
 			else
 			{
 				// Moving right lowers the scale; for example, 1.234 (scale 3) moved right by 2 has
 				// scale 1 and reads 123.4.
-				int nowScale = (int) (val.getScale() - scale);
+				int nowScale = val.getScale() - scale;
 				BigDecimal tmpDec = movePoint(val, (nowScale < 0)?0:nowScale);
 				// 10^n multiple
 				if (nowScale < 0)

@@ -505,9 +505,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
                 // A parser-level code is only checked when the compiler error wraps an
                 // XmlException whose inner exception is an FjParseException; any other cause falls
                 // through to be reported.
-                if((System.Exception)exc.Exception is System.Xml.XmlException)
+                if(exc.Exception is System.Xml.XmlException)
                 {
-                     System.Xml.XmlException xe = (System.Xml.XmlException)(System.Exception)exc.Exception;
+                     System.Xml.XmlException xe = (System.Xml.XmlException)exc.Exception;
                      if(xe.InnerException is Xmlschema.Parser.FjParseException)
                      {
                          Xmlschema.Parser.FjParseException fe = (Xmlschema.Parser.FjParseException)xe.InnerException;

@@ -569,7 +569,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
             if (taxonomySet.PrimarySchemas.size() == 0
                 && (!m_appendUserLinks || !hasPrimaryLinkbases(taxonomySet))) {
                 fatalError(new XBRLProcessorException(
-                               12593, (String[])null, (object[])null)
+                               12593, null, null)
                           );
             }
 
@@ -605,7 +605,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
                 // against the schema's document, and the loop carries on.
                 String[] uris = schemaDoc.RequiredBaseSchemas;
                 for (int j = 0; j < uris.Length; j++) {
-                    String requiredNamespaceURI = (String)uris[j];
+                    String requiredNamespaceURI = uris[j];
                     System.Xml.XmlDocument xsDoc
                         = procInfo.getDocument(schemaDoc);
                     reportError_ERROR_XML_SCHEMA_NOT_IMPORTED(

@@ -277,7 +277,7 @@ namespace Pelvitia.XML.XBRL.XWand.Util
 		public static System.String toAbsoluteURLString(System.String baseURL, System.String relativeURL)
 		{
 			System.Uri result = null;
-			System.Diagnostics.Debug.Assert((baseURL == null) || (baseURL == System.String.Empty) || (baseURL.Length <= 1) || ((System.Char) (baseURL[1])) != '#');
+			System.Diagnostics.Debug.Assert((baseURL == null) || (baseURL == System.String.Empty) || (baseURL.Length <= 1) || baseURL[1] != '#');
 			if (relativeURL == null)
 			{
 				result = null;
@@ -1435,7 +1435,7 @@ namespace Pelvitia.XML.XBRL.XWand.Util
 				return d.ToString();
 			}
 			// non-exponential String 
-			return getValueString((int) System.Math.Sign(bg.GetDecimal()), System.Math.Abs(d.GetDecimal()).ToString(System.Globalization.NumberFormatInfo.InvariantInfo), scale);
+			return getValueString(System.Math.Sign(bg.GetDecimal()), System.Math.Abs(d.GetDecimal()).ToString(System.Globalization.NumberFormatInfo.InvariantInfo), scale);
 		}
 		
 		private static System.String getValueString(int signum, System.String intString, int scale)

@@ -1301,8 +1301,8 @@ namespace Pelvitia.XML.XBRL.XWand.Util
 		/// </summary>
         public static XmlDocument fixXmlDeclaration(XmlDocument doc, Transformer transformer) {
 		    var properties = transformer.getOutputProperty();
-			String encoding = (String)properties.getProperty("ENCODING");
-			String standalone = (String)properties.getProperty("STANDALONE");
+			String encoding = properties.getProperty("ENCODING");
+			String standalone = properties.getProperty("STANDALONE");
 			if (encoding == null || encoding.Length == 0) {
 				encoding = "UTF-8";
 			}

@@ -283,7 +283,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Filter
 			ResourceListImpl result = new ResourceListImpl(resources.size());
 			for (int i = 0, cnt = resources.size(); i < cnt; i++) 
 			{
-				Resource resource = (Resource)resources.get(i);
+				Resource resource = resources.get(i);
 				// The consistency check runs before the role match, so bad data throws even when
 				// nothing would be kept.
 				check(resLink, anchor, resource);

@@ -386,7 +386,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Filter
                 // XBRLDataException instead of placing that model arbitrarily.
                 if (info1 == null || info2 == null)
                 {
-                    throw new XBRLDataException(4113, (string[]) null, (object[]) null);
+                    throw new XBRLDataException(4113, null, null);
                 }
 
                 Arc arc1 = info1.Arc;

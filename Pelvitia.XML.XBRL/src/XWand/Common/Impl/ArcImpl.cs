@@ -432,7 +432,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				}
 				else if (XBRLStringManager.isUseAttr(value))
 				{
-					use = (System.String)value;
+					use = value;
 				}
 				else
 				{
@@ -710,7 +710,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			set
 			{
 				// check & normalize
-				System.String candidate = (System.String)value;
+				System.String candidate = value;
 				// The owning link's document resolves the arcrole against declared arcrole types.
 				XBRLDocument doc = this.xlDecl.OwnerDocument;
 				ArcroleTypeInt arcroleType = null;
@@ -743,7 +743,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				}
 				// The resolved type's URI is stored when one exists. Otherwise the interned
 				// candidate is stored, so null remains null.
-				this.m_arcrole = (arcroleType != null) ? arcroleType.ArcroleURI : Utils.intern((System.String)candidate);
+				this.m_arcrole = (arcroleType != null) ? arcroleType.ArcroleURI : Utils.intern(candidate);
 
 				attrChanged();
 			}

@@ -56,7 +56,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			// unchanged.
 			if (ref_Renamed != null && !documentationList.contains(ref_Renamed))
 			{
-				throw new XBRLDataException(4099, (System.String[])null, (Object[])null);
+				throw new XBRLDataException(4099, null, null);
 			}
 			if (documentationList.contains(documentation))
 			{

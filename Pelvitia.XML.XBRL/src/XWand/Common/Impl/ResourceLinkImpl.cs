@@ -310,7 +310,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 						= (LinkInformationInt)linkInfoList.get(j);
 					ResourceLinkModel rlMd = linkInfo.OwnerLinkModel != null
 						? (ResourceLinkModel)linkInfo.OwnerLinkModel
-						: (ResourceLinkModel)new ResourceLinkModelImpl(
+						: new ResourceLinkModelImpl(
 														this, anchor, res, linkInfo);
 					rlList.add(rlMd);
 				}
@@ -512,7 +512,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			for(int i = 0, c = allLinkInfoList.size(); i < c; i++)
 			{
 				LinkInformation linkInfo
-					= (LinkInformation)allLinkInfoList.get(i);
+					= allLinkInfoList.get(i);
 
 				if(((role == null) || (role.Equals(linkInfo.Arc.OwnerXLinkDecl.Role)))
 				&& ((arcrole == null) || arcrole.Equals(linkInfo.Arc.Arcrole)))

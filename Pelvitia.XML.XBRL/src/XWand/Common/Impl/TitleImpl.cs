@@ -125,7 +125,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 
 			m_docFragHolder
 				= xbrlDoc is InstanceImpl
-				? (DocumentFragmentHolder)new DocumentFragmentHolderImpl((InstanceImpl)xbrlDoc)
+				? new DocumentFragmentHolderImpl((InstanceImpl)xbrlDoc)
 				: new DocumentFragmentHolderImpl(XBRLUtils.getRelatedTaxonomySet(xbrlDoc));
 		}
 

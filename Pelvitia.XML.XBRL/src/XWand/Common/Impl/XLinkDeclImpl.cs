@@ -298,8 +298,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 				throw new System.NullReferenceException();
 			}
 			if( linkInfo.OwnerXLinkDecl != this ) {
-				throw new XBRLDataException( 4108, ( string[] ) null,
-						( object[] ) null );
+				throw new XBRLDataException( 4108, null,
+						null);
 			}
 
 			// This is captured before anything is added. It decides both the type check and
@@ -308,7 +308,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 
 			// type check
 			if( hasBeenRegistered && linkInfo.LinkType != this.LinkType ) {
-				throw new XBRLDataException( 4224, ( string[] ) null, ( object[] ) null );
+				throw new XBRLDataException( 4224, null, null);
 			}
 
 			// The locator checks only run for relationships not yet registered. A move within the
@@ -336,7 +336,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 			// role/arcrole check
 			this.checkRole( linkInfo.LinkType, this.m_role );
 			if( @ref != null && !( ( LinkInformationInt ) @ref ).RegisteredToXLinkDecl ) {
-				throw new XBRLDataException( 4099, ( string[] ) null, ( object[] ) null );
+				throw new XBRLDataException( 4099, null, null);
 			}
 
 			// A relationship that is already registered here is being moved. It is taken out
@@ -483,8 +483,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 				throw new System.NullReferenceException();
 			}
 			if( linkInfo.OwnerXLinkDecl != this ) {
-				throw new XBRLDataException( 4108, ( string[] ) null,
-						( object[] ) null );
+				throw new XBRLDataException( 4108, null,
+						null);
 			}
 
 			// Plain and isolated relationships count together here, so both kinds must share one
@@ -493,7 +493,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 
 			// type check
 			if( hasBeenRegistered && linkInfo.LinkType != this.LinkType ) {
-				throw new XBRLDataException( 4224, ( string[] ) null, ( object[] ) null );
+				throw new XBRLDataException( 4224, null, null);
 			}
 
 			// An isolated relationship has a single locator, so only that locator's id is checked.
@@ -511,7 +511,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 			// role/arcrole check
 			this.checkRole( linkInfo.LinkType, this.m_role );
 			if( @ref != null && !( ( IsolatedLinkInformationInt ) @ref ).RegisteredToXLinkDecl ) {
-				throw new XBRLDataException( 4099, ( string[] ) null, ( object[] ) null );
+				throw new XBRLDataException( 4099, null, null);
 			}
 
 			// An already registered isolated relationship is being moved. It is removed first so

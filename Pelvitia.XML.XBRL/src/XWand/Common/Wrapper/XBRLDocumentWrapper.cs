@@ -638,7 +638,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 				}
 				// The same wrapper may go into several link-type lists, and into the lists of
 				// several documents. The lists never own the wrapper; the taxonomy set cache does.
-				m_wrpLinkbaseLists[(int)linkType].add((XBRLDocument)wrpLinkbase);
+				m_wrpLinkbaseLists[(int)linkType].add(wrpLinkbase);
 
 				// Only a schema document records itself as a parent on its linkbases. A linkbase
 				// that refers to other linkbases adds them without a parent link.

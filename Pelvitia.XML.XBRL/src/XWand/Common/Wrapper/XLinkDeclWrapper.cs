@@ -352,7 +352,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 				// reached from two declarations maps to one wrapper, and the first declaration to
 				// build it stays its parent.
 				LinkInformation wrpLinkInfo =
-					(LinkInformation) TaxonomySet.getWrpLinkInfo (orgLinkInfo);
+					TaxonomySet.getWrpLinkInfo(orgLinkInfo);
 				if (wrpLinkInfo == (System.Object) null)
 				{
 					wrpLinkInfo = new LinkInformationWrapper (this, orgLinkInfo, dicVmap);

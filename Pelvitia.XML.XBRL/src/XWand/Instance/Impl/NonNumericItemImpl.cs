@@ -131,7 +131,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
             NonNumericItem nnItem = (NonNumericItem)elem;
 
             // Item のチェック
-            bool b = ((Item)nnItem).c_equals((Item)this, compCache);
+            bool b = nnItem.c_equals(this, compCache);
             if (!b)
             {
                 return false;

@@ -88,7 +88,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 				if( isFraction ) { return; }
 				if( value != null && Nil )
 				{
-					throw new XBRLIllegalStateException( 4167, (string[])null );
+					throw new XBRLIllegalStateException( 4167, null);
 				}
 				specified.Precision = value;
 			}
@@ -102,7 +102,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 				if( isFraction ) { return; }
 				if( value != null && Nil )
 				{
-					throw new XBRLIllegalStateException( 4168, (string[])null );
+					throw new XBRLIllegalStateException( 4168, null);
 				}
 				specified.Decimals = value;
 			}
@@ -196,7 +196,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 				}
 				if (Nil && value != null)
 				{
-					throw new XBRLIllegalStateException(4161, (string[])null);
+					throw new XBRLIllegalStateException(4161, null);
 				}
 				numerator = value;
 			}
@@ -221,11 +221,11 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 				// A zero denominator is rejected. Every fraction path divides by it.
 				if (value != null && value.compareTo(ZERO) == 0)
 				{
-					throw new XBRLIllegalArgumentException(4120, (string[])null);
+					throw new XBRLIllegalArgumentException(4120, null);
 				}
 				if (Nil && value != null)
 				{
-					throw new XBRLIllegalStateException(4161, (string[])null);
+					throw new XBRLIllegalStateException(4161, null);
 				}
 				denominator = value;
 			}
@@ -423,15 +423,15 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 		public InstanceElementList calculate( string role,
 			CalculationOption option )
 		{
-			return calculate( role, option, (IDictionary)null );
+			return calculate( role, option, null);
 		}
 
 		public InstanceElementList calculate( string role,
 			CalculationOption option, IDictionary compCache )
 		{
 			return calculate( role, option,
-				(IDictionary)null, (IDictionary)null, (IDictionary)null,
-				(RelationLinkMap)null, compCache );
+				null, null, null,
+				null, compCache );
 		}
 
 		//-----------------------------------------------
@@ -1180,7 +1180,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 
 		public override bool s_equals( UserElement elem )
 		{
-			return s_equals( elem, (IDictionary)null );
+			return s_equals( elem, null);
 		}
 
 		public override bool s_equals( UserElement elem, IDictionary compCache )
@@ -1226,7 +1226,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 
 		public override bool v_equals( Item item )
 		{
-			return v_equals( item, (IDictionary)null );
+			return v_equals( item, null);
 		}
 
 		public override bool v_equals( Item item,
@@ -1346,7 +1346,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 
 		public bool u_equals( NumericItem nItem )
 		{
-			return u_equals( nItem, (IDictionary)null );
+			return u_equals( nItem, null);
 		}
 
 		public bool u_equals( NumericItem nItem, IDictionary compCache )
@@ -1381,7 +1381,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 					( Precision != null || Decimals != null ) )
 				{
 					throw new XBRLIllegalStateException(
-						4166, (string[])null );
+						4166, null);
 				}
 				base.Nil = no;
 			}

@@ -156,11 +156,11 @@ namespace  Pelvitia.XML.XBRL.XWand.Instance.Impl
             // than EXP_4203.
             if (XMLUtils.hasEmptyContent(node))
             {
-                throw new XBRLDataException(ErrorInfo.EXP_4202, (String[])null, (Object[])null);
+                throw new XBRLDataException(ErrorInfo.EXP_4202, null, null);
             }
             if (!XMLUtils.hasElementContent(node))
             {
-                throw new XBRLDataException(ErrorInfo.EXP_4203, (String[])null, (Object[])null);
+                throw new XBRLDataException(ErrorInfo.EXP_4203, null, null);
             }
         }
     }

@@ -157,7 +157,7 @@ namespace  Pelvitia.XML.XBRL.XWand.Instance.Impl
             {
                 System.String schemaNs = elemDecl.OwnerXMLSchema.getTargetNamespaceOfIncludingSchema();
                 System.String name = elemDecl.Name;
-                throw new XBRLDataException(ErrorInfo.EXP_4129, new System.String[] { schemaNs, name }, (Object[])null);
+                throw new XBRLDataException(ErrorInfo.EXP_4129, new System.String[] { schemaNs, name }, null);
             }
             // D-0132:Definition of tuple element.ENDS
         }
@@ -183,7 +183,7 @@ namespace  Pelvitia.XML.XBRL.XWand.Instance.Impl
             // Only items and tuples may be children, and a nil tuple accepts no children at all.
             if (!(child.ElementType == InstanceElementType.ELEMENT_TYPE_NON_NUMERIC_ITEM || child.ElementType == InstanceElementType.ELEMENT_TYPE_NUMERIC_ITEM || child.ElementType == InstanceElementType.ELEMENT_TYPE_TUPLE))
             {
-                throw new XBRLDataException(ErrorInfo.EXP_4103, (String[])null, (Object[])null);
+                throw new XBRLDataException(ErrorInfo.EXP_4103, null, null);
             }
             if (Nil)
             {

@@ -140,7 +140,7 @@ namespace Pelvitia.XML.XBRL.XWand.Instance.Impl
 			}
 			// The declaration must belong to its schema's element list and to this instance's
 			// taxonomy set; abstract elements cannot be reported and raise 4132.
-			XMLSchema xmlSchema = (XMLSchema)elemDecl.OwnerXMLSchema;
+			XMLSchema xmlSchema = elemDecl.OwnerXMLSchema;
 			if (!xmlSchema.ElementDecls.contains(elemDecl))
 			{
 				throw new Pelvitia.XML.XBRL.XWand.Common.XBRLDataException(4115, null, null);

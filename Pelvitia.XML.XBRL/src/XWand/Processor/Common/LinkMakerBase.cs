@@ -441,7 +441,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			if (label == null || label.Length == 0)
 			{
 				string systemId = xbrlDoc.SystemId;
-				fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { loc }, (string) null, systemId, - 1, - 1));
+				fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { loc }, null, systemId, - 1, - 1));
 			}
 			
 			XmlDocument doc = elem.OwnerDocument;
@@ -703,17 +703,17 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			if (arcrole == null)
 			{
 				string systemId = xbrlDoc.SystemId;
-				fatalError(new XBRLProcessorException(12387, new string[] { }, new object[] { arc }, (string) null, systemId, - 1, - 1));
+				fatalError(new XBRLProcessorException(12387, new string[] { }, new object[] { arc }, null, systemId, - 1, - 1));
 			}
 			if (fromLabel == null || fromLabel.Length == 0)
 			{
 				string systemId = xbrlDoc.SystemId;
-				fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { fromLoc }, (string) null, systemId, - 1, - 1));
+				fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { fromLoc }, null, systemId, - 1, - 1));
 			}
 			if (toLabel == null || toLabel.Length == 0)
 			{
 				string systemId = xbrlDoc.SystemId;
-				fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { toLoc }, (string) null, systemId, - 1, - 1));
+				fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { toLoc }, null, systemId, - 1, - 1));
 			}
 			
 			XmlDocument doc = elem.OwnerDocument;
@@ -750,7 +750,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			{
 				setAttributeNS(xbrlDoc, arcElem, Pelvitia.XML.XBRL.XWand.Helper.XBRLWords_Fields.W_EMPTY, Pelvitia.XML.XBRL.XWand.Helper.XBRLWords_Fields.W_ORDER, Utils.ToStringFromDouble(order));
 			}
-			if (weight != (BigDecimal) null)
+			if (weight != null)
 			{
 				setAttributeNS(xbrlDoc, arcElem, Pelvitia.XML.XBRL.XWand.Helper.XBRLWords_Fields.W_EMPTY, Pelvitia.XML.XBRL.XWand.Helper.XBRLWords_Fields.W_WEIGHT, Utils.ToString(weight));
 			}
@@ -805,7 +805,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			if (localName == null || localName.Length == 0)
 			{
 				string systemId = xbrlDoc.SystemId;
-				fatalError(new XBRLProcessorException(12388, new string[] { }, new object[] { title }, (string) null, systemId, - 1, - 1));
+				fatalError(new XBRLProcessorException(12388, new string[] { }, new object[] { title }, null, systemId, - 1, - 1));
 			}
 			
 			XmlDocument doc = elem.OwnerDocument;
@@ -883,41 +883,41 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 		{
 			string systemId = elemDecl.OwnerXMLSchema.SystemId;
 			string[] msgParams = new string[]{elemDecl.Namespace, elemDecl.Name};
-			fatalError(new XBRLProcessorException(12433, msgParams, new object[]{elemDecl}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12433, msgParams, new object[]{elemDecl}, null, systemId, - 1, - 1));
 		}
 		
 		protected internal void  reportError_ERROR_ID_OF_USER_ELEMENT_NOT_SPECIFIED(UserElement userElem)
 		{
 			string systemId = userElem.OwnerInstance.SystemId;
 			string[] msgParams = new string[]{userElem.Namespace, userElem.Name};
-			fatalError(new XBRLProcessorException(12560, msgParams, new object[]{userElem}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12560, msgParams, new object[]{userElem}, null, systemId, - 1, - 1));
 		}
 		
 		protected internal void  reportError_ERROR_ID_OF_LOCATOR_NOT_SPECIFIED(XBRLDocument resDoc, Locator resLoc)
 		{
 			string systemId = resDoc.SystemId;
 			string[] msgParams = new string[]{resLoc.Label};
-			fatalError(new XBRLProcessorException(12561, msgParams, new object[]{resLoc}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12561, msgParams, new object[]{resLoc}, null, systemId, - 1, - 1));
 		}
 		
 		protected internal void  reportError_ERROR_LABEL_OF_LOCATOR_NOT_SPECIFIED(XBRLDocument xbrlDoc, Locator loc)
 		{
 			string systemId = xbrlDoc.SystemId;
-			fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { loc }, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12386, new string[] { }, new object[] { loc }, null, systemId, - 1, - 1));
 		}
 		
 		protected internal void  reportError_ERROR_PAIR_OF_LABEL_OF_SRC_AND_DEST_LOCATOR_DUPLICATED(XBRLDocument xbrlDoc, LinkInformation linkInfo, string from, string to)
 		{
 			string systemId = xbrlDoc.SystemId;
 			string[] msgParams = new string[]{from, to};
-			fatalError(new XBRLProcessorException(12392, msgParams, new object[]{linkInfo}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12392, msgParams, new object[]{linkInfo}, null, systemId, - 1, - 1));
 		}
 		
 		protected internal void  reportError_ERROR_SAME_LOCATOR_IS_USED_TO_POINT_DIFFERENT_RESOURCES(XBRLDocument xbrlDoc, Locator loc)
 		{
 			string systemId = xbrlDoc.SystemId;
 			string[] msgParams = new string[]{loc.Label};
-			fatalError(new XBRLProcessorException(12435, msgParams, new object[]{loc}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12435, msgParams, new object[]{loc}, null, systemId, - 1, - 1));
 		}
 		
 		protected internal virtual void  reportError_ERROR_LANGUAGE_OF_RESOURCE_NOT_SPECIFIED(XBRLDocument xbrlDoc, Resource resource)
@@ -926,7 +926,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			string localName = getResourceName(resource);
 			string systemId = xbrlDoc.SystemId;
 			string[] msgParams = new string[]{ns, localName};
-			fatalError(new XBRLProcessorException(12563, msgParams, new object[]{resource}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12563, msgParams, new object[]{resource}, null, systemId, - 1, - 1));
 		}
 		
 		protected internal virtual void  reportError_ERROR_DEFINITION_LOCATOR_NOT_REGISTERED_TO_LINKS(ResourceAnchor resourceAnchor)
@@ -934,7 +934,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			string systemId = resourceAnchor.OwnerDocument.SystemId;
 			Locator defLoc = resourceAnchor.DefinitionLocator;
 			string[] msgParams = new string[]{defLoc.Label};
-			fatalError(new XBRLProcessorException(12567, msgParams, new object[]{resourceAnchor}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12567, msgParams, new object[]{resourceAnchor}, null, systemId, - 1, - 1));
 		}
 		
 		protected void  reportError_ERROR_RESOURCE_NOT_REGISTERED_TO_RESOURCE_ANCHOR(ResourceAnchor resourceAnchor)
@@ -942,7 +942,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			string systemId = resourceAnchor.OwnerDocument.SystemId;
 			Locator defLoc = resourceAnchor.DefinitionLocator;
 			string[] msgParams = new string[]{defLoc.Label};
-			fatalError(new XBRLProcessorException(12568, msgParams, new object[]{resourceAnchor}, (string) null, systemId, - 1, - 1));
+			fatalError(new XBRLProcessorException(12568, msgParams, new object[]{resourceAnchor}, null, systemId, - 1, - 1));
 		}
 		
 		protected void  reportError_ERROR_ANCHOR_NOT_SPECIFIED_TO_RELATION_LINK(RelationLink relLink)

@@ -267,7 +267,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 				{
 					// An added document with no system id cannot be reported or keyed, so it
 					// aborts the run as a fatal error.
-					fatalError(new XBRLProcessorException(0, new System.String[]{ "Invalid procedure call." }, (System.Object[])null));
+					fatalError(new XBRLProcessorException(0, new System.String[]{ "Invalid procedure call." }, null));
 				}
 				if (m_reportMessage)
 				{
@@ -916,7 +916,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 				{
 					ResourceAnchor resAnchor = LinkbaseUtils.getResourceAnchorById(linkbase, id);
 					// Returns null when the linkbase is known but has no resource with that id.
-					Resource result = (resAnchor != null) ? (Resource)resAnchor.Resource : null;
+					Resource result = (resAnchor != null) ? resAnchor.Resource : null;
 					return result;
 				}
 			}

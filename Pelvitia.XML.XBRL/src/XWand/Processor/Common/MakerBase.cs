@@ -707,7 +707,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
                     }
                 }
                 // The copies are appended to the document itself, not to node.
-                ownerDocument.AppendChild((XmlNode)ownerDocument.ImportNode(child, true));
+                ownerDocument.AppendChild(ownerDocument.ImportNode(child, true));
             }
         }
 

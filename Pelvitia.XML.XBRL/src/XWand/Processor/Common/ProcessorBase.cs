@@ -406,12 +406,12 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			// The duplicate-prefix set is looked up for this document in the map; the other
 			// overload takes the set directly.
 			SetSupport dupPrefixSet = xbrlDocToDupPrefixSetMap.get(xbrlDoc);
-			return XBRLUtils.changePrefixIfNeeded(xbrlDoc, elem, attrNsURI, attrLName, qName, isQName, dupPrefixSet, (IDictionary) null, errHandler, m_qNameResolver);
+			return XBRLUtils.changePrefixIfNeeded(xbrlDoc, elem, attrNsURI, attrLName, qName, isQName, dupPrefixSet, null, errHandler, m_qNameResolver);
 		}
 
 		protected internal virtual String changePrefixIfNeeded(XBRLDocument xbrlDoc, XmlElement elem, String attrNsURI, String attrLName, String qName, bool isQName, SetSupport dupPrefixSet) 
 		{
-			return XBRLUtils.changePrefixIfNeeded(xbrlDoc, elem, attrNsURI, attrLName, qName, isQName, dupPrefixSet, (IDictionary) null, errHandler, m_qNameResolver);
+			return XBRLUtils.changePrefixIfNeeded(xbrlDoc, elem, attrNsURI, attrLName, qName, isQName, dupPrefixSet, null, errHandler, m_qNameResolver);
 		}
 
 		/// <summary>

@@ -193,7 +193,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 									// loaded, which is only reported when reloading is enabled.
 									if (DocumentReloadEnabled && anchors.Length == 0 && resources.Length == 0 && ! (isContainedInInstanceOrTaxonomySet(xbrlDoc, loc, procInfo)))
 									{
-										documentNotLoaded((XBRLDocument) xbrlDoc, loc, procInfo);
+										documentNotLoaded(xbrlDoc, loc, procInfo);
 									}
 									int k = 0;
 									while (k < anchors.Length)
@@ -213,7 +213,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 											}
 											else if (DocumentReloadEnabled && resources.Length == 0)
 											{
-												documentNotLoaded((XBRLDocument) xbrlDoc, loc, procInfo);
+												documentNotLoaded(xbrlDoc, loc, procInfo);
 											}
 										}
 										else
@@ -245,7 +245,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 													Anchor[] anchors2 = getAnchors(xbrlObj, destLabel, procInfo);
 													if (DocumentReloadEnabled && anchors2.Length == 0 && resources2.Length == 0 && ! (isContainedInInstanceOrTaxonomySet(xbrlDoc, destLabel, procInfo)))
 													{
-														documentNotLoaded((XBRLDocument) xbrlDoc, destLabel, procInfo);
+														documentNotLoaded(xbrlDoc, destLabel, procInfo);
 													}
 													int i2 = 0;
 													while (i2 < anchors2.Length)
@@ -260,7 +260,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 															}
 															else if (DocumentReloadEnabled && resources2.Length == 0)
 															{
-																documentNotLoaded((XBRLDocument) xbrlDoc, destLabel, procInfo);
+																documentNotLoaded(xbrlDoc, destLabel, procInfo);
 															}
 														}
 														else
@@ -539,7 +539,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 					for (int i = roots.Count - 1; i >= 0; i--)
 					{
 						RelationLink root = (RelationLink) roots[i];
-						if (((RelationLink) appNode).getRelationLinkByAnchor(root.Anchor) != null)
+						if (appNode.getRelationLinkByAnchor(root.Anchor) != null)
 						{
 							removeRootRelationLink(xbrlObj, root);
 							roots.Remove(root);
@@ -682,7 +682,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 		/// 
 		protected internal void addChild(RelationLink relLink1, RelationLink relLink2)
 		{
-			relLink1.insertChild(relLink2, (RelationLink)null);
+			relLink1.insertChild(relLink2, null);
 		}
 
 		/// <summary>

@@ -262,7 +262,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 							if ( anchors.Length == 0 && resNodeSet.Length == 0 &&
 							  !isContainedInInstanceOrTaxonomySet(xbrlDoc, loc, procInfo))
 							{
-								documentNotLoaded((XBRLDocument) xbrlDoc, loc, procInfo);
+								documentNotLoaded(xbrlDoc, loc, procInfo);
 							}
 						}
 
@@ -319,7 +319,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 								}
 								else if (DocumentReloadEnabled && resNodeSet.Length == 0)
 								{
-									documentNotLoaded((XBRLDocument) xbrlDoc, loc, procInfo);
+									documentNotLoaded(xbrlDoc, loc, procInfo);
 								}
 							}
 							else
@@ -335,7 +335,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 									XmlNode arcNode = arc.Definition;
 
 									// Checks whether or not the arc element has the proper name.
-									if (((int) linkType) != 0 &&
+									if (linkType != 0 &&
 									  !LinkbaseUtils.isArc(arcNode, linkType))
 									{
 										reportError_ERROR_INVALID_ARC_ELEMENT_NAME(xbrlDoc, arc);
@@ -379,7 +379,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 											if ( anchors2.Length == 0 && resNodeSet2.Length == 0 &&
 											  !isContainedInInstanceOrTaxonomySet(xbrlDoc, loc2, procInfo))
 											{
-												documentNotLoaded((XBRLDocument) xbrlDoc, loc2, procInfo);
+												documentNotLoaded(xbrlDoc, loc2, procInfo);
 											}
 										}
 
@@ -448,7 +448,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 												}
 												else if (DocumentReloadEnabled && resNodeSet2.Length == 0)
 												{
-													documentNotLoaded((XBRLDocument) xbrlDoc, loc2, procInfo);
+													documentNotLoaded(xbrlDoc, loc2, procInfo);
 												}
 											}
 											else if (anchor == null || res2 == null)
@@ -542,7 +542,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 															object[] warnNodes = new object[] { locNode };
 															XBRLErrorHandlerUtil.warning(errHandler,
 															  new XBRLProcessorException(8216, warnArgs, warnNodes,
-																(String) null, instanceDoc, -1, -1));
+																null, instanceDoc, -1, -1));
 														}
 														else
 														{
@@ -868,7 +868,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			XmlNode locNode = loc.Definition;
 
 			// check, if the xlink element has the proper element name
-			if (((int) linkType) != 0 &&
+			if (linkType != 0 &&
 			  ((loc.Type == 2) && // resource
 			  !LinkbaseUtils.isResource(locNode, linkType) ||
 			  (loc.Type == 1) && // locator

@@ -47,12 +47,12 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 
 		protected internal override void embedFrom(XmlElement xlDeclElem, Locator fromLoc, String sysId, IDictionary anchorOrResourceSet, IDictionary refLocToResLocSet, SetSupport roleURIs, HashSetSupport outputChecker, IDictionary orgUriToEscapedUriMap)
 		{
-			embedLocator(xlDeclElem, fromLoc, sysId, anchorOrResourceSet, roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+			embedLocator(xlDeclElem, fromLoc, sysId, anchorOrResourceSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 
 		protected internal override void embedTo(XmlElement xlDeclElem, Locator toLoc, String sysId, IDictionary anchorOrResourceSet, IDictionary refLocToResLocSet, SetSupport roleURIs, HashSetSupport outputChecker, IDictionary orgUriToEscapedUriMap)
 		{
-			embedResource(xlDeclElem, toLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+			embedResource(xlDeclElem, toLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 
 		/// <summary>Facts are written as locators, everything else as a resource.</summary>
@@ -61,11 +61,11 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 			Object resObj = anchorOrResourceSet[isoLoc];
 			if (resObj is UserElement)
 			{
-				embedLocator(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+				embedLocator(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 			}
 			else if (resObj is ResourceAnchor || resObj is Resource || refLocToResLocSet.Contains(isoLoc))
 			{
-				embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+				embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 			}
 		}
 

@@ -268,7 +268,7 @@
  			if (schemaLocation != null)
  			{
  				// The value is validated but still written even if errors are reported.
- 				ValidationUtils.validateSchemaLocation((XBRLDocument) instance, schemaLocation, errHandler);
+ 				ValidationUtils.validateSchemaLocation(instance, schemaLocation, errHandler);
  				
  				System.String prefix = getXmlSchemaInstancePrefix(instance);
  				
@@ -333,7 +333,7 @@
  			{
  				// Shared with the footnote link maker so that each link id is handled at most once
  				// during this pass.
- 				SetSupport processedLinkIds = (SetSupport) (new HashSetSupport());
+ 				SetSupport processedLinkIds = new HashSetSupport();
  				
  				flMaker.embedLinks(instance, insElem, otherLinkbaseRoleURIs, otherLinkbaseArcroleURIs, processedLinkIds);
  				
@@ -548,7 +548,7 @@
  		{
  			// sub-procedure
  			
- 			for (Pelvitia.XML.XBRL.XWand.Common.LinkType linkType = Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_UNSPECIFIED; linkType <= Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_MAX; linkType = (Pelvitia.XML.XBRL.XWand.Common.LinkType) linkType + 1)
+ 			for (Pelvitia.XML.XBRL.XWand.Common.LinkType linkType = Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_UNSPECIFIED; linkType <= Pelvitia.XML.XBRL.XWand.Common.LinkType.LINK_TYPE_MAX; linkType = linkType + 1)
  			{
  				XBRLDocumentList linkbases = instance.getLinkbases(linkType);
  				
@@ -570,7 +570,7 @@
  			
  			for (int i = 0, n = children.size(); i < n; i++)
  			{
- 				InstanceElement insElem = (InstanceElement) children.get(i);
+ 				InstanceElement insElem = children.get(i);
  				embedInstanceElements(insElem, docElem, compCache);
  			}
  		}
@@ -666,7 +666,7 @@
  			}
  			
  			System.Xml.XmlDocument doc = elem.OwnerDocument;
- 			XmlElement newElem = embedUserElement((UserElement) nnItem, elem);
+ 			XmlElement newElem = embedUserElement(nnItem, elem);
  			
  			// xml:lang is set before contextRef and the other item attributes, so it appears
  			// first.

@@ -531,7 +531,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 					continue;
 				}
 				
-				int sharpidx = xlinkHref.IndexOf((System.Char) '#');
+				int sharpidx = xlinkHref.IndexOf('#');
 				System.String schemaId = (sharpidx < 0)?xlinkHref:xlinkHref.Substring(0, (sharpidx) - (0));
 				System.String fragId = (sharpidx < 0)?null:xlinkHref.Substring(sharpidx + 1, (xlinkHref.Length) - (sharpidx + 1));
 				
@@ -707,7 +707,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 					continue;
 				}
 				
-				int sharpidx = xlinkHref.IndexOf((System.Char) '#');
+				int sharpidx = xlinkHref.IndexOf('#');
 				System.String schemaId = (sharpidx < 0)?xlinkHref:xlinkHref.Substring(0, (sharpidx) - (0));
 				System.String fragId = (sharpidx < 0)?null:xlinkHref.Substring(sharpidx + 1, (xlinkHref.Length) - (sharpidx + 1));
 				
@@ -754,7 +754,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 					}
 				}
 				
-				SimpleLinkProps simpleLinkProps = ((XBRLDocument) instance).getLinkbaseRefProps(lbType, linkbase);
+				SimpleLinkProps simpleLinkProps = instance.getLinkbaseRefProps(lbType, linkbase);
 				
 				try
 				{
@@ -904,7 +904,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Instance
 					// The href must contain a "#" with at least one character after it. For
 					// "a.xsd#r1", the schema part is "a.xsd" and the fragment is "r1". An href of
 					// "#r1" has no schema part and is skipped without an error.
-					int lastSharp = schemaSloc.IndexOf((System.Char) '#');
+					int lastSharp = schemaSloc.IndexOf('#');
 					if (lastSharp >= 0 && lastSharp < schemaSloc.Length - 1)
 					{
 						// id(id attribute).

@@ -51,8 +51,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 		}
 
 		public override bool canProcess(XLinkDeclaration xlDecl) {
-			String namespaceURI = (String) xlDecl.Definition.NamespaceURI;
-			String localName = (String) xlDecl.Definition.LocalName;
+			String namespaceURI = xlDecl.Definition.NamespaceURI;
+			String localName = xlDecl.Definition.LocalName;
 			return namespaceURI != null
 			       && localName != null
 			       && XBRLStringManager.isLocalNameDefinitionLink(localName)

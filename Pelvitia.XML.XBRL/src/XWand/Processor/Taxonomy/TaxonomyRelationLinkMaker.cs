@@ -69,8 +69,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 		{
 			// From, to and isolated locators are embedded the same way. Only the locator passed in
 			// differs.
-			embedLocator(xlDeclElem, fromLoc, sysId, (IDictionary)anchorOrResourceSet,
-				roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+			embedLocator(xlDeclElem, fromLoc, sysId, anchorOrResourceSet,
+				roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 
 		/**
@@ -81,8 +81,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			IDictionary anchorOrResourceSet, IDictionary refLocToResLocSet,
 			SetSupport roleURIs, HashSetSupport outputChecker, IDictionary orgUriToEscapedUriMap)
 		{
-			embedLocator(xlDeclElem, toLoc, sysId, (IDictionary)anchorOrResourceSet,
-				roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+			embedLocator(xlDeclElem, toLoc, sysId, anchorOrResourceSet,
+				roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 
 		/**
@@ -93,8 +93,8 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			IDictionary anchorOrResourceSet, IDictionary refLocToResLocSet,
 			SetSupport roleURIs, HashSetSupport outputChecker, IDictionary orgUriToEscapedUriMap)
 		{
-			embedLocator(xlDeclElem, toLoc, sysId, (IDictionary)anchorOrResourceSet,
-				roleURIs, (SetSupport)outputChecker, orgUriToEscapedUriMap);
+			embedLocator(xlDeclElem, toLoc, sysId, anchorOrResourceSet,
+				roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 
 		/**

@@ -41,7 +41,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 		protected internal override void  embedFrom(XmlElement xlDeclElem, Locator fromLoc, System.String sysId, System.Collections.IDictionary anchorOrResourceSet, System.Collections.IDictionary refLocToResLocSet, SetSupport roleURIs, HashSetSupport outputChecker, System.Collections.IDictionary orgUriToEscapedUriMap)
 		{
 			// The from side of an arc is always written as a locator pointing at the anchor.
-			embedLocator(xlDeclElem, fromLoc, sysId, anchorOrResourceSet, roleURIs, (SetSupport) outputChecker, orgUriToEscapedUriMap);
+			embedLocator(xlDeclElem, fromLoc, sysId, anchorOrResourceSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 		/// <summary>
 		/// {@inheritDoc}
@@ -49,7 +49,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 		protected internal override void  embedTo(XmlElement xlDeclElem, Locator toLoc, System.String sysId, System.Collections.IDictionary anchorOrResourceSet, System.Collections.IDictionary refLocToResLocSet, SetSupport roleURIs, HashSetSupport outputChecker, System.Collections.IDictionary orgUriToEscapedUriMap)
 		{
 			// The to side of an arc is always written as a resource.
-			embedResource(xlDeclElem, toLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, (SetSupport) outputChecker, orgUriToEscapedUriMap);
+			embedResource(xlDeclElem, toLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 		}
 		/// <summary>
 		/// {@inheritDoc}
@@ -63,16 +63,16 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			// user elements become locators, and everything else is written as a resource.
 			if (resObj is ElementDecl || resObj is UserElement)
 			{
-				embedLocator(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, roleURIs, (SetSupport) outputChecker, orgUriToEscapedUriMap);
+				embedLocator(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 			}
 			else if (resObj is ResourceAnchor)
 			{
-				embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, (SetSupport) outputChecker, orgUriToEscapedUriMap);
+				embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 			}
 			else if (resObj is Resource)
 			{
 				// embed the resource for the case the LinkMaker was source-instance-aware
-				embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, (SetSupport) outputChecker, orgUriToEscapedUriMap);
+				embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 			}
 			else
 			{
@@ -82,7 +82,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 				if (refLocToResLocSet.Contains(isoLoc))
 				{
 					// embed the resource for the case the LinkMaker was reference-link-aware
-					embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, (SetSupport) outputChecker, orgUriToEscapedUriMap);
+					embedResource(xlDeclElem, isoLoc, sysId, anchorOrResourceSet, refLocToResLocSet, roleURIs, outputChecker, orgUriToEscapedUriMap);
 				}
 			}
 		}

@@ -1788,7 +1788,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         private void importAnnotations(ElementDecl elemDecl, ElementDecl iElemDecl)
         {
             XMLSchema schema = elemDecl.OwnerXMLSchema;
-            importAnnotations(schema, (AnnotationHolder)elemDecl, (AnnotationHolder)iElemDecl);
+            importAnnotations(schema, elemDecl, iElemDecl);
         }
 
         /// <summary> Imports annotations from input group.
@@ -1801,7 +1801,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         private void importAnnotations(GroupDecl group, GroupDecl iGroup)
         {
             XMLSchema schema = group.OwnerXMLSchema;
-            importAnnotations(schema, (AnnotationHolder)group, (AnnotationHolder)iGroup);
+            importAnnotations(schema, group, iGroup);
         }
 			
         /// <summary> Imports content types from input element declaration.
@@ -2602,7 +2602,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         private void importAnnotations(DerivedType derType, DerivedType iDerType)
         {
             XMLSchema schema = derType.OwnerXMLSchema;
-            importAnnotations(schema, (AnnotationHolder)derType, (AnnotationHolder)iDerType);
+            importAnnotations(schema, derType, iDerType);
         }
 
         /// <summary> Imports annotations from input attribute declaration.
@@ -2615,7 +2615,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         private void importAnnotations(AttrDecl attrDecl, AttrDecl iAttrDecl)
         {
             XMLSchema schema = attrDecl.OwnerXMLSchema;
-            importAnnotations(schema, (AnnotationHolder)attrDecl, (AnnotationHolder)iAttrDecl);
+            importAnnotations(schema, attrDecl, iAttrDecl);
         }
 
         /// <summary> Imports annotations from input attribute group.
@@ -2628,7 +2628,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         private void importAnnotations(AttrGroupDecl attrGroup, AttrGroupDecl iAttrGroup)
         {
             XMLSchema schema = attrGroup.OwnerXMLSchema;
-            importAnnotations(schema, (AnnotationHolder)attrGroup, (AnnotationHolder)iAttrGroup);
+            importAnnotations(schema, attrGroup, iAttrGroup);
         }
 
         /// <summary> Imports annotations from input annotation holder.
@@ -2835,7 +2835,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
                     {
                         Resource iRes = iResList.get_Renamed(j);
                         Resource res = getResource(taxonomySet, anchor,
-                            XBRLUtils.getRelatedTaxonomySet((Link)iResLink), iAnchor, iRes);
+                            XBRLUtils.getRelatedTaxonomySet(iResLink), iAnchor, iRes);
                         if (res == null)
                         {
                             reportError_INTERNAL_ERROR("Resource not found: " + iRes);
@@ -4308,13 +4308,13 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
                 int u = 0, v = iAttrGrpList.size();
                 while (u < v)
                 {
-                    AttrGroupDecl iAttrGroup = (AttrGroupDecl)iAttrGrpList.get_Renamed(u);
+                    AttrGroupDecl iAttrGroup = iAttrGrpList.get_Renamed(u);
                     AttrGroupDecl attrGroup = null;
                     // Attribute groups are paired by position when the counts match, and otherwise
                     // looked up by name.
                     if (attrGrpList.size() == iAttrGrpList.size())
                     {
-                        attrGroup = (AttrGroupDecl)attrGrpList.get_Renamed(u);
+                        attrGroup = attrGrpList.get_Renamed(u);
                     }
                     if (attrGroup == null)
                     {

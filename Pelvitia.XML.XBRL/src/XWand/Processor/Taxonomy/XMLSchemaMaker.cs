@@ -433,7 +433,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 				XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(XBRLCodeAndSeverity.WARNING_NO_TARGET_NAMESPACE, args, generalNodeInfo, null, schemaSystemId, - 1, - 1));
 			}
 
-            System.String schemaLocation = (System.String)schema.SchemaLocation;
+            System.String schemaLocation = schema.SchemaLocation;
 			// xsi:schemaLocation is written only when the model has one. The xsi prefix is
 			// declared on the root first so the namespaced attribute that follows has a declared
 			// prefix.
@@ -848,7 +848,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			// The linkbase wrapper is built only when there are XLink declarations, referenced
 			// role or arcrole types, or URIs already collected from linkbase references. Otherwise
 			// the appinfo gets nothing from this step.
-			if (schema.XLinkDecls.size() > 0 || schema.ReferencedRoleTypes.size() > 0 || schema.ReferencedArcroleTypes.size() > 0 || ((ICollection) roleURIs).Count > 0 || ((ICollection) arcroleURIs).Count > 0)
+			if (schema.XLinkDecls.size() > 0 || schema.ReferencedRoleTypes.size() > 0 || schema.ReferencedArcroleTypes.size() > 0 || roleURIs.Count > 0 || arcroleURIs.Count > 0)
 			{
 				embedLinks_sub(schema, elem, roleURIs, arcroleURIs);
 			}

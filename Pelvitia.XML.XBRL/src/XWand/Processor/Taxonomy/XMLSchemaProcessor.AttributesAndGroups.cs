@@ -68,7 +68,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
             // fixed is present.
             if ((valDefault != null || valFixed != null) &&
                 xbrlDocToDupPrefixSetMap.containsKey(schema) &&
-                ((ICollection)xbrlDocToDupPrefixSetMap.get(schema)).Count > 0)
+                xbrlDocToDupPrefixSetMap.get(schema).Count > 0)
             {
                 isQNameDefVal = isQNameDecl(schema, attrElem);
             }
@@ -289,7 +289,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
             object[] objArgs = {
                 attrElem };
             XBRLErrorHandlerUtil.error(errHandler,
-                new XBRLProcessorException(12819, args, objArgs, (string)null, schemaId, -1, -1));
+                new XBRLProcessorException(12819, args, objArgs, null, schemaId, -1, -1));
         }
 
         // Subroutines to embed specific parts
@@ -491,7 +491,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
             string[] args = new string[0];
             object[] objArgs = { grElem };
             XBRLErrorHandlerUtil.error(errHandler,
-                new XBRLProcessorException(12343, args, objArgs, (string)null, schemaId, -1, -1));
+                new XBRLProcessorException(12343, args, objArgs, null, schemaId, -1, -1));
         }
 
         private void embedAttrGroupDecls(XMLSchema schema, XmlDocument xsDoc,
@@ -619,7 +619,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
             string[] args = new string[0];
             object[] objArgs = { grElem };
             XBRLErrorHandlerUtil.error(errHandler,
-                new XBRLProcessorException(12345, args, objArgs, (string)null, schemaId, -1, -1));
+                new XBRLProcessorException(12345, args, objArgs, null, schemaId, -1, -1));
         }
 
         private void embedAttrGroupRef(XMLSchema schema, AttrGroupDecl attrGroup,

@@ -276,7 +276,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 		/// </summary>
 		private void  updateSchemaCorpus(TaxonomySet taxonomySet, string[] xsNsURIs, string[] xsSysIds)
 		{			
-			XBRLValidator validator = ((TaxonomySetImpl) taxonomySet).Validator as XBRLValidator;			// validator
+			XBRLValidator validator = ((TaxonomySetImpl) taxonomySet).Validator;			// validator
 			if (validator == null)
 				return;
 

@@ -514,9 +514,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 				// that attribute embedding can handle them.
 				SetSupport safeDupPrefix = xbrlDocToDupPrefixSetMap.get(schema);
 				XBRLValidator validator = ((TaxonomySetImpl)schema.OwnerTaxonomySet).Validator;
-				XBRLUtils.embedAttributesToDM((XBRLDocument)schema, userAttrList, complexTypeElem, safeDupPrefix, validator, errHandler, m_qNameResolver);
+				XBRLUtils.embedAttributesToDM(schema, userAttrList, complexTypeElem, safeDupPrefix, validator, errHandler, m_qNameResolver);
 
-				embedAnnotations((DerivedType)contentType, complexTypeElem, xbrlDocToDupPrefixSetMap);
+				embedAnnotations(contentType, complexTypeElem, xbrlDocToDupPrefixSetMap);
 			}
 
 			return contentType;
@@ -567,9 +567,9 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
 				UserAttrList userAttrList = simpleType.UserAttrs;
 				SetSupport safeDupPrefix = xbrlDocToDupPrefixSetMap.get(schema);
 				XBRLValidator validator = ((TaxonomySetImpl)schema.OwnerTaxonomySet).Validator;
-				XBRLUtils.embedAttributesToDM((XBRLDocument)schema, userAttrList, simpleTypeElem, safeDupPrefix, validator, errHandler, m_qNameResolver);
+				XBRLUtils.embedAttributesToDM(schema, userAttrList, simpleTypeElem, safeDupPrefix, validator, errHandler, m_qNameResolver);
 
-				embedAnnotations((DerivedType)simpleType, simpleTypeElem, xbrlDocToDupPrefixSetMap);
+				embedAnnotations(simpleType, simpleTypeElem, xbrlDocToDupPrefixSetMap);
 			}
 
 			return simpleType;

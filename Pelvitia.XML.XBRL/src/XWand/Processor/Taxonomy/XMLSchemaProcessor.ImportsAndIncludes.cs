@@ -443,7 +443,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
           this.embedNamespaceDeclarations(updSchema, ns);
           SetSupport dupPrefixSet_ = null;
           if (! XBRLStringManager.isXbrlIgnorableNsURI(updSchema.TargetNamespace)) {
-            dupPrefixSet_ = this.embedAllNamespaceDecls((XBRLDocument) updSchema, siElem);
+            dupPrefixSet_ = this.embedAllNamespaceDecls(updSchema, siElem);
             // Prefixes are merged into the shared map first and read back, so later steps see
             // duplicates gathered from every document that feeds this schema.
             procInfo.xbrlDocToDupPrefixSetMap.addAll(updSchema, dupPrefixSet_);
@@ -462,7 +462,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
             this.embedFinalDefault(updSchema, siElem);
             this.embedVersionDefault(updSchema, siElem);
             UserAttrList al_ = updSchema.UserAttrs;
-            XBRLUtils.embedAttributesToDM((XBRLDocument) updSchema, al_, siElem, dupPrefixSet_, xsv_, errHandler, this.m_qNameResolver);
+            XBRLUtils.embedAttributesToDM(updSchema, al_, siElem, dupPrefixSet_, xsv_, errHandler, this.m_qNameResolver);
           }
           this.embedElementDecls(updSchema, xsDoc, procInfo.elemRefToElemDeclIdMap,
                                  procInfo.elemRefToElemRefElemMap, procInfo.xbrlDocToDupPrefixSetMap, false);

@@ -263,7 +263,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			{
 				XmlNamedNodeMap attrs = lbDocElem.Attributes;
 				embedNamespaceDeclarations(linkbase, attrs);
-				SetSupport dupPrefSet = embedAllNamespaceDecls((XBRLDocument)linkbase, lbDocElem);
+				SetSupport dupPrefSet = embedAllNamespaceDecls(linkbase, lbDocElem);
 				procInfo.xbrlDocToDupPrefixSetMap.addAll(linkbase, dupPrefSet);
 				embedLinkbase(linkbase, lbDocElem, procInfo.xbrlDocToDupPrefixSetMap);
 				if(!linkbase.ReadOnly)

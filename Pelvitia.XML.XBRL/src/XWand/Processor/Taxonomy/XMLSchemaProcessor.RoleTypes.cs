@@ -200,7 +200,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 								Source src2 = docCache != null ? docCache.get(null, escapedSysId) : null;
 								if (src2 == null)
 								{
-									src2 = Pelvitia.XML.XBRL.XWand.Helper.Files.XBRLFiles.getSchemaSource((string)null, escapedSysId, m_specVersion);
+									src2 = Pelvitia.XML.XBRL.XWand.Helper.Files.XBRLFiles.getSchemaSource(null, escapedSysId, m_specVersion);
 								}
 								if (src2 != null)
 								{
@@ -212,7 +212,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 								}
 								if (src2 == null)
 								{
-									src2 = Pelvitia.XML.XBRL.XWand.Helper.Files.XBRLFilesNC.getSchemaSource((string)null, escapedSysId
+									src2 = Pelvitia.XML.XBRL.XWand.Helper.Files.XBRLFilesNC.getSchemaSource(null, escapedSysId
 										, m_specVersion);
 								}
 								if (src2 == null)

@@ -198,7 +198,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 				SetSupport dupPrefixSet_ = null;
 				if (!XBRLStringManager.isXbrlIgnorableNsURI(schema.TargetNamespace))
 				{
-					dupPrefixSet_ = embedAllNamespaceDecls((XBRLDocument)schema, siElem);
+					dupPrefixSet_ = embedAllNamespaceDecls(schema, siElem);
 					procInfo.xbrlDocToDupPrefixSetMap.addAll(schema, dupPrefixSet_);
 					dupPrefixSet_ = procInfo.xbrlDocToDupPrefixSetMap.get(schema);
 				}
@@ -211,7 +211,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 				embedBlockDefault(schema, siElem);
 				embedFinalDefault(schema, siElem);
 				embedVersionDefault(schema, siElem);
-				XBRLUtils.embedAttributesToDM((XBRLDocument)schema, schema.UserAttrs, siElem, dupPrefixSet_, xsv_, errHandler, m_qNameResolver);
+				XBRLUtils.embedAttributesToDM(schema, schema.UserAttrs, siElem, dupPrefixSet_, xsv_, errHandler, m_qNameResolver);
 				embedElementDecls(schema, xsDoc, procInfo.elemRefToElemDeclIdMap,
 					procInfo.elemRefToElemRefElemMap, procInfo.xbrlDocToDupPrefixSetMap, false);
 				embedAttrDecls(schema, xsDoc, procInfo.xbrlDocToDupPrefixSetMap);
@@ -555,7 +555,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
 			}
 
 			SetSupport dupPrefixSet = xbrlDocToDupPrefixSetMap.get(schema);
-			XBRLUtils.embedAttributesToDM((XBRLDocument)schema, elemDecl.UserAttrs,
+			XBRLUtils.embedAttributesToDM(schema, elemDecl.UserAttrs,
 				global ? QNAME_FILTER_GLOBAL_ELEM_ATTR : QNAME_FILTER_LOCAL_ELEM_ATTR, elemElem, dupPrefixSet,
 				((TaxonomySetImpl)schema.OwnerTaxonomySet).Validator, errHandler, m_qNameResolver);
 

@@ -50,7 +50,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
             {
                 if (!m_annotationList.contains(ref_Renamed))
                 {
-                    throw new XBRLDataException(4099, (string[])null, (object[])null);
+                    throw new XBRLDataException(4099, null, null);
                 }
             }
 

@@ -32,7 +32,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
   {
    // Appinfo content is validated only when a validator exists and the related taxonomy set is
    // found and unmodified. Otherwise the fragment is accepted unchecked.
-   TaxonomySetImpl taxonomySet = XBRLUtils.getRelatedTaxonomySet((XBRLDocument)m_schema);
+   TaxonomySetImpl taxonomySet = XBRLUtils.getRelatedTaxonomySet(m_schema);
    XBRLValidator validator = Validator;
    if (validator != null && taxonomySet != null && !taxonomySet.isModified())
    {

@@ -88,13 +88,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
             && !Utils.equals(XMLSchema_Fields.FORM_UNQUALIFIED, m_schema.ElementFormDefault)) {
           m_schema.ElementFormDefault = null;
         } else if(localName.Equals(W.W_BLOCK_DEF)
-            && !Utils.equals((string)null, m_schema.BlockDefault)) {
+            && !Utils.equals(null, m_schema.BlockDefault)) {
           m_schema.BlockDefault = null;
         } else if(localName.Equals(W.W_FINAL_DEF)
-            && !Utils.equals((string)null, m_schema.FinalDefault)) {
+            && !Utils.equals(null, m_schema.FinalDefault)) {
           m_schema.FinalDefault = null;
         } else if(localName.Equals(W.W_VERSION)
-            && !Utils.equals((string)null, m_schema.Version)) {
+            && !Utils.equals(null, m_schema.Version)) {
           m_schema.Version = null;
         }
       }

@@ -1716,7 +1716,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
                 ElementDeclList mergedElems = XMLSchemaUtils.getMergedElementDecls(schema);
                 for (int n = 0, s = mergedElems.size(); n < s; n++)
                 {
-                    ElementDecl elem = (ElementDecl)mergedElems.get(n);
+                    ElementDecl elem = mergedElems.get(n);
                     removeElementDeclName(elem);
                     removeElementDeclId(elem);
                 }

@@ -32,7 +32,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 		/// </summary>
 		protected internal override void checkChildren(XmlDocumentFragment node)
 		{
-			TaxonomySetImpl taxonomySet = XBRLUtils.getRelatedTaxonomySet((XBRLDocument)m_schema);
+			TaxonomySetImpl taxonomySet = XBRLUtils.getRelatedTaxonomySet(m_schema);
 			XBRLValidator validator = Validator;
 			if (validator != null && taxonomySet != null && !taxonomySet.isModified())
 			{

@@ -417,13 +417,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
         public LinkModelList getResourceLinkModels(LinkType linkType, ResourceLinkFilter filter, String role,
             String arcrole)
         {
-            return LinkbaseUtils.getResourceLinkModels((ElementDecl) this, linkType, filter, role, arcrole);
+            return LinkbaseUtils.getResourceLinkModels(this, linkType, filter, role, arcrole);
         }
 
         public LinkModelList getResourceLinkModels(LinkType linkType, ResourceLinkFilter filter, String role,
             String arcrole, String resRole, String lang)
         {
-            return LinkbaseUtils.getResourceLinkModels((ElementDecl) this, linkType, filter, role, arcrole, resRole, lang);
+            return LinkbaseUtils.getResourceLinkModels(this, linkType, filter, role, arcrole, resRole, lang);
         }
 
         public Label getStandardLabel(String lang)
@@ -433,12 +433,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 
         public Label getLabel(String resRole, String lang)
         {
-            return LinkbaseUtils.getLabel((ElementDecl) this, resRole, lang);
+            return LinkbaseUtils.getLabel(this, resRole, lang);
         }
 
         public Label getLabel(String role, String arcrole, String resRole, String lang)
         {
-            return LinkbaseUtils.getLabel((ElementDecl) this, role, arcrole, resRole, lang);
+            return LinkbaseUtils.getLabel(this, role, arcrole, resRole, lang);
         }
 
         public RelationLinkModel addChild(LinkType linkType, Anchor childAnchor, XLinkDecl xlDecl, String arcrole)
@@ -692,7 +692,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                     m_wrpRelLinkList = new LinkListImpl(((ElementDeclInt) m_orgElemDecl).OwnerRelationLinks.size());
                 }
 
-                m_wrpRelLinkList.add((Link) relLink);
+                m_wrpRelLinkList.add(relLink);
             }
         }
 

@@ -44,7 +44,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 
         public DocumentationList Documentations
         {
-            get { return ((DocumentationHolder)m_orgLinkbase).Documentations; }
+            get { return m_orgLinkbase.Documentations; }
         }
 
         public void addDocumentation(Documentation documentation)

@@ -485,7 +485,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 				path.Add(orgLinkInfoList);
 				bool added = false;
 				for (int j = 0, nj = orgLinkInfoList.size(); j < nj; j ++) {
-					LinkInformation orgLinkInfo = (LinkInformation)orgLinkInfoList.get(j);
+					LinkInformation orgLinkInfo = orgLinkInfoList.get(j);
 					if (!isSkipDocument(orgLinkInfo.OwnerDocument)) {
 						LinkInformation wrpLinkInfo = getWrpLinkInfo(orgLinkInfo);
 						if (wrpLinkInfo != null) {
@@ -568,7 +568,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 						LinkInformationList orgLinkInfoList = orgLabelLink.getLinkInformationList(orgAnchor, orgLabel);
 						bool added = false;
 						for (int k = 0, nk = orgLinkInfoList.size(); k < nk; k ++) {
-							LinkInformation orgLinkInfo = (LinkInformation)orgLinkInfoList.get(k);
+							LinkInformation orgLinkInfo = orgLinkInfoList.get(k);
 							if (!isSkipDocument(orgLinkInfo.OwnerDocument)) {
 								LinkInformation wrpLinkInfo = getWrpLinkInfo(orgLinkInfo);
 								if (wrpLinkInfo != null) {
@@ -605,7 +605,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 						LinkInformationList orgLinkInfoList = orgReferenceLink.getLinkInformationList(orgAnchor, orgRef);
 						bool added = false;
 						for (int k = 0, nk = orgLinkInfoList.size(); k < nk; k ++) {
-							LinkInformation orgLinkInfo = (LinkInformation)orgLinkInfoList.get(k);
+							LinkInformation orgLinkInfo = orgLinkInfoList.get(k);
 							if (!isSkipDocument(orgLinkInfo.OwnerDocument)) {
 								LinkInformation wrpLinkInfo = getWrpLinkInfo(orgLinkInfo);
 								if (wrpLinkInfo != null) {

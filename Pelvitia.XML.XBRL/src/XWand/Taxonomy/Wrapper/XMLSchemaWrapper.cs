@@ -519,7 +519,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                                 wrpSchema = orgSchema;
                                 System.Console.Error.WriteLine("[INTERNAL ERROR] XMLSchemaWrapper#getDescendantAndSelfSchemas()");//DEBUG
                             }
-                            list.add((XBRLDocument)wrpSchema);
+                            list.add(wrpSchema);
                         }
                         m_wrpDesAndSelfSchemaList = list;
                     }
@@ -653,7 +653,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 				}
 				// Every base schema is added, whether it is reused or new, and this schema becomes
 				// one of its parents. A schema referenced twice is therefore added twice.
-				m_wrpSchemaList.add((XBRLDocument) wrpSchema);
+				m_wrpSchemaList.add(wrpSchema);
 				wrpSchema.addParentSchema(this);
 			}
 		}
@@ -722,7 +722,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 				}
 				// This schema is recorded as a parent of every included schema, including reused
 				// ones.
-				m_wrpIncSchemaList.add((XBRLDocument) wrpSchema);
+				m_wrpIncSchemaList.add(wrpSchema);
 				wrpSchema.addParentSchema(this);
 			}
 		}
@@ -895,13 +895,13 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 			{
 				// Element declarations use the taxonomy set's anchor map instead of the general
 				// wrapper map. The lookups by name and id below read the same anchor map.
-				ElementDecl orgElemDecl = (ElementDecl) orgElemDeclList.get(i);
-				ElementDecl wrpElemDecl = (ElementDecl) m_taxonomySet.getWrpAnchor((Anchor) orgElemDecl);
+				ElementDecl orgElemDecl = orgElemDeclList.get(i);
+				ElementDecl wrpElemDecl = (ElementDecl) m_taxonomySet.getWrpAnchor(orgElemDecl);
 				if (wrpElemDecl == null)
 				{
 					// The new wrapper gets null for its second constructor argument.
 					wrpElemDecl = new ElementDeclWrapper(this, null, orgElemDecl);
-					m_taxonomySet.putWrpAnchor( (Anchor) orgElemDecl, (Anchor) wrpElemDecl );
+					m_taxonomySet.putWrpAnchor(orgElemDecl, wrpElemDecl);
 				}
 				// add the element declaration to the list without any checks
 				m_wrpElemDeclList.add(wrpElemDecl);
@@ -931,7 +931,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 			ElementDecl orgElemDecl = m_orgSchema.getElementDeclByName(name);
 			// This relies on initElementDecls having registered the anchor. Before init, the
 			// result is null even when the original has the declaration.
-			return (orgElemDecl != null) ? (ElementDecl) m_taxonomySet.getWrpAnchor( (Anchor) orgElemDecl ) : null;
+			return (orgElemDecl != null) ? (ElementDecl) m_taxonomySet.getWrpAnchor(orgElemDecl) : null;
 		}
 		
 		/// <summary> Gets the element declaration which has the 'id' attribute.</summary>
@@ -939,7 +939,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 		{
 			ElementDecl orgElemDecl = m_orgSchema.getElementDeclById(id);
 			// The lookup by id reads the same anchor map that initElementDecls fills.
-			return (orgElemDecl != null) ? (ElementDecl) m_taxonomySet.getWrpAnchor( (Anchor) orgElemDecl ) : null;
+			return (orgElemDecl != null) ? (ElementDecl) m_taxonomySet.getWrpAnchor(orgElemDecl) : null;
 		}
 
 		//---attributeDeclaration
@@ -1626,7 +1626,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
 		{
 			// This is called by child schema wrappers during their init. Duplicates are not
 			// filtered, so a parent that references this schema twice is added twice.
-			m_wrpPSchemaList.add((XBRLDocument)parentSchema);
+			m_wrpPSchemaList.add(parentSchema);
 		}
 		
 		/// <summary> remove parent schema.</summary>

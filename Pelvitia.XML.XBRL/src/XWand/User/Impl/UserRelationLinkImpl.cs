@@ -308,7 +308,7 @@ namespace Pelvitia.XML.XBRL.XWand.User.Impl
 			}
 			else 
 			{
-				throw new XBRLDataException(4100, (String[]) null, (Object[]) null);
+				throw new XBRLDataException(4100, null, null);
 			}
 		}
 		/// <seealso cref="Pelvitia.XML.XBRL.XWand.Common.Impl.RelationLinkImpl.checkDescendantAndSelf(HashSetSupport)" />

@@ -72,7 +72,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Contentmodel.Impl
             // both the list and the facet untouched.
             if (ref_Renamed != null && !facetList.contains(ref_Renamed))
             {
-                throw new XBRLDataException(4099, (string[]) null, null);
+                throw new XBRLDataException(4099, null, null);
             }
 
             ((FacetInt) facet).DerivedType = ownerDerivedType;

@@ -169,7 +169,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 								// もし、データモデルオブジェクトがrole をroleRef でリンクしている場合、
 								// 例外をスローする。
 								XBRLDocument doc = roleInfo.TargetDocument;
-								IList list = roleInfo.getModelObjectList((AbstractRoleTypeInt)this);
+								IList list = roleInfo.getModelObjectList(this);
 								if (list.Count > 0)
 								{
 									Object obj = list[0];

@@ -212,12 +212,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 			}
 			set
 			{
-				string newExpandedName = (string)value;
+				string newExpandedName = value;
 				// 使用可能な拡張名はconstで宣言されたものだけ
 				if (newExpandedName != null && !expandedNameSet.Contains(newExpandedName))
 				{
 					throw new XBRLIllegalArgumentException(4097,
-						new string[] {(string)newExpandedName});
+						new string[] { newExpandedName });
 				}
 				string newNamespaceURI = null;
 				string newLocalName = null;
@@ -259,7 +259,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 				4219,
 				prms,
 				objs,
-				(string)null,
+				null,
 				xbrlDoc.SystemId,
 				-1,
 				-1);
@@ -281,7 +281,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 				4220,
 				prms,
 				objs,
-				(string)null,
+				null,
 				xbrlDoc.SystemId,
 				-1,
 				-1);
