@@ -364,7 +364,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			xBRLDocumentListImpl.add(index, linkbase);
 			// The unspecified link type, value 0, gets user reference properties, and every other
 			// type gets standard linkbase reference properties.
-			SimpleLinkProps simpleLinkProps = ((linkType != 0) ? new LinkbaseRefPropsImpl(m_validator, m_xdProps) : new UserLinkbaseRefPropsImpl(m_validator, m_xdProps));
+			SimpleLinkProps simpleLinkProps = ((linkType != LinkType.LINK_TYPE_UNSPECIFIED) ? new LinkbaseRefPropsImpl(m_validator, m_xdProps) : new UserLinkbaseRefPropsImpl(m_validator, m_xdProps));
 			// The type-independent map keeps the first properties registered for a linkbase. If
 			// the same linkbase is added under a second link type, lookups without a type return
 			// the earlier object.

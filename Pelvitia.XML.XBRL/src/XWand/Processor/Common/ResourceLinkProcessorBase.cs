@@ -335,7 +335,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 									XmlNode arcNode = arc.Definition;
 
 									// Checks whether or not the arc element has the proper name.
-									if (linkType != 0 &&
+									if (linkType != LinkType.LINK_TYPE_UNSPECIFIED &&
 									  !LinkbaseUtils.isArc(arcNode, linkType))
 									{
 										reportError_ERROR_INVALID_ARC_ELEMENT_NAME(xbrlDoc, arc);
@@ -868,7 +868,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			XmlNode locNode = loc.Definition;
 
 			// check, if the xlink element has the proper element name
-			if (linkType != 0 &&
+			if (linkType != LinkType.LINK_TYPE_UNSPECIFIED &&
 			  ((loc.Type == 2) && // resource
 			  !LinkbaseUtils.isResource(locNode, linkType) ||
 			  (loc.Type == 1) && // locator
