@@ -70,7 +70,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 
 					// The enum is compared as an int so that the increment below can walk past the
 					// last named value and end the loop.
-					while ((int)linkType <= 5)
+					while (linkType <= LinkType.LINK_TYPE_MAX)
 					{
 
 						XBRLDocumentList linkbases = taxonomySet.getAllLinkbases(linkType);
@@ -1145,7 +1145,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					// through 5.
 					LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
 
-					while ((int)linkType <= 5)
+					while (linkType <= LinkType.LINK_TYPE_MAX)
 					{
 
 						XBRLDocumentList linkbases = taxonomySet.getAllLinkbases(linkType);
@@ -1816,7 +1816,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					// under the unspecified type are visited by this pass too.
 					LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
 
-					while ((int)linkType <= 5)
+					while (linkType <= LinkType.LINK_TYPE_MAX)
 					{
 
 						XBRLDocumentList linkbases = taxonomySet.getAllLinkbases(linkType);
@@ -2596,7 +2596,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 
 					LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
 
-					while ((int)linkType <= 5)
+					while (linkType <= LinkType.LINK_TYPE_MAX)
 					{
 						XBRLDocumentList linkbases = taxonomySet.getAllLinkbases(linkType);
 
@@ -2712,7 +2712,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 
 					LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
 
-					while ((int)linkType <= 5)
+					while (linkType <= LinkType.LINK_TYPE_MAX)
 					{
 
 						XBRLDocumentList linkbases = taxonomySet.getAllLinkbases(linkType);

@@ -266,7 +266,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
                 // that this schema reaches through its linkbase tree is demoted, unless the caller
                 // specified it.
                 for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
-                     (int)linkType <= 5;
+                     linkType <= LinkType.LINK_TYPE_MAX;
                      linkType++) {
                     XBRLDocumentList linkbases
                         = newTaxonomySet.getPrimaryLinkbases(linkType);
@@ -818,7 +818,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
             // Linkbases are gathered across link types from unspecified up to 5. A linkbase listed
             // under more than one type keeps the first entry found.
             for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
-                 (int)linkType <= 5;
+                 linkType <= LinkType.LINK_TYPE_MAX;
                  linkType++) {
                 XBRLDocumentList allLinkbases = taxonomySet.getAllLinkbases(linkType);
                 for (int i = 0, len = allLinkbases.size(); i < len; i++) {

@@ -461,7 +461,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
             // The loop walks the link type values from LINK_TYPE_UNSPECIFIED up to integer value 5
             // and stops at the first type that has a primary linkbase.
             for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED;
-            (int)linkType <= 5;
+            linkType <= LinkType.LINK_TYPE_MAX;
             linkType = (LinkType)((int)linkType + 1))
             {
                 if (taxonomySet.getPrimaryLinkbases(linkType).size() > 0)

@@ -285,7 +285,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			// setters index these arrays directly, after checkLinkType restricts the range to
 			// unspecified through reference.
 			m_linkbaseLists = new XBRLDocumentListImpl[6];
-			for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED; (int)linkType <= 5; linkType++)
+			for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED; linkType <= LinkType.LINK_TYPE_MAX; linkType++)
 			{
 				m_linkbaseLists[(int)linkType] = new XBRLDocumentListImpl(4);
 			}
@@ -300,7 +300,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			ueNsURIToNsURIMap = new Hashtable();
 			lbToSimpleLinkPropsMap = new Hashtable();
 			m_lbToSimpleLinkPropsMaps = new IDictionary[6];
-			for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED; (int)linkType <= 5; linkType++)
+			for (LinkType linkType = LinkType.LINK_TYPE_UNSPECIFIED; linkType <= LinkType.LINK_TYPE_MAX; linkType++)
 			{
 				m_lbToSimpleLinkPropsMaps[(int)linkType] = new Hashtable();
 			}

@@ -80,7 +80,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 			XBRLDocumentList orgLinkbases;
 			// Each list is only sized to the original's count here. It is filled later in init, so
 			// getLinkbases returns empty lists until init has run.
-			for (ltype = LinkType.LINK_TYPE_UNSPECIFIED; (int)ltype <= 5; ltype++)
+			for (ltype = LinkType.LINK_TYPE_UNSPECIFIED; ltype <= LinkType.LINK_TYPE_MAX; ltype++)
 			{
 				orgLinkbases = m_orgXbrlDoc.getLinkbases(ltype);
 				m_wrpLinkbaseLists[(int)ltype] = new XBRLDocumentListImpl(orgLinkbases.size());
@@ -109,7 +109,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Wrapper
 			// own init, which may reach this document back through the shared cache, so the cache
 			// entries for this document are expected to be in place before init is called.
 			LinkType ltype;
-			for (ltype = LinkType.LINK_TYPE_UNSPECIFIED; (int)ltype <= 5; ltype++)
+			for (ltype = LinkType.LINK_TYPE_UNSPECIFIED; ltype <= LinkType.LINK_TYPE_MAX; ltype++)
 			{
 				initLinkbases(ltype, procInfo);
 			}
