@@ -3462,7 +3462,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 					LinkType.LINK_TYPE_REFERENCE)
 				{
 					LinkInformationList linkInfos = xlinkDecl.LinkInformationList;
-					for (int j = 0, ljnk = linkInfos.size(); j < ljnk; j++)
+					for (int j = 0, jCnt = linkInfos.size(); j < jCnt; j++)
 					{
 						LinkInformation linkInfo = linkInfos.get(j);
 

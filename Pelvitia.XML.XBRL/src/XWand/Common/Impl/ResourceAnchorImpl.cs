@@ -440,8 +440,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			try
 			{
 				XBRLValidator validator = XBRLUtils.getValidator(xbrlDoc);
-				XMLUtils.NodeTypeResolver snts = validator != null ? (XMLUtils.NodeTypeResolver) new NodeTypeResolverImpl(validator) : null;
-				XBRLUtils.setAttributeNS(xbrlDoc, elem, Utils.getNonNullString(namespaceURI), localName, value, snts, null, !removeNsDecl);
+				XMLUtils.NodeTypeResolver resolver = validator != null ? (XMLUtils.NodeTypeResolver) new NodeTypeResolverImpl(validator) : null;
+				XBRLUtils.setAttributeNS(xbrlDoc, elem, Utils.getNonNullString(namespaceURI), localName, value, resolver, null, !removeNsDecl);
 			}
 			catch (Exception)
 			{

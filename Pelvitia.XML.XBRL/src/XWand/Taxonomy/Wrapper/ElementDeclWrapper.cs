@@ -159,26 +159,26 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Wrapper
                     return m_wrpContentType;
                 }
 
-                ContentType orgschcfContentType;
+                ContentType orgContentType;
                 lock (this)
                 {
                     // Checked again under the lock so two threads racing past the fast path build
                     // only one wrapper.
                     if (m_wrpContentType == null && m_orgElemDecl.ContentType != null)
                     {
-                        orgschcfContentType = m_orgElemDecl.ContentType;
+                        orgContentType = m_orgElemDecl.ContentType;
 
                         // Only simple and complex content are wrapped. Any other kind leaves the
                         // field null, and this getter returns null for it.
-                        if (orgschcfContentType.getContentType() == ContentTypeType.CONTENT_TYPE_SIMPLE)
+                        if (orgContentType.getContentType() == ContentTypeType.CONTENT_TYPE_SIMPLE)
                         {
                             m_wrpContentType =
-                                new SimpleContentWrapper(m_wrpSchema, (SimpleContent) orgschcfContentType);
+                                new SimpleContentWrapper(m_wrpSchema, (SimpleContent) orgContentType);
                         }
-                        else if (orgschcfContentType.getContentType() == ContentTypeType.CONTENT_TYPE_COMPLEX)
+                        else if (orgContentType.getContentType() == ContentTypeType.CONTENT_TYPE_COMPLEX)
                         {
                             m_wrpContentType =
-                                new ComplexContentWrapper(m_wrpSchema, (ComplexContent) orgschcfContentType);
+                                new ComplexContentWrapper(m_wrpSchema, (ComplexContent) orgContentType);
                         }
                     }
 
