@@ -42,8 +42,7 @@ namespace Pelvitia.XML.XBRL.LRR
 		public virtual LinkRoleRegistryModerator newLinkRoleRegistryModerator()
 		{
 			// Each call returns a new moderator, so state is not shared between callers.
-			Pelvitia.XML.XBRL.LRR.Impl.LinkRoleRegistryModeratorImpl impl = new Pelvitia.XML.XBRL.LRR.Impl.LinkRoleRegistryModeratorImpl();
-			return impl;
+			return new Pelvitia.XML.XBRL.LRR.Impl.LinkRoleRegistryModeratorImpl();
 		}
 	}
 	

@@ -101,8 +101,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
         /// </summary>
         public virtual LinkRoleRegistryDataModel loadLocalLinkRoleRegistry(string localLrrSysid)
         {
-            LinkRoleRegistryDataModelImpl data = loadLinkRoleRegistrySub(localLrrSysid, null, localLrrSysid);
-            return data;
+            return loadLinkRoleRegistrySub(localLrrSysid, null, localLrrSysid);
         }
 
         public virtual LinkRoleRegistryDataModel loadLinkRoleRegistry()
@@ -163,8 +162,7 @@ namespace Pelvitia.XML.XBRL.LRR.Impl
 
         private DocumentBuilder newDocumentBuilder()
         {
-            DocumentBuilder _builder = new DocumentBuilder(false, true, false);
-            return _builder;
+            return new DocumentBuilder(false, true, false);
         }
     
         private LinkRoleRegistryDataModelImpl loadLinkRoleRegistrySub(string uri, string versionDate, string lrrSysId)

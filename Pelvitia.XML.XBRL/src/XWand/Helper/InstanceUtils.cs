@@ -82,8 +82,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			// decimalPointPosition is now the original scale minus the digit count. Moving the
 			// point left by it puts the value back to its original magnitude. For example, 2 - 5 =
 			// -3, so 0.123 becomes 123.
-			Math.BigDecimal result = Math.BigDecimal.movePointLeft(valAfterPrecConversion, decimalPointPosition);
-			return result;
+			return Math.BigDecimal.movePointLeft(valAfterPrecConversion, decimalPointPosition);
 		}
 		
 		public static Math.BigDecimal convertDecimal(Math.BigDecimal val1, System.String decimals, RoundingMode roundingMode)

@@ -710,17 +710,14 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                 if(srcLoc == loc) {
                     LinkModel lm = info.OwnerLinkModel;
                     if(lm is RelationLinkModel) {
-                        Anchor anchor = ((RelationLinkModel)lm).ParentRelationLink.Anchor;
-                        return anchor;
+                        return ((RelationLinkModel)lm).ParentRelationLink.Anchor;
                     } else if(lm is ResourceLinkModel) {
-                        Anchor anchor = ((ResourceLinkModel)lm).Anchor;
-                        return anchor;
+                        return ((ResourceLinkModel)lm).Anchor;
                     }
                 } else if(dstLoc == loc) {
                     LinkModel lm = info.OwnerLinkModel;
                     if(lm is RelationLinkModel) {
-                        Anchor anchor = ((RelationLinkModel)lm).ChildRelationLink.Anchor;
-                        return anchor;
+                        return ((RelationLinkModel)lm).ChildRelationLink.Anchor;
                     }
                 }
             }
@@ -729,8 +726,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                 IsolatedLinkInformation isoInfo = isoInfoList.get(i);
                 Locator isoLoc = isoInfo.Locator;
                 if(isoLoc == loc) {
-                    Anchor anchor = isoInfo.Anchor;
-                    return anchor;
+                    return isoInfo.Anchor;
                 }
             }
             return null;
@@ -751,8 +747,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                     if(lm is RelationLinkModel) {
                         Anchor anchor = ((RelationLinkModel)lm).ParentRelationLink.Anchor;
                         if(anchor is ResourceAnchor) {
-                            Resource res = ((ResourceAnchor)anchor).Resource;
-                            return res;
+                            return ((ResourceAnchor)anchor).Resource;
                         }
                     }
                 } else if(dstLoc == loc) {
@@ -760,12 +755,10 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                     if(lm is RelationLinkModel) {
                         Anchor anchor = ((RelationLinkModel)lm).ChildRelationLink.Anchor;
                         if(anchor is ResourceAnchor) {
-                            Resource res = ((ResourceAnchor)anchor).Resource;
-                            return res;
+                            return ((ResourceAnchor)anchor).Resource;
                         }
                     } else if(lm is ResourceLinkModel) {
-                        Resource res = ((ResourceLinkModel)lm).Resource;
-                        return res;
+                        return ((ResourceLinkModel)lm).Resource;
                     }
                 }
             }
@@ -776,8 +769,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                 if(isoLoc == loc) {
                     Anchor anchor = isoInfo.Anchor;
                     if(anchor is ResourceAnchor) {
-                        Resource res = ((ResourceAnchor)anchor).Resource;
-                        return res;
+                        return ((ResourceAnchor)anchor).Resource;
                     }
                 }
             }
@@ -1139,14 +1131,12 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                     if(resId.Equals(srcLoc.Id)) {
                         LinkModel lm = info.OwnerLinkModel;
                         if(lm is RelationLinkModel) {
-                            Anchor anchor = ((RelationLinkModel)lm).ParentRelationLink.Anchor;
-                            return anchor;
+                            return ((RelationLinkModel)lm).ParentRelationLink.Anchor;
                         }
                     } else if(resId.Equals(dstLoc.Id)) {
                         LinkModel lm = info.OwnerLinkModel;
                         if(lm is RelationLinkModel) {
-                            Anchor anchor = ((RelationLinkModel)lm).ChildRelationLink.Anchor;
-                            return anchor;
+                            return ((RelationLinkModel)lm).ChildRelationLink.Anchor;
                         } else if(lm is ResourceLinkModel) {
                             ResourceLinkModel resLm = (ResourceLinkModel)lm;
                             ResourceLink resLink = resLm.ResourceLink;
@@ -1170,8 +1160,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
                     IsolatedLinkInformation isoInfo = isoInfoList.get(j);
                     Locator isoLoc = isoInfo.Locator;
                     if(resId.Equals(isoLoc.Id)) {
-                        Anchor anchor = isoInfo.Anchor;
-                        return anchor;
+                        return isoInfo.Anchor;
                     }
                 }
             }

@@ -768,8 +768,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper
 			{
 				// The attribute namespace is nullified, so an empty string is looked up as no
 				// namespace.
-				int attruse = m_corpus.getAttrUseOfElem(elem, Utils.nullifyWithoutIntern(attrNsURI), attrLocalName);
-				return attruse;
+				return m_corpus.getAttrUseOfElem(elem, Utils.nullifyWithoutIntern(attrNsURI), attrLocalName);
 			}
         
 			return - 1;

@@ -138,8 +138,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
 				source = new StreamSource(sysId);
 			}
 
-			DOMResource domResource = XBRLUtils.getDOMResource(parser, transformer, source, (sysId==null), errHandler);
-			return domResource;
+			return XBRLUtils.getDOMResource(parser, transformer, source, (sysId==null), errHandler);
 		}
 		/// <summary>Gets XMLSchema for XBRL from any namespacae</summary>
 		public virtual XMLSchema getXBRLSchema(TaxonomySet taxonomySet, string namespaceURI, string xsSysId)

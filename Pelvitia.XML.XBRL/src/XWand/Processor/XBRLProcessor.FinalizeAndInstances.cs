@@ -214,8 +214,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
             Source[] sourceArray = new Source[sources.Count];
             sources.CopyTo(sourceArray);
 
-            SchemaCorpus sc = compile(compiler, schemaPool, sourceArray);
-            return sc;
+            return compile(compiler, schemaPool, sourceArray);
         }
 
         private SchemaCorpus compile(SchemaCompiler compiler, XMLSchemaPool schemaPool, Source[] xsSources)

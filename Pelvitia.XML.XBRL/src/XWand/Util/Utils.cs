@@ -1534,8 +1534,7 @@ namespace Pelvitia.XML.XBRL.XWand.Util
 			WebRequest request = WebRequest.Create(url);
 			// Neither the response nor the stream is closed here; the caller must close the
 			// stream.
-			System.IO.Stream stream = request.GetResponse().GetResponseStream();
-			return stream;
+			return request.GetResponse().GetResponseStream();
 		}
 
         /// <summary> return specified string if <code>str</code> is null.

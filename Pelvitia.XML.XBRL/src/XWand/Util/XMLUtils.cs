@@ -677,8 +677,7 @@ namespace Pelvitia.XML.XBRL.XWand.Util
 			XmlElement elem = doc.DocumentElement;
 			// Only the first child is returned, so a fragment of several nodes has to go through
 			// convertByteArrayToDocumentFragment.
-			XmlNode node = elem.FirstChild;
-			return node;
+			return elem.FirstChild;
 		}
 
 		/// <summary>

@@ -21,8 +21,7 @@ namespace Pelvitia.XML.Common {
         public static DocumentBuilder createDocBuilder(bool isValidating, bool isNamespaceAware) {
             // The third constructor argument is always false here; only validation and namespace
             // awareness are exposed to callers.
-            DocumentBuilder docBuilder = new DocumentBuilder(isValidating, isNamespaceAware, false);
-            return docBuilder;
+            return new DocumentBuilder(isValidating, isNamespaceAware, false);
         }
 
         /// <summary> Transformer作成メッソド
@@ -35,8 +34,7 @@ namespace Pelvitia.XML.Common {
         public static Transformer createDefaultTransformer() {
             // Each call returns a new Transformer instance, so callers do not share state through
             // this helper.
-            Transformer transformer = new Transformer();
-            return transformer;
+            return new Transformer();
         }
     }
 }

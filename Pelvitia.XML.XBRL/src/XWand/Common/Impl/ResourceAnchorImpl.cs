@@ -89,8 +89,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				// Throws when no definition locator has been set, because the owner document is
 				// read from it.
 				XWand.Common.Internal.XBRLDocumentInt doc = (XWand.Common.Internal.XBRLDocumentInt)OwnerDocument;
-				bool ret = doc.containsLocator(m_defLoc);
-				return ret;
+				return doc.containsLocator(m_defLoc);
 			}
 		}
 
@@ -118,8 +117,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			// Returns null until both a definition locator and a resource are set.
 			if (m_defLoc != null && m_resource != null)
 			{
-				XmlElement elem = createResource(m_defLoc, m_resource, removeNsDecl);
-				return elem;
+				return createResource(m_defLoc, m_resource, removeNsDecl);
 			}
 			return null;
 		}

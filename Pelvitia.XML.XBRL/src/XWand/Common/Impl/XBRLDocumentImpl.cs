@@ -1338,8 +1338,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 
 		public UserXLinkDecl createUserXLinkDecl()
 		{
-			UserXLinkDecl userXLinkDecl = new UserXLinkDeclImpl(this, m_validator, m_xdProps);
-			return userXLinkDecl;
+			return new UserXLinkDeclImpl(this, m_validator, m_xdProps);
 		}
 
 		public UserXLinkDecl createUserXLinkDecl(string namespaceURI, string localName)
@@ -1351,14 +1350,12 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 
 		public XLinkDecl createXLinkDecl()
 		{
-			XLinkDecl xLinkDecl = new XLinkDeclImpl(this, m_validator, m_xdProps);
-			return xLinkDecl;
+			return new XLinkDeclImpl(this, m_validator, m_xdProps);
 		}
 
 		public Documentation createDocumentation()
 		{
-			Documentation documentation = new DocumentationImpl(TaxonomySet);
-			return documentation;
+			return new DocumentationImpl(TaxonomySet);
 		}
 
 		public Documentation createDocumentation(string lang, string value)
@@ -1371,8 +1368,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 
 		public Title createTitle()
 		{
-			Title title = new TitleImpl(this);
-			return title;
+			return new TitleImpl(this);
 		}
 
 		public Title createTitle(string namespaceURI, string localName)
@@ -1388,14 +1384,12 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				throw new XBRLDataException(4195, null, null);
 			}
-			ResourceAnchor resourceAnchor = new ResourceAnchorImpl(defLoc);
-			return resourceAnchor;
+			return new ResourceAnchorImpl(defLoc);
 		}
 
 		public virtual UserNode createUserNode()
 		{
-			UserNode userNode = new UserNodeImpl(this);
-			return userNode;
+			return new UserNodeImpl(this);
 		}
 
 		public virtual UserNode createUserNode(string fid)

@@ -732,8 +732,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// <param name="arc"> the arc. </param>
 		/// <returns> a new LinkInformation instance. </returns>
 		public LinkInformation createLinkInformation( Locator srcLoc, Locator destLoc, Arc arc ) {
-			LinkInformation linkInfo = new LinkInformationImpl( srcLoc, destLoc, arc );
-			return linkInfo;
+			return new LinkInformationImpl( srcLoc, destLoc, arc );
 		}
 
 
@@ -747,8 +746,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 			Locator srcLoc = this.createLocator( linkType, srcLocLabel );
 			Locator destLoc = this.createLocator( linkType, destLocLabel );
 			Arc arc = this.createArc( linkType, arcrole );
-			LinkInformation linkInfo = this.createLinkInformation( srcLoc, destLoc, arc );
-			return linkInfo;
+			return this.createLinkInformation( srcLoc, destLoc, arc );
 		}
 
 
@@ -767,14 +765,12 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 			destLoc.Role = destResRole;
 			destLoc.Id = destResId;
 			Arc arc = this.createArc( linkType, arcrole );
-			LinkInformation linkInfo = this.createLinkInformation( srcLoc, destLoc, arc );
-			return linkInfo;
+			return this.createLinkInformation( srcLoc, destLoc, arc );
 		}
 
 
 		public IsolatedLinkInformation createIsolatedLinkInformation( Locator loc, Anchor anchor ) {
-			IsolatedLinkInformation linkInfo = new IsolatedLinkInformationImpl( loc, anchor );
-			return linkInfo;
+			return new IsolatedLinkInformationImpl( loc, anchor );
 		}
 
 
@@ -783,8 +779,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>PresentationArc</code> object. </returns>
 		public PresentationArc createPresentationArc() {
-			PresentationArc arc = new PresentationArcImpl( this );
-			return arc;
+			return new PresentationArcImpl( this );
 		}
 
 
@@ -804,8 +799,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>CalculationArc</code> object. </returns>
 		public CalculationArc createCalculationArc() {
-			CalculationArc arc = new CalculationArcImpl( this );
-			return arc;
+			return new CalculationArcImpl( this );
 		}
 
 
@@ -825,8 +819,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>DefinitionArc</code> object. </returns>
 		public DefinitionArc createDefinitionArc() {
-			DefinitionArc arc = new DefinitionArcImpl( this );
-			return arc;
+			return new DefinitionArcImpl( this );
 		}
 
 
@@ -846,8 +839,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>LabelArc</code> object. </returns>
 		public LabelArc createLabelArc() {
-			LabelArc arc = new LabelArcImpl( this );
-			return arc;
+			return new LabelArcImpl( this );
 		}
 
 
@@ -867,8 +859,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>ReferenceArc</code> object. </returns>
 		public ReferenceArc createReferenceArc() {
-			ReferenceArc arc = new ReferenceArcImpl( this );
-			return arc;
+			return new ReferenceArcImpl( this );
 		}
 
 
@@ -888,8 +879,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>FootnoteArc</code> object. </returns>
 		public FootnoteArc createFootnoteArc() {
-			FootnoteArc arc = new FootnoteArcImpl( this );
-			return arc;
+			return new FootnoteArcImpl( this );
 		}
 
 
@@ -947,8 +937,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>PresentationLocator</code> object. </returns>
 		public PresentationLocator createPresentationLocator() {
-			PresentationLocator loc = new PresentationLocatorImpl( this );
-			return loc;
+			return new PresentationLocatorImpl( this );
 		}
 
 
@@ -968,8 +957,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>CalculationLocator</code> object. </returns>
 		public CalculationLocator createCalculationLocator() {
-			CalculationLocator loc = new CalculationLocatorImpl( this );
-			return loc;
+			return new CalculationLocatorImpl( this );
 		}
 
 
@@ -989,8 +977,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>DefinitionLocator</code> object. </returns>
 		public DefinitionLocator createDefinitionLocator() {
-			DefinitionLocator loc = new DefinitionLocatorImpl( this );
-			return loc;
+			return new DefinitionLocatorImpl( this );
 		}
 
 
@@ -1010,8 +997,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>LabelLocator</code> object. </returns>
 		public LabelLocator createLabelLocator() {
-			LabelLocator loc = new LabelLocatorImpl( this );
-			return loc;
+			return new LabelLocatorImpl( this );
 		}
 
 
@@ -1031,8 +1017,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>ReferenceLocator</code> object. </returns>
 		public ReferenceLocator createReferenceLocator() {
-			ReferenceLocator loc = new ReferenceLocatorImpl( this );
-			return loc;
+			return new ReferenceLocatorImpl( this );
 		}
 
 
@@ -1052,8 +1037,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl {
 		/// </summary>
 		/// <returns> <code>FootnoteLocator</code> object. </returns>
 		public FootnoteLocator createFootnoteLocator() {
-			FootnoteLocator loc = new FootnoteLocatorImpl( this );
-			return loc;
+			return new FootnoteLocatorImpl( this );
 		}
 
 

@@ -133,8 +133,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper.Files {
 		private static System.IO.Stream getStream(string path) {
 			Assembly assembly = Assembly.GetExecutingAssembly();
 			string fullName = getFullName(path);
-			System.IO.Stream stream = assembly.GetManifestResourceStream(fullName);
-			return stream;
+			return assembly.GetManifestResourceStream(fullName);
 		}
 
 		/// <summary>

@@ -124,8 +124,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper.Files {
 		/// specVersion is accepted for a shared signature but not used in the lookup.
 		/// </summary>
 		private static byte[] getBytes(string namespace_Renamed,string sysId,string specVersion) {
-            byte[] bytes = getBytes(namespace_Renamed, sysId, NAMESPACE_URI_TO_BYTES_MAP, SYSTEM_ID_TO_BYTES_MAP);
-            return bytes;
+            return getBytes(namespace_Renamed, sysId, NAMESPACE_URI_TO_BYTES_MAP, SYSTEM_ID_TO_BYTES_MAP);
 		}
 	}
 

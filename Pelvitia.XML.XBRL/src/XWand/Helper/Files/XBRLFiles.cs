@@ -73,8 +73,7 @@ namespace Pelvitia.XML.XBRL.XWand.Helper.Files {
 		}
 
 		private static byte[] getBytes(string namespace_Renamed,string sysId,string specVersion) {
-			byte[] bytes = getBytes(namespace_Renamed, sysId, specVersion, SV_TO_NAMESPACE_URI_TO_BYTES_MAP, SV_TO_SYSTEM_ID_TO_BYTES_MAP);
-            return bytes;
+            return getBytes(namespace_Renamed, sysId, specVersion, SV_TO_NAMESPACE_URI_TO_BYTES_MAP, SV_TO_SYSTEM_ID_TO_BYTES_MAP);
 		}
 	}
 

@@ -126,8 +126,7 @@ namespace  Pelvitia.XML.XBRL.XWand.Instance.Impl
             }
 
             // The argument's elements are passed first and this scenario's elements second.
-            bool result = XBRLUtils.s_equals(instance, scenario.ScenarioElements, this.ScenarioElements, ExiElementMap, m_validator);
-            return result;
+            return XBRLUtils.s_equals(instance, scenario.ScenarioElements, this.ScenarioElements, ExiElementMap, m_validator);
         }
 
         public void GetObjectData(SerializationInfo stream, StreamingContext context)

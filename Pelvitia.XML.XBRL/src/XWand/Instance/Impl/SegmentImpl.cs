@@ -126,8 +126,7 @@ namespace  Pelvitia.XML.XBRL.XWand.Instance.Impl
                 return false;
             }
 
-            bool result = XBRLUtils.s_equals(instance, segment.SegmentElements, this.SegmentElements, ExiElementMap, m_validator);
-            return result;
+            return XBRLUtils.s_equals(instance, segment.SegmentElements, this.SegmentElements, ExiElementMap, m_validator);
         }
 
         public void GetObjectData(SerializationInfo stream, StreamingContext context)

@@ -173,8 +173,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 			{
 				String ns = elem.NamespaceURI;
 				String name = elem.LocalName;
-				UserXLinkDecl userExtended = xbrlDoc.createUserXLinkDecl(ns, name);
-				return userExtended;
+				return xbrlDoc.createUserXLinkDecl(ns, name);
 			}
 			else
 			{

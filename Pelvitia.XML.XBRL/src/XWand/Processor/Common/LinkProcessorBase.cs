@@ -383,8 +383,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 				{
 					System.String tns = Utils.getNonNullString(schema.getTargetNamespaceOfIncludingSchema()) ;
 					System.Collections.IDictionary elemDecls = (System.Collections.IDictionary)elemDeclMap[tns] ;
-					ElementDecl result = (elemDecls != null) ? (ElementDecl)elemDecls[name] : null ;
-					return result;
+					return (elemDecls != null) ? (ElementDecl)elemDecls[name] : null;
 				}
 			}
 			return null;
@@ -641,8 +640,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 				XMLSchema schema = (Pelvitia.XML.XBRL.XWand.Taxonomy.XMLSchema)sysIdToSchemaMap[toEscapedAbsoluteURIString(sysId)];
 				if (schema != null)
 				{
-					ElementDecl result = schema.getElementDeclById(id);
-					return result;
+					return schema.getElementDeclById(id);
 				}
 			}
 			return null;
@@ -664,8 +662,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 				Instance instance = (Instance)sysIdToInstanceMap[toEscapedAbsoluteURIString(sysId)];
 				if (instance != null)
 				{
-					UserElement result = getUserElementById(instance, id);
-					return result;
+					return getUserElementById(instance, id);
 				}
 			}
 			return null;
@@ -916,8 +913,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Common
 				{
 					ResourceAnchor resAnchor = LinkbaseUtils.getResourceAnchorById(linkbase, id);
 					// Returns null when the linkbase is known but has no resource with that id.
-					Resource result = (resAnchor != null) ? resAnchor.Resource : null;
-					return result;
+					return (resAnchor != null) ? resAnchor.Resource : null;
 				}
 			}
 			return null;

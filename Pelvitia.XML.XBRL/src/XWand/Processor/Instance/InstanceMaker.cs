@@ -778,8 +778,7 @@
  		
  		private XmlElement embedTuple(Tuple tuple, System.Xml.XmlElement elem)
  		{
- 			XmlElement newElem = embedUserElement(tuple, elem);
- 			return newElem;
+ 			return embedUserElement(tuple, elem);
  		}
  		
  		private XmlElement embedUserElement(UserElement userElem, System.Xml.XmlElement elem)

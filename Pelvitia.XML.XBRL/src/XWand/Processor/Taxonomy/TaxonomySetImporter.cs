@@ -4347,8 +4347,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
             // A null namespace is keyed by the value from getNonNullString, so declarations with
             // no namespace can still be looked up.
             IDictionary localNameToElemDeclMap = (IDictionary)m_elemDeclMap[Util.Utils.getNonNullString(namespaceURI)];
-            ElementDecl elemDecl = (localNameToElemDeclMap != null ? (ElementDecl)localNameToElemDeclMap[localName] : null);
-            return elemDecl;
+            return (localNameToElemDeclMap != null ? (ElementDecl)localNameToElemDeclMap[localName] : null);
         }
 
         /// <summary> Gets the anchor object for a specified input object.
@@ -4528,8 +4527,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy
         {
             // A new unresolved anchor is created for each input. getAnchorByIAnchor caches it, so
             // repeated calls for the same input return the same anchor.
-            Anchor anchor = taxonomySet.createUnresolvedAnchor(iUnresAnchor.SystemId, iUnresAnchor.FragmentIdentifier);
-            return anchor;
+            return taxonomySet.createUnresolvedAnchor(iUnresAnchor.SystemId, iUnresAnchor.FragmentIdentifier);
         }
 
         /// <summary> Creates a new instance of ContentType.

@@ -221,8 +221,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor.Taxonomy {
            XBRLValidator validator = ((TaxonomySetImpl) tax).Validator;
            // The validator can be null, and the check then yields false, so no prefix rewriting is
            // done.
-           bool qname = validator != null && type.BaseLocalName != null && validator.getPrimitiveType(type.BaseNamespaceURI, type.BaseLocalName) == XBRLValidator.PRIMITIVE_TYPE_QNAME;
-	        return qname;
+	        return validator != null && type.BaseLocalName != null && validator.getPrimitiveType(type.BaseNamespaceURI, type.BaseLocalName) == XBRLValidator.PRIMITIVE_TYPE_QNAME;
         }
 
         /// <summary>

@@ -369,8 +369,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 String name) {// includes
             if (namespace_ == null || name == null) throw new NullReferenceException();
             XMLSchema schema = getXMLSchema(namespace_);
-            ElementDecl elemDecl = (schema != null) ? schema.getElementDeclByName(name) : null;
-            return elemDecl;
+            return (schema != null) ? schema.getElementDeclByName(name) : null;
         }
         
         // primary
@@ -986,8 +985,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         public UserResource createUserResource() {
-            UserResource resource = new UserResourceImpl(this, m_validator, m_xdProps);
-            return resource;
+            return new UserResourceImpl(this, m_validator, m_xdProps);
         }
         
         public UserResource createUserResource(
@@ -998,8 +996,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
 
         public UnresolvedAnchor createUnresolvedAnchor() {
-            UnresolvedAnchor anchor = new UnresolvedAnchorImpl(this, m_validator, m_xdProps);
-            return anchor;
+            return new UnresolvedAnchorImpl(this, m_validator, m_xdProps);
         }
 
         public UnresolvedAnchor createUnresolvedAnchor(String sysId, String fid) {
@@ -1010,8 +1007,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         public UserRelationLink createUserRelationLink() {
-            UserRelationLink relLink = new UserRelationLinkImpl(this);
-            return relLink;
+            return new UserRelationLinkImpl(this);
         }
 
         public UserRelationLink createUserRelationLink(Anchor userAnchor) {
@@ -1021,8 +1017,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
 
         public PresentationLink createPresentationLink() {
-            PresentationLink relLink = new PresentationLinkImpl(this);
-            return relLink;
+            return new PresentationLinkImpl(this);
         }
 
         public PresentationLink createPresentationLink(ElementDecl elemDecl) {
@@ -1032,8 +1027,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
 
         public CalculationLink createCalculationLink() {
-            CalculationLink relLink = new CalculationLinkImpl(this);
-            return relLink;
+            return new CalculationLinkImpl(this);
         }
 
         public CalculationLink createCalculationLink(ElementDecl elemDecl) {
@@ -1043,8 +1037,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         public DefinitionLink createDefinitionLink() {
-            DefinitionLink relLink = new DefinitionLinkImpl(this);
-            return relLink;
+            return new DefinitionLinkImpl(this);
         }
 
         public DefinitionLink createDefinitionLink(ElementDecl elemDecl) {
@@ -1086,8 +1079,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         public Label createLabel() {
-            Label impl = new LabelImpl(this, m_validator, m_xdProps);
-            return impl;
+            return new LabelImpl(this, m_validator, m_xdProps);
         }
 
         public Label createLabel(String labelValue, String lang) {
@@ -1098,8 +1090,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
 
         public Reference createReference() {
-            Reference impl = new ReferenceImpl(this, m_validator, m_xdProps);
-            return impl;
+            return new ReferenceImpl(this, m_validator, m_xdProps);
         }
 
         public Linkbase createLinkbase() {
@@ -1113,8 +1104,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
         
         public Linkbase createLinkbase(bool embedDefaultNs) {
-            Linkbase impl = new LinkbaseImpl(this, m_validator, m_xdProps, embedDefaultNs);
-            return impl;
+            return new LinkbaseImpl(this, m_validator, m_xdProps, embedDefaultNs);
         }
         
         public XMLSchema createXMLSchema() {
@@ -1129,13 +1119,11 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
         }
 
         public XMLSchema createXMLSchema(bool embedDefaultNs) {
-            XMLSchema impl = new XMLSchemaImpl(this, m_validator, m_xdProps, embedDefaultNs);
-            return impl;
+            return new XMLSchemaImpl(this, m_validator, m_xdProps, embedDefaultNs);
         }
 
         public Part createPart() {
-            Part part = new PartImpl(this);
-            return part;
+            return new PartImpl(this);
         }
         
         public Part createPart(
@@ -1227,8 +1215,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 }
                 return arcroleTypeList2;
             } else {
-                ArcroleTypeListImpl arcroleTypeList = new ArcroleTypeListImpl(1);
-                return arcroleTypeList;
+                return new ArcroleTypeListImpl(1);
             }            
         }
 
@@ -1254,8 +1241,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 arcroleList2.CopyTo(arcroleTypeArray);
                 return arcroleTypeArray;
             } else {
-                ArcroleType[] arcroleTypeArray = new ArcroleType[0];
-                return arcroleTypeArray;
+                return new ArcroleType[0];
             }
         }
 
@@ -1313,8 +1299,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl {
                 }
                 return roleTypeList2;
             } else {
-                RoleTypeListImpl roleTypeList = new RoleTypeListImpl(2);
-                return roleTypeList;
+                return new RoleTypeListImpl(2);
             }            
         }
 

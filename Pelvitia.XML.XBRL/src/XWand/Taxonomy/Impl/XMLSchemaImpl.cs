@@ -3087,8 +3087,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
         /// </summary>
         public ElementDecl createElementDecl()
         {
-            ElementDecl elemDecl = new ElementDeclImpl(this);
-            return elemDecl;
+            return new ElementDeclImpl(this);
         }
 
         public ElementDecl createElementDecl(String name, String id)
@@ -3258,38 +3257,32 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public Appinfo createAppinfo()
         {
-            Appinfo appinfo = new AppinfoImpl(this);
-            return appinfo;
+            return new AppinfoImpl(this);
         }
 
         public XSDocumentation createXSDocumentation()
         {
-            XSDocumentation doc = new XSDocumentationImpl(this);
-            return doc;
+            return new XSDocumentationImpl(this);
         }
 
         public Choice createChoice()
         {
-            Choice choice = new ChoiceImpl(this);
-            return choice;
+            return new ChoiceImpl(this);
         }
 
         public Sequence createSequence()
         {
-            Sequence sequence = new SequenceImpl(this);
-            return sequence;
+            return new SequenceImpl(this);
         }
 
         public All createAll()
         {
-            All all = new AllImpl(this);
-            return all;
+            return new AllImpl(this);
         }
 
         public ElementRef createElementRef()
         {
-            ElementRef elemRef = new ElementRefImpl(this);
-            return elemRef;
+            return new ElementRefImpl(this);
         }
 
         public ElementRef createElementRef(ElementDecl elemDecl)
@@ -3301,14 +3294,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public Any createAny()
         {
-            Any any = new AnyImpl(this);
-            return any;
+            return new AnyImpl(this);
         }
 
         public GroupDecl createGroupDecl()
         {
-            GroupDecl groupDecl = new GroupDeclImpl(this);
-            return groupDecl;
+            return new GroupDeclImpl(this);
         }
 
         public GroupDecl createGroupDecl(String name)
@@ -3320,8 +3311,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public GroupRef createGroupRef()
         {
-            GroupRef groupRef = new GroupRefImpl(this);
-            return groupRef;
+            return new GroupRefImpl(this);
         }
 
         public GroupRef createGroupRef(GroupDecl group)
@@ -3333,8 +3323,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public AttrDecl createAttrDecl()
         {
-            AttrDecl attrDecl = new AttrDeclImpl(this);
-            return attrDecl;
+            return new AttrDeclImpl(this);
         }
 
         public AttrDecl createAttrDecl(String name, String id)
@@ -3347,8 +3336,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public AttrGroupDecl createAttrGroupDecl()
         {
-            AttrGroupDecl attrGroup = new AttrGroupDeclImpl(this);
-            return attrGroup;
+            return new AttrGroupDeclImpl(this);
         }
 
         public AttrGroupDecl createAttrGroupDecl(String name)
@@ -3360,8 +3348,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public AttrGroupRef createAttrGroupRef()
         {
-            AttrGroupRef attrGroupRef = new AttrGroupRefImpl(this);
-            return attrGroupRef;
+            return new AttrGroupRefImpl(this);
         }
 
         public AttrGroupRef createAttrGroupRef(AttrGroupDecl attrGroup)
@@ -3373,14 +3360,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public AnyAttr createAnyAttr()
         {
-            AnyAttr anyAttr = new AnyAttrImpl(this);
-            return anyAttr;
+            return new AnyAttrImpl(this);
         }
 
         public ComplexContent createComplexContent()
         {
-            ComplexContent conType = new ComplexContentImpl(this);
-            return conType;
+            return new ComplexContentImpl(this);
         }
 
         public ComplexContent createComplexContent(String name)
@@ -3400,8 +3385,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public SimpleContent createSimpleContent()
         {
-            SimpleContent conType = new SimpleContentImpl(this);
-            return conType;
+            return new SimpleContentImpl(this);
         }
 
         public SimpleContent createSimpleContent(String name)
@@ -3421,8 +3405,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public SimpleType createSimpleType()
         {
-            SimpleType simType = new SimpleTypeImpl(this);
-            return simType;
+            return new SimpleTypeImpl(this);
         }
 
         public SimpleType createSimpleType(String name)
@@ -3442,8 +3425,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public Enumeration createEnumeration()
         {
-            Enumeration enumeration = new EnumerationImpl(this);
-            return enumeration;
+            return new EnumerationImpl(this);
         }
 
         public Enumeration createEnumeration(String value_Renamed)
@@ -3455,8 +3437,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public FractionDigits createFractionDigits()
         {
-            FractionDigits digits = new FractionDigitsImpl(this);
-            return digits;
+            return new FractionDigitsImpl(this);
         }
 
         public FractionDigits createFractionDigits(String value_Renamed)
@@ -3468,8 +3449,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public Length createLength()
         {
-            Length length = new LengthImpl(this);
-            return length;
+            return new LengthImpl(this);
         }
 
         public Length createLength(String value_Renamed)
@@ -3481,8 +3461,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public MaxExclusive createMaxExclusive()
         {
-            MaxExclusive max = new MaxExclusiveImpl(this);
-            return max;
+            return new MaxExclusiveImpl(this);
         }
 
         public MaxExclusive createMaxExclusive(String value_Renamed)
@@ -3494,8 +3473,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public MaxInclusive createMaxInclusive()
         {
-            MaxInclusive max = new MaxInclusiveImpl(this);
-            return max;
+            return new MaxInclusiveImpl(this);
         }
 
         public MaxInclusive createMaxInclusive(String value_Renamed)
@@ -3507,8 +3485,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public MaxLength createMaxLength()
         {
-            MaxLength max = new MaxLengthImpl(this);
-            return max;
+            return new MaxLengthImpl(this);
         }
 
         public MaxLength createMaxLength(String value_Renamed)
@@ -3520,8 +3497,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public MinExclusive createMinExclusive()
         {
-            MinExclusive min = new MinExclusiveImpl(this);
-            return min;
+            return new MinExclusiveImpl(this);
         }
 
         public MinExclusive createMinExclusive(String value_Renamed)
@@ -3533,8 +3509,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public MinInclusive createMinInclusive()
         {
-            MinInclusive min = new MinInclusiveImpl(this);
-            return min;
+            return new MinInclusiveImpl(this);
         }
 
         public MinInclusive createMinInclusive(String value_Renamed)
@@ -3546,8 +3521,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public MinLength createMinLength()
         {
-            MinLength min = new MinLengthImpl(this);
-            return min;
+            return new MinLengthImpl(this);
         }
 
         public MinLength createMinLength(String value_Renamed)
@@ -3559,8 +3533,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public Pattern createPattern()
         {
-            Pattern pattern = new PatternImpl(this);
-            return pattern;
+            return new PatternImpl(this);
         }
 
         public Pattern createPattern(String value_Renamed)
@@ -3572,8 +3545,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public TotalDigits createTotalDigits()
         {
-            TotalDigits digits = new TotalDigitsImpl(this);
-            return digits;
+            return new TotalDigitsImpl(this);
         }
 
         public TotalDigits createTotalDigits(String value_Renamed)
@@ -3585,8 +3557,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public WhiteSpace createWhiteSpace()
         {
-            WhiteSpace whitespace = new WhiteSpaceImpl(this);
-            return whitespace;
+            return new WhiteSpaceImpl(this);
         }
 
         public WhiteSpace createWhiteSpace(String value_Renamed)
@@ -3602,8 +3573,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
         /// </summary>
         public ArcroleType createArcroleType()
         {
-            ArcroleType arcroleType = new ArcroleTypeImpl(this, m_validator, m_xdProps, false);
-            return arcroleType;
+            return new ArcroleTypeImpl(this, m_validator, m_xdProps, false);
         }
 
         public ArcroleType createArcroleType(String arcroleURI, String cyclesAllowed)
@@ -3626,8 +3596,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public RoleType createRoleType()
         {
-            RoleType roleType = new RoleTypeImpl(this, m_validator, m_xdProps, false);
-            return roleType;
+            return new RoleTypeImpl(this, m_validator, m_xdProps, false);
         }
 
         public RoleType createRoleType(String roleURI)
@@ -3648,14 +3617,12 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Impl
 
         public Definition createDefinition()
         {
-            Definition definition = new DefinitionImpl();
-            return definition;
+            return new DefinitionImpl();
         }
 
         public UsedOn createUsedOn()
         {
-            UsedOn usedOn = new UsedOnImpl(m_validator, m_xdProps);
-            return usedOn;
+            return new UsedOnImpl(m_validator, m_xdProps);
         }
 
         public UsedOn createUsedOn(string namespaceURI, string localName)

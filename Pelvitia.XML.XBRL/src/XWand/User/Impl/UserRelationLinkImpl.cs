@@ -59,8 +59,7 @@ namespace Pelvitia.XML.XBRL.XWand.User.Impl
 			get
 			{
 				ResourceAnchor resAnchor = (Anchor is ResourceAnchor)? (ResourceAnchor) Anchor : null;
-				Resource res = (resAnchor != null) ? resAnchor.Resource : null;
-				return res;
+				return (resAnchor != null) ? resAnchor.Resource : null;
 			}
 		}
 		/// <summary>

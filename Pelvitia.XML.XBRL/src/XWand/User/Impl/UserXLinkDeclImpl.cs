@@ -146,8 +146,7 @@ namespace Pelvitia.XML.XBRL.XWand.User.Impl
 		/// <seealso cref="Pelvitia.XML.XBRL.XWand.User.UserXLinkDecl.createUserArc()" />
 		public UserArc createUserArc()
 		{
-			UserArc userArc = new UserArcImpl(this);
-			return userArc;
+			return new UserArcImpl(this);
 		}
 		/// <seealso cref="Pelvitia.XML.XBRL.XWand.User.UserXLinkDecl.createUserArc(String, String)" />
 		public UserArc createUserArc(String namespaceURI, String localName)
@@ -166,8 +165,7 @@ namespace Pelvitia.XML.XBRL.XWand.User.Impl
 		/// <seealso cref="Pelvitia.XML.XBRL.XWand.User.UserXLinkDecl.createUserLocator()" />
 		public UserLocator createUserLocator()
 		{
-			UserLocator userLocator = new UserLocatorImpl(this);
-			return userLocator;
+			return new UserLocatorImpl(this);
 		}
 		/// <seealso cref="Pelvitia.XML.XBRL.XWand.User.UserXLinkDecl.createUserLocator(String, String)" />
 		public UserLocator createUserLocator(String namespaceURI, String localName)
@@ -195,8 +193,7 @@ namespace Pelvitia.XML.XBRL.XWand.User.Impl
 				srcLoc.Label    = srcLocLabel;
 				destLoc.Label   = destLocLabel;
 				arc.Arcrole     = arcrole;
-				LinkInformation linkInfo = createLinkInformation(srcLoc, destLoc, arc);
-				return linkInfo;
+				return createLinkInformation(srcLoc, destLoc, arc);
 			}
 			else 
 			{

@@ -298,8 +298,7 @@ namespace Pelvitia.XML.XBRL.XWand.Taxonomy.Role.Impl
 			{
 				return false;
 			}
-			bool result = XBRLUtils.equals(usedOn.Value, this.Value);
-			return result;
+			return XBRLUtils.equals(usedOn.Value, this.Value);
 		}
 
 		public void setValueWithName(string namespaceURI, string localName)
