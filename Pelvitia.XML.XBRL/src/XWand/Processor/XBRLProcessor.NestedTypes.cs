@@ -21,7 +21,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
     /// </summary>
     public partial class XBRLProcessor
     {
-        private class MyThread: Util.ThreadClass
+        private class LinkProcessorThread: Util.ThreadClass
         {
             /// <summary>
             /// Needed for the report-message flag checked in Run.
@@ -66,7 +66,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor
             /// <param name="lbProc">LinkProcessor</param>
             /// <param name="taxonomySet">XWand.Taxonomy.TaxonomySet</param>
             /// <param name="procInfo">ProcessInformation</param>
-            public MyThread(XBRLProcessor enclosingInstance, ProcCommon.LinkProcessor lbProc, XWand.Taxonomy.TaxonomySet taxonomySet, ProcCommon.ProcessInformation procInfo)
+            public LinkProcessorThread(XBRLProcessor enclosingInstance, ProcCommon.LinkProcessor lbProc, XWand.Taxonomy.TaxonomySet taxonomySet, ProcCommon.ProcessInformation procInfo)
             {
                 InitBlock(enclosingInstance);
                 this.lbProc = lbProc;

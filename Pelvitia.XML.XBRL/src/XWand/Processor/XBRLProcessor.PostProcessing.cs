@@ -340,7 +340,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
             // There is one thread and one accumulator for each processor, at matching indexes.
             // Each processor's error handler is swapped out so that threads do not report to the
             // shared handler at the same time.
-            MyThread[] threads = new MyThread[lbProcList.Count];
+            LinkProcessorThread[] threads = new LinkProcessorThread[lbProcList.Count];
             for (int i = 0, s = lbProcList.Count; i < s;
                  i++) {
                 LinkProcessor lbProc = (LinkProcessor)lbProcList[i];
@@ -349,7 +349,7 @@ namespace Pelvitia.XML.XBRL.XWand.Processor {
                     = new XBRLErrorAccumulator();
                 lbProc.ErrorHandler = accumulatedExceptions[i];
                 threads[i]
-                    = new MyThread(this, lbProc, taxonomySet, procInfo);
+                    = new LinkProcessorThread(this, lbProc, taxonomySet, procInfo);
                 threads[i].Start();
             }
 
