@@ -602,8 +602,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				// ID checks run before any state changes. A duplicate therefore throws with the
 				// list and the locator maps left untouched.
 				checkId(xlDecl.Id);
-				IDictionary dictionary = new Hashtable();
-				HashSetSupport hashSetSupport = new HashSetSupport();
+				IDictionary idToLocator = new Hashtable();
+				HashSetSupport seenLocators = new HashSetSupport();
 				LinkInformationList linkInformationList = xlDecl.LinkInformationList;
 				int i = 0;
 				int num = linkInformationList.size();
@@ -618,25 +618,25 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 					// that share an id, which the document-wide checkId cannot see because these
 					// locators are not registered yet. The same locator object seen twice, as
 					// source of one link and destination of another, is skipped through the set.
-					if (id != null && !hashSetSupport.Contains(srcLocator))
+					if (id != null && !seenLocators.Contains(srcLocator))
 					{
 						checkId(id);
-						if (dictionary.Contains(id))
+						if (idToLocator.Contains(id))
 						{
-							reportError_ERROR_SAME_ID_ALREADY_USED_BY_LOCATOR((Locator)dictionary[id]);
+							reportError_ERROR_SAME_ID_ALREADY_USED_BY_LOCATOR((Locator)idToLocator[id]);
 						}
-						dictionary[id] = srcLocator;
-						hashSetSupport.Add(srcLocator);
+						idToLocator[id] = srcLocator;
+						seenLocators.Add(srcLocator);
 					}
-					if (id2 != null && !hashSetSupport.Contains(destLocator))
+					if (id2 != null && !seenLocators.Contains(destLocator))
 					{
 						checkId(id2);
-						if (dictionary.Contains(id2))
+						if (idToLocator.Contains(id2))
 						{
-							reportError_ERROR_SAME_ID_ALREADY_USED_BY_LOCATOR((Locator)dictionary[id2]);
+							reportError_ERROR_SAME_ID_ALREADY_USED_BY_LOCATOR((Locator)idToLocator[id2]);
 						}
-						dictionary[id2] = destLocator;
-						hashSetSupport.Add(destLocator);
+						idToLocator[id2] = destLocator;
+						seenLocators.Add(destLocator);
 					}
 					i++;
 				}
@@ -701,13 +701,13 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				return false;
 			}
 			LinkInformationList linkInformationList = xlDecl.LinkInformationList;
-			ArrayList arrayList = new ArrayList(linkInformationList.size());
+			ArrayList blockingLinks = new ArrayList(linkInformationList.size());
 			int i = 0;
 			for (int num = linkInformationList.size(); i < num; i++)
 			{
 				LinkInformation linkInformation = linkInformationList.get(i);
 				Link ownerLink = linkInformation.OwnerLink;
-				if (ownerLink != null && !arrayList.Contains(ownerLink))
+				if (ownerLink != null && !blockingLinks.Contains(ownerLink))
 				{
 					if (ownerLink is RelationLink)
 					{
@@ -730,15 +730,15 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 							continue;
 						}
 					}
-					arrayList.Add(ownerLink);
+					blockingLinks.Add(ownerLink);
 				}
 			}
-			if (arrayList.Count > 0)
+			if (blockingLinks.Count > 0)
 			{
 				string[] args = null;
-				object[] array = new object[arrayList.Count];
-				arrayList.CopyTo(array);
-				throw new XBRLDataException(4196, args, array);
+				object[] blockingLinkArray = new object[blockingLinks.Count];
+				blockingLinks.CopyTo(blockingLinkArray);
+				throw new XBRLDataException(4196, args, blockingLinkArray);
 			}
 			// Locators are unregistered only when the declaration was really in the list, so
 			// removing an unknown declaration leaves the maps alone.
