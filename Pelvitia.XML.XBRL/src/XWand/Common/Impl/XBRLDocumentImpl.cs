@@ -338,8 +338,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				throw new XBRLDataException(4109, null, null);
 			}
-			XBRLDocumentListImpl xBRLDocumentListImpl = m_linkbaseLists[(int)linkType];
-			if (ref_ != null && !xBRLDocumentListImpl.contains(ref_))
+			XBRLDocumentListImpl linkbaseList = m_linkbaseLists[(int)linkType];
+			if (ref_ != null && !linkbaseList.contains(ref_))
 			{
 				throw new XBRLDataException(4099, null, null);
 			}
@@ -349,7 +349,7 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				return;
 			}
-			if (xBRLDocumentListImpl.contains(linkbase))
+			if (linkbaseList.contains(linkbase))
 			{
 				// Inserting a linkbase before itself leaves the order unchanged. Any other
 				// re-insert removes it first, which also drops its reference properties and
@@ -360,8 +360,8 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 				}
 				removeLinkbase(linkType, linkbase);
 			}
-			int index = ((ref_ != null) ? xBRLDocumentListImpl.indexOf(ref_) : xBRLDocumentListImpl.size());
-			xBRLDocumentListImpl.add(index, linkbase);
+			int index = ((ref_ != null) ? linkbaseList.indexOf(ref_) : linkbaseList.size());
+			linkbaseList.add(index, linkbase);
 			// The unspecified link type, value 0, gets user reference properties, and every other
 			// type gets standard linkbase reference properties.
 			SimpleLinkProps simpleLinkProps = ((linkType != LinkType.LINK_TYPE_UNSPECIFIED) ? new LinkbaseRefPropsImpl(m_validator, m_xdProps) : new UserLinkbaseRefPropsImpl(m_validator, m_xdProps));
@@ -1106,17 +1106,17 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			}
 			// A dangling odd token is dropped before the new pair is appended. For example, "a x
 			// b" plus (c, z) becomes "a x c z".
-			string[] collection = Utils.split(schemaLocation);
-			ArrayList arrayList = new ArrayList(collection);
-			if (arrayList.Count % 2 == 1)
+			string[] tokens = Utils.split(schemaLocation);
+			ArrayList tokenList = new ArrayList(tokens);
+			if (tokenList.Count % 2 == 1)
 			{
-				arrayList.RemoveAt(arrayList.Count - 1);
+				tokenList.RemoveAt(tokenList.Count - 1);
 			}
-			arrayList.Add(namespaceURI);
-			arrayList.Add(systemId);
-			collection = new string[arrayList.Count];
-			arrayList.CopyTo(collection);
-			SchemaLocation = Utils.join(collection, " ");
+			tokenList.Add(namespaceURI);
+			tokenList.Add(systemId);
+			tokens = new string[tokenList.Count];
+			tokenList.CopyTo(tokens);
+			SchemaLocation = Utils.join(tokens, " ");
 		}
 
 		public virtual void removeSchemaLocationEntry(int index)
@@ -1125,19 +1125,19 @@ namespace Pelvitia.XML.XBRL.XWand.Common.Impl
 			{
 				throw new ArgumentOutOfRangeException();
 			}
-			string[] collection = Utils.split(schemaLocation);
-			ArrayList arrayList = new ArrayList(collection);
-			if (arrayList.Count % 2 == 1)
+			string[] tokens = Utils.split(schemaLocation);
+			ArrayList tokenList = new ArrayList(tokens);
+			if (tokenList.Count % 2 == 1)
 			{
-				arrayList.RemoveAt(arrayList.Count - 1);
+				tokenList.RemoveAt(tokenList.Count - 1);
 			}
 			// After the first RemoveAt the system id slides down into the same index, so both
 			// calls remove one pair.
-			arrayList.RemoveAt(index * 2);
-			arrayList.RemoveAt(index * 2);
-			collection = new string[arrayList.Count];
-			arrayList.CopyTo(collection);
-			SchemaLocation = Utils.join(collection, " ");
+			tokenList.RemoveAt(index * 2);
+			tokenList.RemoveAt(index * 2);
+			tokens = new string[tokenList.Count];
+			tokenList.CopyTo(tokens);
+			SchemaLocation = Utils.join(tokens, " ");
 		}
 
 		/// <summary>
