@@ -318,7 +318,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             }
             // Mode 3 is passed for import here, where include passes 2. The importing and imported
             // namespaces are both given to the parser.
-            m_parser.setParser(3, context.m_targetNamespace, namespace_Renamed, this);
+            m_parser.setParser(XMLSchemaParser.PARSE_STATE_IMPORT, context.m_targetNamespace, namespace_Renamed, this);
             m_parser.setSchemaPool(context.m_schemaPool);
             m_parser.setUserOptionWarning(context.m_bUserOptionWarning);
             // References that are still unresolved are copied into the child context, so the

@@ -247,7 +247,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 m_parser = new XMLSchemaParser(m_namespaceNames);
                 // Mode 2 stands for include. No separate namespace is passed, because an included
                 // schema takes the includer's namespace.
-                m_parser.setParser(2, context.m_targetNamespace, null, this);
+                m_parser.setParser(XMLSchemaParser.PARSE_STATE_INCLUDE, context.m_targetNamespace, null, this);
                 m_parser.setSchemaPool(context.m_schemaPool);
                 m_parser.setUserOptionWarning(context.m_bUserOptionWarning);
                 m_parser.setEntityResolver(entityResolver);

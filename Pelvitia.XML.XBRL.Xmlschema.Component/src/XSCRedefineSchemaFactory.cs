@@ -219,7 +219,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				m_parser.reset();
 			}
 			
-			m_parser.setParser(4, context.m_targetNamespace, null, this);
+			m_parser.setParser(XMLSchemaParser.PARSE_STATE_REDEFINE, context.m_targetNamespace, null, this);
 			m_parser.setUserOptionWarning(context.m_bUserOptionWarning);
 			m_parser.setSchemaPool(context.m_schemaPool);
 			context.copyUnsolved(m_parser.m_context);

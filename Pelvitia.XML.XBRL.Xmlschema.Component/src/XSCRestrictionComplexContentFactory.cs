@@ -511,9 +511,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 			}
 
-			// A parse status of 4 is forwarded as the solve-again flag; resolution of the base and
+			// The redefine parse status is forwarded as the solve-again flag; resolution of the base and
 			// attributes is deferred until all definitions are known.
-			bool solveAgainFlag = (m_context.m_parser.getParseStatus() == 4);
+			bool solveAgainFlag = (m_context.m_parser.getParseStatus() == XMLSchemaParser.PARSE_STATE_REDEFINE);
 			bool redefineFlag = m_context.m_isRedefineContent;
 
 			m_context.addUnsolved(new UnsolvedRestrictedComplexContent(m_complex, m_resolvedBaseName, m_particle, m_attrUseVec, m_attrGroupVec, m_prohibitedQName, m_wildcard, m_annotation, solveAgainFlag, redefineFlag, m_locator));

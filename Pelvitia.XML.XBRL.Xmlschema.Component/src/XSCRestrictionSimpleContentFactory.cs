@@ -410,7 +410,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 			}
 
-			bool solveAgainFlag = (m_context.m_parser.getParseStatus() == 4);
+			bool solveAgainFlag = (m_context.m_parser.getParseStatus() == XMLSchemaParser.PARSE_STATE_REDEFINE);
 			bool redefineFlag = m_context.m_isRedefineContent;
 
 			UnsolvedRestrictedSimpleContent urscp;

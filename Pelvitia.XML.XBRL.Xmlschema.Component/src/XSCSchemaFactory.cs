@@ -169,12 +169,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                             string namespaceValue = atts.getValue(i);
                             if (namespaceValue != null)
                             {
-                                // An empty targetNamespace is an error when the parse status is 0,
+                                // An empty targetNamespace is an error in a schema not read by include, import or redefine,
                                 // and only a warning otherwise. Either way, the schema is treated
                                 // as having no namespace.
                                 if (namespaceValue.Length == 0)
                                 {
-                                    if (context.m_parser.getParseStatus() == 0)
+                                    if (context.m_parser.getParseStatus() == XMLSchemaParser.PARSE_STATE_SCHEMA)
                                     {
                                         context.m_parser.OnError(5932, new string[] { "schema", "targetNamespace" }, context.m_locator);
                                     }
