@@ -36,7 +36,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			this.m_primitiveTypeDefinition = namespaceNameList.anySimpleTypeInstance;
 			// anyURI always collapses whitespace, and setWhiteSpaceFacet here only accepts
 			// "collapse".
-			this.m_whiteSpace = 4;
+			this.m_whiteSpace = WHITESPACE_COLLAPSE;
             this.m_root = root;
 
         }

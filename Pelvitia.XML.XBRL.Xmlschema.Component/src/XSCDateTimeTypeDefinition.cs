@@ -36,7 +36,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 		/// <summary>
 		/// WhiteSpace means whitespace facet. </summary>
-		protected internal static readonly int m_whiteSpace = 4;
+		protected internal static readonly int m_whiteSpace = WHITESPACE_COLLAPSE;
 
 		/// <summary>
 		/// WhiteSpaceFixed means whitespace facet's fixed value flag. </summary>

@@ -1371,7 +1371,7 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
     /// <summary>
     /// 4 is the collapse mode passed to applyWhiteSpaceFacet. It is fixed for decimal.
     /// </summary>
-    protected internal static readonly int m_whiteSpace = 4;
+    protected internal static readonly int m_whiteSpace = WHITESPACE_COLLAPSE;
 
     /// <summary>
     /// Arrays, lists and annotations are assigned by reference, so a derived type shares them with

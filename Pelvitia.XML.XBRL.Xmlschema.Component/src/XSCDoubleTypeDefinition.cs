@@ -6,7 +6,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 {
 	internal class XSCDoubleTypeDefinition : XSCAtomicSimpleTypeDefinition
 	{
-		protected internal static readonly int m_whiteSpace = 4;
+		protected internal static readonly int m_whiteSpace = WHITESPACE_COLLAPSE;
 
 		protected internal FacetCollection m_facetlist;
 		protected internal bool m_facetset;

@@ -94,7 +94,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			// Later whiteSpace facets are checked against this starting value, so changing it
 			// changes which facet values a restriction may declare.
-			m_whiteSpace = 3;
+			m_whiteSpace = WHITESPACE_REPLACE;
 
 			m_root = root; // ルートのスキーマ情報
 		}
@@ -141,18 +141,18 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// replace " is accepted and "Replace" is rejected. A null facetValue throws on Trim
 			// before any schema error can be raised.
 			System.String value_Renamed = facetValue.Trim();
-			int token;
+			int whiteSpace;
 			if (value_Renamed.Equals("preserve"))
 			{
-				token = 2;
+				whiteSpace = WHITESPACE_PRESERVE;
 			}
 			else if (value_Renamed.Equals("replace"))
 			{
-				token = 3;
+				whiteSpace = WHITESPACE_REPLACE;
 			}
 			else if (value_Renamed.Equals("collapse"))
 			{
-				token = 4;
+				whiteSpace = WHITESPACE_COLLAPSE;
 			}
 			else
 			{
@@ -162,9 +162,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// 基本型のホワイトスペース[XSCFacet] = collapse
 			// avoidable: ビルトイン型 normalizedString, token
 			// 場合
-			if (m_whiteSpace == 4)
+			if (m_whiteSpace == WHITESPACE_COLLAPSE)
 			{
-				if ((token == 2) || (token == 3))
+				if ((whiteSpace == WHITESPACE_PRESERVE) || (whiteSpace == WHITESPACE_REPLACE))
 				{
 					throw new XMLSchemaException(6176);
 				}
@@ -172,9 +172,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// 基本型のホワイトスペース[XSCFacet] = replace
 			// avoidable: ビルトイン型 normalizedString, token
 			// 場合
-			if (m_whiteSpace == 3)
+			if (m_whiteSpace == WHITESPACE_REPLACE)
 			{
-				if (token == 2)
+				if (whiteSpace == WHITESPACE_PRESERVE)
 				{
 					throw new XMLSchemaException(6177);
 				}
@@ -182,7 +182,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			// A fixed facet cannot change its value. Declaring the same value again passes, so a
 			// restriction may repeat the inherited fixed value.
-			if (m_whiteSpaceFixed && token != m_whiteSpace)
+			if (m_whiteSpaceFixed && whiteSpace != m_whiteSpace)
 			{
 				throw new XMLSchemaException(6034, new System.String[]{"whiteSpace"});
 			}
@@ -193,9 +193,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// whiteSpace = collapse
 				// avoidable: ビルトイン型 normalizedString, token
 				// 場合
-				if (m_whiteSpace == 4)
+				if (m_whiteSpace == WHITESPACE_COLLAPSE)
 				{
-					if (token == 3)
+					if (whiteSpace == WHITESPACE_REPLACE)
 					{
 						throw new XMLSchemaException(6176);
 					}
@@ -203,7 +203,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// The value, the fixed flag and both marker flags are written only after every check
 			// has passed, so a rejected facet leaves the earlier state unchanged.
-			m_whiteSpace = token;
+			m_whiteSpace = whiteSpace;
 			m_whiteSpaceFixed = fixed_Renamed;
 			m_facetset = true;
 			m_whiteSpaceInfo = true;
@@ -304,7 +304,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			setTargetNamespace("http://www.w3.org/2001/XMLSchema");
 			m_basetype = namespaceNameList.normalizedStringTypeInstance;
 
-			m_whiteSpace = 4;
+			m_whiteSpace = WHITESPACE_COLLAPSE;
 
 			m_root = root; // ルートのスキーマ情報
 		}

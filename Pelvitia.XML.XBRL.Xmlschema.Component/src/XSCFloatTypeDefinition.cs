@@ -13,7 +13,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         /// <summary>
         /// 空白文字をどう処理するかの値.
         /// </summary>
-        protected internal static readonly int m_whiteSpace = 4;
+        protected internal static readonly int m_whiteSpace = WHITESPACE_COLLAPSE;
         /// <summary>
         /// 空白文字処理の注釈プロパティ.
         /// </summary>

@@ -60,7 +60,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// The whitespace value is static and is never changed by setWhiteSpaceFacet, which accepts
 		/// only "collapse".
 		/// </summary>
-		protected internal static readonly int m_whiteSpace = 4;
+		protected internal static readonly int m_whiteSpace = WHITESPACE_COLLAPSE;
 		protected internal bool m_whiteSpaceFixed;
 		protected internal XSCAnnotation m_whiteSpaceAnnotation;
 		// fasset

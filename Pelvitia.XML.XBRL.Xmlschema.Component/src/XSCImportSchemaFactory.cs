@@ -168,7 +168,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     // The argument 4 to applyWhiteSpaceFacet is the same one used for every URI
                     // value in this file, so namespaces compared below are normalised the same
                     // way.
-                    namespace_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(namespace_Renamed, 4);
+                    namespace_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(namespace_Renamed, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
                 }
             }
 
@@ -186,7 +186,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 namespaceExternalSchema = pool.getExternalSchemaNamespace();
                 // A missing or empty external schema namespace becomes null here, so that it
                 // compares equal to an import that has no namespace attribute.
-                namespaceExternalSchema = (System.Object)namespaceExternalSchema == (System.Object)null || namespaceExternalSchema.Length == 0 ? null : XSCSimpleTypeDefinition.applyWhiteSpaceFacet(namespaceExternalSchema, 4);
+                namespaceExternalSchema = (System.Object)namespaceExternalSchema == (System.Object)null || namespaceExternalSchema.Length == 0 ? null : XSCSimpleTypeDefinition.applyWhiteSpaceFacet(namespaceExternalSchema, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
 
                 // Matches the target namespace of the - import element
                 // or matching the target namespace of the Available External Schema
@@ -223,7 +223,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 }
                 else
                 {
-                    schemaLocation = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(schemaLocation, 4);
+                    schemaLocation = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(schemaLocation, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
                 }
             }
             // Relative locations are resolved against the URI of the document being parsed. For

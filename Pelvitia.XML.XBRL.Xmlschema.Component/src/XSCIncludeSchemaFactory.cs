@@ -151,7 +151,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 m_schema = null;
                 return false;
             }
-            schemaLocation = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(schemaLocation, 4);
+            schemaLocation = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(schemaLocation, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
             // The location is resolved against the URI of the including document. For example,
             // "c.xsd" read from ".../x/a.xsd" becomes ".../x/c.xsd".
             System.String currentSchemaLocation = Util.FiXmlSystemId

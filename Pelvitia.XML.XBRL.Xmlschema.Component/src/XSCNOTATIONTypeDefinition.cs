@@ -59,10 +59,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// is returned as is.
 			if (m_pattern == null)
 			{
-				return toCanonicalRepresentation(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, 4), nspm);
+				return toCanonicalRepresentation(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE), nspm);
 			}
 			toString(str);
-			return XSQName.valueOf(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, 4), nspm);
+			return XSQName.valueOf(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE), nspm);
 		}
 		
 		/// <summary>

@@ -175,7 +175,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				else
 				{
 					// Whitespace is applied with the same code the QName type uses for collapse.
-					publicId = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(publicId, 4);
+					publicId = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(publicId, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
 				}
 			}
 			if (publicId != null)
@@ -191,7 +191,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				else
 				{
-					systemId = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(systemId, 4);
+					systemId = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(systemId, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
 				}
 			}
 			if (systemId != null)

@@ -99,7 +99,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// </seealso>
 		public override XSQName toCanonicalRepresentation(System.String str, NamespacePrefixMap nspm)
 		{
-			System.String str_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, 4);
+			System.String str_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
 			// Syntax is checked on the collapsed text, and XSQName.valueOf is given the same text.
 			if (!FiXmlStringType.isQName(str_Renamed))
 			{
@@ -122,7 +122,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// </seealso>
 		public override System.String toString(System.String str)
 		{
-			System.String str_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, 4);
+			System.String str_Renamed = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
 			if (!FiXmlStringType.isQName(str_Renamed))
 			{
 				System.String[] args;

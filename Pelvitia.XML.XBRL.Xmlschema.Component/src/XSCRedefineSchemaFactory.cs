@@ -130,7 +130,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			// Whitespace is collapsed before the location is resolved against the current schema's
 			// URI.
-			schemaLocation = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(schemaLocation, 4);
+			schemaLocation = XSCSimpleTypeDefinition.applyWhiteSpaceFacet(schemaLocation, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE);
 			System.String systemId = FiXmlSystemId.GetAbsolutePath(context.m_parser.m_schemaResourceURI, schemaLocation);
 			
 			// Search in the schema pool is carried out when the schema

@@ -189,7 +189,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                                     // The value is whitespace-collapsed by facet 4 before
                                     // interning, so surrounding spaces do not create a distinct
                                     // namespace.
-                                    m_namespace = m_namespaceNames.intern(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(namespaceValue, 4));
+                                    m_namespace = m_namespaceNames.intern(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(namespaceValue, XSCSimpleTypeDefinition.WHITESPACE_COLLAPSE));
                                 }
                             }
                         }

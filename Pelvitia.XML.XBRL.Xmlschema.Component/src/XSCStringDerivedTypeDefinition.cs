@@ -563,15 +563,15 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			int whiteSpace;
 			if (value_Renamed.Equals("preserve"))
 			{
-				whiteSpace = 2;
+				whiteSpace = WHITESPACE_PRESERVE;
 			}
 			else if (value_Renamed.Equals("replace"))
 			{
-				whiteSpace = 3;
+				whiteSpace = WHITESPACE_REPLACE;
 			}
 			else if (value_Renamed.Equals("collapse"))
 			{
-				whiteSpace = 4;
+				whiteSpace = WHITESPACE_COLLAPSE;
 			}
 			else
 			{
@@ -591,16 +591,16 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// (2).
 			if (m_whiteSpaceInfo)
 			{
-				if (m_whiteSpace == 4)
+				if (m_whiteSpace == WHITESPACE_COLLAPSE)
 				{
-                    if (whiteSpace == 2 || whiteSpace == 3)
+                    if (whiteSpace == WHITESPACE_PRESERVE || whiteSpace == WHITESPACE_REPLACE)
 					{
 						throw new XMLSchemaException(6176);
 					}
 				}
-				else if (m_whiteSpace == 3)
+				else if (m_whiteSpace == WHITESPACE_REPLACE)
 				{
-					if (whiteSpace == 2)
+					if (whiteSpace == WHITESPACE_PRESERVE)
 					{
 						throw new XMLSchemaException(6177);
 					}
