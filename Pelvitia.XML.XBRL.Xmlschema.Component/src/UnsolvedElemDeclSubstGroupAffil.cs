@@ -49,7 +49,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		{
 			// The namespace is kept as an interned index into namespaceNameList, so it is looked
 			// up again here; a null result means the reference had no namespace.
-			String namespaceURI = (String)namespaceNameList[this.m_namespaceURI];
+			String namespaceURI = namespaceNameList[this.m_namespaceURI];
 			Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParsingContext parserContext = parser.m_context;
 			
 			XSCSchema referencedSchema = base.getReferencedSchema();

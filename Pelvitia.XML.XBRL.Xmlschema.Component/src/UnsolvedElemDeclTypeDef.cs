@@ -46,7 +46,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// <returns>true if the component could be resolved; false otherwise.</returns>
 		public override bool  resolve(XSCSchema dummySchema, Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParser parser)
 		{
-			String namespaceURI = (String)namespaceNameList[this.m_namespaceURI];
+			String namespaceURI = namespaceNameList[this.m_namespaceURI];
 			Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParsingContext parserContext = parser.m_context;
 			
 			XSCSchema referencedSchema = null;
@@ -245,7 +245,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// </summary>
 		private XSCSimpleTypeDefinition resolveBaseType(XSCSchema schema, Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParser parser)
 		{
-			String namespaceURI = (String)namespaceNameList[this.m_namespaceURI];
+			String namespaceURI = namespaceNameList[this.m_namespaceURI];
 			System.Collections.ArrayList unsolvedComplexTypeDef = parser.m_context.m_unsolvedComplexType;
 			
 			// The count is taken once; entries added while a nested resolve runs are not visited.
@@ -294,7 +294,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// later lookups can still name the missing type.
 			XSCUnknownComplexTypeDefinition complex = new XSCUnknownComplexTypeDefinition(this.m_schema, this.m_schema.namespaceNameList);
 			complex.setName(this.m_localName);
-			complex.setTargetNamespace((String)namespaceNameList[this.m_namespaceURI]);
+			complex.setTargetNamespace(namespaceNameList[this.m_namespaceURI]);
 			this.m_elemDecl.setTypeDefinition(complex);
 		}
 	}

@@ -89,7 +89,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// The namespace is read before the SOLVED check so later branches can compare it, and
 			// setting TRYING before any lookup lets a nested resolve that comes back to this type
 			// see it as in progress rather than unsolved.
-			string nsURI = (string)namespaceNameList[m_namespaceURI];
+			string nsURI = namespaceNameList[m_namespaceURI];
 			if( m_resolved == SOLVED )
 			{
 				// 既に検索済み 探せた。

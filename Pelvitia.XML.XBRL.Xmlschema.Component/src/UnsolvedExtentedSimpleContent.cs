@@ -80,7 +80,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// <returns>解決した場合は true to solved, 未解決の場合は false.</returns>
 		public override bool resolve(XSCSchema dummySchema, Pelvitia.XML.XBRL.Xmlschema.Parser.XMLSchemaParser parser)
 		{
-			string nsURI = (string)namespaceNameList[m_namespaceURI];
+			string nsURI = namespaceNameList[m_namespaceURI];
 			if( SOLVED == m_resolved )
 			{
 				// 既に検索済み 探せた。

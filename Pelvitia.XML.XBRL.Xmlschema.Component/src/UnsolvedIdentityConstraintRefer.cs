@@ -56,7 +56,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		public override bool resolve(XSCSchema dummySchema, XMLSchemaParser parser)
 		{
 			// for output error
-			System.String tns = (System.String) namespaceNameList[m_namespaceURI];
+			System.String tns = namespaceNameList[m_namespaceURI];
 
 			// already set up -> return true
 			if (m_resolved == 2)
@@ -75,11 +75,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// ERROR:
 				if (tns == null)
 				{
-					parser.OnError((System.Int16) 6051, new System.String[]{m_localName}, m_locator);
+					parser.OnError(6051, new System.String[]{m_localName}, m_locator);
 				}
 				else
 				{
-					parser.OnError((System.Int16) 6052, new System.String[]{tns, m_localName}, m_locator);
+					parser.OnError(6052, new System.String[]{tns, m_localName}, m_locator);
 				}
 				// Every failure path still ends in state 2 and returns true, so a bad reference is
 				// reported once and never retried by the caller.
@@ -94,7 +94,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// with null matching only null) is circular.
 				if ((tns == null && tns == m_identityConstraint.getTargetNamespace()) || (tns != null && tns.Equals(m_identityConstraint.getTargetNamespace())))
 				{
-					parser.OnError((System.Int16) 6050, m_locator);
+					parser.OnError(6050, m_locator);
 					m_resolved = 2;
 					return true;
 				}
@@ -107,11 +107,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// ERROR:
 				if (tns == null)
 				{
-					parser.OnError((System.Int16) 6051, new System.String[]{m_localName}, m_locator);
+					parser.OnError(6051, new System.String[]{m_localName}, m_locator);
 				}
 				else
 				{
-					parser.OnError((System.Int16) 6052, new System.String[]{tns, m_localName}, m_locator);
+					parser.OnError(6052, new System.String[]{tns, m_localName}, m_locator);
 				}
 				m_resolved = 2;
 				return true;
@@ -142,7 +142,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 								{
 									if (refer.m_resolved == 1)
 									{
-										parser.OnError((System.Int16) 6050, m_locator);
+										parser.OnError(6050, m_locator);
 										m_resolved = 2;
 										return true;
 									}
@@ -152,11 +152,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 									{
 										if (tns == null)
 										{
-											parser.OnError((System.Int16) 6051, new System.String[]{m_localName}, m_locator);
+											parser.OnError(6051, new System.String[]{m_localName}, m_locator);
 										}
 										else
 										{
-											parser.OnError((System.Int16) 6051, new System.String[]{tns, m_localName}, m_locator);
+											parser.OnError(6051, new System.String[]{tns, m_localName}, m_locator);
 										}
 										m_resolved = 2;
 										return true;
@@ -175,7 +175,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// accepted without checking the fields themselves.
 			if (fields.Length != aFields.Length)
 			{
-				parser.OnError((System.Int16) 6048, new System.String[]{m_identityConstraint.getName()}, m_locator);
+				parser.OnError(6048, new System.String[]{m_identityConstraint.getName()}, m_locator);
 				m_resolved = 2;
 				return true;
 			}

@@ -59,7 +59,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		public override bool resolve(XSCSchema dummySchema, XMLSchemaParser parser)
 		{
 			// for output error
-			System.String tns = (System.String) namespaceNameList[m_namespaceURI];
+			System.String tns = namespaceNameList[m_namespaceURI];
 			
 			
 			// already set up -> return true
@@ -82,11 +82,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					// ERROR:
 					if (tns == null)
 					{
-						parser.OnError((System.Int16) 6152, new System.String[]{m_localName}, m_locator);
+						parser.OnError(6152, new System.String[]{m_localName}, m_locator);
 					}
 					else
 					{
-						parser.OnError((System.Int16) 6155, new System.String[]{tns, m_localName}, m_locator);
+						parser.OnError(6155, new System.String[]{tns, m_localName}, m_locator);
 					}
 					try
 					{
@@ -173,11 +173,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				if (tns == null)
 				{
-					parser.OnError((System.Int16) 6152, new System.String[]{m_localName}, m_locator);
+					parser.OnError(6152, new System.String[]{m_localName}, m_locator);
 				}
 				else
 				{
-					parser.OnError((System.Int16) 6155, new System.String[]{tns, m_localName}, m_locator);
+					parser.OnError(6155, new System.String[]{tns, m_localName}, m_locator);
 				}
 				try
 				{
@@ -194,7 +194,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				// ERROR
 				// set AnySimpleType to referencing element.
-				parser.OnError((System.Int16) 6135, m_locator);
+				parser.OnError(6135, m_locator);
 				try
 				{
 					m_simple = setAnySimpleTypeByListing(parser);
@@ -212,7 +212,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				// ERROR
 				// set AnySimpleType to referencing element.
-				parser.OnError((System.Int16) 6150, m_locator);
+				parser.OnError(6150, m_locator);
 				try
 				{
 					m_simple = setAnySimpleTypeByListing(parser);
@@ -236,7 +236,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					if (member.getVariety() != 2)
 					{
-						parser.OnError((System.Int16) 6151, m_locator);
+						parser.OnError(6151, m_locator);
 						break;
 					}
 				}
@@ -253,16 +253,16 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					if ("ja".Equals(parser.m_langName))
 					{
 						// For Japanese messages the type name gets a leading space.
-						parser.OnError((System.Int16) 6149, new System.String[]{" " + typeName}, m_locator);
+						parser.OnError(6149, new System.String[]{" " + typeName}, m_locator);
 					}
 					else
 					{
-						parser.OnError((System.Int16) 6149, new System.String[]{typeName}, m_locator);
+						parser.OnError(6149, new System.String[]{typeName}, m_locator);
 					}
 				}
 				else
 				{
-					parser.OnError((System.Int16) 6149, new System.String[]{""}, m_locator);
+					parser.OnError(6149, new System.String[]{""}, m_locator);
 				}
 				try
 				{
@@ -280,7 +280,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if ((((XSCSimpleTypeDefinition) typeDef).getFinal() & 2) == 2)
 			{
 				// ERROR
-				parser.OnError((System.Int16) 6140, m_locator);
+				parser.OnError(6140, m_locator);
 			}
 			
 			// change target namespace
@@ -334,7 +334,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			XSCSimpleTypeDefinition anySimpleType = parser.namespaceNameList.anySimpleTypeInstance.deriveByListing();
 			if (anySimpleType == null)
 			{
-				throw new XMLSchemaException((System.Int16) 5893, new System.String[]{""});
+				throw new XMLSchemaException(5893, new System.String[]{""});
 			}
 			anySimpleType.setName(m_targetQName != null?m_targetQName[1]:null);
 			anySimpleType.setTargetNamespace(parser.m_context.m_targetNamespace);
@@ -356,7 +356,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			XSCSimpleTypeDefinition uknownSimpleType = uknType.deriveByListing();
 			if (uknownSimpleType == null)
 			{
-				throw new XMLSchemaException((System.Int16) 5893, new System.String[]{""});
+				throw new XMLSchemaException(5893, new System.String[]{""});
 			}
 			uknownSimpleType.setName(m_targetQName != null?m_targetQName[1]:null);
 			uknownSimpleType.setTargetNamespace(parser.m_context.m_targetNamespace);

@@ -130,7 +130,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		public override bool resolve(XSCSchema dummySchema, XMLSchemaParser parser)
 		{
 			// for output error
-			System.String tns = (System.String) namespaceNameList[m_namespaceURI];
+			System.String tns = namespaceNameList[m_namespaceURI];
 			
 			// already set up -> return true
 			if (m_resolved == 2)
@@ -146,11 +146,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// ERROR:
 				if (tns == null)
 				{
-					parser.OnError((System.Int16) 6070, new System.String[]{m_localName}, m_locator);
+					parser.OnError(6070, new System.String[]{m_localName}, m_locator);
 				}
 				else
 				{
-					parser.OnError((System.Int16) 6074, new System.String[]{tns, m_localName}, m_locator);
+					parser.OnError(6074, new System.String[]{tns, m_localName}, m_locator);
 				}
 				setParticle(m_schema);
 				m_resolved = 2;
@@ -178,11 +178,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// ERROR:
 				if (tns == null)
 				{
-					parser.OnError((System.Int16) 6070, new System.String[]{m_localName}, m_locator);
+					parser.OnError(6070, new System.String[]{m_localName}, m_locator);
 				}
 				else
 				{
-					parser.OnError((System.Int16) 6074, new System.String[]{tns, m_localName}, m_locator);
+					parser.OnError(6074, new System.String[]{tns, m_localName}, m_locator);
 				}
 				setParticle(referSchema);
 				m_resolved = 2;
@@ -206,7 +206,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						if (!m_isRedefined)
 						{
 							// ERROR : circular rference occured.
-							parser.OnError((System.Int16) 6068, m_locator);
+							parser.OnError(6068, m_locator);
 							setParticle(referSchema);
 							m_resolved = 2;
 							return true;
@@ -215,11 +215,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						{
 							if (tns == null)
 							{
-								parser.OnError((System.Int16) 6100, new System.String[]{m_localName}, m_locator);
+								parser.OnError(6100, new System.String[]{m_localName}, m_locator);
 							}
 							else
 							{
-								parser.OnError((System.Int16) 6101, new System.String[]{tns, m_localName}, m_locator);
+								parser.OnError(6101, new System.String[]{tns, m_localName}, m_locator);
 							}
 						}
 					}
@@ -251,7 +251,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 										if (!m_isRedefined)
 										{
 											// ERROR : circular rference occured.
-											parser.OnError((System.Int16) 6068, m_locator);
+											parser.OnError(6068, m_locator);
 											setParticle(referSchema);
 											m_resolved = 2;
 											return true;
@@ -261,11 +261,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 									{
 										if (tns == null)
 										{
-											parser.OnError((System.Int16) 6070, new System.String[]{m_localName}, m_locator);
+											parser.OnError(6070, new System.String[]{m_localName}, m_locator);
 										}
 										else
 										{
-											parser.OnError((System.Int16) 6074, new System.String[]{tns, m_localName}, m_locator);
+											parser.OnError(6074, new System.String[]{tns, m_localName}, m_locator);
 										}
 										setParticle(referSchema);
 										m_resolved = 2;
@@ -281,7 +281,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// group; the particle keeps its old term.
 				if (parent.getCompositor() == 1 && m_target is XSCModelGroup)
 				{
-					parser.OnError((System.Int16) 6089, m_locator);
+					parser.OnError(6089, m_locator);
 				}
 				else
 				{
@@ -318,7 +318,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				if (parent.getCompositor() == 1 && m_target is XSCModelGroup)
 				{
-					parser.OnError((System.Int16) 6089, m_locator);
+					parser.OnError(6089, m_locator);
 					
 					try
 					{
@@ -338,7 +338,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			else
 			{
 				// ERROR
-				parser.OnError((System.Int16) 5893, new System.String[]{""}, m_locator);
+				parser.OnError(5893, new System.String[]{""}, m_locator);
 				m_resolved = 2;
 				return true;
 			}
@@ -352,7 +352,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// </summary>
 		private void  setParticle(XSCSchema schema)
 		{
-			XSCModelGroup modelGroup = new XSCModelGroup(schema, (XMLSchemaComponent) m_particle, schema.namespaceNameList);
+			XSCModelGroup modelGroup = new XSCModelGroup(schema, m_particle, schema.namespaceNameList);
 			m_particle.setTerm(modelGroup);
 			modelGroup.setCompositor(3);
 			XSCParticle particle = new XSCParticle(schema, modelGroup, schema.namespaceNameList);

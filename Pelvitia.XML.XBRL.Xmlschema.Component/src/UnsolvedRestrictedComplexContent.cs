@@ -99,7 +99,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
         ///            false: A failure of the process. </returns>
         public override Boolean resolve(XSCSchema dummySchema,
                     XMLSchemaParser parser) {
-            String uri = (String)namespaceNameList[m_namespaceURI];
+            String uri = namespaceNameList[m_namespaceURI];
             // A type already marked RESOLVED returns at once; the marker is set to NOW_RESOLVING
             // before any lookup so a cycle back into this type can be recognised by the shared
             // resolving state.

@@ -135,7 +135,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         {
             string[] e;
             XSCSchema base_Renamed;
-            string baseURI = (string) namespaceNameList[m_namespaceURI]; 
+            string baseURI = namespaceNameList[m_namespaceURI]; 
             
             if (m_resolved == COMPLETE)
                 return true;
@@ -482,7 +482,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         }
                         else
                         {
-                            attrWildcard = (XSCWildcard) (XSCWildcardFactory.makeClone(attrWild, schema));
+                            attrWildcard = XSCWildcardFactory.makeClone(attrWild, schema);
                         }
                     }
                 }
@@ -683,7 +683,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             derived.setId(m_idValue);
             derived.setNonSchemaNsAttributes(m_nonSchemaNsAttributes);
             
-            XSCRestrictedSimpleTypeDefinitionFactory.setAttributesForFacets(((XSCSimpleTypeDefinition) derived).getFacets(),
+            XSCRestrictedSimpleTypeDefinitionFactory.setAttributesForFacets(derived.getFacets(),
                                                                             m_idValues, m_ptrnIdValues,
                                                                             m_enumIdValues, m_nonSCNsAtts,
                                                                             m_ptrnNonSCNsAtts, m_enumNonSCNsAtts);

@@ -66,7 +66,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             m_targetQName = targetqName;
             if (expandedName != null) {
                 m_namespaceURI = namespaceNameList.intern(expandedName[0]);
-                m_localName = (String)expandedName[1];
+                m_localName = expandedName[1];
             }
             m_unsolved = unsolved;
             m_final = Final;
@@ -95,7 +95,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
         /// </summary>
         public override bool resolve(XSCSchema dummySchema, XMLSchemaParser parser) {
             // 2004.02.26 take namespace up 
-			String namespaceUp = (String)namespaceNameList[m_namespaceURI];
+			String namespaceUp = namespaceNameList[m_namespaceURI];
 			if (m_resolved == RESOLVED) {
                 return true;
             } else {

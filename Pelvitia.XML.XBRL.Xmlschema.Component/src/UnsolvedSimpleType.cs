@@ -90,7 +90,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 							else if (candidate.m_resolved == 1)
 							{
 								// circular
-								throw new XMLSchemaException((System.Int16) 6137);
+								throw new XMLSchemaException(6137);
 							}
 							if (!candidate.resolve(schema, parser))
 							{
@@ -112,10 +112,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// xml element must not have xs:anySimpleType.
 			if (m_simple.getBuiltInType() == 28)
 			{
-				parser.OnWarning((System.Int16) 4501, m_locator);
+				parser.OnWarning(4501, m_locator);
 				if (value != null)
 				{
-					parser.OnError((System.Int16) 6009, m_locator);
+					parser.OnError(6009, m_locator);
 				}
 			}
 			if (value != null)
@@ -126,10 +126,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				catch (XMLSchemaException)
 				{
-					parser.OnError((System.Int16) 6020, new System.String[]{value, parent.getName()}, m_locator);
+					parser.OnError(6020, new System.String[]{value, parent.getName()}, m_locator);
 					// An invalid value constraint is reported and then replaced by kind 3 with no
 					// value, so later steps never see the bad value.
-					parent.setValueConstraint((System.Int16) 3, null);
+					parent.setValueConstraint(3, null);
 				}
 			}
 		}
@@ -142,8 +142,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// constraint is dropped without validating it.
 				if (m_simple.getBuiltInType() == 28)
 				{
-					parser.OnError((System.Int16) 5902, m_locator);
-					parent.setValueConstraint((System.Int16) 3, null);
+					parser.OnError(5902, m_locator);
+					parent.setValueConstraint(3, null);
 					return ;
 				}
 				try
@@ -152,8 +152,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				catch (XMLSchemaException e)
 				{
-					parser.OnError((System.Int16) 5916, new System.String[]{value, parent.getName()}, m_locator, e);
-					parent.setValueConstraint((System.Int16) 3, null);
+					parser.OnError(5916, new System.String[]{value, parent.getName()}, m_locator, e);
+					parent.setValueConstraint(3, null);
 				}
 			}
 		}
@@ -164,8 +164,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				if (m_simple.getBuiltInType() == 28)
 				{
-					parser.OnError((System.Int16) 5902, m_locator);
-					parent.setValueConstraint((System.Int16) 3, null);
+					parser.OnError(5902, m_locator);
+					parent.setValueConstraint(3, null);
 					return ;
 				}
 				try
@@ -174,8 +174,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				catch (XMLSchemaException e)
 				{
-					parser.OnError((System.Int16) 5916, new System.String[]{value, parent.getName()}, m_locator, e);
-					parent.setValueConstraint((System.Int16) 3, null);
+					parser.OnError(5916, new System.String[]{value, parent.getName()}, m_locator, e);
+					parent.setValueConstraint(3, null);
 				}
 			}
 		}

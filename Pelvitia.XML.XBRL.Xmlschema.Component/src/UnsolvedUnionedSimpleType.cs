@@ -25,7 +25,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             m_target = target;
             m_targetQName = targetqName;
             if (m_targetQName != null && m_targetQName.Length > 0) {
-                m_namespaceURI = namespaceNameList.intern((String) m_targetQName[0]);
+                m_namespaceURI = namespaceNameList.intern(m_targetQName[0]);
             }
             m_simpleTypeVec = simpleTypeVec;
             m_final = Final;
@@ -39,7 +39,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
         /// </summary>
         public override bool resolve(XSCSchema schema, XMLSchemaParser parser) {
 			// 2004.02.26 take namespace up 
-			String namespaceUp = (String)namespaceNameList[m_namespaceURI];
+			String namespaceUp = namespaceNameList[m_namespaceURI];
 			if (m_resolved == RESOLVED) {
                 return true;
             } else {
@@ -66,7 +66,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 					// later named members skip the referenced-schema lookup. They are then
 					// searched in whatever schema is current.
 					if (!"http://www.w3.org/2001/XMLSchema".Equals(namespaceUp)) {
-						namespaceUp = (String)((String[])o)[0];
+						namespaceUp = ((String[])o)[0];
 						m_namespaceURI = namespaceNameList.intern(namespaceUp);
                         // The schema parameter is replaced here, so later members and base
                         // resolution run against this member's schema.
@@ -140,7 +140,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             // target still gets a type.
             if (length == 0) {
                 try {
-                    m_simple = ((XSCAnySimpleType)parser.namespaceNameList.anySimpleTypeInstance).deriveByUnioning(new XSCSimpleTypeDefinition[]{parser.namespaceNameList.anySimpleTypeInstance});
+                    m_simple = parser.namespaceNameList.anySimpleTypeInstance.deriveByUnioning(new XSCSimpleTypeDefinition[]{parser.namespaceNameList.anySimpleTypeInstance});
                 }catch (XMLSchemaException e){
                   parser.OnError(e.ErrorCode, e.Message, m_locator);
                   m_resolved = RESOLVED;
@@ -180,7 +180,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                     parser.OnError(XSCErrorCodes.CVC_SIMPLE_TYPE3, new String[]{base0}, m_locator);
                 }
                 try {
-                    m_simple = ((XSCAnySimpleType)parser.namespaceNameList.anySimpleTypeInstance).deriveByUnioning(null);
+                    m_simple = parser.namespaceNameList.anySimpleTypeInstance.deriveByUnioning(null);
                 }catch (XMLSchemaException e){
                   parser.OnError(e.ErrorCode, e.Message, m_locator);
                   m_resolved = RESOLVED;

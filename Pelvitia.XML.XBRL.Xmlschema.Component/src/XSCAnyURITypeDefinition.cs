@@ -146,7 +146,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
         internal virtual void Clone(XSCAnyURITypeDefinition sc)
         {
-            base.Clone((XSCStringDerivedTypeDefinition)sc);
+            base.Clone(sc);
         }
 	}
 }

@@ -118,7 +118,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// </returns>
 		public System.String getTargetNamespace()
 		{
-			return (System.String) namespaceNameList[m_namespaceURI];
+			return namespaceNameList[m_namespaceURI];
 		}
 		
 		/// <summary>型を設定します。

@@ -87,7 +87,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         }
         public string getTargetNamespace()
         {
-            return (string)namespaceNameList[m_namespaceURI];
+            return namespaceNameList[m_namespaceURI];
         }
 
         /// <summary>

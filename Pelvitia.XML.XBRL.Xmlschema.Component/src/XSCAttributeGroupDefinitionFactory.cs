@@ -513,7 +513,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (m_baseAttrGroup != null)
 			{
 				// Base Attribute Group exist
-				m_context.m_redefineAttrGroup.Add(new Object[]{m_attrGroup, m_baseAttrGroup, m_locator, ((bool) bool.Parse("false"))});
+				m_context.m_redefineAttrGroup.Add(new Object[]{m_attrGroup, m_baseAttrGroup, m_locator, bool.Parse("false")});
 				return ;
 			}
 			// error
@@ -528,7 +528,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				System.String[] qname2 = new System.String[]{m_attrGroup.getTargetNamespace(), m_attrGroup.getName()};
 				m_context.m_parser.OnError(ERROR_REDEFINE_BASE_MISMATCH_NOT_EXIST, qname2, m_locator);
 			}
-			m_context.m_redefineAttrGroup.Add(new Object[]{m_attrGroup, m_baseAttrGroup, m_locator, ((bool) bool.Parse("true"))});
+			m_context.m_redefineAttrGroup.Add(new Object[]{m_attrGroup, m_baseAttrGroup, m_locator, bool.Parse("true")});
 		}
 		/// <summary>
 		/// Lets one factory instance be reused for sibling elements. m_context, m_parent and

@@ -65,7 +65,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		}
 		public System.String getTargetNamespace()
 		{
-			return (System.String) namespaceNameList[m_namespaceURI];
+			return namespaceNameList[m_namespaceURI];
 		}
 		internal void  setTargetNamespace(System.String namespaceURI)
 		{

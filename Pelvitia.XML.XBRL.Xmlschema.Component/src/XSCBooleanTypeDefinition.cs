@@ -729,7 +729,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			protected internal override double parse(string str)
 			{
-				return ((XSCDoubleTypeDefinition) m_owner.namespaceNameList.doubleTypeInstance).toDouble(str);
+				return m_owner.namespaceNameList.doubleTypeInstance.toDouble(str);
 			}
 
 			protected internal override int compare(double a, double b)

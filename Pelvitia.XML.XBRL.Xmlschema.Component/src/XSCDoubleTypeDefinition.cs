@@ -246,7 +246,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		protected internal override XSCSimpleTypeDefinition deriveByRestriction()
 		{
 			XSCDoubleDerivedTypeDefinition tmpRetTypeDef = new XSCDoubleDerivedTypeDefinition(namespaceNameList);
-			((XSCDoubleTypeDefinition)tmpRetTypeDef).Clone(this);
+			tmpRetTypeDef.Clone(this);
 			tmpRetTypeDef.m_basetype = this;
 			tmpRetTypeDef.m_primitiveTypeDefinition = namespaceNameList.doubleTypeInstance;
 			tmpRetTypeDef.m_derivedByUser = true;

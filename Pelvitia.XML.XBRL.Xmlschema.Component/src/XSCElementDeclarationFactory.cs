@@ -362,11 +362,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				XSCAnnotation annot = null;
 				if (m_attributes == null)
 				{
-					annot = (XSCAnnotation) m_annotationFactory.create(m_context, atts, (XMLSchemaComponent) m_elemDecl, null);
+					annot = (XSCAnnotation) m_annotationFactory.create(m_context, atts, m_elemDecl, null);
 				}
 				else
 				{
-					annot = (XSCAnnotation) m_annotationFactory.create(m_context, atts, (XMLSchemaComponent) m_elemDecl, m_attributes);
+					annot = (XSCAnnotation) m_annotationFactory.create(m_context, atts, m_elemDecl, m_attributes);
 				}
 				// For a ref particle the annotation is parsed, so errors in it are reported, but
 				// it has no declaration to attach to.

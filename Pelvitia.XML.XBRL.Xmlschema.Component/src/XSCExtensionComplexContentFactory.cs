@@ -170,7 +170,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 // factory accepts it.
                 if (m_resolvedBaseName[1].Equals("anySimpleType"))
                 {
-                    context.m_parser.OnError((System.Int16) 5982, m_locator);
+                    context.m_parser.OnError(5982, m_locator);
                     m_isError = true;
                     return null;
                 }
@@ -207,7 +207,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				if (m_contentExist > CONTENT_ANNOTATION)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"group"}, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"group"}, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -228,7 +228,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				if (m_contentExist > CONTENT_ANNOTATION)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"all"}, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"all"}, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -241,14 +241,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					m_modelGroupFactory.reset();
 				}
-				m_particle = (XSCParticle) m_modelGroupFactory.create(m_context, atts, (XMLSchemaComponent) m_complex, 2, XSCConstants.COMPOSITOR_ALL);
+				m_particle = (XSCParticle) m_modelGroupFactory.create(m_context, atts, m_complex, 2, XSCConstants.COMPOSITOR_ALL);
 				return ;
 			}
 			if (localName.Equals(Constants.ELM_CHOICE))
 			{
 				if (m_contentExist > CONTENT_ANNOTATION)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"choice"}, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"choice"}, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -261,14 +261,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					m_modelGroupFactory.reset();
 				}
-				m_particle = (XSCParticle) m_modelGroupFactory.create(m_context, atts, (XMLSchemaComponent) m_complex, 2, XSCConstants.COMPOSITOR_CHOICE);
+				m_particle = (XSCParticle) m_modelGroupFactory.create(m_context, atts, m_complex, 2, XSCConstants.COMPOSITOR_CHOICE);
 				return ;
 			}
 			if (localName.Equals(Constants.ELM_SEQUENCE))
 			{
 				if (m_contentExist > CONTENT_ANNOTATION)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"sequence"}, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"sequence"}, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -281,7 +281,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					m_modelGroupFactory.reset();
 				}
-				m_particle = (XSCParticle) m_modelGroupFactory.create(m_context, atts, (XMLSchemaComponent) m_complex, 2, XSCConstants.COMPOSITOR_SEQUENCE);
+				m_particle = (XSCParticle) m_modelGroupFactory.create(m_context, atts, m_complex, 2, XSCConstants.COMPOSITOR_SEQUENCE);
 				return ;
 			}
 			if (localName.Equals(Constants.ELM_ATTRIBUTE))
@@ -290,7 +290,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// seen. Attributes may follow each other in any number.
 				if (m_contentExist > CONTENT_ATTRIBUTE)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -303,7 +303,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					m_attrDeclFactory.reset();
 				}
-				attrUse = (XSCAttributeUse) m_attrDeclFactory.createLocal(m_context, atts, m_complex);
+				attrUse = m_attrDeclFactory.createLocal(m_context, atts, m_complex);
 				// A duplicate of an attribute already collected is dropped here without being
 				// added.
 				if (m_context.isMultiDefineAttrDecl(m_attrUseVec, attrUse))
@@ -323,7 +323,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				if (m_contentExist > CONTENT_ATTRIBUTE)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -352,7 +352,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// is refused by the stage check in those branches.
 				if (m_contentExist == CONTENT_ANYATTRIBUTE)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"anyAttribute"}, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"anyAttribute"}, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -373,7 +373,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 // An annotation is accepted only as the very first child.
                 if (m_contentExist != CONTENT_NOT_SPECIFIED)
                 {
-                    m_context.m_parser.OnError((System.Int16)XMLSchemaParser.ERR_INVALID_ELEMENT_SEQUENCE, new System.String[] { "extension" }, m_context.m_locator);
+                    m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ELEMENT_SEQUENCE, new System.String[] { "extension" }, m_context.m_locator);
                     setNullContentHandler();
                     return;
                 }
@@ -398,7 +398,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// An unknown schema element is reported. The null handler is pushed so the element's
 			// subtree is consumed without effect.
-			m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_ELEMENT1, new String[]{localName, "extension"}, m_context.m_locator);
+			m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ELEMENT1, new String[]{localName, "extension"}, m_context.m_locator);
 			setNullContentHandler();
 		}
 		/// <summary>
@@ -428,7 +428,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				else
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_NOWHERE, new System.String[]{""}, m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_NOWHERE, new System.String[]{""}, m_locator);
 					m_complex.setContentModel(XSCConstants.VARIETY_ABSENT, null);
 				}
 				return ;

@@ -166,7 +166,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// anyType is refused because simple content needs a simple base.
 				if (m_resolvedBaseName[1].Equals("anyType"))
 				{
-					context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_BASE_TYPE_NOT_SIMPLE, m_locator);
+					context.m_parser.OnError(XMLSchemaParser.ERR_BASE_TYPE_NOT_SIMPLE, m_locator);
 					m_isError = true;
 					return null;
 				}
@@ -207,7 +207,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// seen.
 				if (m_contentExist > CONTENT_ATTRIBUTE)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -220,7 +220,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					m_attrDeclFactory.reset();
 				}
-				XSCAttributeUse attrUse = (XSCAttributeUse) m_attrDeclFactory.createLocal(m_context, atts, m_complex);
+				XSCAttributeUse attrUse = m_attrDeclFactory.createLocal(m_context, atts, m_complex);
 				// A duplicate attribute is dropped and not added to the list.
 				if (m_context.isMultiDefineAttrDecl(m_attrUseVec, attrUse))
 				{
@@ -238,7 +238,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				if (m_contentExist > CONTENT_ATTRIBUTE)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ATTRIBUTE_SEQUENCE, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -265,7 +265,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// Only a repeated anyAttribute is refused here.
 				if (m_contentExist == CONTENT_ANYATTRIBUTE)
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"anyAttribute"}, m_context.m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_PARTICLE_SEQUENCE, new System.String[]{"anyAttribute"}, m_context.m_locator);
 					setNullContentHandler();
 					return ;
 				}
@@ -311,7 +311,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// An unknown schema element is reported, and its subtree is swallowed by the null
 			// handler.
-			m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_INVALID_ELEMENT1, new String[]{localName, "extension"}, m_context.m_locator);
+			m_context.m_parser.OnError(XMLSchemaParser.ERR_INVALID_ELEMENT1, new String[]{localName, "extension"}, m_context.m_locator);
 			setNullContentHandler();
 		}
 		/// <summary>
@@ -339,7 +339,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				else
 				{
-					m_context.m_parser.OnError((System.Int16) XMLSchemaParser.ERR_NOWHERE, new System.String[]{""}, m_locator);
+					m_context.m_parser.OnError(XMLSchemaParser.ERR_NOWHERE, new System.String[]{""}, m_locator);
 					m_complex.setContentModel(XSCConstants.VARIETY_ABSENT, null);
 				}
 				return ;

@@ -411,7 +411,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		 {
             // A fixed facet may be set again only with an equal value; Single.Equals treats NaN as
             // equal to NaN, unlike the == operator.
-            throw new XMLSchemaException((short)6034, new String[] { "maxInclusive" });
+            throw new XMLSchemaException(6034, new String[] { "maxInclusive" });
          }
 
          // If the upper limit for maxInclusive is specified without the maxExclusive facet being specified.
@@ -420,7 +420,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // m_maxfacetInfo false means the upper limit was already set within this type; in that
             // state, finding maxExclusive set means both upper limits were given together, which
             // is rejected.
-            throw new XMLSchemaException((short)6060);
+            throw new XMLSchemaException(6060);
          }
 
          // When the maxInclusive and minInclusive facets are specified simultaneously, checks whether the value of the maximum limit facet is greater than the value of its minimum limit facet.
@@ -432,7 +432,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                // While this type's lower limit is its own, maxInclusive may equal minInclusive but
                // must not be below it; for example minInclusive 5 with maxInclusive 4 fails and
                // with 5 passes.
-               throw new XMLSchemaException((short)6079);
+               throw new XMLSchemaException(6079);
             }
 
             // When the minExclusive facet is specified.
@@ -440,7 +440,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                // A maxInclusive equal to minExclusive leaves no valid value, so equality is
                // rejected here too; for example minExclusive 5 with maxInclusive 5 fails.
-               throw new XMLSchemaException((short)6076);
+               throw new XMLSchemaException(6076);
             }
          }
 
@@ -454,14 +454,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                // A derived maxInclusive must stay strictly below an inherited maxExclusive; an
                // inherited maxExclusive of 10 rejects 10 and accepts 9.9.
-               throw new XMLSchemaException((short)6036, new String[] { "maxInclusive", "maxExclusive" });
+               throw new XMLSchemaException(6036, new String[] { "maxInclusive", "maxExclusive" });
             }
 
             // When the maxInclusive facet is simultaneously specified twice.
             if (m_maxInclusiveSpecified && IsGreaterThan(value,m_maxInclusive))
             {
                // A derived maxInclusive may match the inherited maxInclusive but not exceed it.
-               throw new XMLSchemaException((short)6037, new String[] { "maxInclusive", "maxInclusive" });
+               throw new XMLSchemaException(6037, new String[] { "maxInclusive", "maxInclusive" });
             }
          }
 
@@ -473,13 +473,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the maxInclusive and minExclusive facets are simultaneously specified.
             if (m_minExclusiveSpecified && IsLessThanEqual(value,m_minExclusive))
             {
-               throw new XMLSchemaException((short)6039, new String[] { "maxInclusive", "minExclusive" });
+               throw new XMLSchemaException(6039, new String[] { "maxInclusive", "minExclusive" });
             }
 
             // When the maxInclusive and minInclusive facets are simultaneously specified.
             if (m_minInclusiveSpecified && IsLessThan(value,m_minInclusive))
             {
-              throw new XMLSchemaException((short)6040, new String[] { "maxInclusive", "minInclusive" });
+              throw new XMLSchemaException(6040, new String[] { "maxInclusive", "minInclusive" });
             }
          }
 
@@ -495,7 +495,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          // throws.
          if (!@fixed && m_maxInclusiveFixed)
          {
-            throw new XMLSchemaException((short)5970);
+            throw new XMLSchemaException(5970);
          }
          m_maxInclusiveFixed = @fixed;
 
@@ -553,7 +553,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		 {
             // Same rule as for maxInclusive: a fixed maxExclusive may only be given again with an
             // equal value.
-            throw new XMLSchemaException((short)6034, new String[] { "maxExclusive" });
+            throw new XMLSchemaException(6034, new String[] { "maxExclusive" });
          }
 
          // If the upper limit for maxExclusive is specified without the maxInclusive facet being specified.
@@ -561,7 +561,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          {
             // An own maxInclusive already exists, so adding maxExclusive at the same level is
             // rejected.
-            throw new XMLSchemaException((short)6060);
+            throw new XMLSchemaException(6060);
          }
 
          // When the maxExclusive and minInclusive facets are specified simultaneously, checks whether the value of the maximum limit facet is greater than the value of its minimum limit facet.
@@ -572,7 +572,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                // An exclusive upper limit equal to an inclusive lower limit allows no value;
                // minInclusive 5 with maxExclusive 5 fails.
-               throw new XMLSchemaException((short)6078);
+               throw new XMLSchemaException(6078);
             }
 
             // When the minExclusive facet is specified.
@@ -580,7 +580,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                // Here only a maxExclusive below minExclusive is rejected, so both limits may be
                // equal.
-               throw new XMLSchemaException((short)6077);
+               throw new XMLSchemaException(6077);
             }
          }
 
@@ -592,13 +592,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the maxExclusive facet is simultaneously specified twice.
             if (m_maxExclusiveSpecified && IsGreaterThan(value,m_maxExclusive))
             {
-               throw new XMLSchemaException((short)6037, new String[] { "maxExclusive", "maxExclusive" });
+               throw new XMLSchemaException(6037, new String[] { "maxExclusive", "maxExclusive" });
             }
 
             // When the maxExclusive and maxInclusive facets are specified simultaneously.
             if (m_maxInclusiveSpecified && IsGreaterThan(value,m_maxInclusive))
             {
-               throw new XMLSchemaException((short)6037, new String[] { "maxExclusive", "maxInclusive" });
+               throw new XMLSchemaException(6037, new String[] { "maxExclusive", "maxInclusive" });
             }
          }
 
@@ -610,13 +610,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the maxExclusive and minExclusive facets are simultaneously specified.
             if (m_minExclusiveSpecified && IsLessThanEqual(value,m_minExclusive))
             {
-               throw new XMLSchemaException((short)6039, new String[] { "maxExclusive", "minExclusive" });
+               throw new XMLSchemaException(6039, new String[] { "maxExclusive", "minExclusive" });
             }
 
             // When the maxExclusive and minInclusive facets are simultaneously specified.
             if (m_minInclusiveSpecified && IsLessThanEqual(value,m_minInclusive))
             {
-               throw new XMLSchemaException((short)6039, new String[] { "maxExclusive", "minInclusive" });
+               throw new XMLSchemaException(6039, new String[] { "maxExclusive", "minInclusive" });
             }
          }
 
@@ -630,7 +630,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          // throw.
          if (!@fixed && m_maxExclusiveFixed)
          {
-            throw new XMLSchemaException((short)5970);
+            throw new XMLSchemaException(5970);
          }
          m_maxExclusiveFixed = @fixed;
 
@@ -686,7 +686,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          if(m_minInclusiveFixed && (!m_minInclusive.Equals(value)))
 		 {
             // A fixed minInclusive may only be given again with an equal value.
-            throw new XMLSchemaException((short)6034, new String[] { "minInclusive" });
+            throw new XMLSchemaException(6034, new String[] { "minInclusive" });
          }
 
          // If the lower limit for minInclusive is specified without the minExclusive facet being specified.
@@ -694,7 +694,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          {
             // m_minfacetInfo false with minExclusive set means an own minExclusive already exists,
             // so both lower limits at one level are rejected.
-            throw new XMLSchemaException((short)6080);
+            throw new XMLSchemaException(6080);
          }
 
          // When the maxInclusive and minInclusive facets are specified simultaneously, checks whether the value of the maximum limit facet is greater than the value of its minimum limit facet.
@@ -704,14 +704,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             if (m_maxInclusiveSpecified && IsGreaterThan(value,m_maxInclusive))
             {
                // With an own upper limit, minInclusive may equal maxInclusive but not exceed it.
-               throw new XMLSchemaException((short)6079);
+               throw new XMLSchemaException(6079);
             }
 
             // When the maxExclusive facet is specified.
             if (m_maxExclusiveSpecified && IsGreaterThanEqual(value,m_maxExclusive))
             {
                // A minInclusive equal to maxExclusive leaves no valid value and is rejected.
-               throw new XMLSchemaException((short)6078);
+               throw new XMLSchemaException(6078);
             }
          }
 
@@ -723,13 +723,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the maxExclusive and minInclusive facets are simultaneously specified.
             if (m_maxExclusiveSpecified && IsGreaterThanEqual(value,m_maxExclusive))
             {
-               throw new XMLSchemaException((short)6036, new String[] { "minInclusive", "maxExclusive" });
+               throw new XMLSchemaException(6036, new String[] { "minInclusive", "maxExclusive" });
             }
 
             // When the maxInclusive and minInclusive facets are simultaneously specified.
             if (m_maxInclusiveSpecified && IsGreaterThan(value,m_maxInclusive))
             {
-              throw new XMLSchemaException((short)6037, new String[] { "minInclusive", "maxInclusive" });
+              throw new XMLSchemaException(6037, new String[] { "minInclusive", "maxInclusive" });
             }
          }
 
@@ -741,13 +741,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the minExclusive and minInclusive facets are simultaneously specified.
             if (m_minExclusiveSpecified && IsLessThanEqual(value,m_minExclusive))
             {
-               throw new XMLSchemaException((short)6039, new String[] { "minInclusive", "minExclusive" });
+               throw new XMLSchemaException(6039, new String[] { "minInclusive", "minExclusive" });
             }
 
             // When the minInclusive facet is simultaneously specified twice.
             if (m_minInclusiveSpecified && IsLessThan(value,m_minInclusive))
             {
-               throw new XMLSchemaException((short)6040, new String[] { "minInclusive", "minInclusive" });
+               throw new XMLSchemaException(6040, new String[] { "minInclusive", "minInclusive" });
             }
          }
 
@@ -759,7 +759,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          // New value and flags are stored before this fixed check can throw.
          if (!@fixed && m_minInclusiveFixed)
          {
-            throw new XMLSchemaException((short)5970);
+            throw new XMLSchemaException(5970);
          }
          m_minInclusiveFixed = @fixed;
 
@@ -816,7 +816,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          if(m_minExclusiveFixed && (!m_minExclusive.Equals(value)))
 		 {
             // A fixed minExclusive may only be given again with an equal value.
-            throw new XMLSchemaException((short)6034, new String[] { "minExclusive" });
+            throw new XMLSchemaException(6034, new String[] { "minExclusive" });
          }
 
          // If the lower limit for minExclusive is specified without the minInclusive facet being specified.
@@ -824,7 +824,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          {
             // An own minInclusive already exists, so adding minExclusive at the same level is
             // rejected.
-            throw new XMLSchemaException((short)6080);
+            throw new XMLSchemaException(6080);
          }
 
          // When the minExclusive and maxInclusive facets are specified simultaneously, checks whether the value of the maximum limit facet is greater than the value of its minimum limit facet.
@@ -835,14 +835,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                // minExclusive equal to maxInclusive allows no value; for example maxInclusive 5
                // with minExclusive 5 fails.
-               throw new XMLSchemaException((short)6076);
+               throw new XMLSchemaException(6076);
             }
 
             // When the maxExclusive facet is specified.
             if (m_maxExclusiveSpecified && IsGreaterThan(value,m_maxExclusive))
             {
                // Only a minExclusive above maxExclusive is rejected here, so equality passes.
-               throw new XMLSchemaException((short)6077);
+               throw new XMLSchemaException(6077);
             }
          }
 
@@ -854,13 +854,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the maxExclusive and minExclusive facets are simultaneously specified.
             if (m_maxExclusiveSpecified && IsGreaterThanEqual(value,m_maxExclusive))
             {
-               throw new XMLSchemaException((short)6036, new String[] { "minExclusive", "maxExclusive" });
+               throw new XMLSchemaException(6036, new String[] { "minExclusive", "maxExclusive" });
             }
 
             // When the maxInclusive and minExclusive facets are simultaneously specified.
             if (m_maxInclusiveSpecified && IsGreaterThan(value,m_maxInclusive))
             {
-               throw new XMLSchemaException((short)6037, new String[] { "minExclusive", "maxInclusive" });
+               throw new XMLSchemaException(6037, new String[] { "minExclusive", "maxInclusive" });
             }
          }
 
@@ -872,13 +872,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // When the minExclusive facet is simultaneously specified twice.
             if (m_minExclusiveSpecified && IsLessThan(value,m_minExclusive))
             {
-               throw new XMLSchemaException((short)6040, new String[] { "minExclusive", "minExclusive" });
+               throw new XMLSchemaException(6040, new String[] { "minExclusive", "minExclusive" });
             }
 
             // When the minExclusive and minInclusive facets are simultaneously specified.
             if (m_minInclusiveSpecified && IsLessThan(value,m_minInclusive))
             {
-               throw new XMLSchemaException((short)6040, new String[] { "minExclusive", "minInclusive" });
+               throw new XMLSchemaException(6040, new String[] { "minExclusive", "minInclusive" });
             }
          }
 
@@ -890,7 +890,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          // New value and flags are stored before this fixed check can throw.
          if (!@fixed && m_minExclusiveFixed)
          {
-            throw new XMLSchemaException((short)5970);
+            throw new XMLSchemaException(5970);
          }
          m_minExclusiveFixed = @fixed;
 
@@ -952,7 +952,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				  string xmlschemaPattern = (string)facetValue[i];
 
 				  // Converts the regular expression representation for XML Schema into that for Java.
-                  m_repPattern.Add( Pelvitia.XML.XBRL.Xmlschema.Util.XSRegex.toJavaRegex((String)xmlschemaPattern));
+                  m_repPattern.Add( Pelvitia.XML.XBRL.Xmlschema.Util.XSRegex.toJavaRegex(xmlschemaPattern));
 
                   //Saves the pattern data in XML Schema Representation.
 		  	      tmpPattern.Add(xmlschemaPattern);
@@ -1126,7 +1126,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          checkValidationValue(f);
          if (!isInEnumeration(f))
          {
-            throw new XMLSchemaException((short)6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
+            throw new XMLSchemaException(6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
          }
          return(base.toCanonicalRepresentation(f));
       }
@@ -1163,7 +1163,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          {
             // With no enumeration set, isInEnumeration returns true, so this throws only when a
             // list exists and does not contain the value.
-            throw new XMLSchemaException((short)6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
+            throw new XMLSchemaException(6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
          }
 
          return(floatValue);
@@ -1219,11 +1219,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                }
                catch (System.FormatException)
                {
-                  throw new XMLSchemaException((short)6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
+                  throw new XMLSchemaException(6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
                }
                catch (System.OverflowException)
                {
-                  throw new XMLSchemaException((short)6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
+                  throw new XMLSchemaException(6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
                }
 
                // Parsing can overflow to infinity; such values are returned as the schema literal.
@@ -1232,14 +1232,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                {
                   if (normalizedValue.IndexOfAny("0123456789".ToCharArray()) < 0)
                   {
-                     throw new XMLSchemaException((short)6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
+                     throw new XMLSchemaException(6174, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName())});
                   }
 				  this.checkValidationValue(floatValue);
 				  
                   // Checks whether the value is an element of enumeration.
                   if (!isInEnumeration(floatValue))
                   {
-                     throw new XMLSchemaException((short)6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
+                     throw new XMLSchemaException(6187, new String[] {((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "enumeration"});
                   }
                   return(Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(toCanonicalRepresentation(floatValue), nspm));
                }
@@ -1277,25 +1277,25 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
          {
             // Every limit uses the same error code; only the facet name passed in tells which
             // check failed.
-            throw new XMLSchemaException((short)6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "maxInclusive" });
+            throw new XMLSchemaException(6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "maxInclusive" });
          }
 
          // Checks the value of the maxExclusive facet.
          if (m_maxExclusiveSpecified && IsGreaterThanEqual(floatValue,m_maxExclusive))
          {
-            throw new XMLSchemaException((short)6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "maxExclusive" });
+            throw new XMLSchemaException(6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "maxExclusive" });
          }
 
          // Checks the value of the minInclusive facet.
          if (m_minInclusiveSpecified && IsLessThan(floatValue,m_minInclusive))
          {
-            throw new XMLSchemaException((short)6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "minInclusive" });
+            throw new XMLSchemaException(6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "minInclusive" });
          }
 
          // Checks the value of the minExclusive facet.
          if (m_minExclusiveSpecified && IsLessThanEqual(floatValue,m_minExclusive))
          {
-            throw new XMLSchemaException((short)6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "minExclusive" });
+            throw new XMLSchemaException(6187, new String[] { ((getName() == null)?ANONYMOUS_TYPE_NAME:getName()), "minExclusive" });
          }
       }
 

@@ -139,8 +139,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // back to this instance as its base type and to the shared float instance as its
             // primitive type.
             XSCFloatDerivedTypeDefinition decimalDerivedTypeDefinition = new XSCFloatDerivedTypeDefinition(
-                                                (Pelvitia.XML.XBRL.Xmlschema.Component.NamespaceNameList)this.namespaceNameList);
-            ((XSCFloatTypeDefinition)decimalDerivedTypeDefinition).Clone(this);
+                                                namespaceNameList);
+            decimalDerivedTypeDefinition.Clone(this);
             decimalDerivedTypeDefinition.m_basetype = this;
             decimalDerivedTypeDefinition.m_primitiveTypeDefinition = namespaceNameList.floatTypeInstance;
             decimalDerivedTypeDefinition.m_derivedByUser = true;

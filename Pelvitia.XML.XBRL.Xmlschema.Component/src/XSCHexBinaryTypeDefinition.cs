@@ -157,26 +157,26 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (XMLSchemaException)
 			{
 				System.String[] subst = new System.String[]{"length", "nonNegativeInteger"};
-				throw new XMLSchemaException((short) 6172, subst);
+				throw new XMLSchemaException(6172, subst);
 			}
 			
 			// A fixed length facet may only be restated with the same value.
 			if (m_lengthFixed && length != m_length)
 			{
 				System.String[] subst = new System.String[]{"length"};
-				throw new XMLSchemaException((short) 6034, subst);
+				throw new XMLSchemaException(6034, subst);
 			}
 			
 			// Under these checks, length cannot be combined with minLength or maxLength on this
 			// type.
 			if (m_minLength != - 1 || m_maxLength != - 1)
 			{
-				throw new XMLSchemaException((short) 6058);
+				throw new XMLSchemaException(6058);
 			}
 			
 			if (m_length != - 1 && length != m_length)
 			{
-				throw new XMLSchemaException((short) 6059);
+				throw new XMLSchemaException(6059);
 			}
 			
 			// The value is stored before the fixed check below, so a 5970 error leaves the new
@@ -185,7 +185,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 			if (!fixed_Renamed && m_lengthFixed)
 			{
-				throw new XMLSchemaException((short) 5970);
+				throw new XMLSchemaException(5970);
 			}
 			
 			m_lengthFixed = fixed_Renamed;
@@ -211,32 +211,32 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (XMLSchemaException)
 			{
 				System.String[] subst = new System.String[]{"minLength", "nonNegativeInteger"};
-				throw new XMLSchemaException((short) 6172, subst);
+				throw new XMLSchemaException(6172, subst);
 			}
 			
 			// A fixed minLength may only be restated with the same value.
 			if (m_minLengthFixed && minLength != m_minLength)
 			{
 				System.String[] subst = new System.String[]{"minLength"};
-				throw new XMLSchemaException((short) 6034, subst);
+				throw new XMLSchemaException(6034, subst);
 			}
 			
 			if (m_length != - 1)
 			{
-				throw new XMLSchemaException((short) 6058);
+				throw new XMLSchemaException(6058);
 			}
 			// finish Check minLength value
 			
 			if (m_maxLength != - 1 && minLength > m_maxLength)
 			{
-				throw new XMLSchemaException((short) 6081);
+				throw new XMLSchemaException(6081);
 			}
 			
 			// A restriction may raise minLength but never lower it. For example, with an existing
 			// 4, a new 3 is rejected.
 			if (m_minLength != - 1 && minLength < m_minLength)
 			{
-				throw new XMLSchemaException((short) 6082);
+				throw new XMLSchemaException(6082);
 			}
 			
 			// This is stored before the fixed check, the same as in setLengthFacet.
@@ -244,7 +244,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 			if (!fixed_Renamed && m_minLengthFixed)
 			{
-				throw new XMLSchemaException((short) 5970);
+				throw new XMLSchemaException(5970);
 			}
 			
 			m_minLengthFixed = fixed_Renamed;
@@ -270,19 +270,19 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (XMLSchemaException)
 			{
 				System.String[] subst = new System.String[]{"maxLength", "nonNegativeInteger"};
-				throw new XMLSchemaException((short) 6172, subst);
+				throw new XMLSchemaException(6172, subst);
 			}
 			
 			// A fixed maxLength may only be restated with the same value.
 			if (m_maxLengthFixed && maxLength != m_maxLength)
 			{
 				System.String[] subst = new System.String[]{"maxLength"};
-				throw new XMLSchemaException((short) 6034, subst);
+				throw new XMLSchemaException(6034, subst);
 			}
 			
 			if (m_length != - 1)
 			{
-				throw new XMLSchemaException((short) 6058);
+				throw new XMLSchemaException(6058);
 			}
 			
 			
@@ -290,20 +290,20 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 			if (m_minLength != - 1 && m_minLength > maxLength)
 			{
-				throw new XMLSchemaException((short) 6081);
+				throw new XMLSchemaException(6081);
 			}
 			
 			// A restriction may lower maxLength but never raise it.
 			if (m_maxLength != - 1 && maxLength > m_maxLength)
 			{
-				throw new XMLSchemaException((short) 6061);
+				throw new XMLSchemaException(6061);
 			}
 			
 			m_maxLength = maxLength;
 			
 			if (!fixed_Renamed && m_maxLengthFixed)
 			{
-				throw new XMLSchemaException((short) 5970);
+				throw new XMLSchemaException(5970);
 			}
 			
 			m_maxLengthFixed = fixed_Renamed;
@@ -421,13 +421,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			// fixed flag.
 			if (facetValue != null && (!facetValue.Trim().Equals("collapse")))
 			{
-				throw new XMLSchemaException((short) 6175);
+				throw new XMLSchemaException(6175);
 			}
 			
 			// A fixed whiteSpace cannot be relaxed to non-fixed.
 			if (m_whiteSpaceFixed && (!fixed_Renamed))
 			{
-				throw new XMLSchemaException((short) 5970);
+				throw new XMLSchemaException(5970);
 			}
 			
 			m_whiteSpaceFixed = fixed_Renamed;
@@ -445,7 +445,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (!isInEnumeration(b))
 			{
 				System.String[] subst = new System.String[]{(getName() == null)?XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME:getName(), "enumeration"};
-				throw new XMLSchemaException((short) 6187, subst);
+				throw new XMLSchemaException(6187, subst);
 			}
 			
 			System.String[] canonicalTable = new System.String[]{"0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "A", "B", "C", "D", "E", "F"};
@@ -479,7 +479,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (!isInEnumeration(b))
 			{
 				System.String[] subst = new System.String[]{(getName() == null)?XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME:getName(), "enumeration"};
-				throw new XMLSchemaException((short) 6187, subst);
+				throw new XMLSchemaException(6187, subst);
 			}
 			return b;
 		}
@@ -556,17 +556,17 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (m_length != - 1 && b.Length != m_length)
 			{
 				System.String[] subst = new System.String[]{(getName() == null)?XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME:getName(), "length"};
-				throw new XMLSchemaException((short) 6187, subst);
+				throw new XMLSchemaException(6187, subst);
 			}
 			if (m_minLength != - 1 && b.Length < m_minLength)
 			{
 				System.String[] subst = new System.String[]{(getName() == null)?XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME:getName(), "minLength"};
-				throw new XMLSchemaException((short) 6187, subst);
+				throw new XMLSchemaException(6187, subst);
 			}
 			if (m_maxLength != - 1 && b.Length > m_maxLength)
 			{
 				System.String[] subst = new System.String[]{(getName() == null)?XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME:getName(), "maxLength"};
-				throw new XMLSchemaException((short) 6187, subst);
+				throw new XMLSchemaException(6187, subst);
 			}
 		}
 		private bool isInEnumeration(sbyte[] b)
@@ -640,7 +640,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				else
 				{
-					throw new XMLSchemaException((short) 6190);
+					throw new XMLSchemaException(6190);
 				}
 				
 				if (i * 2 + 1 < len)
@@ -656,13 +656,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					}
 					else
 					{
-						throw new XMLSchemaException((short) 6190);
+						throw new XMLSchemaException(6190);
 					}
 				}
 				else
 				{
 					// An odd number of hex digits is rejected with 6190.
-					throw new XMLSchemaException((short) 6190);
+					throw new XMLSchemaException(6190);
 				}
 				ba[i] = b;
 			}

@@ -53,7 +53,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // The generic factory entry point is not used for this element. It reports error 5893
             // and returns no component.
             context.m_parser.OnError
-                 ( (short) 5893,
+                 (5893,
                     new String[] {""},
                     context.m_locator);
                     
@@ -81,7 +81,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     // namespace are id, xpath or an error.
                     if(uri.Equals("http://www.w3.org/2001/XMLSchema")){
                         context.m_parser.OnError
-                             ( (short) 5929,
+                             (5929,
                                 new String[] {atts.getQName(i), elemName},
                                 context.m_locator);
                     }else if(uri.Equals("")){
@@ -92,7 +92,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                             xpath = atts.getValue(i);
                         }else{
                             context.m_parser.OnError
-                                 ( (short) 5929,
+                                 (5929,
                                     new String[] {atts.getLocalName(i), elemName},
                                     context.m_locator);
                         }
@@ -107,21 +107,21 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             }
             
             if(xpath == null){
-                context.m_parser.OnError((short) 6053, new String[] {elemName, XPATH_ATTR}, context.m_locator);
+                context.m_parser.OnError(6053, new String[] {elemName, XPATH_ATTR}, context.m_locator);
                 // isError makes startElement ignore the children once the xpath is rejected.
                 isError = true;
                 return null;
             }
             
             if(xpath.Length == 0){
-                context.m_parser.OnError((short) 5932, new String[] {elemName, XPATH_ATTR}, context.m_locator);
+                context.m_parser.OnError(5932, new String[] {elemName, XPATH_ATTR}, context.m_locator);
                 isError = true;
                 return null;
             }
             // The returned array holds one normalized path for each alternative separated by "|".
             String[] xPaths = validateXPathFormat(xpath, category, context.NamespacePrefixMap);
             if(xPaths == null){
-                context.m_parser.OnError((short) 5931, new String[] {elemName, XPATH_ATTR, xpath}, context.m_locator);
+                context.m_parser.OnError(5931, new String[] {elemName, XPATH_ATTR, xpath}, context.m_locator);
                 isError = true;
                 return null;
             }
@@ -145,7 +145,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
       			// Only one annotation child is allowed. A second one reports 5896, and the rest of
       			// the content goes to the null handler.
       			if(annotation != null){
-                    context.m_parser.OnError( (short) 5896,
+                    context.m_parser.OnError(5896,
                                         new String[] { elemName },
                                         context.m_locator);
       				setNullContentHandler();
@@ -167,7 +167,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				return;
       		}else{
       			// Error
-                context.m_parser.OnError( (short) 6120,
+                context.m_parser.OnError(6120,
                                         new String[] { localName, elemName },
                                         context.m_locator);
       			// Any non-annotation child is an error, and its content is then discarded.

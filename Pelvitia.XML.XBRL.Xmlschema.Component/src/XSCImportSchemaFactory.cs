@@ -393,7 +393,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             System.String sourceNamespace = m_parent.getTargetNamespace();
             // The target namespace comes from the interned index m_namespace, which the base
             // factory fills from the schema element's targetNamespace.
-            System.String targetNamespace = (System.String)m_namespaceNames[m_namespace];
+            System.String targetNamespace = m_namespaceNames[m_namespace];
 
             // The target namespace of the - imported element and
             // The target namespace of the - schema imported element must be different.

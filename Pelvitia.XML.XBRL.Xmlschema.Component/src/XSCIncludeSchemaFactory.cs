@@ -332,7 +332,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                 if (m_namespace != 0)
                 {
-                    if (sourceNamespace.Equals((System.String)m_namespaceNames[m_namespace]))
+                    if (sourceNamespace.Equals(m_namespaceNames[m_namespace]))
                     {
                         context.m_isTargetNamespaceExist = true;
                     }
@@ -350,7 +350,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     m_namespace = m_namespaceNames.intern(sourceNamespace);
                 }
             }
-            System.String targetNamespace = (System.String)m_namespaceNames[m_namespace];
+            System.String targetNamespace = m_namespaceNames[m_namespace];
             context.m_targetNamespace = targetNamespace;
             m_schema.setTargetNamespace(targetNamespace);
 

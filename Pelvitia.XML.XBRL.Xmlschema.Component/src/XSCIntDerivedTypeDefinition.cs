@@ -190,7 +190,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                     int length = m_enumeration.Length;
                     for (int i = 0; i < length; i++) {
                         f = new XSCEnumeration();
-                        ((XSCEnumeration) f).setValue((System.Int32) m_enumeration[i]);
+                        ((XSCEnumeration) f).setValue(m_enumeration[i]);
                         ((XSCEnumeration) f).setValueType(5);
                         ((XSCEnumeration) f).setAnnotation((XSCAnnotation) m_enumerationAnnotation[i]);
                         m_facetlist.Add(f);
@@ -702,10 +702,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             if (m_pattern == null) {
                 // This path skips pattern checks, as there are none, but toCanonicalRepresentation
                 // still enforces ranges and enumeration.
-                return (Pelvitia.XML.XBRL.Xmlschema.Util.XSQName) Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(toCanonicalRepresentation(toIntNoValid(applyWhiteSpaceFacet(str, m_whiteSpace))), nspm);
+                return Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(toCanonicalRepresentation(toIntNoValid(applyWhiteSpaceFacet(str, m_whiteSpace))), nspm);
             } else {
                 toInt(str);
-                return (Pelvitia.XML.XBRL.Xmlschema.Util.XSQName) Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(applyWhiteSpaceFacet(str, m_whiteSpace), nspm);
+                return Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(applyWhiteSpaceFacet(str, m_whiteSpace), nspm);
             }
         }
 
@@ -720,7 +720,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                 if (val_[0] == '-') {
                     --intlen;         // 負号
                 }
-                if ((val_.IndexOf((System.Char) '.')) != - 1) {
+                if ((val_.IndexOf('.')) != - 1) {
                     --intlen;
                 }
                 if (intlen > m_totalDigits) {            // S4.3.2
@@ -736,7 +736,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             }
             // C4 fractionDigits
             System.String val = System.Convert.ToString(value_Renamed);
-            if ((val.IndexOf((System.Char) '.')) != - 1) {
+            if ((val.IndexOf('.')) != - 1) {
                 System.String[] messages = {
                     this.getName(),
                     "fractionDigits"

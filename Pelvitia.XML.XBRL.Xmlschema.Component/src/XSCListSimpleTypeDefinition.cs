@@ -344,7 +344,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			if (m_maxLength != -1 && ll > m_maxLength)
 			{
-				throw new XMLSchemaException((short) 6061);
+				throw new XMLSchemaException(6061);
 			}
 			
 			m_maxLength = ll;
@@ -1394,7 +1394,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					
 					case VALUETYPE_STRING: 
-						return flatten(toCanonicalRepresentation((System.Object[]) toStringListNoValid(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, m_whiteSpace)), nspm), nspm);
+						return flatten(toCanonicalRepresentation(toStringListNoValid(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, m_whiteSpace)), nspm), nspm);
 					
 					case VALUETYPE_FLOAT: 
 						return Pelvitia.XML.XBRL.Xmlschema.Util.XSQName.valueOf(toCanonicalRepresentation(toFloatListNoValid(XSCSimpleTypeDefinition.applyWhiteSpaceFacet(str, m_whiteSpace))), nspm);

@@ -87,7 +87,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		{
 			// Before setTargetNamespace is called the index is 0, so this returns the list's first
 			// entry.
-			return (string) namespaceNameList[m_namespaceURI];
+			return namespaceNameList[m_namespaceURI];
 		}
 		
 		/// <summary> ModelGroupプロパティをセットする。</summary>

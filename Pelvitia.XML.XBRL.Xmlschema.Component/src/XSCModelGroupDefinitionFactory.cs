@@ -537,8 +537,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     // The first test handles an absent target namespace, which matches only when
                     // the resolved namespace is also null; the second compares non-null namespaces
                     // by value.
-                    if ((definitionNamespace == null && definitionNamespace == (String)resolvedName[0])
-                        || (definitionNamespace != null && definitionNamespace.Equals((String)resolvedName[0])))
+                    if ((definitionNamespace == null && definitionNamespace == resolvedName[0])
+                        || (definitionNamespace != null && definitionNamespace.Equals(resolvedName[0])))
                     {
                         // Inside a redefinition a group may refer to itself only once; the flag is
                         // cleared in createGlobal, so a second self-reference within the same
@@ -807,7 +807,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // is resolved later.
             if (m_context.m_isModelGroupSelfRefer)
             {
-                m_context.m_redefineModelGroup.Add((Object[]) new Object[] { m_modelGroupDef, m_locator });
+                m_context.m_redefineModelGroup.Add(new Object[] { m_modelGroupDef, m_locator });
                 return;
             }
 
@@ -815,7 +815,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // false.
             if (m_baseModelGroup != null)
             {
-                m_context.m_redefineModelGroup.Add((Object[]) new Object[] { this.m_modelGroupDef, 
+                m_context.m_redefineModelGroup.Add(new Object[] { this.m_modelGroupDef,
                                 m_baseModelGroup, m_locator,Boolean.Parse("false")});
                 return;
             }
@@ -824,13 +824,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             if (m_modelGroupDef.getTargetNamespace() == null)
             {
                 this.m_context.m_parser.OnError(SchemaMessage.MSG_11998.Cd, new string[] { this.m_modelGroupDef.getName() }, m_locator);
-                m_context.m_redefineModelGroup.Add((Object[]) new Object[] { this.m_modelGroupDef,m_baseModelGroup,
+                m_context.m_redefineModelGroup.Add(new Object[] { this.m_modelGroupDef,m_baseModelGroup,
                                 m_locator,Boolean.Parse("true")});
                 return;
             }
             this.m_context.m_parser.OnError(SchemaMessage.MSG_11999.Cd, new string[] { this.m_modelGroupDef.getTargetNamespace(), 
                             this.m_modelGroupDef.getName() }, m_locator);
-            m_context.m_redefineModelGroup.Add((Object[]) new Object[] { this.m_modelGroupDef, 
+            m_context.m_redefineModelGroup.Add(new Object[] { this.m_modelGroupDef,
                             m_baseModelGroup,m_locator,Boolean.Parse("true") });
         }
 

@@ -374,7 +374,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					m_elemDeclFactory.reset();
 				}
-				XSCParticle particle = (XSCParticle) (m_elemDeclFactory.createLocal(m_context, atts, m_modelGroup));
+				XSCParticle particle = m_elemDeclFactory.createLocal(m_context, atts, m_modelGroup);
 				if (particle != null)
 				{
 					m_modelGroup.addParticle(particle);
@@ -605,7 +605,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// The copied particles replace the particle list of to.
 			thoseParticles = new XSCParticle[length];
-			thisParticles.CopyTo((System.Array) thoseParticles);
+			thisParticles.CopyTo(thoseParticles);
 			to.setParticles(thoseParticles);
 			return true;
 		}

@@ -73,7 +73,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		protected internal override XSCSimpleTypeDefinition deriveByRestriction()
 		{
 			XSCNMTOKENTypeDefinition td = new XSCNMTOKENTypeDefinition(namespaceNameList);
-			td.Clone((XSCStringDerivedTypeDefinition) this);
+			td.Clone(this);
 			td.m_basetype = this;
 			td.m_primitiveTypeDefinition = namespaceNameList.nmtokenTypeInstance;
 			td.m_derivedByUser = true;

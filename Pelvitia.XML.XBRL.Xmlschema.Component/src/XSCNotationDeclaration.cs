@@ -61,7 +61,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// <summary>returns target namespace of SchemaComponent </summary>
 		public System.String getTargetNamespace()
 		{
-			return (System.String) namespaceNameList[m_namespaceURI];
+			return namespaceNameList[m_namespaceURI];
 		}
 
 		internal void  setSystemIdentifier(System.String systemId)

@@ -211,7 +211,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 			if (m_checkFlag) {
 				if (m_maxOccurs != -1 && minoccurs > m_maxOccurs) {
 					// Check consistency between m_maxOccurs and m_minOccurs
-					throw new XMLSchemaException((System.Int16) 6083);
+					throw new XMLSchemaException(6083);
 				}
 				m_minOccurs = minoccurs;
 			} else {
@@ -242,7 +242,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 			if (m_checkFlag) {
 				if (maxoccurs != -1 && maxoccurs < m_minOccurs) {
 					// Check consistency between m_maxOccurs and m_minOccurs
-					throw new XMLSchemaException((System.Int16) 6062);
+					throw new XMLSchemaException(6062);
 				}
 				m_maxOccurs = maxoccurs;
 			} else {

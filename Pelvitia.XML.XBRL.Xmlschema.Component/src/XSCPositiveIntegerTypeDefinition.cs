@@ -75,7 +75,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					args[0] = ANONYMOUS_TYPE_NAME;
 				}
-				throw new XMLSchemaException((System.Int16) 6187, args);
+				throw new XMLSchemaException(6187, args);
 			}
 			
 			return result;
@@ -106,7 +106,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				args[0] = ANONYMOUS_TYPE_NAME;
 			}
-			throw new XMLSchemaException((System.Int16) 6174, args);
+			throw new XMLSchemaException(6174, args);
 		}
 		
 		public override XSQName validateSimpleTypeXMLRepresentation(System.String str, NamespacePrefixMap nspm)

@@ -81,7 +81,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					if (atURI.Equals("http://www.w3.org/2001/XMLSchema"))
 					{
 						//error 
-						context.m_parser.OnError((System.Int16) 5929, new System.String[]{atts.getQName(i), m_elemName}, context.m_locator);
+						context.m_parser.OnError(5929, new System.String[]{atts.getQName(i), m_elemName}, context.m_locator);
 						continue ;
 					}
 					else if (atURI.Equals(""))
@@ -101,7 +101,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					    else 
 					    {
 					        //error
-					        context.m_parser.OnError((System.Int16) 5929, new System.String[]{atts.getLocalName(i), m_elemName}, context.m_locator);
+					        context.m_parser.OnError(5929, new System.String[]{atts.getLocalName(i), m_elemName}, context.m_locator);
 					        continue ;
 					    }
 					}
@@ -117,14 +117,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (schemaLocation == null)
 			{
 				//Warning if schemaLocation does not appear
-				context.m_parser.OnWarning((System.Int16) 4496, new System.String[]{m_elemName, "schemaLocation"}, context.m_locator);
+				context.m_parser.OnWarning(4496, new System.String[]{m_elemName, "schemaLocation"}, context.m_locator);
 				return false; // Discuss because it isn't normal redefine.
 			}
 
 			if (schemaLocation.Length == 0)
 			{
 				//Warning if schemaLocation is empty
-				context.m_parser.OnWarning((System.Int16) 4498, new System.String[]{m_elemName, "schemaLocation"}, context.m_locator);
+				context.m_parser.OnWarning(4498, new System.String[]{m_elemName, "schemaLocation"}, context.m_locator);
 				return false; // Discuss because it isn't normal redefine.
 			}
 
@@ -236,13 +236,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (IOException)
 			{
 				// Redefine proper continuation as for the schema which is not a non-existing filed nor a schema document, case of the warning.
-				context.m_parser.OnWarning((System.Int16) 6247, new System.String[]{inputSource.getSystemId()}, context.m_locator);
+				context.m_parser.OnWarning(6247, new System.String[]{inputSource.getSystemId()}, context.m_locator);
 				return false;
 			}
 			catch (System.Net.WebException)
 			{
 				// Redefine proper continuation as for the schema which is not a non-existing filed nor a schema document, case of the warning.
-				context.m_parser.OnWarning((System.Int16) 6247, new System.String[]{inputSource.getSystemId()}, context.m_locator);
+				context.m_parser.OnWarning(6247, new System.String[]{inputSource.getSystemId()}, context.m_locator);
 				return false;
 			}
 			
@@ -293,7 +293,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				//If parentTargetNamespace is null, targetNamespace must also be null.
 				if (m_namespace != 0)
 				{
-					m_context.m_parser.OnWarning((System.Int16) 4503, new System.String[]{m_elemName}, m_context.m_locator);
+					m_context.m_parser.OnWarning(4503, new System.String[]{m_elemName}, m_context.m_locator);
 					m_schema = null;
 					return null;
 				}
@@ -302,9 +302,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				//m_namespace holds an index and not an actual namespace name.
 				//If a namespace name doesn't agree with parentTargetNamespace, the redefinition is dropped.
-				if (!parentTargetNamespace.Equals((System.String) m_namespaceNames[m_namespace]))
+				if (!parentTargetNamespace.Equals(m_namespaceNames[m_namespace]))
 				{
-					m_context.m_parser.OnWarning((System.Int16) 4503, new System.String[]{m_elemName}, m_context.m_locator);
+					m_context.m_parser.OnWarning(4503, new System.String[]{m_elemName}, m_context.m_locator);
 					m_schema = null;
 					return null;
 				}
@@ -316,7 +316,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				m_namespace = m_namespaceNames.intern(parentTargetNamespace);
 			}
 			
-			System.String targetNamespace = (System.String) m_namespaceNames[m_namespace];
+			System.String targetNamespace = m_namespaceNames[m_namespace];
 			context.m_targetNamespace = targetNamespace;
 			m_schema.setTargetNamespace(targetNamespace);
 			
@@ -480,7 +480,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					// Since it is not a 'annotation', 'simpleType', 'complexType',
 					// 'attributeGroup', 'group' element, it makes it the error.
-					m_parentContext.m_parser.OnError((System.Int16) 6120, new System.String[]{localName, m_elemName}, m_parentContext.m_locator);
+					m_parentContext.m_parser.OnError(6120, new System.String[]{localName, m_elemName}, m_parentContext.m_locator);
 					setNullContentHandler();
 				}
 			}
@@ -500,7 +500,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				if (m_contentExist < CONTENT_COMPONENT)
 				{
-					m_context.m_parser.OnError((System.Int16) 6099, m_context.m_locator);
+					m_context.m_parser.OnError(6099, m_context.m_locator);
 				}
 			}
 			else

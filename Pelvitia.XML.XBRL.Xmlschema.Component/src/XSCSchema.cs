@@ -213,7 +213,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             m_ElemDeclMap = new Hashtable(equivSchema.m_ElemDeclMap);
             // The cast selects the enumerable-based constructor, so the copy keeps the same
             // elements in the same order.
-            m_ElemDeclSet = new OrderedHashSet((IEnumerable) equivSchema.m_ElemDeclSet);
+            m_ElemDeclSet = new OrderedHashSet(equivSchema.m_ElemDeclSet);
             m_ElemDecl = equivSchema.m_ElemDecl;
             m_ElemDeclBuffSize = equivSchema.m_ElemDeclBuffSize;
 
@@ -264,7 +264,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
         /// <returns>Namespace URI of the schema document.</returns>
         public string getTargetNamespace() {
             // The index is turned back into the namespace string through the shared list.
-            return (string) namespaceNameList[m_namespaceURI];
+            return namespaceNameList[m_namespaceURI];
         }
 
         //
@@ -351,10 +351,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                             // code with the name alone.
                             if (namespaceURI != null) {
                                 args = new string[] { namespaceURI, name };
-                                throw new XMLSchemaException((short) 6116, args);
+                                throw new XMLSchemaException(6116, args);
                             } else {
                                 args = new string[] { name };
-                                throw new XMLSchemaException((short) 6115, args);
+                                throw new XMLSchemaException(6115, args);
                             }
                         }
                     }
@@ -409,7 +409,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                             // Only the first matching slot is replaced. The same replacement is
                             // then pushed into every redefined schema, and a schema redefining
                             // itself is skipped.
-                            m_DataTypeVec[i] = (XSCDataTypeDefinition) sc;
+                            m_DataTypeVec[i] = sc;
                             int redfSize = m_redefinedSchemasVec.Count;
                             for (int j = 0; j < redfSize; j++) {
                                 XSCSchema redf = (XSCSchema) m_redefinedSchemasVec[j];
@@ -785,10 +785,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                             String[] args;
                             if (namespaceURI != null) {
                                 args = new String[]{namespaceURI, name};
-                                throw new XMLSchemaException ((short) 6110, args);
+                                throw new XMLSchemaException (6110, args);
                             } else {
                                 args = new String[]{name};
-                                throw new XMLSchemaException ((short) 6109, args);
+                                throw new XMLSchemaException (6109, args);
                             }
                         }
                     }
@@ -1016,10 +1016,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                     string[] args;
                     if (namespaceURI != null) {
                         args = new string[]{namespaceURI, name};
-                        throw new XMLSchemaException ((short) 6118, args);
+                        throw new XMLSchemaException (6118, args);
                     } else {
                         args = new string[]{name};
-                        throw new XMLSchemaException ((short) 6117, args);
+                        throw new XMLSchemaException (6117, args);
                     }
                 }
             }
@@ -1129,7 +1129,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
             XSCElementDeclarationFake tmpElem =
                 new XSCElementDeclarationFake(
                     this, localName,
-                    (string) namespaceNameList[m_namespaceURI], namespaceNameList);
+                    namespaceNameList[m_namespaceURI], namespaceNameList);
             if (m_ElemDeclSet.Contains(tmpElem)) {
                 XSCElementDeclaration found = (XSCElementDeclaration) m_ElemDeclMap[localName];
                 m_isFindRecursive = false;
@@ -1283,10 +1283,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                             String[] args;
                             if (namespaceURI != null) {
                                 args = new string[]{namespaceURI, name};
-                                throw new XMLSchemaException ((short) 6113, args);
+                                throw new XMLSchemaException (6113, args);
                             } else {
                                 args = new string[]{name};
-                                throw new XMLSchemaException ((short) 6112, args);
+                                throw new XMLSchemaException (6112, args);
                             }
                         }
                     }
@@ -1584,10 +1584,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                             String[] args;
                             if (namespaceURI != null) {
                                 args = new String[]{namespaceURI, name};
-                                throw new XMLSchemaException ((short) 6123, args);
+                                throw new XMLSchemaException (6123, args);
                             } else {
                                 args = new String[]{name};
-                                throw new XMLSchemaException ((short) 6122, args);
+                                throw new XMLSchemaException (6122, args);
                             }
                         }
                     }
@@ -1882,10 +1882,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
                             String[] args;
                             if (namespaceURI != null) {
                                 args = new string[]{namespaceURI, name};
-                                throw new XMLSchemaException ((short) 6125, args);
+                                throw new XMLSchemaException (6125, args);
                             } else {
                                 args = new string[]{name};
-                                throw new XMLSchemaException ((short) 6124, args);
+                                throw new XMLSchemaException (6124, args);
                             }
                         }
                     }

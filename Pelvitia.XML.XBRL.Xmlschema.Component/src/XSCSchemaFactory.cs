@@ -92,8 +92,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // Interned id 0 means no target namespace, which includes an empty targetNamespace.
             if (m_namespace != 0)
             {
-                context.m_targetNamespace = (string) m_namespaceNames[m_namespace];
-                m_schema.setTargetNamespace((string) m_namespaceNames[m_namespace]);
+                context.m_targetNamespace = m_namespaceNames[m_namespace];
+                m_schema.setTargetNamespace(m_namespaceNames[m_namespace]);
             }
             if (m_attrDefault != null)
             {
@@ -679,7 +679,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 else
                     m_annotationFactory.reset();
 
-                m_schema.addAnnotation((XSCAnnotation)m_annotationFactory.create(m_context, atts, (XMLSchemaComponent)m_schema, m_attributes));
+                m_schema.addAnnotation((XSCAnnotation)m_annotationFactory.create(m_context, atts, m_schema, m_attributes));
                 return;
             }
             else if (localName.Equals("include"))
@@ -858,7 +858,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         Hashtable visitedTypes = new Hashtable();
                         do
                         {
-                            baseSType = (XSCSimpleTypeDefinition) baseSType.getBaseTypeDefinition();
+                            baseSType = baseSType.getBaseTypeDefinition();
                             if (baseSType is XSCAnySimpleType || baseSType is XSCUrTypeDefinition)
                             {
                                 isCircular = false;

@@ -639,12 +639,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.LANGUAGE_TYPE)
                  {
 					ret_simple = new XSCLanguageTypeDefinition(simple.namespaceNameList); 
-					((XSCLanguageTypeDefinition) ret_simple).Clone((XSCStringDerivedTypeDefinition) (XSCLanguageTypeDefinition) simple);	
+					((XSCLanguageTypeDefinition) ret_simple).Clone((XSCLanguageTypeDefinition)simple);	
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.IDREFS_TYPE)
                  {
                      ret_simple = new XSCIDREFSTypeDefinition(simple.namespaceNameList);
-                     ((XSCIDREFSTypeDefinition) ret_simple).Clone((XSCListSimpleTypeDefinition) (XSCIDREFSTypeDefinition) simple);
+                     ((XSCIDREFSTypeDefinition) ret_simple).Clone((XSCIDREFSTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ENTITIES_TYPE)
                  {
@@ -654,22 +654,22 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.NMTOKEN_TYPE)
                  {
 					ret_simple = new XSCNMTOKENTypeDefinition(simple.namespaceNameList); 
-					((XSCNMTOKENTypeDefinition) ret_simple).Clone((XSCStringDerivedTypeDefinition) (XSCNMTOKENTypeDefinition) simple);
+					((XSCNMTOKENTypeDefinition) ret_simple).Clone((XSCNMTOKENTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.NMTOKENS_TYPE)
                  {
                      ret_simple = new XSCNMTOKENSTypeDefinition(simple.namespaceNameList);
-                     ((XSCNMTOKENSTypeDefinition) ret_simple).Clone((XSCListSimpleTypeDefinition) (XSCNMTOKENSTypeDefinition) simple);
+                     ((XSCNMTOKENSTypeDefinition) ret_simple).Clone((XSCNMTOKENSTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.NAME_TYPE)
                  {
 					ret_simple = new XSCNameTypeDefinition(simple.namespaceNameList); 
-					((XSCNameTypeDefinition) ret_simple).Clone((XSCStringDerivedTypeDefinition) (XSCNameTypeDefinition) simple);	
+					((XSCNameTypeDefinition) ret_simple).Clone((XSCNameTypeDefinition)simple);	
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.NCNAME_TYPE)
                  {
 					ret_simple = new XSCNCNameTypeDefinition(simple.namespaceNameList); 
-					((XSCNCNameTypeDefinition) ret_simple).Clone((XSCStringDerivedTypeDefinition) (XSCNCNameTypeDefinition) simple);	
+					((XSCNCNameTypeDefinition) ret_simple).Clone((XSCNCNameTypeDefinition)simple);	
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.INTEGER_TYPE)
                  {
@@ -723,12 +723,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.SHORT_TYPE)
                  {
                     ret_simple = new XSCShortTypeDefinition(simple.namespaceNameList);
-                    ((XSCShortTypeDefinition)ret_simple).Clone((XSCIntDerivedTypeDefinition)(XSCShortTypeDefinition)simple);
+                    ((XSCShortTypeDefinition)ret_simple).Clone((XSCShortTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.BYTE_TYPE)
                  {
                      ret_simple = new XSCByteTypeDefinition(simple.namespaceNameList);
-                    ((XSCByteTypeDefinition)ret_simple).Clone((XSCIntDerivedTypeDefinition)(XSCByteTypeDefinition)simple);
+                    ((XSCByteTypeDefinition)ret_simple).Clone((XSCByteTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.NONNEGATIVEINTEGER_TYPE)
                  {
@@ -743,17 +743,17 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.UNSIGNEDINT_TYPE)
                  {
                     ret_simple = new XSCUnsignedIntTypeDefinition(simple.namespaceNameList);
-                    ((XSCUnsignedIntTypeDefinition)ret_simple).Clone((XSCLongDerivedTypeDefinition)(XSCUnsignedIntTypeDefinition)simple);
+                    ((XSCUnsignedIntTypeDefinition)ret_simple).Clone((XSCUnsignedIntTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.UNSIGNEDSHORT_TYPE)
                  {
                     ret_simple = new XSCUnsignedShortTypeDefinition(simple.namespaceNameList);
-                    ((XSCUnsignedShortTypeDefinition)ret_simple).Clone((XSCIntDerivedTypeDefinition)(XSCUnsignedShortTypeDefinition)simple);
+                    ((XSCUnsignedShortTypeDefinition)ret_simple).Clone((XSCUnsignedShortTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.UNSIGNEDBYTE_TYPE)
                  {
                     ret_simple = new XSCUnsignedByteTypeDefinition(simple.namespaceNameList);
-                    ((XSCUnsignedByteTypeDefinition)ret_simple).Clone((XSCIntDerivedTypeDefinition)(XSCUnsignedByteTypeDefinition)simple);
+                    ((XSCUnsignedByteTypeDefinition)ret_simple).Clone((XSCUnsignedByteTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.POSITIVEINTEGER_TYPE)
                  {
@@ -773,7 +773,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.TOKEN_TYPE)
                  {
 					ret_simple = new XSCTokenTypeDefinition(simple.namespaceNameList); 
-					((XSCTokenTypeDefinition) ret_simple).Clone((XSCStringDerivedTypeDefinition) (XSCTokenTypeDefinition) simple);
+					((XSCTokenTypeDefinition) ret_simple).Clone((XSCTokenTypeDefinition)simple);
                  }
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.DURATION_TYPE)
                  {
@@ -813,7 +813,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.NORMALIZEDSTRING_TYPE)
                  {
 					ret_simple = new XSCNormalizedStringTypeDefinition(simple.namespaceNameList);
-					((XSCNormalizedStringTypeDefinition) ret_simple).Clone((XSCStringDerivedTypeDefinition) (XSCNormalizedStringTypeDefinition) simple);
+					((XSCNormalizedStringTypeDefinition) ret_simple).Clone((XSCNormalizedStringTypeDefinition)simple);
 				}
                  else if (simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.GMONTH_TYPE)
                  {

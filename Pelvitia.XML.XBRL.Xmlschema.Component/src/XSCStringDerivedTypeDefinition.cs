@@ -168,7 +168,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     for (int i = 0; i < iLength; i++)
                     {
                         facet = new XSCEnumeration();
-                        ((XSCEnumeration) facet).setValue((System.String) this.m_enumeration[i]);
+                        ((XSCEnumeration) facet).setValue(this.m_enumeration[i]);
                         ((XSCEnumeration) facet).setValueType(1);
                         ((XSCEnumeration) facet).setAnnotation(m_enumerationAnnotation == null ? null : (XSCAnnotation) m_enumerationAnnotation[i]);
                         this.m_facetlist.Add(facet);
@@ -520,7 +520,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		private System.String _evaluateString(XSQName qname)
 		{
 			// toString applies this type's whiteSpace, pattern, length and enumeration checks.
-			return ((System.String) toString(qname.QualifiedName));
+			return toString(qname.QualifiedName);
 		}
 		
 		internal override BaseTypeDependValue evaluateString(XSQName str)
@@ -818,23 +818,23 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
         internal virtual void Clone(XSCStringDerivedTypeDefinition sc)
         {
-            m_length = ((XSCStringDerivedTypeDefinition)sc).m_length;
-            m_minLength = ((XSCStringDerivedTypeDefinition)sc).m_minLength;
-            m_maxLength = ((XSCStringDerivedTypeDefinition)sc).m_maxLength;
+            m_length = sc.m_length;
+            m_minLength = sc.m_minLength;
+            m_maxLength = sc.m_maxLength;
             // The pattern, enumeration and annotation lists are shared with the source, not
             // copied.
-            m_pattern = ((XSCStringDerivedTypeDefinition)sc).m_pattern;
-            m_repPattern = ((XSCStringDerivedTypeDefinition)sc).m_repPattern;
-            m_enumeration = ((XSCStringDerivedTypeDefinition)sc).m_enumeration;
-            m_lengthFixed = ((XSCStringDerivedTypeDefinition)sc).m_lengthFixed;
-            m_minLengthFixed = ((XSCStringDerivedTypeDefinition)sc).m_minLengthFixed;
-            m_maxLengthFixed = ((XSCStringDerivedTypeDefinition)sc).m_maxLengthFixed;
-            m_lengthAnnotation = ((XSCStringDerivedTypeDefinition)sc).m_lengthAnnotation;
-            m_minLengthAnnotation = ((XSCStringDerivedTypeDefinition)sc).m_minLengthAnnotation;
-            m_maxLengthAnnotation = ((XSCStringDerivedTypeDefinition)sc).m_maxLengthAnnotation;
-            m_patternAnnotation = ((XSCStringDerivedTypeDefinition)sc).m_patternAnnotation;
-            m_enumerationAnnotation = ((XSCStringDerivedTypeDefinition)sc).m_enumerationAnnotation;
-            m_whiteSpaceInfo = ((XSCStringDerivedTypeDefinition)sc).m_whiteSpaceInfo;
+            m_pattern = sc.m_pattern;
+            m_repPattern = sc.m_repPattern;
+            m_enumeration = sc.m_enumeration;
+            m_lengthFixed = sc.m_lengthFixed;
+            m_minLengthFixed = sc.m_minLengthFixed;
+            m_maxLengthFixed = sc.m_maxLengthFixed;
+            m_lengthAnnotation = sc.m_lengthAnnotation;
+            m_minLengthAnnotation = sc.m_minLengthAnnotation;
+            m_maxLengthAnnotation = sc.m_maxLengthAnnotation;
+            m_patternAnnotation = sc.m_patternAnnotation;
+            m_enumerationAnnotation = sc.m_enumerationAnnotation;
+            m_whiteSpaceInfo = sc.m_whiteSpaceInfo;
             base.Clone(sc);
         }
 

@@ -117,7 +117,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				return 9;
 			else 
 			{
-				XSCSimpleTypeDefinition ancestor = (XSCSimpleTypeDefinition)getBaseTypeDefinition();
+				XSCSimpleTypeDefinition ancestor = getBaseTypeDefinition();
 				return ancestor.getBuiltInType();
 			}
 		}

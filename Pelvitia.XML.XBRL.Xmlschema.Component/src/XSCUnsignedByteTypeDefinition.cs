@@ -64,7 +64,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         protected internal override XSCSimpleTypeDefinition deriveByRestriction()
         {
             XSCUnsignedByteTypeDefinition ret=new XSCUnsignedByteTypeDefinition(namespaceNameList);
-            ret.Clone((XSCIntDerivedTypeDefinition)this);
+            ret.Clone(this);
             ret.m_basetype=this;
             ret.m_primitiveTypeDefinition=this.namespaceNameList.unsignedByteTypeInstance;
             ret.m_derivedByUser=true;

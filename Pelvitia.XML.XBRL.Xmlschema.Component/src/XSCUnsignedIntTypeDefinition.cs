@@ -88,7 +88,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         protected internal override XSCSimpleTypeDefinition deriveByRestriction()
         {
             XSCUnsignedIntTypeDefinition ret=new XSCUnsignedIntTypeDefinition(namespaceNameList);
-            ret.Clone((XSCLongDerivedTypeDefinition)this);
+            ret.Clone(this);
             ret.m_basetype=this;
             ret.m_primitiveTypeDefinition=this.namespaceNameList.unsignedIntTypeInstance;
             ret.m_derivedByUser=true;

@@ -82,7 +82,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         protected internal override XSCSimpleTypeDefinition deriveByRestriction()
         {
             XSCUnsignedShortTypeDefinition ret=new XSCUnsignedShortTypeDefinition(namespaceNameList);
-            ret.Clone((XSCIntDerivedTypeDefinition)this);
+            ret.Clone(this);
             ret.m_basetype=this;
             ret.m_primitiveTypeDefinition=this.namespaceNameList.unsignedShortTypeInstance;
             ret.m_derivedByUser=true;

@@ -131,7 +131,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				string[] tmpConstraintValue = new string[m_constraintValue.Length];
 				for (int i = 0; i < m_constraintValue.Length; i++)
-					tmpConstraintValue[i] = (string)namespaceNameList[m_constraintValue[i]];
+					tmpConstraintValue[i] = namespaceNameList[m_constraintValue[i]];
 				return tmpConstraintValue;
 			}
 		}

@@ -195,7 +195,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema
         {
             if (inputSource == null)
             {
-                throw new XMLSchemaException((short) 0x17ee);
+                throw new XMLSchemaException(0x17ee);
             }
             // The parser is created once and reused; it is given this pool so parsed schemas are
             // registered back through addSchema.
@@ -282,7 +282,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema
 
         public string getExternalSchemaNamespace()
         {
-            return (string) this.m_namespaceNameList[this.m_externalSchemaNamespace];
+            return this.m_namespaceNameList[this.m_externalSchemaNamespace];
         }
 
         public int getSchemaCount()

@@ -778,7 +778,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
       // The month is added on a 1..12 scale. For example, month 11 plus 3 gives 14, which becomes
       // month 2 with a carry of 1 year.
       tempMonth = modulo(temp, 1, 13);
-      tempDay = (double) fQuotient(temp, 1, 13);
+      tempDay = fQuotient(temp, 1, 13);
 
       // Calculate for Year.
       double tempYear = m_year + bufDur.m_years + tempDay;
@@ -788,17 +788,17 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
       // Seconds wrap by floor division. For example, 10 minus 15 gives 55 with a borrow of 1
       // minute.
       tempSecond = modulo(temp, 60);
-      tempDay = (double) fQuotient(temp, 60);
+      tempDay = fQuotient(temp, 60);
 
       // Calculate for Minute
       temp = m_minutes + bufDur.m_minutes + tempDay;
       tempMinute = modulo(temp, 60);
-      tempDay = (double) fQuotient(temp, 60);
+      tempDay = fQuotient(temp, 60);
 
       // Calculate for Hour
       temp = m_hour + bufDur.m_hours + tempDay;
       tempHour = modulo(temp, 24);
-      tempDay = (double) fQuotient(temp, 24);
+      tempDay = fQuotient(temp, 24);
 
       // Calculate for day
       double tempDayInMonth;
@@ -937,7 +937,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Util
     private static int maximumDayInMonthFor(double yearValue, double monthValue)
     {
       double modMonthValue = modulo(monthValue, 1, 13);
-      double carry = (double) fQuotient(monthValue, 1, 13);
+      double carry = fQuotient(monthValue, 1, 13);
       double modYearValue = yearValue + carry;
 
       if (modMonthValue == 1 || modMonthValue == 3 || modMonthValue == 5 || modMonthValue == 7 || modMonthValue == 8 ||
