@@ -121,7 +121,7 @@ namespace Pelvitia.XML.XBRL.Support {
 		public static CollectionSupport ToCollectionSupport(Object[] array) {
 			CollectionSupport collSupport = new CollectionSupport();
 			// Nulls in the array are dropped by AddAll.
-			collSupport.AddAll((ICollection) array);
+			collSupport.AddAll(array);
 			
 			return collSupport;
 		}

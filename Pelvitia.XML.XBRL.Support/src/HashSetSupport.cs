@@ -48,7 +48,7 @@ namespace Pelvitia.XML.XBRL.Support {
 		/// The copy holds the same element references; only the table is new.
 		/// </summary>
 		public virtual Object HashSetClone() {
-			return new HashSetSupport((ICollection) this);
+			return new HashSetSupport(this);
 		}
 		
 		public virtual bool Add(Object objectToAdd) {
@@ -174,7 +174,7 @@ namespace Pelvitia.XML.XBRL.Support {
 		/// <seealso cref="ArrayList.ToArray(Type)"></seealso>
 		public virtual System.Array ToArray(System.Type t) {
 			// ArrayList copies through Count and CopyTo, so a present null ends up last.
-			return new ArrayList((ICollection) this).ToArray(t);
+			return new ArrayList(this).ToArray(t);
 		}
 		
 		public virtual bool Contains(Object obj) {
