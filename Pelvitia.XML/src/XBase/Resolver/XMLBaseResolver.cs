@@ -292,7 +292,7 @@ namespace Pelvitia.XML.XBase.Resolver
           // "%20".
           if ( s < 16 ) 
             buf.Append('0') ;
-          buf.Append(System.Convert.ToString( (int)s,16 )) ;
+          buf.Append(System.Convert.ToString( s,16 )) ;
         } 
         else                 
         {

@@ -78,7 +78,7 @@ namespace Pelvitia.XML.XPointer.Expression
 			// -Infinity start plus +Infinity length is NaN; j then stays 0 and the result is
 			// empty.
 			if(!Double.IsNaN(d))
-				j=(d<1.0)? 1: (d>=(double)length)? length: (int)d;
+				j=(d<1.0)? 1: (d>=length)? length: (int)d;
 
 			str=(j<i1)? "": str.Substring(i1-1, j-(i1-1));
 			ec1.Result_String=str;

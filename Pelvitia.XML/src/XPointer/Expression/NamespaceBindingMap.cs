@@ -51,7 +51,7 @@ namespace Pelvitia.XML.XPointer.Expression
 		}
 		public virtual void unbind(string prefix)
 		{
-			int idx=prefixs.IndexOf((System.Object)prefix);
+			int idx=prefixs.IndexOf(prefix);
 			if(idx>=0)
 			{
 				prefixs.RemoveAt(idx);

@@ -1307,7 +1307,7 @@ namespace Pelvitia.XML.XPointer.Expression {
                 throw new XPointerException(EXCEPTION_FATAL,
                                                  INTERNAL_ERROR);
             }
-            addPredicates((LocationStep)axis);
+            addPredicates(axis);
             return axis;
         }
 

@@ -1390,7 +1390,7 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 						sbyte[] bytes= Pelvitia.XML.XBRL.Support.Support.ToSByteArray(Encoding.GetEncoding("UTF-8").GetBytes(chars[0].ToString()));
 						for (int k= 0; k < bytes.Length; k++)
 						{
-							byteArray[j++]= (sbyte)bytes[k];
+							byteArray[j++]= bytes[k];
 						}
 					}
 					else

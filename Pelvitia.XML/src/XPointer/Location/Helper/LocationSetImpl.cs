@@ -222,7 +222,7 @@ public sealed class LocationSetImpl : LocationSet
 	internal static int comparePoint(Point internalLoc, Location externalLoc)
 	{
 		// 共通部分
-		XmlNode node1 = getCompareNode((Point) internalLoc);
+		XmlNode node1 = getCompareNode(internalLoc);
 		XmlNode node2 = null;
 		int index1, index2, ret = 0;
 		switch (externalLoc.LocationType)

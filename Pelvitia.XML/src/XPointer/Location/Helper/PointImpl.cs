@@ -37,7 +37,7 @@ public sealed class PointImpl : AbstractLocation, Point
 	{
 		get
 		{
-			return new RangeImpl((Point) this, (Point) this);
+			return new RangeImpl(this, this);
 		}
 		
 	}
