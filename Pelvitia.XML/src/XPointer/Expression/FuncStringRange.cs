@@ -65,7 +65,7 @@ namespace Pelvitia.XML.XPointer.Expression
 			int start=arg3!=null? (int)FuncRound.round(arg3.evaluate(ec).ResultAsNumber): 1;
 			int length=arg4!=null? (int)FuncRound.round(arg4.evaluate(ec).ResultAsNumber): str.Length-start+1;
 			if(length<0)
-					throw new XPointerException(2, 8222);
+					throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8222);
 			int contextSize=ec1.ContextSize;
 			for(int i=0;i<contextSize;i++)
 			{
@@ -124,7 +124,7 @@ namespace Pelvitia.XML.XPointer.Expression
 					textDataNodes.Add(node);
 					break;
 				default:
-					throw new XPointerException(2, 8202);
+					throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8202);
 			}
 			int textDataCount=textDataNodes.Count;
 			textDataLengths=new int [textDataCount];
@@ -161,7 +161,7 @@ namespace Pelvitia.XML.XPointer.Expression
 				case XmlNodeType.Comment:
 					break;
 				default:
-					throw new XPointerException(2, 8202);
+					throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8202);
 			}
 		}
 
@@ -186,7 +186,7 @@ namespace Pelvitia.XML.XPointer.Expression
 				for(int i=1;startNode!=null && i<index;i++)
 					startNode=XPathNodeUtility.getXPathNextSibling(startNode);
 				if(null==startNode)
-					throw new XPointerException(1, 8225);
+					throw new XPointerException(ErrorCode.SYNTAX_ERR, 8225);
 			}
 			Point endPoint=srcRange.EndingPoint;
 			XmlNode endNode;
@@ -202,7 +202,7 @@ namespace Pelvitia.XML.XPointer.Expression
 				for(int i=1;endNode!=null && i<index;i++)
 					endNode=XPathNodeUtility.getXPathNextSibling(endNode);
 				if(null==endNode)
-					throw new XPointerException(1, 8225);
+					throw new XPointerException(ErrorCode.SYNTAX_ERR, 8225);
 			}
 			XmlNode node=startNode;
 			bool appending=true;

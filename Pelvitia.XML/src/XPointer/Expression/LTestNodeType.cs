@@ -55,7 +55,7 @@ namespace Pelvitia.XML.XPointer.Expression
 					this.nodeType=XPATH_NODE_TYPE_NODE;
 					break;
 				default:
-					throw new XPointerException(0, 0);
+					throw new XPointerException(ErrorCode.FATAL_ERR, 0);
 			}
 		}
 		internal LTestNodeType(short nodeType)
@@ -80,7 +80,7 @@ namespace Pelvitia.XML.XPointer.Expression
 					this.nodeType=XPATH_NODE_TYPE_NODE;
 					break;
 				default:
-					throw new XPointerException(0, 0);
+					throw new XPointerException(ErrorCode.FATAL_ERR, 0);
 			}
 		}
 

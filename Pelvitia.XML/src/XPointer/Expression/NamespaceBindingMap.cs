@@ -96,11 +96,11 @@ namespace Pelvitia.XML.XPointer.Expression
 				}
 				catch(System.ArgumentOutOfRangeException)
 				{
-					throw new XPointerException(0, 0);
+					throw new XPointerException(ErrorCode.FATAL_ERR, 0);
 				}
 				catch(System.IndexOutOfRangeException)
 				{
-					throw new XPointerException(0, 0);
+					throw new XPointerException(ErrorCode.FATAL_ERR, 0);
 				}
 			}
 			String nsURI;
@@ -111,7 +111,7 @@ namespace Pelvitia.XML.XPointer.Expression
 			{
 				nsURI=getNamespaceURI(prefix);
 				if(null==nsURI)
-					throw new XPointerException(2, 4110, prefix);
+					throw new XPointerException(ErrorCode.SEMANTIC_ERR, 4110, prefix);
 			}
 			ExpandedName exName=new ExpandedName(localName, nsURI, prefix);
 			return exName;

@@ -177,7 +177,7 @@ namespace Pelvitia.XML.XPointer.Expression
             }
 
             // This is reached only for a result type not listed above.
-            throw new XPointerException(2, 8204);
+            throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8204);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace Pelvitia.XML.XPointer.Expression
             //throw exception
             if (EXPRESSION_RESULT_TYPE_LOCATION_SET != ec.ResultType) {
                 // A path can only start from a location-set context.
-                throw new XPointerException(2, 8205);
+                throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8205);
             }
 
             //get result context
@@ -79,7 +79,7 @@ namespace Pelvitia.XML.XPointer.Expression
             if (EXPRESSION_RESULT_TYPE_LOCATION_SET != result.ResultType) {
                 // The left side must produce a location set, since steps can only continue from
                 // locations.
-                throw new XPointerException(2, 8205);
+                throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8205);
             }
 
             // next child loacation get
@@ -101,7 +101,7 @@ namespace Pelvitia.XML.XPointer.Expression
                     //throw xpointer syntax exception
                     if (EXPRESSION_RESULT_TYPE_LOCATION_SET != rightExpr.ResultType)
                     {
-                        throw new XPointerException(2, 8205);
+                        throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8205);
                     }
                     
                     //variable initialize

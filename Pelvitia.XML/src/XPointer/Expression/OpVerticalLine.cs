@@ -53,7 +53,7 @@ namespace Pelvitia.XML.XPointer.Expression
             {
                 // A union accepts location sets only; a number, string or boolean on either side
                 // throws.
-                throw new XPointerException(2, 8205);
+                throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8205);
             }
 
             //Stored in the left result

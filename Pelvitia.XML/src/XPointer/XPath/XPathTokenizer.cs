@@ -36,7 +36,7 @@ namespace Pelvitia.XML.XPointer.XPath
 			set
 			{
 				if (null == value)
-					throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4101);
+					throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4101);
 				patternString = value;
 				patternLength = value.Length;
 				currentPosition = 0;
@@ -46,7 +46,7 @@ namespace Pelvitia.XML.XPointer.XPath
 				previousTokenString = STRING_EMPTY;
 				skipWhiteSpace();
 				if (!hasMoreToken())
-					throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4101);
+					throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4101);
 			}
 			
 		}
@@ -115,7 +115,7 @@ namespace Pelvitia.XML.XPointer.XPath
 						currentTokenID = XPathTokenSet.toOperatorTokenID(currentTokenID);
 						if (0 != currentTokenID)
 							return currentTokenID;
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4098);
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4098);
 					}
 					// A name followed by optional whitespace and '(' is taken as a node type or
 					// function name. Any other name before '(' throws inside
@@ -137,7 +137,7 @@ namespace Pelvitia.XML.XPointer.XPath
 								currentTokenID = XPathTokenSet.toAxisNameTokenID(currentTokenID);
 								if (0 != currentTokenID)
 									return currentTokenID;
-								throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4099);
+								throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4099);
 							}
 							else if ('*' == secondColonChar)
 							{
@@ -167,14 +167,14 @@ namespace Pelvitia.XML.XPointer.XPath
 									token.Append(secondColonChar);
 								}
 								currentPosition += 2;
-								throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+								throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 							}
 						}
 						else
 						{
 							token.Append(tempChar);
 							currentPosition++;
-							throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+							throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 						}
 					}
 					// Whitespace is allowed between an axis name and "::", as in "child ::x". If
@@ -188,7 +188,7 @@ namespace Pelvitia.XML.XPointer.XPath
 						currentTokenID = XPathTokenSet.toAxisNameTokenID(currentTokenID);
 						if (0 != currentTokenID)
 							return currentTokenID;
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4099);
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4099);
 					}
 					else
 					{
@@ -201,7 +201,7 @@ namespace Pelvitia.XML.XPointer.XPath
 					currentTokenID = xpathTokens.getTokenID(token.ToString());
 					if (0 == currentTokenID)
 					{
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 					}
 					// '-' right after nothing, an operator, or tokens 257, 259 or 264 is re-tagged
 					// 2059, telling a leading minus apart from subtraction. For "-1" the minus
@@ -276,7 +276,7 @@ namespace Pelvitia.XML.XPointer.XPath
 						return tokenID;
 					}
 					
-					throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+					throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 				}
 				
 				currentPosition = oldPos;
@@ -385,7 +385,7 @@ namespace Pelvitia.XML.XPointer.XPath
 					}
 					if (0 == result)
 					{
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 					}
 					break;
 				
@@ -397,7 +397,7 @@ namespace Pelvitia.XML.XPointer.XPath
 					}
 					if (0 == result)
 					{
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 					}
 					break;
 				
@@ -406,7 +406,7 @@ namespace Pelvitia.XML.XPointer.XPath
 				case '\'': 
 					if (!hasMoreToken())
 					{
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4100);
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4100);
 					}
 					// A literal opened with one quote kind may not contain the other kind. Either
 					// an end of input right after the opening quote, or an unclosed literal,
@@ -430,7 +430,7 @@ namespace Pelvitia.XML.XPointer.XPath
 					}
 					if (0 == result)
 					{
-						throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4097, token.ToString());
+						throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4097, token.ToString());
 					}
 					break;
 				
@@ -596,20 +596,20 @@ namespace Pelvitia.XML.XPointer.XPath
 			// before it rules out that case.
 			char tempChar;
 			if (!hasMoreToken())
-				throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4100);
+				throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4100);
 			tempChar = delimChar;
 			while (hasMoreToken())
 			{
 				tempChar = patternString[currentPosition];
 				if (errorChar == tempChar)
-					throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4100);
+					throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4100);
 				token.Append(tempChar);
 				currentPosition++;
 				if (delimChar == tempChar)
 					break;
 			}
 			if (delimChar != tempChar) //  In the case (hasMoreToken() == false) (Not found)
-				throw new Pelvitia.XML.XPointer.Processor.XPointerException(1, 4100);
+				throw new Pelvitia.XML.XPointer.Processor.XPointerException(Processor.ErrorCode.SYNTAX_ERR, 4100);
 		}
 		
 		/// <summary>

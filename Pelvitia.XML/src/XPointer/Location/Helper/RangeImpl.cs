@@ -225,11 +225,11 @@ public sealed class RangeImpl : AbstractLocation, Range
 		{
 			// Null end points are rejected with distinct error codes: 8228 for the start point and
 			// 8226 for the end point.
-			throw new XPointerException(2, 8228);
+			throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8228);
 		}
 		if (null == ep)
 		{
-			throw new XPointerException(2, 8226);
+			throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8226);
 		}
 		// ポイントが属していてコンテナから必然的に移動して配置
 		// する場所はすべて親コンテナとなるものであるために
@@ -295,7 +295,7 @@ public sealed class RangeImpl : AbstractLocation, Range
 		// only when both points share it.
 		if (swtCharacterPointExist && (sNode != eNode))
 		{
-			throw new XPointerException(2, 8257);
+			throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8257);
 		}
 		
 		//
@@ -306,7 +306,7 @@ public sealed class RangeImpl : AbstractLocation, Range
 		//
 		if (!checkDocumentOrder(sp, ep))
 		{
-			throw new XPointerException(2, 8230);
+			throw new XPointerException(ErrorCode.SEMANTIC_ERR, 8230);
 		}
 		type = XPointerConstants.LOC_TYPE_RANGE;
 		startingPoint = sp;
