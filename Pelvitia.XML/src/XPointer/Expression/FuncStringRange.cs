@@ -398,8 +398,7 @@ namespace Pelvitia.XML.XPointer.Expression
 					break;
 			}
 			Point stopPoint=new PointImpl((XmlNode)textDataNodes[i], textDataLengths[i]-(pos-startIndex-length));
-			Range range=new RangeImpl(startPoint, stopPoint);
-			return range;
+			return new RangeImpl(startPoint, stopPoint);
 		}
 	}
 }

@@ -35,8 +35,7 @@ namespace Pelvitia.XML.XPointer.Expression
 			if(Location.Location.LOCATION_TYPE_NODE==testLocation.LocationType)
 			{
 				XPNode targetNode=(XPNode)testLocation;
-				bool ret=principalNodeType==targetNode.RawNode.NodeType;
-				return ret;
+				return principalNodeType==targetNode.RawNode.NodeType;
 			}
 			//not a LOCATION_TYPE_NODE
 			return false;

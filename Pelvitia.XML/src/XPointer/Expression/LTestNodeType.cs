@@ -129,8 +129,7 @@ namespace Pelvitia.XML.XPointer.Expression
 					if(null!=piTarget)
 					{
 						XmlProcessingInstruction pi=(XmlProcessingInstruction)targetNode.RawNode;
-						bool ret=piTarget.Equals(pi.Target);
-						return ret;
+						return piTarget.Equals(pi.Target);
 					}
 				}
 			}

@@ -74,8 +74,7 @@ namespace Pelvitia.XML.XPointer.Expression
 		}
 		public virtual ExpandedName parseExpandedName(string name)
 		{
-			ExpandedName exName=createExpandedName(name);
-			return exName;
+			return createExpandedName(name);
 		}
 		private ExpandedName createExpandedName(String qName)
 		{
@@ -113,8 +112,7 @@ namespace Pelvitia.XML.XPointer.Expression
 				if(null==nsURI)
 					throw new XPointerException(ErrorCode.SEMANTIC_ERR, 4110, prefix);
 			}
-			ExpandedName exName=new ExpandedName(localName, nsURI, prefix);
-			return exName;
+			return new ExpandedName(localName, nsURI, prefix);
 		}
 		public virtual string getNamespaceURI(string prefix)
 		{

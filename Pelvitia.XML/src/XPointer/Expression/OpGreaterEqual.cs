@@ -34,8 +34,7 @@ namespace Pelvitia.XML.XPointer.Expression
         {
             // This differs from the base only here; for example, 3 >= 3 is true, and NaN on either
             // side gives false.
-            bool result = (left >= right);
-            return result;
+            return (left >= right);
         }
     }
 }

@@ -135,8 +135,7 @@ namespace Pelvitia.XML.XPointer.Expression
         protected internal virtual bool compareNumber(double left, double right)
         {
             // This is strict, so equal values give false; for example, 3 > 3 is false.
-            bool result = (left > right);
-            return result;
+            return (left > right);
         }
     }
 }

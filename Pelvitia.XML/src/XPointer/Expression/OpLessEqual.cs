@@ -34,8 +34,7 @@ namespace Pelvitia.XML.XPointer.Expression
         {
             // The left and right order is kept from the base, so this is true when left <= right;
             // for example, 2 <= 3.
-            bool result = (left <= right);
-            return result;
+            return (left <= right);
         }
     }
 }

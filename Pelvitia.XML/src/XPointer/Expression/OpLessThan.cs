@@ -34,8 +34,7 @@ namespace Pelvitia.XML.XPointer.Expression
         {
             // This is true only when left is strictly smaller; 3 < 3 is false, and any NaN gives
             // false.
-            bool result = (left < right);
-            return result;
+            return (left < right);
         }
     }
 }

@@ -732,8 +732,7 @@ namespace Pelvitia.XML.XPointer.Expression {
        /// </summary>
         private Expression createFuncConcat() {
              ArrayList arguments = createFunctionsArguments(2, -1);
-             Expression expr = new FuncConcat(arguments);
-             return expr;
+             return new FuncConcat(arguments);
         }
 
 
@@ -749,8 +748,7 @@ namespace Pelvitia.XML.XPointer.Expression {
                 throw new XPointerException(EXCEPTION_SYNTAX,
                                                  RIGHT_PAREN_EXPECTED);
              }
-             Expression expr = new FuncStartsWith((Expression)arguments[0], (Expression)arguments[1]);
-             return expr;
+             return new FuncStartsWith((Expression)arguments[0], (Expression)arguments[1]);
         }
 
 
@@ -764,8 +762,7 @@ namespace Pelvitia.XML.XPointer.Expression {
                 throw new XPointerException(EXCEPTION_SYNTAX,
                                                  RIGHT_PAREN_EXPECTED);
              }
-             Expression expr = new FuncContains((Expression)arguments[0], (Expression)arguments[1]);
-             return expr;
+             return new FuncContains((Expression)arguments[0], (Expression)arguments[1]);
         }
 
 
@@ -779,8 +776,7 @@ namespace Pelvitia.XML.XPointer.Expression {
                 throw new XPointerException(EXCEPTION_SYNTAX,
                                                  RIGHT_PAREN_EXPECTED);
              }
-             Expression expr = new FuncSubstringBefore((Expression)arguments[0], (Expression)arguments[1]);
-             return expr;
+             return new FuncSubstringBefore((Expression)arguments[0], (Expression)arguments[1]);
         }
 
 
@@ -794,8 +790,7 @@ namespace Pelvitia.XML.XPointer.Expression {
                 throw new XPointerException(EXCEPTION_SYNTAX,
                                                  RIGHT_PAREN_EXPECTED);
              }
-             Expression expr = new FuncSubstringAfter((Expression)arguments[0], (Expression)arguments[1]);
-             return expr;
+             return new FuncSubstringAfter((Expression)arguments[0], (Expression)arguments[1]);
         }
 
 
@@ -812,8 +807,7 @@ namespace Pelvitia.XML.XPointer.Expression {
              Expression exprStart = (Expression)arguments[1];
              // The length argument is optional, and null means it was not given.
              Expression exprLength = ( arguments.Count < 3 ) ? null : (Expression)arguments[2];
-             Expression expr = new FuncSubstring(exprString, exprStart, exprLength);
-             return expr;
+             return new FuncSubstring(exprString, exprStart, exprLength);
         }
 
 
@@ -999,8 +993,7 @@ namespace Pelvitia.XML.XPointer.Expression {
              Expression expr1 = (Expression)arguments[0];
              expr2 =  (Expression)arguments[1];
              testResultTypeLocationSet(expr1);
-             Expression expr = new FuncStringRange(expr1, expr2, expr3, expr4);
-             return expr;
+             return new FuncStringRange(expr1, expr2, expr3, expr4);
         }
 
       /// <summary>
@@ -1468,8 +1461,7 @@ namespace Pelvitia.XML.XPointer.Expression {
              if (0 == localName.Length) {
                  return null;
              }
-             ExpandedName result = new ExpandedName(localName, namespaceURI, prefix);
-             return result;
+             return new ExpandedName(localName, namespaceURI, prefix);
        }
 
         private void testRightExpression(Expression rightExpr, string tokenString) {

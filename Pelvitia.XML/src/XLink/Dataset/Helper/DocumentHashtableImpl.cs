@@ -27,8 +27,7 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 			// address, with or without a fragment, find the same node.
 			uri = XLinkBuilder.systemID2URI(uri);
 			uri = XLinkBuilder.removeFragment(uri);
-			XmlNode node = (uri != null) ? (XmlNode)this.impl[uri] : null;
-			return node;
+			return (uri != null) ? (XmlNode)this.impl[uri] : null;
 		}
 
 		public int size()
@@ -43,8 +42,7 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 			uri = XLinkBuilder.removeFragment(uri);
 			if (null != uri)
 			{
-				bool res = this.impl.ContainsKey(uri);
-				return res;
+				return this.impl.ContainsKey(uri);
 			}
 			return false;
 		}

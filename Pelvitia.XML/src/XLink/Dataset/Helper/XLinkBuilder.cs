@@ -325,8 +325,7 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 		/// </returns>
 		internal static string systemID2URI(string systemid)
 		{
-			string uri= PathFormConvert.systemidToURI(systemid);
-			return uri;
+			return PathFormConvert.systemidToURI(systemid);
 		}
 
 		/// <summary>
@@ -1402,8 +1401,7 @@ namespace Pelvitia.XML.XLink.Dataset.Helper
 			}
 
 			// Only the first j bytes were written. Decoding the rest would add NUL chars.
-			string retStr = Encoding.GetEncoding("UTF-8").GetString(Pelvitia.XML.XBRL.Support.Support.ToByteArray(byteArray), 0, j);
-			return retStr;
+			return Encoding.GetEncoding("UTF-8").GetString(Pelvitia.XML.XBRL.Support.Support.ToByteArray(byteArray), 0, j);
 		}
 
 		/// <summary>

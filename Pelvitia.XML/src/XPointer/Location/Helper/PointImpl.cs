@@ -71,8 +71,7 @@ public sealed class PointImpl : AbstractLocation, Point
 				
 			}
 			Point ep = new PointImpl(container, index);
-			Range ret = new RangeImpl(sp, ep);
-			return ret;
+			return new RangeImpl(sp, ep);
 		}
 		
 	}

@@ -251,8 +251,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
 				}
 
 				XmlNode parent = XPathNodeUtility.getXPathParentNode(rawNode);
-				Location parentNode = (parent == null) ? null : new XPNodeImpl(parent);
-				return parentNode;
+				return (parent == null) ? null : new XPNodeImpl(parent);
 			}
 		}
         public override LocationSet AttributeLocations
@@ -313,8 +312,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
             get
             {
 				XmlNode prevSibling = XPathNodeUtility.getXPathPreviousSibling(rawNode);
-				Location prevLocation = (prevSibling == null) ? null : new XPNodeImpl(prevSibling);
-				return prevLocation;
+				return (prevSibling == null) ? null : new XPNodeImpl(prevSibling);
 			}
 		}
 
@@ -323,8 +321,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
 			get
 			{
 				XmlNode nextSibling = XPathNodeUtility.getXPathNextSibling(rawNode);
-				Location nextLocation = (nextSibling == null) ? null : new XPNodeImpl(nextSibling);
-				return nextLocation;
+				return (nextSibling == null) ? null : new XPNodeImpl(nextSibling);
 			}
 		}
 

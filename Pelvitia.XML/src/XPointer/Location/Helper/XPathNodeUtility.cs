@@ -104,8 +104,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                     throw new XPointerException(ErrorCode.FATAL_ERR, 8202);
             }
 
-            XmlNode firstChild = getXPathFirstChildSub(node);
-            return firstChild;
+            return getXPathFirstChildSub(node);
         }
 
         /// <summary>
@@ -200,8 +199,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                     throw new XPointerException(ErrorCode.FATAL_ERR, 8202);
             }
 
-            XmlNode lastChild = getLastNoEntityRefDescendant(node);
-            return lastChild;
+            return getLastNoEntityRefDescendant(node);
         }
 
         /// <summary>
@@ -240,8 +238,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                     throw new XPointerException(ErrorCode.FATAL_ERR, 8202);
             }
 
-            XmlNode nextSibling = getXPathNextSiblingSub(node, isText);
-            return nextSibling;
+            return getXPathNextSiblingSub(node, isText);
         }
 
         /// <summary>
@@ -355,8 +352,7 @@ namespace Pelvitia.XML.XPointer.Location.Helper
                     throw new XPointerException(ErrorCode.FATAL_ERR, 8202);
             }
 
-            XmlNode prevSibling = getXPathPreviousSiblingSub(node, isText);
-            return prevSibling;
+            return getXPathPreviousSiblingSub(node, isText);
         }
 
         /// <summary>
