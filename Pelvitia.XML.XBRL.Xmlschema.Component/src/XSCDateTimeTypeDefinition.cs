@@ -1089,8 +1089,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// Changes the passed value in place to UTC before it is printed.
 			t.normalizeToUTC();
-			string value_Renamed = t.ToString();
-			return value_Renamed;
+			return t.ToString();
 		}
 
 		/// <summary>

@@ -796,12 +796,8 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
             format = "#0.0" + zeroFormat + ";-#0.0" + zeroFormat;
         }
 
-        StringBuilder sb = new StringBuilder();
         // The invariant culture fixes the point as the separator whatever the thread culture is.
-        string num = d.ToString(format, CultureInfo.InvariantCulture);
-        sb.Append(num);
-        string ret = sb.ToString();
-        return ret;
+        return d.ToString(format, CultureInfo.InvariantCulture);
     }
 
     public override string toCanonicalRepresentation(long l)
@@ -867,15 +863,13 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
                 if (str.IndexOf("e") >= 0)
                 {
                     double dValue = double.Parse(str, NumberStyles.Float, NumberFormatInfo.InvariantInfo);
-                    decimal ret = (decimal)dValue;
-                    return ret;
+                    return (decimal)dValue;
                 }
                 else
                 {
                     // NumberStyles.Float takes only blanks, a leading sign, digits, a point and an
                     // exponent. Patterns, when present, are checked before this in toDecimal.
-                    decimal ret = decimal.Parse(str, NumberStyles.Float, NumberFormatInfo.InvariantInfo);
-                    return ret;
+                    return decimal.Parse(str, NumberStyles.Float, NumberFormatInfo.InvariantInfo);
                 }
             }
             else
@@ -942,8 +936,7 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
         decimal d = toDecimal(str);
         if (d.CompareTo(long.MaxValue) != 1 && d.CompareTo(long.MinValue) != -1)
         {
-            long ret = decimal.ToInt64(d);
-            return ret;
+            return decimal.ToInt64(d);
         }
         else
         {
@@ -972,8 +965,7 @@ internal class XSCDecimalTypeDefinition : XSCAtomicSimpleTypeDefinition
         decimal d = toDecimal(str);
         if (d.CompareTo(int.MaxValue) != 1 && d.CompareTo(int.MinValue) != -1)
         {
-            int ret = decimal.ToInt32(d);
-            return ret;
+            return decimal.ToInt32(d);
         }
         else
         {

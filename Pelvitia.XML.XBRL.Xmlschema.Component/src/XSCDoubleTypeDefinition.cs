@@ -104,9 +104,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				// The pattern always writes one digit before the point, at least one and at most
 				// 16 after it, and an exponent. For example, 1234.5 gives "1.2345E3" and 0 gives
 				// "0.0E0". The second section puts the minus sign in front of negative values.
-				string tmpCharP = "0.0##############E0;-0.0##############E0";
-				string tmpZReturnValue = doubleValue.ToString(tmpCharP, System.Globalization.CultureInfo.InvariantCulture);
-				return tmpZReturnValue;
+				string format = "0.0##############E0;-0.0##############E0";
+				return doubleValue.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -259,8 +259,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 	// Returns the value from the first member that accepts the name.
 	for(int i=0; i<m_memberTypeDefinitions.Length; i++){
 	    try{
-	        BaseTypeDependValue v= m_memberTypeDefinitions[i].evaluateString(str);
-		return v;
+	        return m_memberTypeDefinitions[i].evaluateString(str);
 	    }catch(XMLSchemaException e){
 		;
 	    }
