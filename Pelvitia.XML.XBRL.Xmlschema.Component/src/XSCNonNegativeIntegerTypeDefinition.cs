@@ -64,7 +64,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				System.String[] args;
 				// An unnamed type is reported under ANONYMOUS_TYPE_NAME.
-				System.String[] tmp_0 = new System.String[2]; tmp_0[0] = getName(); tmp_0[1] = "enumeration"; args = tmp_0; if (args[0] == null) args[0] = ANONYMOUS_TYPE_NAME; throw new XMLSchemaException(6187, args);
+				args = new System.String[]{getName(), "enumeration"}; if (args[0] == null) args[0] = ANONYMOUS_TYPE_NAME; throw new XMLSchemaException(6187, args);
 			}
 			return d;
 		}
@@ -78,7 +78,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (str.Length == 0 || str[0] == '-')
 			{
 				System.String[] args;
-				System.String[] tmp_1 = new System.String[1]; tmp_1[0] = getName(); args = tmp_1; if (args[0] == null) args[0] = ANONYMOUS_TYPE_NAME; throw new XMLSchemaException(6174, args);
+				args = new System.String[]{getName()}; if (args[0] == null) args[0] = ANONYMOUS_TYPE_NAME; throw new XMLSchemaException(6174, args);
 			}
 			return base.toDecimalNoValid(str);
 		}
@@ -105,7 +105,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			else
 			{
 				System.String[] args;
-				System.String[] tmp_2 = new System.String[1]; tmp_2[0] = getName(); args = tmp_2; if (args[0] == null) args[0] = ANONYMOUS_TYPE_NAME; throw new XMLSchemaException(6174, args);
+				args = new System.String[]{getName()}; if (args[0] == null) args[0] = ANONYMOUS_TYPE_NAME; throw new XMLSchemaException(6174, args);
 			}
 		}
 

@@ -136,14 +136,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (XMLSchemaException)
 			{
 				System.String[] args;
-				System.String[] tmp_0 = new System.String[2]; tmp_0[0] = "length"; tmp_0[1] = "nonNegativeInteger"; args = tmp_0; throw new XMLSchemaException(6172, args);
+				args = new System.String[]{"length", "nonNegativeInteger"}; throw new XMLSchemaException(6172, args);
 			}
 			// A fixed length cannot change. length cannot be combined with minLength or maxLength,
 			// and setting the same value twice is allowed.
 			if (this.m_lengthFixed && new_length != m_length)
 			{
 				System.String[] args;
-				System.String[] tmp_1 = new System.String[1]; tmp_1[0] = "length"; args = tmp_1; throw new XMLSchemaException(6034, args);
+				args = new System.String[]{"length"}; throw new XMLSchemaException(6034, args);
 			}
 			else if (this.m_minLength != - 1 || this.m_maxLength != - 1)
 			{
@@ -184,7 +184,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (XMLSchemaException)
 			{
 				System.String[] args;
-				System.String[] tmp_0 = new System.String[2]; tmp_0[0] = "minLength"; tmp_0[1] = "nonNegativeInteger"; args = tmp_0; throw new XMLSchemaException(6172, args);
+				args = new System.String[]{"minLength", "nonNegativeInteger"}; throw new XMLSchemaException(6172, args);
 			}
 			// The order of checks fixes which error is reported: fixed first, then conflict with
 			// length, then min above max (6081), then an attempt to lower an existing minimum
@@ -192,7 +192,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (this.m_minLengthFixed && new_minLength != m_minLength)
 			{
 				System.String[] args;
-				System.String[] tmp_1 = new System.String[1]; tmp_1[0] = "minLength"; args = tmp_1; throw new XMLSchemaException(6034, args);
+				args = new System.String[]{"minLength"}; throw new XMLSchemaException(6034, args);
 			}
 			else if (this.m_length != - 1)
 			{
@@ -235,14 +235,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			catch (XMLSchemaException)
 			{
 				System.String[] args;
-				System.String[] tmp_0 = new System.String[2]; tmp_0[0] = "maxLength"; tmp_0[1] = "nonNegativeInteger"; args = tmp_0; throw new XMLSchemaException(6172, args);
+				args = new System.String[]{"maxLength", "nonNegativeInteger"}; throw new XMLSchemaException(6172, args);
 			}
 			// A restriction may lower maxLength but not raise it (6061). maxLength below minLength
 			// is rejected as 6081.
 			if (this.m_maxLengthFixed && new_maxLength != m_maxLength)
 			{
 				System.String[] args;
-				System.String[] tmp_1 = new System.String[1]; tmp_1[0] = "maxLength"; args = tmp_1; throw new XMLSchemaException(6034, args);
+				args = new System.String[]{"maxLength"}; throw new XMLSchemaException(6034, args);
 			}
 			else if (this.m_length != - 1)
 			{
@@ -380,7 +380,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (!isInEnumeration(qname))
 			{
 				System.String[] args;
-				System.String[] tmp_0 = new System.String[2]; tmp_0[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_0[1] = "enumeration"; args = tmp_0; throw new XMLSchemaException(6187, args);
+				args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, "enumeration"}; throw new XMLSchemaException(6187, args);
 			}
 			return qname;
 		}
@@ -447,20 +447,20 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (m_length != -1 && strow != m_length)
 			{
 			    System.String[] args;
-			    System.String[] tmp_0 = new System.String[2]; tmp_0[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_0[1] = "length"; args = tmp_0; throw new XMLSchemaException(6187, args);
+			    args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, "length"}; throw new XMLSchemaException(6187, args);
 			}
 			
 			if (m_minLength != -1 && strow < m_minLength)
 			{
 			    System.String[] args;
-			    System.String[] tmp_1 = new System.String[2]; tmp_1[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_1[1] = "minLength"; args = tmp_1; throw new XMLSchemaException(6187, args);
+			    args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, "minLength"}; throw new XMLSchemaException(6187, args);
 			}
 			
 			
 			if (m_maxLength != -1 && strow > m_maxLength)
 			{
 			    System.String[] args;
-			    System.String[] tmp_2 = new System.String[2]; tmp_2[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_2[1] = "maxLength"; args = tmp_2; throw new XMLSchemaException(6187, args);
+			    args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, "maxLength"}; throw new XMLSchemaException(6187, args);
             }
 		}
 		

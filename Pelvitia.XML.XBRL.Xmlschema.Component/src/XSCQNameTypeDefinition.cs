@@ -104,7 +104,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (!FiXmlStringType.isQName(str_Renamed))
 			{
 				System.String[] args;
-				System.String[] tmp_0 = new System.String[3]; tmp_0[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_0[1] = str_Renamed; tmp_0[2] = "QName"; args = tmp_0; throw new XMLSchemaException(6188, args);
+				args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, str_Renamed, "QName"}; throw new XMLSchemaException(6188, args);
 			}
 			
 			XSQName qname = XSQName.valueOf(str_Renamed, nspm);
@@ -113,7 +113,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (qname.Namespace == null)
 			{
 				System.String[] args;
-				System.String[] tmp_1 = new System.String[3]; tmp_1[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_1[1] = str_Renamed; tmp_1[2] = "QName"; args = tmp_1; throw new XMLSchemaException(6188, args);
+				args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, str_Renamed, "QName"}; throw new XMLSchemaException(6188, args);
 			}
 			return qname;
 		}
@@ -126,7 +126,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			if (!FiXmlStringType.isQName(str_Renamed))
 			{
 				System.String[] args;
-				System.String[] tmp_0 = new System.String[3]; tmp_0[0] = getName()!=null?getName():ANONYMOUS_TYPE_NAME; tmp_0[1] = str_Renamed; tmp_0[2] = "QName"; args = tmp_0; throw new XMLSchemaException(6188, args);
+				args = new System.String[]{getName()!=null?getName():ANONYMOUS_TYPE_NAME, str_Renamed, "QName"}; throw new XMLSchemaException(6188, args);
 			}
             // Only the lexical form is checked here; the prefix is not resolved against any
             // namespace map.
