@@ -206,8 +206,6 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 		{
 			int length;
-			System.String[] params_Renamed;
-			System.String[] params2;
 			
 			try
 			{
@@ -217,19 +215,17 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			catch (XMLSchemaException)
 			{
-                System.String[] params2_4 = new System.String[2];
-                params2_4[0] = "length";
-                params2_4[1] = "nonNegativeInteger";
-                params_Renamed = params2_4;
-				throw new XMLSchemaException(6172, params_Renamed);
+                System.String[] messages = new System.String[2];
+                messages[0] = "length";
+                messages[1] = "nonNegativeInteger";
+				throw new XMLSchemaException(6172, messages);
 			}
 			// A fixed length may be stated again only with the same value.
 			if (this.m_lengthFixed && length != this.m_length)
 			{
-                System.String[] params2_7 = new System.String[1];
-                params2_7[0] = "length";
-                params2 = params2_7;
-				throw new XMLSchemaException(6034, params2);
+                System.String[] messages = new System.String[1];
+                messages[0] = "length";
+				throw new XMLSchemaException(6034, messages);
 			}
 			// length cannot be combined with minLength or maxLength on the same type, whichever
 			// facet is set first.
@@ -277,8 +273,6 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 		{
 			int minLength;
-			System.String[] params_Renamed;
-			System.String[] params2;
 			
 			try
 			{
@@ -286,18 +280,16 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			catch (XMLSchemaException)
 			{
-                System.String[] params2_4 = new System.String[2];
-                params2_4[0] = "minLength";
-                params2_4[1] = "nonNegativeInteger";
-                params_Renamed = params2_4;
-				throw new XMLSchemaException(6172, params_Renamed);
+                System.String[] messages = new System.String[2];
+                messages[0] = "minLength";
+                messages[1] = "nonNegativeInteger";
+				throw new XMLSchemaException(6172, messages);
 			}
 			if (this.m_minLengthFixed && minLength != this.m_minLength)
 			{
-                System.String[] params2_7 = new System.String[1];
-                params2_7[0] = "minLength";
-                params2 = params2_7;
-				throw new XMLSchemaException(6034, params2);
+                System.String[] messages = new System.String[1];
+                messages[0] = "minLength";
+				throw new XMLSchemaException(6034, messages);
 			}
 			if (this.m_length != -1)
 			{
@@ -350,8 +342,6 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 		{
 			int maxLength;
-			System.String[] params_Renamed;
-			System.String[] params2;
 			
 			try
 			{
@@ -359,18 +349,16 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			catch (XMLSchemaException)
 			{
-                System.String[] params2_4 = new System.String[2];
-                params2_4[0] = "maxLength";
-                params2_4[1] = "nonNegativeInteger";
-                params_Renamed = params2_4;
-				throw new XMLSchemaException(6172, params_Renamed);
+                System.String[] messages = new System.String[2];
+                messages[0] = "maxLength";
+                messages[1] = "nonNegativeInteger";
+				throw new XMLSchemaException(6172, messages);
 			}
 			if (this.m_maxLengthFixed && maxLength != this.m_maxLength)
 			{
-                System.String[] params2_7 = new System.String[1];
-                params2_7[0] = "maxLength";
-                params2 = params2_7;
-				throw new XMLSchemaException(6034, params2);
+                System.String[] messages = new System.String[1];
+                messages[0] = "maxLength";
+				throw new XMLSchemaException(6034, messages);
 			}
 			if (this.m_length != -1)
 			{
@@ -580,11 +568,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 			if (m_whiteSpaceFixed && whiteSpace != m_whiteSpace)
 			{
-				System.String[] params2;
-				System.String[] params_Renamed = new System.String[1];
-				params_Renamed[0] = "whiteSpace";
-				params2 = params_Renamed;
-				throw new XMLSchemaException(6034, params2);
+				System.String[] messages = new System.String[1];
+				messages[0] = "whiteSpace";
+				throw new XMLSchemaException(6034, messages);
 			}
 			// Once a whiteSpace value has been recorded, it can only get stricter: collapse (4)
 			// cannot go back to preserve or replace, and replace (3) cannot go back to preserve
@@ -626,16 +612,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			if (!isInEnumeration(str))
 			{
-                System.String[] params2;
-                System.String[] params_Renamed = new System.String[2];
-                params_Renamed[0] = getName();
-                params_Renamed[1] = "enumeration";
-                params2 = params_Renamed;
-                if (params2[0] == null)
+                System.String[] messages = new System.String[2];
+                messages[0] = getName();
+                messages[1] = "enumeration";
+                if (messages[0] == null)
                 {
-                    params2[0] = ANONYMOUS_TYPE_NAME;
+                    messages[0] = ANONYMOUS_TYPE_NAME;
                 }
-                throw new XMLSchemaException(6187, params2);
+                throw new XMLSchemaException(6187, messages);
 			}
 			return XSQName.valueOf(str, nspm);
 		}
@@ -654,16 +638,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			if (!isInEnumeration(retvalue))
 			{
-                System.String[] paramsRet;
-                System.String[] paramsArray = new System.String[2];
-                paramsArray[0] = getName();
-                paramsArray[1] = "enumeration";
-                paramsRet = paramsArray;
-                if (paramsRet[0] == null)
+                System.String[] messages = new System.String[2];
+                messages[0] = getName();
+                messages[1] = "enumeration";
+                if (messages[0] == null)
                 {
-                    paramsRet[0] = ANONYMOUS_TYPE_NAME;
+                    messages[0] = ANONYMOUS_TYPE_NAME;
                 }
-                throw new XMLSchemaException(6187, paramsRet);
+                throw new XMLSchemaException(6187, messages);
 			}
 
 			return retvalue;
@@ -746,42 +728,36 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 			if (m_length != - 1 && strLength != m_length)
 			{
-                System.String[] params2;
-                System.String[] params_Renamed = new System.String[2];
-                params_Renamed[0] = getName();
-                params_Renamed[1] = "length";
-                params2 = params_Renamed;
-                if (params2[0] == null)
+                System.String[] messages = new System.String[2];
+                messages[0] = getName();
+                messages[1] = "length";
+                if (messages[0] == null)
                 {
-                    params2[0] = ANONYMOUS_TYPE_NAME;
+                    messages[0] = ANONYMOUS_TYPE_NAME;
                 }
-                throw new XMLSchemaException(6187, params2);
+                throw new XMLSchemaException(6187, messages);
 			}
 			if (m_minLength != - 1 && strLength < m_minLength)
 			{
-                System.String[] params2;
-                System.String[] params_Renamed = new System.String[2];
-                params_Renamed[0] = getName();
-                params_Renamed[1] = "minLength";
-                params2 = params_Renamed;
-                if (params2[0] == null)
+                System.String[] messages = new System.String[2];
+                messages[0] = getName();
+                messages[1] = "minLength";
+                if (messages[0] == null)
                 {
-                    params2[0] = ANONYMOUS_TYPE_NAME;
+                    messages[0] = ANONYMOUS_TYPE_NAME;
                 }
-                throw new XMLSchemaException(6187, params2);
+                throw new XMLSchemaException(6187, messages);
 			}
 			if (m_maxLength != - 1 && strLength > m_maxLength)
 			{
-                System.String[] params2;
-                System.String[] params_Renamed = new System.String[2];
-                params_Renamed[0] = getName();
-                params_Renamed[1] = "maxLength";
-                params2 = params_Renamed;
-                if (params2[0] == null)
+                System.String[] messages = new System.String[2];
+                messages[0] = getName();
+                messages[1] = "maxLength";
+                if (messages[0] == null)
                 {
-                    params2[0] = ANONYMOUS_TYPE_NAME;
+                    messages[0] = ANONYMOUS_TYPE_NAME;
                 }
-                throw new XMLSchemaException(6187, params2);
+                throw new XMLSchemaException(6187, messages);
 			}
 		}
 		
