@@ -69,10 +69,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             // instance even when creation fails.
             push(context.m_reader, this);
 
-            int num = atts.getLength();
+            int length = atts.getLength();
             string id = null;
             Attributes nonSchemaNsAttrs = null;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < length; i++)
             {
                 string uri = atts.getURI(i);
                 // Attributes without a namespace URI are skipped entirely.
@@ -172,10 +172,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             m_locator = new Locator(context.m_locator);
             push(context.m_reader, this);
 
-            int num = atts.getLength();
+            int length = atts.getLength();
             string id = null;
             Attributes nonSchemaNsAttrs = null;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < length; i++)
             {
                 string uri = atts.getURI(i);
                 if (uri == null)

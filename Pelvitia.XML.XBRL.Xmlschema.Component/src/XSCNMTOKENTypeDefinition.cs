@@ -41,12 +41,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		
 		public override string toString(string str)
 		{
-			string str2 = base.toString(str);
-			if (!(FiXmlStringType.isNmtoken(str2)))
+			string normalized = base.toString(str);
+			if (!(FiXmlStringType.isNmtoken(normalized)))
 			{
-				throw new XMLSchemaException(ERR_NOT_NMTOKEN, new string[]{(getName() != null)?getName():XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME, str2, "NMTOKEN"});
+				throw new XMLSchemaException(ERR_NOT_NMTOKEN, new string[]{(getName() != null)?getName():XSCSimpleTypeDefinition.ANONYMOUS_TYPE_NAME, normalized, "NMTOKEN"});
 			}
-			return str2;
+			return normalized;
 				
 		}
 

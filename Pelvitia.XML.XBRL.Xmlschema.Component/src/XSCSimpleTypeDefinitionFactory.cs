@@ -866,12 +866,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  return true;
              }
              XSCSimpleTypeDefinition currentType = simpleType;
-             bool retFlag = false;
+             bool derived = false;
              while (true)
              {
                  if (currentType.Equals(baseType))
                  {
-                     retFlag = true;
+                     derived = true;
                      break;
                  }
                  else if (currentType is XSCAnySimpleType)
@@ -880,7 +880,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                  }
                  currentType = currentType.getBaseTypeDefinition();
              }
-             return retFlag;
+             return derived;
          }
      }
 }

@@ -2185,7 +2185,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 	// Each literal is tried against the members in order. The conversions used are this union's
 	// own methods, so the pattern facets apply to enumeration literals too.
 	for(int i=0; i<size; i++){
-	    bool mflag= false;
+	    bool accepted= false;
 	    int ssize = m_memberTypeDefinitions.Length;
 	    for(int j=0; j<ssize; j++){
 		int v = m_memberTypeDefinitions[j].getVariety();
@@ -2202,7 +2202,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			    // before this method ran. On the first call it is null, so the check is skipped.
 			    System.String ss = toString(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=ss;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2211,7 +2211,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Single f=toFloat(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=f;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2220,7 +2220,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Double d=toDouble(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=d;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2229,7 +2229,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Int32 inte=toInt(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=inte;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2238,7 +2238,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    XSDateTime date=toDateTime(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=date;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2247,7 +2247,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    XSDuration dur=toTimeDuration(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=dur;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2256,7 +2256,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    sbyte[] b=toBinary(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=b;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2265,7 +2265,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Decimal dec=toDecimal(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=dec;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2274,7 +2274,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Int64 lo=toLong(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=lo;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2283,7 +2283,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Boolean bo=toBoolean(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=bo;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2299,7 +2299,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.String[] s=toStringList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=s;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2308,7 +2308,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Single[] f=toFloatList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=f;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2317,7 +2317,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Double[] d=toDoubleList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=d;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2326,7 +2326,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    int[] inte=toIntList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=inte;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2335,7 +2335,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    XSDateTime[] date=toDateTimeList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=date;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2344,7 +2344,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    XSDuration[] dur=toTimeDurationList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=dur;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2353,7 +2353,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    sbyte[][] b=toBinaryList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=b;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2362,7 +2362,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Decimal[] dec=toDecimalList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=dec;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2371,7 +2371,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Int64[] lo=toLongList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=lo;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2380,7 +2380,7 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 			try{
 			    System.Boolean[] bo=toBooleanList(((XSQName)facetValue[i]).QualifiedName);
 			    obj[i]=bo;
-			    mflag=true;
+			    accepted=true;
 			}catch(XMLSchemaException e){
 			    ;
 			}
@@ -2390,13 +2390,13 @@ public class XSCUnionSimpleTypeDefinition:XSCSimpleTypeDefinition{
 		}
 		// Stops at the first member that accepts the literal, so member order decides the stored
 		// value and type.
-		if(mflag){
+		if(accepted){
 		    break;
 		}
 	    }
 	    // A literal that no member accepts aborts the whole update. Because the fields are
 	    // assigned only after the loop, nothing from this call is stored.
-	    if(!mflag){
+	    if(!accepted){
 	        String[] args={getName(),"enumeration"};
 		if(args[0]==null)
 		    args[0]=ANONYMOUS_TYPE_NAME;
