@@ -123,13 +123,13 @@ namespace Pelvitia.XML.XBRL.Support {
 			
 			// Hashtable.Remove is silent for a missing key, so presence is checked first to report
 			// whether anything was removed.
-			bool initialSize = false;
+			bool contained = false;
 			if (table.Contains(elementToRemove)) {
-				initialSize = true;
+				contained = true;
 			}
 			table.Remove(elementToRemove);
 			
-			return initialSize;
+			return contained;
 		}
 		
 		public virtual bool RemoveAll(ICollection collection) {
