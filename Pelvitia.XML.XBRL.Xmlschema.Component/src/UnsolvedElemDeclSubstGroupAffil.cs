@@ -120,12 +120,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				if (!typeDef.isSimpleTypeDefinition())
 				{
 					// complexType and its content type is simple type
-					if (((XSCComplexTypeDefinition) typeDef).getContentType() == 2)
+					if (((XSCComplexTypeDefinition) typeDef).getContentType() == XSCComplexTypeDefinition.TYPE_SIMPLE)
 					{
 						// Content type 2 means the content model is a simple type, so the cast
 						// holds; built-in type 28 triggers warning 4500 and forbids a value
 						// constraint (error 6009).
-						if (((XSCSimpleTypeDefinition) ((XSCComplexTypeDefinition) typeDef).getContentModel()).getBuiltInType() == 28)
+						if (((XSCSimpleTypeDefinition) ((XSCComplexTypeDefinition) typeDef).getContentModel()).getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 						{
 							parser.OnWarning(4500, this.m_locator);
 							if (m_elemDecl.getValueConstraintString() != null)
@@ -137,7 +137,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				}
 				else
 				{
-					if (((XSCSimpleTypeDefinition) typeDef).getBuiltInType() == 28)
+					if (((XSCSimpleTypeDefinition) typeDef).getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 					{
 						parser.OnWarning(4501, this.m_locator);
 						if (m_elemDecl.getValueConstraintString() != null)
@@ -164,10 +164,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 							parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
 							// On a failed value, constraint kind 3 with a null value clears the
 							// default or fixed constraint so that it is not applied.
-							this.m_elemDecl.setValueConstraint(3, null);
+							this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 						}
 					}
-					else if (((XSCComplexTypeDefinition) typeDef).getContentType() == 2)
+					else if (((XSCComplexTypeDefinition) typeDef).getContentType() == XSCComplexTypeDefinition.TYPE_SIMPLE)
 					{
 						XSCSimpleTypeDefinition simpleTypeDef = (XSCSimpleTypeDefinition) ((XSCComplexTypeDefinition) typeDef).getContentModel();
 						
@@ -178,15 +178,15 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						catch (XMLSchemaException)
 						{
 							parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
-							this.m_elemDecl.setValueConstraint(3, null);
+							this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 						}
 					}
-					else if (((XSCComplexTypeDefinition) typeDef).getContentType() == 4)
+					else if (((XSCComplexTypeDefinition) typeDef).getContentType() == XSCComplexTypeDefinition.TYPE_MIXED)
 					{
 						// A kind 1 constraint on content type 4 is recorded as emptiable and left
 						// unvalidated; the early return skips the candidate registration at the
 						// end of the method, so it is done here instead.
-						if (this.m_elemDecl.getValueConstraintType() == 1)
+						if (this.m_elemDecl.getValueConstraintType() == XSCElementDeclaration.VCTYPE_DEFAULT)
 						{
 							parser.m_context.addEmptiableVec(this.m_elemDecl);
 							// Add to list to support reformation 2001-Aug-01
@@ -201,17 +201,17 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 						catch (XMLSchemaException)
 						{
 							parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
-							this.m_elemDecl.setValueConstraint(3, null);
+							this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 						}
 					}
 					else
 					{
 						// For the remaining content types a kind 1 constraint is rejected with
 						// 6019, while other kinds are still parsed as QNames.
-						if (this.m_elemDecl.getValueConstraintType() == 1)
+						if (this.m_elemDecl.getValueConstraintType() == XSCElementDeclaration.VCTYPE_DEFAULT)
 						{
 							parser.OnError(6019, this.m_locator);
-							this.m_elemDecl.setValueConstraint(3, null);
+							this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 						}
 						else
 						{
@@ -222,7 +222,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 							catch (XMLSchemaException)
 							{
 								parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
-								this.m_elemDecl.setValueConstraint(3, null);
+								this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 							}
 						}
 					}
@@ -497,11 +497,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				return 2;
 			}
-			else if (simple.getVariety() == 3)
+			else if (simple.getVariety() == XSCSimpleTypeDefinition.VARIETY_LIST)
 			{
 				return 4;
 			}
-			else if (simple.getVariety() == 4)
+			else if (simple.getVariety() == XSCSimpleTypeDefinition.VARIETY_UNION)
 			{
 				return 8;
 			}

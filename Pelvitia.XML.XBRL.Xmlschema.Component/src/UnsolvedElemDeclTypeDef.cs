@@ -124,7 +124,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			
 			if (typeDefinition.isSimpleTypeDefinition())
 			{
-				if (((XSCSimpleTypeDefinition) typeDefinition).getBuiltInType() == 28)
+				if (((XSCSimpleTypeDefinition) typeDefinition).getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 				{
 					parser.OnWarning(4501, this.m_locator);
 					if (m_elemDecl.getValueConstraintString() != null)
@@ -133,7 +133,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					}
 				}
 			}
-			else if (((XSCComplexTypeDefinition) typeDefinition).getContentType() == 2)
+			else if (((XSCComplexTypeDefinition) typeDefinition).getContentType() == XSCComplexTypeDefinition.TYPE_SIMPLE)
 			{
 				// complexType and its content type is simple type
 				XSCSimpleTypeDefinition simpleTypeDef = (XSCSimpleTypeDefinition) ((XSCComplexTypeDefinition) typeDefinition).getContentModel();
@@ -150,7 +150,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					}
 				}
 				
-				if (simpleTypeDef.getBuiltInType() == 28)
+				if (simpleTypeDef.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 				{
 					parser.OnWarning(4500, this.m_locator);
 					if (m_elemDecl.getValueConstraintString() != null)
@@ -174,10 +174,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					catch (XMLSchemaException)
 					{
 						parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
-						this.m_elemDecl.setValueConstraint(3, null);
+						this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 					}
 				}
-				else if (((XSCComplexTypeDefinition) typeDefinition).getContentType() == 2)
+				else if (((XSCComplexTypeDefinition) typeDefinition).getContentType() == XSCComplexTypeDefinition.TYPE_SIMPLE)
 				{
 					XSCSimpleTypeDefinition simpleTypeDef = (XSCSimpleTypeDefinition) ((XSCComplexTypeDefinition) typeDefinition).getContentModel();
 					if (simpleTypeDef == null)
@@ -196,12 +196,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					catch (XMLSchemaException)
 					{
 						parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
-						this.m_elemDecl.setValueConstraint(3, null);
+						this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 					}
 				}
-				else if (((XSCComplexTypeDefinition) typeDefinition).getContentType() == 4)
+				else if (((XSCComplexTypeDefinition) typeDefinition).getContentType() == XSCComplexTypeDefinition.TYPE_MIXED)
 				{
-					if (this.m_elemDecl.getValueConstraintType() == 1)
+					if (this.m_elemDecl.getValueConstraintType() == XSCElementDeclaration.VCTYPE_DEFAULT)
 					{
 						// A kind 1 constraint on content type 4 is only recorded as emptiable
 						// here; unlike the substitution group case, no candidate is registered.
@@ -216,7 +216,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					catch (XMLSchemaException)
 					{
 						parser.OnError(6020, new System.String[]{valueStr, this.m_elemDecl.getName()}, this.m_locator);
-						this.m_elemDecl.setValueConstraint(3, null);
+						this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 					}
 				}
 				else
@@ -224,7 +224,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					// Remaining content types allow no value constraint, so it is reported and
 					// cleared.
 					parser.OnError(6019, this.m_locator);
-					this.m_elemDecl.setValueConstraint(3, null);
+					this.m_elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 				}
 			}
 			

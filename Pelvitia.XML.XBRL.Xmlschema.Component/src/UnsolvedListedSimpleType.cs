@@ -208,7 +208,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// Variety 3 (list) cannot itself be the item type of a list, so anySimpleType is used
 			// instead.
-			if (((XSCSimpleTypeDefinition) typeDef).getVariety() == 3)
+			if (((XSCSimpleTypeDefinition) typeDef).getVariety() == XSCSimpleTypeDefinition.VARIETY_LIST)
 			{
 				// ERROR
 				// set AnySimpleType to referencing element.
@@ -226,7 +226,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			}
 			// A union item type is accepted only when all members are atomic; the first non-atomic
 			// member reports 6151 once, but the list is still built.
-			if (((XSCSimpleTypeDefinition) typeDef).getVariety() == 4)
+			if (((XSCSimpleTypeDefinition) typeDef).getVariety() == XSCSimpleTypeDefinition.VARIETY_UNION)
 			{
 				//t union simpleType.
 				//   2 : atomic
@@ -234,7 +234,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				//   4 : union
 				foreach (XSCSimpleTypeDefinition member in ((XSCUnionSimpleTypeDefinition) typeDef).getMemberTypeDefinitions())
 				{
-					if (member.getVariety() != 2)
+					if (member.getVariety() != XSCSimpleTypeDefinition.VARIETY_ATOMIC)
 					{
 						parser.OnError(6151, m_locator);
 						break;

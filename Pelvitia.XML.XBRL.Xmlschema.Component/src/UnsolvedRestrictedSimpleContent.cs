@@ -206,7 +206,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             }
             
             // If base type contentType did not become simple Error
-			if (((XSCComplexTypeDefinition)type).getContentType() != 2)
+			if (((XSCComplexTypeDefinition)type).getContentType() != XSCComplexTypeDefinition.TYPE_SIMPLE)
             {
                 parser.OnError(6131, m_locator);
                 m_complex.setBaseTypeDefinition(new XSCAnyType(parser.namespaceNameList));

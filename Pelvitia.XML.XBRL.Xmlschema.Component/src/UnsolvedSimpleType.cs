@@ -110,7 +110,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		{
 			System.String value = parent.getValueConstraintString();
 			// xml element must not have xs:anySimpleType.
-			if (m_simple.getBuiltInType() == 28)
+			if (m_simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 			{
 				parser.OnWarning(4501, m_locator);
 				if (value != null)
@@ -129,7 +129,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					parser.OnError(6020, new System.String[]{value, parent.getName()}, m_locator);
 					// An invalid value constraint is reported and then replaced by kind 3 with no
 					// value, so later steps never see the bad value.
-					parent.setValueConstraint(3, null);
+					parent.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 				}
 			}
 		}
@@ -140,10 +140,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			{
 				// For attributes, anySimpleType with a value constraint is an error and the
 				// constraint is dropped without validating it.
-				if (m_simple.getBuiltInType() == 28)
+				if (m_simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 				{
 					parser.OnError(5902, m_locator);
-					parent.setValueConstraint(3, null);
+					parent.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 					return ;
 				}
 				try
@@ -153,7 +153,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				catch (XMLSchemaException e)
 				{
 					parser.OnError(5916, new System.String[]{value, parent.getName()}, m_locator, e);
-					parent.setValueConstraint(3, null);
+					parent.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 				}
 			}
 		}
@@ -162,10 +162,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 			System.String value = parent.getValueConstraintString();
 			if (value != null)
 			{
-				if (m_simple.getBuiltInType() == 28)
+				if (m_simple.getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 				{
 					parser.OnError(5902, m_locator);
-					parent.setValueConstraint(3, null);
+					parent.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 					return ;
 				}
 				try
@@ -175,7 +175,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				catch (XMLSchemaException e)
 				{
 					parser.OnError(5916, new System.String[]{value, parent.getName()}, m_locator, e);
-					parent.setValueConstraint(3, null);
+					parent.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
 				}
 			}
 		}

@@ -492,7 +492,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				if (parent is XSCSchema)
 				{
 					m_complex.setBaseTypeDefinition(new XSCAnyType(m_context.namespaceNameList));
-					m_complex.setContentModel(1, null);
+					m_complex.setContentModel(XSCComplexTypeDefinition.TYPE_EMPTY, null);
 					return;
 				}
 				else if (parent is XSCElementDeclaration)
@@ -506,7 +506,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				else
 				{
 					m_context.m_parser.OnError(5893, new string[]{""}, m_context.m_locator);
-					m_complex.setContentModel(1, null);
+					m_complex.setContentModel(XSCComplexTypeDefinition.TYPE_EMPTY, null);
 					return;
 				}
 			}

@@ -837,7 +837,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     if (!(term is XSCSimpleTypeDefinition) && !((XSCParticle) term).Emptiable)
                     {
                         m_context.m_parser.OnError(6000, m_context.m_locator);
-                        elemDecl.setValueConstraint(3, null);
+                        elemDecl.setValueConstraint(XSCElementDeclaration.VCTYPE_NONE, null);
                     }
                 }
             }
@@ -921,7 +921,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                             XSCAttributeDeclaration AD = ((XSCAttributeUse) attrVec[idx2]).getAttributeDeclaration();
                             // More than one attribute use whose type has built-in type 28 is
                             // reported once for each extra use.
-                            if (AD != null && AD.getTypeDefinition().getBuiltInType() == 28)
+                            if (AD != null && AD.getTypeDefinition().getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
                             {
                                 if (counter++ > 0)
                                 {
@@ -932,7 +932,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                     }
                     // Only content types 3 and 4 carry a particle. Their top group is scanned for
                     // clashing element declarations.
-                    if ((((XSCComplexTypeDefinition) complexTypes[idx]).getContentType() == 3) || (((XSCComplexTypeDefinition) complexTypes[idx]).getContentType() == 4))
+                    if ((((XSCComplexTypeDefinition) complexTypes[idx]).getContentType() == XSCComplexTypeDefinition.TYPE_CHILDELEMENT) || (((XSCComplexTypeDefinition) complexTypes[idx]).getContentType() == XSCComplexTypeDefinition.TYPE_MIXED))
                     {
                         XSCParticle particle = (XSCParticle) (((XSCComplexTypeDefinition) complexTypes[idx]).getContentModel());
                         if (particle != null)
@@ -1578,7 +1578,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 XSCComplexTypeDefinition derCompType = (XSCComplexTypeDefinition) objAry[0];
                 XSCComplexTypeDefinition baseCompType = (XSCComplexTypeDefinition) derCompType.getBaseTypeDefinition();
                 Locator locator = (Locator) objAry[1];
-                if ((baseCompType.getContentType() != 1) && (baseCompType.getContentType() != 2))
+                if ((baseCompType.getContentType() != XSCComplexTypeDefinition.TYPE_EMPTY) && (baseCompType.getContentType() != XSCComplexTypeDefinition.TYPE_SIMPLE))
                 {
                     XSCParticle derParticle = (XSCParticle) derCompType.getContentModel();
                     XSCParticle baseParticle = (XSCParticle) baseCompType.getContentModel();
@@ -1629,11 +1629,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             }
             switch (type.getContentType())
             {
-                case 3:
-                    type.setContentModel(1, (XMLSchemaComponent) null);
+                case XSCComplexTypeDefinition.TYPE_CHILDELEMENT:
+                    type.setContentModel(XSCComplexTypeDefinition.TYPE_EMPTY, (XMLSchemaComponent) null);
                     break;
-                case 4:
-                    // For content type 4, an empty model is kept as a particle with range 0..0 and
+                case XSCComplexTypeDefinition.TYPE_MIXED:
+                    // For mixed content, an empty model is kept as a particle with range 0..0 and
                     // no term. An exception from setting the range is ignored.
                     try
                     {
@@ -1709,9 +1709,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                 return false;
             }
-            if (elemDeclB.getValueConstraintType() == 2)
+            if (elemDeclB.getValueConstraintType() == XSCElementDeclaration.VCTYPE_FIXED)
             {
-                if (elemDeclR.getValueConstraintType() != 2)
+                if (elemDeclR.getValueConstraintType() != XSCElementDeclaration.VCTYPE_FIXED)
                 {
                     isRestricted = false;
                 }

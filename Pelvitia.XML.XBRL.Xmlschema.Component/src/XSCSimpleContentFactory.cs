@@ -201,7 +201,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				if (parent is XSCSchema) 
 				{
 					m_complex.setBaseTypeDefinition(new XSCAnyType(m_context.namespaceNameList));
-					m_complex.setContentModel(1, null);
+					m_complex.setContentModel(XSCComplexTypeDefinition.TYPE_EMPTY, null);
 				} 
 				else if (parent is XSCElementDeclaration) 
 				{
@@ -213,7 +213,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				else 
 				{
 					m_context.m_parser.OnError (5893, new String[] {""}, m_context.m_locator);
-					m_complex.setContentModel(1, null);
+					m_complex.setContentModel(XSCComplexTypeDefinition.TYPE_EMPTY, null);
 				}
 			}
 		}
