@@ -122,8 +122,8 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					// complexType and its content type is simple type
 					if (((XSCComplexTypeDefinition) typeDef).getContentType() == XSCComplexTypeDefinition.TYPE_SIMPLE)
 					{
-						// Content type 2 means the content model is a simple type, so the cast
-						// holds; built-in type 28 triggers warning 4500 and forbids a value
+						// Simple content means the content model is a simple type, so the cast
+						// holds; the ID built-in type triggers warning 4500 and forbids a value
 						// constraint (error 6009).
 						if (((XSCSimpleTypeDefinition) ((XSCComplexTypeDefinition) typeDef).getContentModel()).getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
 						{
@@ -183,7 +183,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					}
 					else if (((XSCComplexTypeDefinition) typeDef).getContentType() == XSCComplexTypeDefinition.TYPE_MIXED)
 					{
-						// A kind 1 constraint on content type 4 is recorded as emptiable and left
+						// A default value on mixed content is recorded as emptiable and left
 						// unvalidated; the early return skips the candidate registration at the
 						// end of the method, so it is done here instead.
 						if (this.m_elemDecl.getValueConstraintType() == XSCElementDeclaration.VCTYPE_DEFAULT)

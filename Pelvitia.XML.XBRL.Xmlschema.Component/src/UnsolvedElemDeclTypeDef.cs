@@ -203,7 +203,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				{
 					if (this.m_elemDecl.getValueConstraintType() == XSCElementDeclaration.VCTYPE_DEFAULT)
 					{
-						// A kind 1 constraint on content type 4 is only recorded as emptiable
+						// A default value on mixed content is only recorded as emptiable
 						// here; unlike the substitution group case, no candidate is registered.
 						parser.m_context.addEmptiableVec(this.m_elemDecl);
 						return true;

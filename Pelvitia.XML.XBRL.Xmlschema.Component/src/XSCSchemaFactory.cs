@@ -919,7 +919,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         for (; idx2 < attrVec.Count; ++idx2)
                         {
                             XSCAttributeDeclaration AD = ((XSCAttributeUse) attrVec[idx2]).getAttributeDeclaration();
-                            // More than one attribute use whose type has built-in type 28 is
+                            // More than one attribute use whose type is the ID built-in type is
                             // reported once for each extra use.
                             if (AD != null && AD.getTypeDefinition().getBuiltInType() == XSCBuiltInSimpleTypeDefinition.ID_TYPE)
                             {
@@ -1682,7 +1682,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         /// <summary>
         /// Element-against-element restriction. The derived element must keep the base name and
         /// namespace. It may not become nillable when the base is not. Its occurrence range must
-        /// fit the base range. A fixed value (constraint type 2) must stay fixed and equal. Its
+        /// fit the base range. A fixed value (VCTYPE_FIXED) must stay fixed and equal. Its
         /// identity constraints must be a subset of the base ones. It must block at least the base
         /// substitutions, and its type must derive from the base type. Only an occurrence failure
         /// returns early; every other failure only clears isRestricted.
