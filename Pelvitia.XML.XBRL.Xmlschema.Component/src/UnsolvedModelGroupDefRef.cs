@@ -277,9 +277,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					}
 				}
 				parent = modelGroupDef.getModelGroup();
-				// Compositor 1 is treated as xs:all, which cannot be nested inside another model
+				// The compositor is xs:all, which cannot be nested inside another model
 				// group; the particle keeps its old term.
-				if (parent.getCompositor() == 1 && m_target is XSCModelGroup)
+				if (parent.getCompositor() == XSCModelGroup.COMPOSITOR_ALL && m_target is XSCModelGroup)
 				{
 					parser.OnError(6089, m_locator);
 				}
@@ -316,7 +316,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					m_resolved = 2;
 					return true;
 				}
-				if (parent.getCompositor() == 1 && m_target is XSCModelGroup)
+				if (parent.getCompositor() == XSCModelGroup.COMPOSITOR_ALL && m_target is XSCModelGroup)
 				{
 					parser.OnError(6089, m_locator);
 					
@@ -347,20 +347,20 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		}
 		
 		/// <summary>
-		/// Placeholder content for an unresolved group: a compositor 3 group holding one wildcard
+		/// Placeholder content for an unresolved group: a sequence group holding one wildcard
 		/// particle with minOccurs 0 and maxOccurs -1, namespace constraint type 1.
 		/// </summary>
 		private void  setParticle(XSCSchema schema)
 		{
 			XSCModelGroup modelGroup = new XSCModelGroup(schema, m_particle, schema.namespaceNameList);
 			m_particle.setTerm(modelGroup);
-			modelGroup.setCompositor(3);
+			modelGroup.setCompositor(XSCModelGroup.COMPOSITOR_SEQUENCE);
 			XSCParticle particle = new XSCParticle(schema, modelGroup, schema.namespaceNameList);
 			modelGroup.addParticle(particle);
 			try
 			{
 				particle.setMinOccurs(0);
-				particle.setMaxOccurs(-1);
+				particle.setMaxOccurs(XSCParticle.UNBOUNDED);
 			}
 			catch (XMLSchemaException)
 			{

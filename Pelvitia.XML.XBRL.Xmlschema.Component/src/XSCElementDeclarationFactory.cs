@@ -967,7 +967,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				else if (m_maxOccurs.Equals("unbounded"))
 				{
 					// -1 stands for "unbounded" throughout the particle.
-					max = -1;
+					max = XSCParticle.UNBOUNDED;
 				}
 				else
 				{

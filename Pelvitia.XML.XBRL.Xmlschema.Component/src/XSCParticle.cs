@@ -209,7 +209,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 			// the other bound may not be final yet. From then on, min must not exceed max unless
 			// max is -1, which throws 6083.
 			if (m_checkFlag) {
-				if (m_maxOccurs != -1 && minoccurs > m_maxOccurs) {
+				if (m_maxOccurs != UNBOUNDED && minoccurs > m_maxOccurs) {
 					// Check consistency between m_maxOccurs and m_minOccurs
 					throw new XMLSchemaException(6083);
 				}
@@ -240,7 +240,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 			// Mirrors setMinOccurs: once either bound is set, a bounded maxOccurs below minOccurs
 			// throws 6062.
 			if (m_checkFlag) {
-				if (maxoccurs != -1 && maxoccurs < m_minOccurs) {
+				if (maxoccurs != UNBOUNDED && maxoccurs < m_minOccurs) {
 					// Check consistency between m_maxOccurs and m_minOccurs
 					throw new XMLSchemaException(6062);
 				}
@@ -408,10 +408,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 			range[0] = particle.getMinOccurs();
 			range[1] = particle.getMaxOccurs();
 
-			// Any compositor other than 2 sums its children, and any unbounded child makes the
+			// Any compositor other than choice sums its children, and any unbounded child makes the
 			// total max unbounded. Example: children (1,2) and (0,3) with a particle of (2,2) give
 			// min 1*2=2 and max 5*2=10.
-			if (term.getCompositor() != 2) {
+			if (term.getCompositor() != XSCModelGroup.COMPOSITOR_CHOICE) {
 				int preEffectiveMinOccurs = 0;
 				int preEffectiveMaxOccurs = 0;
 
@@ -422,22 +422,22 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 						int[] childRange = getEffectiveTotalRange(particles[i]);
 						preEffectiveMinOccurs += childRange[0];
 						preEffectiveMaxOccurs =
-							childRange[1] == -1 ? -1 : preEffectiveMaxOccurs == -1 ? -1 : preEffectiveMaxOccurs + childRange[1];
+							childRange[1] == UNBOUNDED ? UNBOUNDED : preEffectiveMaxOccurs == UNBOUNDED ? UNBOUNDED : preEffectiveMaxOccurs + childRange[1];
 					} else {
 						preEffectiveMinOccurs += particles[i].getMinOccurs();
 						int max = particles[i].getMaxOccurs();
 						preEffectiveMaxOccurs =
-							max == -1 ? -1 : preEffectiveMaxOccurs == -1 ? -1 : preEffectiveMaxOccurs + max;
+							max == UNBOUNDED ? UNBOUNDED : preEffectiveMaxOccurs == UNBOUNDED ? UNBOUNDED : preEffectiveMaxOccurs + max;
 					}
 				}
 
 				// Plain int multiplication is used, so very large occurrence values can overflow.
 				range[0] = preEffectiveMinOccurs*range[0];
-				range[1] = preEffectiveMaxOccurs == -1 ? -1 : range[1] == -1 ? -1 : preEffectiveMaxOccurs*range[1];
+				range[1] = preEffectiveMaxOccurs == UNBOUNDED ? UNBOUNDED : range[1] == UNBOUNDED ? UNBOUNDED : preEffectiveMaxOccurs*range[1];
 				return range;
 			}
 
-			// Compositor 2 takes the smallest child min and the largest child max. Example:
+			// The choice compositor takes the smallest child min and the largest child max. Example:
 			// children (1,1) and (0,5) with a particle of (1,3) give (0,15). The min starts at
 			// MaxValue, so a group with no particles yields MaxValue*min.
 			int eMinOccurs = System.Int32.MaxValue;
@@ -463,13 +463,13 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component {
 				// further updates.
 				if (childRange[1] == -1) {
 					eMaxOccurs = childRange[1];
-				} else if (eMaxOccurs != -1 && childRange[1] > eMaxOccurs) {
+				} else if (eMaxOccurs != UNBOUNDED && childRange[1] > eMaxOccurs) {
 					eMaxOccurs = childRange[1];
 				}
 			}
 
 			range[0] = eMinOccurs*range[0];
-			range[1] = eMaxOccurs == -1 ? -1 : range[1] == -1 ? -1 : eMaxOccurs*range[1];
+			range[1] = eMaxOccurs == UNBOUNDED ? UNBOUNDED : range[1] == UNBOUNDED ? UNBOUNDED : eMaxOccurs*range[1];
 			return range;
 		}
 	}

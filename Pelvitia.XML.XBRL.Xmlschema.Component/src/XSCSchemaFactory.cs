@@ -1664,11 +1664,11 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                 return false;
             }
             // An unbounded base max accepts any derived max, including unbounded.
-            if (particle.getMaxOccurs() == -1)
+            if (particle.getMaxOccurs() == XSCParticle.UNBOUNDED)
             {
                 return true;
             }
-            if (maxOccurs == -1)
+            if (maxOccurs == XSCParticle.UNBOUNDED)
             {
                 return false;
             }
@@ -2408,7 +2408,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             {
                 int minOccs = particleR.getMinOccurs() * p;
                 int maxOccs = particleR.getMaxOccurs();
-                maxOccs = particleB.getMaxOccurs() == -1 ? -1 : (maxOccs == -1 ? -1 : (maxOccs * p));
+                maxOccs = particleB.getMaxOccurs() == XSCParticle.UNBOUNDED ? XSCParticle.UNBOUNDED : (maxOccs == XSCParticle.UNBOUNDED ? XSCParticle.UNBOUNDED : (maxOccs * p));
                 if (!isOccurrenceRangeOK(particleB, minOccs, maxOccs, locator))
                 {
                     isRestricted = false;
@@ -2662,7 +2662,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             XSCSchema root = particle.Root;
             XSCModelGroup newModelGroup = new XSCModelGroup(root, newParticle, m_context.namespaceNameList);
             newParticle.setTerm(newModelGroup);
-            newModelGroup.setCompositor(2);
+            newModelGroup.setCompositor(XSCModelGroup.COMPOSITOR_CHOICE);
             XSCParticle tempParticle = new XSCParticle(root, newModelGroup, m_context.namespaceNameList);
             tempParticle.changeToArray();
             tempParticle.setTerm((XSCElementDeclaration) term);
@@ -2750,7 +2750,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
             if (size == 0)
             {
                 particle.IgnoredPointlessness = true;
-                if (((XSCModelGroup) term).getCompositor() != 2)
+                if (((XSCModelGroup) term).getCompositor() != XSCModelGroup.COMPOSITOR_CHOICE)
                 {
                     return null;
                 }
@@ -2779,10 +2779,10 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         {
                             return ignoredPointlessness((XSCParticle) particlesVec[0]);
                         }
-                        // For compositor 3, the children are spliced into the parent only when the
-                        // parent group also has compositor 3. For example, an inner group of three
+                        // For a sequence, the children are spliced into the parent only when the
+                        // parent group is a sequence too. For example, an inner group of three
                         // elements inside such a parent yields those three particles directly.
-                        if ((parentParticle is XSCModelGroup) && (((XSCModelGroup) parentParticle).getCompositor() == 3))
+                        if ((parentParticle is XSCModelGroup) && (((XSCModelGroup) parentParticle).getCompositor() == XSCModelGroup.COMPOSITOR_SEQUENCE))
                         {
                             ArrayList tempVec = new ArrayList(10);
                             for (int counter = 0; counter < size; ++counter)
@@ -2808,7 +2808,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
                         {
                             return ignoredPointlessness((XSCParticle) particlesVec[0]);
                         }
-                        if ((parentParticle is XSCModelGroup) && (((XSCModelGroup) parentParticle).getCompositor() == 2))
+                        if ((parentParticle is XSCModelGroup) && (((XSCModelGroup) parentParticle).getCompositor() == XSCModelGroup.COMPOSITOR_CHOICE))
                         {
                             ArrayList tempVec = new ArrayList(10);
                             for (int counter = 0; counter < size; ++counter)

@@ -243,7 +243,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 				else if (m_maxOccurs.Equals("unbounded")) {
 					// -1 encodes unbounded; the checks below treat any negative maxOccurs as
 					// having no upper limit.
-					maxOccurs = -1;
+					maxOccurs = XSCParticle.UNBOUNDED;
 				}
 				else {
 					try {
