@@ -508,7 +508,7 @@ namespace com.pelvitia.xml.xbrl.math
 				bits[1],
 				bits[2],
 				bits4bytes[3] == 0 ? false : true,
-				(byte)(BitConverter.GetBytes(scale)[0]));
+				BitConverter.GetBytes(scale)[0]);
 		}
 			
 		/// <summary>

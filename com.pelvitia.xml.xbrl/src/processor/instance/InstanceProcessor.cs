@@ -91,8 +91,8 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 
 		static InstanceProcessor() {
 			// These are the only operator names accepted for units.
-			nameSet[(object) "divide"] = (object) "divide";
-			nameSet[(object) "multiply"] = (object) "multiply";
+			nameSet["divide"] = "divide";
+			nameSet["multiply"] = "multiply";
 		}
 
 		/// <summary> Default constructor.</summary>
@@ -364,7 +364,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				embedContexts_sub(xbrlDoc, conElem, context);
 
 				// Embed resulting context object
-				contextSet[(object) id] = (object) context;
+				contextSet[id] = context;
 			}
 
 			var conNodeList2 = useNamespace ? rootElem.
@@ -389,7 +389,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				embedContexts_sub(xbrlDoc, conElem, context);
 
 				// Embed resulting context object
-				contextSet[(object) id] = (object) context;
+				contextSet[id] = context;
 			}
 		}
 
@@ -644,7 +644,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				var name = element.Name;
 				if (name != null) {
 					var key = uri + "^" + name;
-					itemSet[(object) key] = (object) element;
+					itemSet[key] = element;
 				}
 			}
 			var counterStack = new Stack();
@@ -735,7 +735,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 						locPath.Length = 0;
 						// Footnote processing uses this map later to find the value from the fact
 						// element that a locator points to.
-						valueSet[(object) elem] = (object) value;
+						valueSet[elem] = value;
 					} else {
 						XBRLErrorHandlerUtil.
 							error(this.errHandler,
@@ -875,7 +875,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 								if (language.Length > 0)
 									footnote.Language = language;
 								footnote.Nodes = nodeList;
-								fnAndNodeSetTable[resources] = (object) footnote;
+								fnAndNodeSetTable[resources] = footnote;
 							}
 							// A locator whose node did not produce a fact value, such as a
 							// non-fact element or one with a bad context, is reported and no link

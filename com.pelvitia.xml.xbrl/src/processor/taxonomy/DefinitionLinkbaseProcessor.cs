@@ -73,7 +73,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				for (int i = 0; i < locators.Length; i++)
 				{
 					//xlink:locator element
-					Locator locator = (Locator) locators.item(i);
+					Locator locator = locators.item(i);
 
 					// relLBInfoSet maps each linkbase document to its LinkbaseInformation; a
 					// locator from a document missing from the set is fatal error 16405.

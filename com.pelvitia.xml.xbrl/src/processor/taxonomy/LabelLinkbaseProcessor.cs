@@ -78,7 +78,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				for (int i = 0; i < locators.Length; i++)
 				{
 					//xlink:locator element
-					Locator locator = (Locator) locators.item(i);
+					Locator locator = locators.item(i);
 
 					// A locator whose document is missing from relLBInfoSet is fatal error 16405.
 					LinkbaseInformation baseLbInfo = ((LinkbaseInformation) relLBInfoSet[locator.Definition.OwnerDocument]);

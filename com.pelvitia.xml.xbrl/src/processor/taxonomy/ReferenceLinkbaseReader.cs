@@ -144,7 +144,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 
 					if (counterArcInfo != null && !outputLocInfos.ContainsKey(counterArcInfo))
 					{
-						outputArc(linkInfo, (XBRLArc)counterArcInfo, "referenceArc", destLocInfo, srcLocInfo, "replace", false);
+						outputArc(linkInfo, counterArcInfo, "referenceArc", destLocInfo, srcLocInfo, "replace", false);
 						outputLocInfos[counterArcInfo] = counterArcInfo;
 					}
 				}

@@ -518,7 +518,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                 // target namespace already seen is skipped, so a schema listed twice or imported
                 // by several schemas is loaded once.
                 for (int i = 0; i < taxDomRess.Length; i++) {
-                    DOMResource domRes = (DOMResource)taxDomRess[i];
+                    DOMResource domRes = taxDomRess[i];
                     XmlDocument doc = domRes.Document;
                     string sysId = domRes.SystemId;
                     processTaxonomy(xbrlDoc, taxChecker, lbChecker, doc, sysId);

@@ -133,7 +133,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                         if (value.OwnerDocument !=this) {
                             throw new XBRLDataException(12289, null, null);
                         }
-                        labelLinkData = (LabelLinkData)value;
+                        labelLinkData = value;
                     }
             }
         }
@@ -171,7 +171,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                         if (value.OwnerDocument !=this) {
                             throw new XBRLDataException(12289, null, null);
                         }
-                        refLinkData = (ReferenceLinkData)value;
+                        refLinkData = value;
                     }
             }
         }
@@ -209,7 +209,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                         if (value.OwnerDocument !=this) {
                             throw new XBRLDataException(12289, null, null);
                         }
-                        footnoteLinkData = (FootnoteLinkData)value;
+                        footnoteLinkData = value;
                     }
             }
         }
