@@ -40,7 +40,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		
 		/// <summary> Constructor</summary>
 		public AtomicAnyURIValue(string uri):base(m_vanillaCorpus, 
-			m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, 18), (object) uri)
+			m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, 18), uri)
 		{
 			this.m_uri = uri;
 		}
@@ -50,7 +50,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// source tree.
 		/// </summary>
 		public AtomicAnyURIValue(Xsc.SchemaCorpus corpus, int type, string uri)
-			:base(corpus, type, (object) uri)
+			:base(corpus, type, uri)
 		{
 			
 			// Throws after base validation, once the type is known not to be anyURI.

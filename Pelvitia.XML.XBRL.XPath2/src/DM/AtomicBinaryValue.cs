@@ -92,7 +92,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		
 		
 		
-		public AtomicBinaryValue(Xsc.SchemaCorpus corpus, int stype, sbyte[] val):base(corpus, stype, (object) val)
+		public AtomicBinaryValue(Xsc.SchemaCorpus corpus, int stype, sbyte[] val):base(corpus, stype, val)
 		{
 			
 			

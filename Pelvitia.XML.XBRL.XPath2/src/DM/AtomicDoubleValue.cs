@@ -221,7 +221,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		    catch(System.OverflowException e)
 		    {
 		        // out of range of decimal.
-		        throw new XPathDataModelException(XPathDataModelException.FODC0002, new string[]{}, null, (Exception) e);
+		        throw new XPathDataModelException(XPathDataModelException.FODC0002, new string[]{}, null, e);
 		    }
 		}
 
@@ -237,7 +237,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		    catch(System.OverflowException e)
 		    {
 		        // out of range of decimal.
-		        throw new XPathDataModelException(XPathDataModelException.FODC0003, new string[]{}, null, (Exception) e);
+		        throw new XPathDataModelException(XPathDataModelException.FODC0003, new string[]{}, null, e);
 		    }
 		}
 		

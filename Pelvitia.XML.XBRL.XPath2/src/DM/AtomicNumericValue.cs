@@ -365,21 +365,21 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 
 			// Promote xs:float to xs:double.
 			if(typeOfVal1 == XPathPrimitiveType.FLOAT && typeOfVal2 == XPathPrimitiveType.DOUBLE)
-				return numericCompare(comparisonType, (AtomicNumericValue) AtomicDoubleValue.valueOf(val1.toDouble()), val2);
+				return numericCompare(comparisonType, AtomicDoubleValue.valueOf(val1.toDouble()), val2);
 			if(typeOfVal1 == XPathPrimitiveType.DOUBLE && typeOfVal2 == XPathPrimitiveType.FLOAT)
-				return numericCompare(comparisonType, val1, (AtomicNumericValue) AtomicDoubleValue.valueOf(val2.toDouble()));
+				return numericCompare(comparisonType, val1, AtomicDoubleValue.valueOf(val2.toDouble()));
 
 			// Promote xs:decimal to xs:float.
 			if(typeOfVal1 == XPathPrimitiveType.DECIMAL && typeOfVal2 == XPathPrimitiveType.FLOAT)
-				return numericCompare(comparisonType, (AtomicNumericValue) AtomicFloatValue.valueOf(val1.toFloat()), val2);
+				return numericCompare(comparisonType, AtomicFloatValue.valueOf(val1.toFloat()), val2);
 			if(typeOfVal1 == XPathPrimitiveType.FLOAT && typeOfVal2 == XPathPrimitiveType.DECIMAL)
-				return numericCompare(comparisonType, val1, (AtomicNumericValue) AtomicFloatValue.valueOf(val2.toFloat()));
+				return numericCompare(comparisonType, val1, AtomicFloatValue.valueOf(val2.toFloat()));
 
 			// Promote xs:decimal to xs:double.
 			if(typeOfVal1 == XPathPrimitiveType.DECIMAL && typeOfVal2 == XPathPrimitiveType.DOUBLE)
-				return numericCompare(comparisonType, (AtomicNumericValue) AtomicDoubleValue.valueOf(val1.toDouble()), val2);
+				return numericCompare(comparisonType, AtomicDoubleValue.valueOf(val1.toDouble()), val2);
 			if(typeOfVal1 == XPathPrimitiveType.DOUBLE && typeOfVal2 == XPathPrimitiveType.DECIMAL)
-				return numericCompare(comparisonType, val1, (AtomicNumericValue) AtomicDoubleValue.valueOf(val2.toDouble()));
+				return numericCompare(comparisonType, val1, AtomicDoubleValue.valueOf(val2.toDouble()));
 			
 			// Any type pair not listed here, for example one that is not numeric, compares false.
 			return false;

@@ -223,8 +223,8 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		public static AtomicValue valueOf(AtomicTypedValue atomicTypedValue)
 		{
 
-			SchemaCorpus corpus = ((TypedValue) atomicTypedValue).SchemaCorpus;
-			int stype = ((TypedValue) atomicTypedValue).Type;
+			SchemaCorpus corpus = atomicTypedValue.SchemaCorpus;
+			int stype = atomicTypedValue.Type;
 			object value = atomicTypedValue.Value;
 			if (stype != - 1)
 			{

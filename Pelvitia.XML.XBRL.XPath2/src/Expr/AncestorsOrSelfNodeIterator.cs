@@ -20,7 +20,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				return null;
 			
 			Node ret = node;
-			node = (Node) ret.Parent;
+			node = ret.Parent;
 			return ret;
 		}
 	}

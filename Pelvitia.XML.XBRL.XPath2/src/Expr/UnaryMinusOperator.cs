@@ -24,12 +24,12 @@ internal class UnaryMinusOperator: ArithmeticOperator
         if (v1.IsNumeric())
         {
             // Numeric operands are negated and keep their numeric type.
-            return (ItemIterator)((AtomicNumericValue)v1).negate().toItemIterator();
+            return ((AtomicNumericValue)v1).negate().toItemIterator();
         }
 
         // Error 25 names the operator through m_mnemonic; after it is reported, an empty sequence
         // is returned instead of a throw.
-        XPathExprException ex = new XPathExprException(25, new System.String[]{m_mnemonic}, (ItemIterator)v1.toItemIterator(), null);
+        XPathExprException ex = new XPathExprException(25, new System.String[]{m_mnemonic}, v1.toItemIterator(), null);
         ex.report(context);
         return NullItemIterator.Instance;
     }

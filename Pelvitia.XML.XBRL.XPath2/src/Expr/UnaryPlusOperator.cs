@@ -22,11 +22,11 @@ internal class UnaryPlusOperator: ArithmeticOperator
         if (v1.IsNumeric())
         {
             // Unary plus returns a numeric operand as it is; only the type check has any effect.
-            return (ItemIterator)v1.toItemIterator();
+            return v1.toItemIterator();
         }
 
         // A non-numeric operand is reported and yields an empty sequence rather than an exception.
-        XPathExprException ex = new XPathExprException(25, new System.String[]{m_mnemonic}, (ItemIterator)v1.toItemIterator(), null);
+        XPathExprException ex = new XPathExprException(25, new System.String[]{m_mnemonic}, v1.toItemIterator(), null);
         ex.report(context);
         return NullItemIterator.Instance;
     }

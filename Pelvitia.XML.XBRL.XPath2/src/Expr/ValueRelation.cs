@@ -40,12 +40,12 @@ public abstract class ValueRelation
             // A value with primitive type id -1 is cast to string before comparing.
             if (v1.XPathPrimTypeId == -1)
             {
-                v1 = (AtomicValue)v1.cast(VanillaSchema.STRING_TYPE, VanillaSchema.SchemaCorpus);
+                v1 = v1.cast(VanillaSchema.STRING_TYPE, VanillaSchema.SchemaCorpus);
             }
 
             if (v2.XPathPrimTypeId == -1)
             {
-                v2 = (AtomicValue)v2.cast(VanillaSchema.STRING_TYPE, VanillaSchema.SchemaCorpus);
+                v2 = v2.cast(VanillaSchema.STRING_TYPE, VanillaSchema.SchemaCorpus);
             }
 
             // The loop body runs at most once, so only the first pair is compared.
@@ -144,7 +144,7 @@ internal class ValueRelationCompareExclusive : ValueRelation
                     if (xptid2 == 2)
                     {
                         c = ((AtomicStringValue)v1).compareTo((AtomicStringValue)v2);
-                        return (m_ascending?(c < 0):(c > 0))?(AtomicBooleanValue)AtomicBooleanValue.TRUE:(AtomicBooleanValue)AtomicBooleanValue.FALSE;
+                        return (m_ascending?(c < 0):(c > 0))?AtomicBooleanValue.TRUE:AtomicBooleanValue.FALSE;
                     }
 
                     break;
@@ -157,7 +157,7 @@ internal class ValueRelationCompareExclusive : ValueRelation
                     if (xptid1 == xptid2)
                     {
                         c = ((AtomicDateTimeValue)v1).compareTo((AtomicDateTimeValue)v2, context.FallbackTimeZone);
-                        return (m_ascending?(c < 0):(c > 0))?(AtomicBooleanValue)AtomicBooleanValue.TRUE:(AtomicBooleanValue)AtomicBooleanValue.FALSE;
+                        return (m_ascending?(c < 0):(c > 0))?AtomicBooleanValue.TRUE:AtomicBooleanValue.FALSE;
                     }
 
                     break;
@@ -168,7 +168,7 @@ internal class ValueRelationCompareExclusive : ValueRelation
                         try
                         {
                             c = ((AtomicYearMonthDurationValue)v1).compareTo((AtomicYearMonthDurationValue)v2);
-                            return (m_ascending?(c < 0):(c > 0))?(AtomicBooleanValue)AtomicBooleanValue.TRUE:(AtomicBooleanValue)AtomicBooleanValue.FALSE;
+                            return (m_ascending?(c < 0):(c > 0))?AtomicBooleanValue.TRUE:AtomicBooleanValue.FALSE;
                         }
                         catch (XPathDataModelException)
                         {
@@ -184,7 +184,7 @@ internal class ValueRelationCompareExclusive : ValueRelation
                         try
                         {
                             c = ((AtomicDayTimeDurationValue)v1).compareTo((AtomicDayTimeDurationValue)v2);
-                            return (m_ascending?(c < 0):(c > 0))?(AtomicBooleanValue)AtomicBooleanValue.TRUE:(AtomicBooleanValue)AtomicBooleanValue.FALSE;
+                            return (m_ascending?(c < 0):(c > 0))?AtomicBooleanValue.TRUE:AtomicBooleanValue.FALSE;
                         }
                         catch (XPathDataModelException)
                         {
@@ -203,7 +203,7 @@ internal class ValueRelationCompareExclusive : ValueRelation
                     if (xptid2 == 18)
                     {
                         c = ((AtomicAnyURIValue)v1).compareTo((AtomicAnyURIValue)v2);
-                        return (m_ascending?(c < 0):(c > 0))?(AtomicBooleanValue)AtomicBooleanValue.TRUE:(AtomicBooleanValue)AtomicBooleanValue.FALSE;
+                        return (m_ascending?(c < 0):(c > 0))?AtomicBooleanValue.TRUE:AtomicBooleanValue.FALSE;
                     }
 
                     break;

@@ -110,9 +110,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
       {
        // Simple-typed elements count as SIMPLE content, so a simple-typed element can match a
        // complex type with simple content.
-       int contentClass1 = (((int)corpus1.getNodeType(type1Node)) == SchemaCorpus.COMPLEX_TYPE_NODE) ? corpus1.getContentClassOfComplexType(type1Node) : SchemaCorpus.CONTENT_SIMPLE;
+       int contentClass1 = (corpus1.getNodeType(type1Node) == SchemaCorpus.COMPLEX_TYPE_NODE) ? corpus1.getContentClassOfComplexType(type1Node) : SchemaCorpus.CONTENT_SIMPLE;
 
-       int contentClass2 = (((int)corpus2.getNodeType(type2Node)) == SchemaCorpus.COMPLEX_TYPE_NODE) ? corpus2.getContentClassOfComplexType(type2Node) : SchemaCorpus.CONTENT_SIMPLE;
+       int contentClass2 = (corpus2.getNodeType(type2Node) == SchemaCorpus.COMPLEX_TYPE_NODE) ? corpus2.getContentClassOfComplexType(type2Node) : SchemaCorpus.CONTENT_SIMPLE;
 
        if (contentClass1 != contentClass2)
        {

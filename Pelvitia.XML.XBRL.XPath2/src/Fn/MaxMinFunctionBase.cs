@@ -171,7 +171,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
             XPathFuncException fe = new XPathFuncException(
                 XPathExprException.INVALID_ARGUMENT_TYPE,
                 new string[] { m_name.LocalPart,m_name.Namespace},
-                (ItemIterator)new ArrayItemIterator(new Item[]{v1,v2}), null
+                new ArrayItemIterator(new Item[]{v1,v2}), null
             );
             // Any pair not handled above ends here, reporting both items with the function's name
             // and namespace.

@@ -77,7 +77,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                 if (uri != null)
                 {
                     // With a namespace, the name keeps any prefix it has.
-                    name = ((NameFactory)m_nameTable).createName(
+                    name = m_nameTable.createName(
                             qname,
                             uri);
                 }
@@ -102,7 +102,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                         // Discard prefix.
                         qname = qname.Substring(t + 1);
                     }
-                    name = ((NameFactory)m_nameTable).createName(qname);
+                    name = m_nameTable.createName(qname);
                 }
 
                 return new AtomicQNameValue(name).toItemIterator();

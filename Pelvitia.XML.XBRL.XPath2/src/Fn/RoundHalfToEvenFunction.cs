@@ -101,7 +101,7 @@ namespace Fn
 				if (n.toDouble() < 0)
 				{
 					isNeg = true;
-					n = (AtomicNumericValue)n.negate();
+					n = n.negate();
 				}
 
 				// Values that are already integer typed skip rounding and are only scaled back.
@@ -111,7 +111,7 @@ namespace Fn
 					AtomicIntegerValue intHigh = AtomicIntegerValue.valueOf(n.toInteger() + 1);
 
 					// measure difference between numeric argument and upper, lower boundaries
-					AtomicNumericValue difLow = (AtomicNumericValue)n.subtract((AtomicNumericValue)intLow);
+					AtomicNumericValue difLow = (AtomicNumericValue)n.subtract(intLow);
 					AtomicNumericValue difHigh = (AtomicNumericValue)intHigh.subtract(n);
 
 					double dif = difLow.toDouble() - difHigh.toDouble();
@@ -158,13 +158,13 @@ namespace Fn
 				}
 
 				// Subtracting the negated result from a typed zero gives it the argument's numeric type.
-				n = (AtomicNumericValue)((AtomicNumericValue)numberArg.subtract(numberArg)).subtract((AtomicNumericValue)n.negate());
+				n = (AtomicNumericValue)((AtomicNumericValue)numberArg.subtract(numberArg)).subtract(n.negate());
 
 				// The sign is restored after scaling back, because rounding worked on the
 				// magnitude.
 				if (isNeg)
 				{
-					n = (AtomicNumericValue)n.negate();
+					n = n.negate();
 				}
 
 				return n.toItemIterator();

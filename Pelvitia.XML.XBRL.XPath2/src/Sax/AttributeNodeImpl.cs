@@ -96,7 +96,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 		{
 			get
 			{
-				return (byte)Node_Fields.ATTRIBUTE;
+				return Node_Fields.ATTRIBUTE;
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 		{
 			get
 			{
-				return (byte)Node_Fields.COMMENT;
+				return Node_Fields.COMMENT;
 			}
 		}
 

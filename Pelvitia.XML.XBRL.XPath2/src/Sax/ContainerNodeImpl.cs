@@ -39,9 +39,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 					{
 						switch (n.Type)
 						{
-							case (byte)Node_Fields.ELEMENT:
-							case (byte)Node_Fields.ROOT:
-							case (byte)Node_Fields.TEXT:
+							case Node_Fields.ELEMENT:
+							case Node_Fields.ROOT:
+							case Node_Fields.TEXT:
 								sb.Append(n.StringValue);
 								break;
 						}

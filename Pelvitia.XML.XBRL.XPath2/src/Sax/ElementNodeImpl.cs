@@ -63,7 +63,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 			NodeImpl nn = nextNode;
 			if (nn != null)
 			{
-				nextNode = (NodeImpl) nn.nextSibling;
+				nextNode = nn.nextSibling;
 			}
 			return nn;
 		}
@@ -290,7 +290,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 						// Check if the attribute name is xmlns or begins xmlns:
 						if (rawName.StartsWith("xmlns"))
 						{
-							attrName = ((NameFactory) m_namespacePrefixMap.NameTable).createName(rawName, "http://www.w3.org/2000/xmlns/");
+							attrName = m_namespacePrefixMap.NameTable.createName(rawName, "http://www.w3.org/2000/xmlns/");
 						}
 						else
 						{
@@ -999,7 +999,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Sax
 		public ProcessingInstructionNodeImpl(string name, string data, XmlSaxLocator loc, int index, ContainerNodeImpl parent) : base(index, - 1, - 1, parent)
 		{
 			systemId = loc.getSystemId();
-			this.name = ((NameFactory) parent.NamespacePrefixMap.NameTable).createName(name);
+			this.name = parent.NamespacePrefixMap.NameTable.createName(name);
 			this.data = data;
 		}
 

@@ -75,7 +75,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 				NameImpl name = (NameImpl) ns[qName];
 				if (name == null)
 				{
-					int colon = qName.IndexOf((System.Char) ':');
+					int colon = qName.IndexOf(':');
 					if (colon == - 1)
 					{
 						name = new NameImpl(this, qName, namespace_Renamed);
@@ -116,7 +116,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 			{
 				get
 				{
-					int colon = qName.IndexOf((System.Char) ':');
+					int colon = qName.IndexOf(':');
 					if (colon < 0)
 					{
 						return null;

@@ -105,7 +105,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 		{
 			// An unprefixed attribute name takes no default namespace, unlike element and function
 			// names.
-			int colon = name.IndexOf((System.Char) ':');
+			int colon = name.IndexOf(':');
 			if (colon == - 1)
 			{
 				return m_nameTable.createName(name);
@@ -132,7 +132,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 
 		public virtual Name expandElementTypeName(System.String name)
 		{
-			int colon = name.IndexOf((System.Char) ':');
+			int colon = name.IndexOf(':');
 			if (colon == - 1)
 			{
 				if (elementDefaultNS == null)
@@ -161,7 +161,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 
 		public virtual Name expandFunctionName(System.String name)
 		{
-			int colon = name.IndexOf((System.Char) ':');
+			int colon = name.IndexOf(':');
 			if (colon == - 1)
 			{
 				if (functionDefaultNS == null)

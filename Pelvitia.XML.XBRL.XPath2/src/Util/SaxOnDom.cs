@@ -68,7 +68,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
         {
             // Bind calls return a new map rather than changing this one. Each level therefore
             // passes its own map down without affecting its siblings.
-            var emptyMap = (NamespacePrefixMapImpl) m_saxOnDomNameTableImpl.EmptyNamespacePrefixMap;
+            var emptyMap = m_saxOnDomNameTableImpl.EmptyNamespacePrefixMap;
             if (m_handler != null)
             {
                 m_handler.startDocument();
@@ -194,7 +194,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
         {
             if (doc != null)
             {
-                var emptyMap = (NamespacePrefixMapImpl) m_saxOnDomNameTableImpl.EmptyNamespacePrefixMap;
+                var emptyMap = m_saxOnDomNameTableImpl.EmptyNamespacePrefixMap;
                 XmlSaxAttributes atts = new XmlSaxAttributes();
 
                 if (m_handler != null)
@@ -245,7 +245,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
         /// </summary>
         public virtual void traverseElement(XmlElement elem, XmlDocumentFragment frag)
         {
-            var emptyMap = (NamespacePrefixMapImpl) m_saxOnDomNameTableImpl.EmptyNamespacePrefixMap;
+            var emptyMap = m_saxOnDomNameTableImpl.EmptyNamespacePrefixMap;
             XmlSaxAttributes atts = new XmlSaxAttributes();
 
             if (m_handler != null)
@@ -552,7 +552,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
         {
             get
             {
-                return (NamespacePrefixMapImpl) emptyMap;
+                return emptyMap;
             }
 
         }
