@@ -498,7 +498,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			// COPYNOTE: check item polymorphism
 			for (int i = 0, count = primaryItems.size(); i < count; i++)
 			{
-				PrimaryItem pi = (PrimaryItem) primaryItems.get(i);
+				PrimaryItem pi = primaryItems.get(i);
 				try
 				{
 					checkPrimaryItemPolymorphism(pi);
@@ -2497,7 +2497,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				// The role and the declaration both take part in equality, and a null role is
 				// allowed. The hash is the sum of the two hashes.
-				return ((xlinkRole != null)?xlinkRole.GetHashCode():0) + ((ElementDecl) elementDecl).GetHashCode();
+				return ((xlinkRole != null)?xlinkRole.GetHashCode():0) + elementDecl.GetHashCode();
 			}
 			public override bool Equals(object o)
 			{

@@ -62,7 +62,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
             // Unequal fragments are ordered by their serialized text; if both strings match
             // anyway, the result is 0 despite equals being false.
             string a = XMLUtils.documentFragmentToString(documentFragment);
-            string b = XMLUtils.documentFragmentToString((XmlDocumentFragment)comp.documentFragment);
+            string b = XMLUtils.documentFragmentToString(comp.documentFragment);
             // String.CompareTo is culture-sensitive, so the order can vary with the current
             // culture.
             return a.CompareTo(b);

@@ -183,7 +183,7 @@ namespace Pelvitia.XML.XBRL.Util.XWand {
 			    Taxonomy.TaxonomySet taxSet, string uri, string name) {
 			
 			Taxonomy.XMLSchema schema = 
-				(Taxonomy.XMLSchema)taxSet.getXMLSchema(uri);
+				taxSet.getXMLSchema(uri);
 			// An unknown namespace gives null rather than an exception.
 			if (schema == null) return null;
 			return schema.getElementDeclByName(name);

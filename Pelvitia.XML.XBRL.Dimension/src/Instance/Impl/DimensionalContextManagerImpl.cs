@@ -290,7 +290,7 @@ namespace Pelvitia.XML.XBRL.Dimension.Instance.Impl
                     // XBRLDimensionException, so in non-validating mode it also falls back to a
                     // plain sub-element.
                     XmlDocumentFragment df = ownerDoc.CreateDocumentFragment();
-                    df.AppendChild(ownerDoc.ImportNode((XmlNode)typedMemache, true));
+                    df.AppendChild(ownerDoc.ImportNode(typedMemache, true));
                     try
                     {
                         // The scratch segment is shared by every call and is overwritten each
