@@ -1109,9 +1109,7 @@ namespace com.pelvitia.xml.xbrl.processor
 				dmSet[iDestLoc] = destLoc;
 			}
 			
-			LinkInformation linkInfo = linkData.createLinkInformation(arc, cArc, srcLoc, destLoc);
-			
-			return linkInfo;
+			return linkData.createLinkInformation(arc, cArc, srcLoc, destLoc);
 		}
 		
 		private void  importXLinkDecl(XBRLXLinkDecl xlDecl, XBRLXLinkDecl iXlDecl)

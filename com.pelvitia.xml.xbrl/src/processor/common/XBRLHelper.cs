@@ -331,8 +331,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
         public ArcList getArcsByStartingResourceLocator(Locator srLocator) {
             XLinkDeclaration parentXLinkDecl = srLocator.Parent;
             ArcHashtable parentArcs = parentXLinkDecl.Arcs;
-            ArcList arcList = parentArcs.get(srLocator.Label);
-            return arcList;
+            return parentArcs.get(srLocator.Label);
         }
 
         /// <summary>

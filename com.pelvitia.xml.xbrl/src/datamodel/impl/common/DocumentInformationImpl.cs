@@ -578,18 +578,14 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 		{
 			// The declaration's owner is this document. LinkDataImpl.createLinkInformation
 			// resolves the owning document through it.
-			XBRLXLinkDeclImpl impl = new XBRLXLinkDeclImpl(this);
-
-			return impl;
+			return new XBRLXLinkDeclImpl(this);
 		}
 		
 		public virtual LinkbaseInformation createLinkbaseInformation()
 		{
 			// The new linkbase's owner is this document, so it passes the owner check of this
 			// instance's insert methods.
-			LinkbaseInformationImpl impl = new LinkbaseInformationImpl(this);
-
-			return impl;
+			return new LinkbaseInformationImpl(this);
 		}
 	}
 }

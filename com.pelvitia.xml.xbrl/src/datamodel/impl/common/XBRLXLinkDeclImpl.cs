@@ -111,9 +111,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 		{
 			// The locator is owned by this declaration, so it can be combined with arcs from
 			// createArc.
-			XBRLLocatorImpl impl = new XBRLLocatorImpl(this);
-
-			return impl;
+			return new XBRLLocatorImpl(this);
 		} 
 	}
 }

@@ -1353,8 +1353,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
         /// </summary>
         /// <returns>Created new TaxonomyInformation object</returns>
         public TaxonomyInformation createTaxonomyInformation() {
-            TaxonomyInformationImpl taxInfo = new TaxonomyInformationImpl(this);
-            return taxInfo;
+            return new TaxonomyInformationImpl(this);
         }
         #endregion
 
@@ -1365,8 +1364,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
         /// </summary>
         /// <returns>Created new InstanceInformation object</returns>
         public InstanceInformation createInstanceInformation() {
-            InstanceInformationImpl insInfo = new InstanceInformationImpl(this);
-            return insInfo;
+            return new InstanceInformationImpl(this);
         }
         #endregion
 
