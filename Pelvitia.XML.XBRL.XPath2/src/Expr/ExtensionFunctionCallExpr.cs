@@ -23,8 +23,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
             // goes on with an empty sequence instead of throwing.
             if (functions != null && (f = functions).available(name.LocalPart, args.Length))
             {
-                Variant result = f.call(name.LocalPart, node, context, args);
-                return result;
+                return f.call(name.LocalPart, node, context, args);
             }
             else
             {
