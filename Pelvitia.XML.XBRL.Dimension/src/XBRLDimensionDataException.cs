@@ -260,8 +260,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 
                 get 
                 {
-                    string message = Meaning;
-                    return message;
+                    return Meaning;
                 }
             }
 

@@ -178,9 +178,7 @@ namespace Pelvitia.XML.XBRL.Util {
             // The response is not kept, so the caller must close the returned stream to release
             // the response. Network or file errors from GetResponse reach the caller as
             // exceptions.
-            Stream stream = req.GetResponse().GetResponseStream();
-
-            return stream;
+            return req.GetResponse().GetResponseStream();
         }
     }
 }

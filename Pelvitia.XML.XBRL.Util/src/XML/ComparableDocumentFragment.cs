@@ -124,8 +124,7 @@ namespace Pelvitia.XML.XBRL.Util.XML
             // direct child elements feed the hash, so fragments that equalsNodes treats as equal
             // must have the same child elements at the same positions for hashing to stay
             // consistent.
-            int i = documentFragment == null ? 0 : hashCodeSub(documentFragment.ChildNodes);
-            return i;
+            return documentFragment == null ? 0 : hashCodeSub(documentFragment.ChildNodes);
         }
 
         /// <summary>

@@ -361,8 +361,7 @@ namespace Pelvitia.XML.XBRL.Dimension.Instance.Impl
 			{
 				throw new XBRLDimensionException(XBRLDimensionException.IL_UNKNOWN, new System.String[]{"Undefined prefix : '" + prefix + "'"}, new Object[]{ e });
 			}
-			ElementDecl elemDecl = XWandUtils.getElementDecl(instance.TaxonomySet, namespaceURI, lname);
-			return elemDecl;
+			return XWandUtils.getElementDecl(instance.TaxonomySet, namespaceURI, lname);
 		}
 		
 		private DimensionItem getDimensionItem(XmlElement e)
