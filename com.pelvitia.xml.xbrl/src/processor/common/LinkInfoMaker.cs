@@ -134,15 +134,15 @@ namespace com.pelvitia.xml.xbrl.processor.common
 						// gets a usable default instead of being dropped. Negative, infinite or
 						// NaN values are fatal; whether a value Double.Parse cannot take also
 						// becomes fatal depends on the catch below.
-						double order2 = order.Length > 0 ? Double.Parse( order, NumberFormatInfo.InvariantInfo ) : 1;
-						if( order2 < 0 || Double.IsInfinity( order2 ) || Double.IsNaN( order2 ) )
+						double orderValue = order.Length > 0 ? Double.Parse( order, NumberFormatInfo.InvariantInfo ) : 1;
+						if( orderValue < 0 || Double.IsInfinity( orderValue ) || Double.IsNaN( orderValue ) )
 						{
 							xbrlHelper.throwFatalError( 16421,
 							                            new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 							                            new object[]{ def } 
 							                          );
 						}
-						pArc.Order  = order2;
+						pArc.Order  = orderValue;
 					}
 					catch( System.FormatException )
 					{
@@ -218,8 +218,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 					// An absent priority is taken as 0. Int32.Parse can also throw
 					// OverflowException, for example on "3000000000", and that exception is not
 					// caught here.
-					int num    = priority.Length > 0 ? Int32.Parse( priority, NumberFormatInfo.InvariantInfo ) : 0;
-					info.Priority = num;
+					info.Priority = priority.Length > 0 ? Int32.Parse( priority, NumberFormatInfo.InvariantInfo ) : 0;
 				}
 				catch (System.FormatException)
 				{

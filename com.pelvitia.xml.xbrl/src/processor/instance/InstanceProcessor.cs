@@ -367,12 +367,12 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				contextSet[id] = context;
 			}
 
-			var conNodeList2 = useNamespace ? rootElem.
+			var nonNumericConNodeList = useNamespace ? rootElem.
 					GetElementsByTagName("nonNumericContext", "http://www.xbrl.org/2001/instance")
 					: DOMUtils.getChildElementsByTagNameNS(rootElem,
 					"http://www.xbrl.org/2001/instance",
 					"nonNumericContext");
-			foreach (XmlElement conElem in conNodeList2) {
+			foreach (XmlElement conElem in nonNumericConNodeList) {
 				// Check required attributes
 				var id = conElem.GetAttribute("id");
 				id = DOMUtils.normalizeSpace(id);
@@ -666,17 +666,16 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 			// is therefore the element's position among same-named siblings under one parent,
 			// starting at 1.
 			var counters = (Hashtable) counterStack.Peek();
-			var num = 1;
+			var position = 1;
 			if (counters.ContainsKey(qn)) {
-				var tmp = (int) counters[qn];
-				num = tmp + 1;
+				position = (int) counters[qn] + 1;
 			}
-			counters[qn] = num;
+			counters[qn] = position;
 			// Push a fresh counter table before any descent so that the children count from 1. It
 			// is popped at the end together with the path entry, and both stacks must stay the
 			// same depth.
 			counterStack.Push(new Hashtable());
-			object locatorPath = "{" + uri + "}:" + local + "[" + num + "]";
+			object locatorPath = "{" + uri + "}:" + local + "[" + position + "]";
 			locationPath.Push(locatorPath);
 
 			String cont;
