@@ -319,7 +319,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				// this method.
 				if (e.Code != 1026)
 				{
-					e = new XBRLDimensionException(1025, new object[] { e.GetType().FullName }, null, e);
+					e = new XBRLDimensionException(XBRLDimensionException.FJE_INTERNAL_ERROR, new object[] { e.GetType().FullName }, null, e);
 				}
 				if (errorHandler != null)
 				{
@@ -332,14 +332,14 @@ namespace Pelvitia.XML.XBRL.Dimension
 						// If the handler throws while being told about the fatal error, its
 						// failure replaces the fatal error as a 1026, and the original error
 						// reaches the caller only through the handler's own exception chain.
-						throw new XBRLDimensionException(1026, new object[] { t.GetType().FullName }, null, t);
+						throw new XBRLDimensionException(XBRLDimensionException.FJE_EXCEPTION_IN_ERROR_HANDLER, new object[] { t.GetType().FullName }, null, t);
 					}
 				}
 				throw e;
 			}
 			catch (System.Exception e)
 			{
-				XBRLDimensionException dimException = new XBRLDimensionException(1025, new object[] { e.GetType().FullName }, null, e);
+				XBRLDimensionException dimException = new XBRLDimensionException(XBRLDimensionException.FJE_INTERNAL_ERROR, new object[] { e.GetType().FullName }, null, e);
 				if (errorHandler != null)
 				{
 					try
@@ -348,7 +348,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					}
 					catch (System.Exception t)
 					{
-						throw new XBRLDimensionException(1026, new object[] { t.GetType().FullName }, null, t);
+						throw new XBRLDimensionException(XBRLDimensionException.FJE_EXCEPTION_IN_ERROR_HANDLER, new object[] { t.GetType().FullName }, null, t);
 					}
 				}
 				throw dimException;
@@ -384,7 +384,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			// progress message is sent.
 			if (dimTax.TaxonomySet != instance.TaxonomySet)
 			{
-				throw new XBRLDimensionException(1281, new object[0], new object[0]);
+				throw new XBRLDimensionException(XBRLDimensionException.FJE_DIFFERENT_TAXONOMY_SETS_REFERRED, new object[0], new object[0]);
 			}
 			try
 			{
@@ -398,7 +398,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				if (e.Code != 1026)
 				{
-					e = new XBRLDimensionException(1025, new object[] { e.GetType().FullName }, null, e);
+					e = new XBRLDimensionException(XBRLDimensionException.FJE_INTERNAL_ERROR, new object[] { e.GetType().FullName }, null, e);
 				}
 				if (errorHandler != null)
 				{
@@ -408,14 +408,14 @@ namespace Pelvitia.XML.XBRL.Dimension
 					}
 					catch (System.Exception t)
 					{
-						throw new XBRLDimensionException(1026, new object[] { t.GetType().FullName }, null, t);
+						throw new XBRLDimensionException(XBRLDimensionException.FJE_EXCEPTION_IN_ERROR_HANDLER, new object[] { t.GetType().FullName }, null, t);
 					}
 				}
 				throw e;
 			}
 			catch (System.Exception e)
 			{
-				XBRLDimensionException dimException = new XBRLDimensionException(1025, new object[] { e.GetType().FullName }, null, e);
+				XBRLDimensionException dimException = new XBRLDimensionException(XBRLDimensionException.FJE_INTERNAL_ERROR, new object[] { e.GetType().FullName }, null, e);
 				if (errorHandler != null)
 				{
 					try
@@ -424,7 +424,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					}
 					catch (System.Exception t)
 					{
-						throw new XBRLDimensionException(1026, new object[] { t.GetType().FullName }, null, t);
+						throw new XBRLDimensionException(XBRLDimensionException.FJE_EXCEPTION_IN_ERROR_HANDLER, new object[] { t.GetType().FullName }, null, t);
 					}
 				}
 				throw dimException;
@@ -773,7 +773,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					{
 						object[] msgParams = {explDimItem.XLinkRole, MessageUtils.convertElementDeclToString(explDimItem.ElementDecl), MessageUtils.convertElementDeclToString(elemDecl)};
 						object[] detailInfoObjects = {explDimItem.XLinkRole, explDimItem.ElementDecl, elemDecl};
-						throw new XBRLDimensionException(16, msgParams, detailInfoObjects);
+						throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_PRIMARY_ITEM_POLYMORPHISM_ERROR, msgParams, detailInfoObjects);
 					}
 				}
 			}
@@ -798,7 +798,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(pi.ElementDecl), MessageUtils.convertElementDeclToString(hypercubeDecl) };
 				object[] detailInfoObjects = { xlinkRole, pi.ElementDecl, hypercubeDecl, model };
-				throw new XBRLDimensionException(6, msgParams, detailInfoObjects);
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_HAS_HYPERCUBE_MISSING_CONTEXT_ELEMENT_ATTRIBUTE_ERROR, msgParams, detailInfoObjects);
 			}
 			ContextElementType contextElement;
 			if ("segment".Equals(contextElementAttr))
@@ -812,7 +812,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			else
 			{
 				object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:contextElement = " + contextElementAttr };
-				throw new XBRLDimensionException(513, msgParams, null);
+				throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 			}
 
 			// closed is optional and defaults to false. Only the exact strings "true" and "false"
@@ -825,7 +825,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			else if (!"true".Equals(closedAttr) && !"false".Equals(closedAttr))
 			{
 				object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:closed = " + closedAttr };
-				throw new XBRLDimensionException(513, msgParams, null);
+				throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 			}
 			bool closed = bool.Parse(closedAttr);
 
@@ -839,7 +839,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			else if (!"true".Equals(summableAttr) && !"false".Equals(summableAttr))
 			{
 				object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldta}:summable = " + summableAttr };
-				throw new XBRLDimensionException(513, msgParams, null);
+				throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 			}
 			bool summable = bool.Parse(summableAttr);
 
@@ -861,7 +861,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					ElementDecl domainDecl = (ElementDecl) model.ParentRelationLink.Anchor;
 					object[] msgParams = { targetRole, xlinkRole, MessageUtils.convertElementDeclToString(domainDecl), MessageUtils.convertElementDeclToString(hypercubeDecl) };
 					object[] detailInfoObjects = { targetRole, xlinkRole, domainDecl, hypercubeDecl, model };
-					reportWarning(new XBRLDimensionException(769, msgParams, detailInfoObjects));
+					reportWarning(new XBRLDimensionException(XBRLDimensionException.FJE_CONSECUTIVE_RELATIONSHIP_NOT_FOUND_WARNING, msgParams, detailInfoObjects));
 				}
 			}
 
@@ -993,7 +993,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					if (!decl.Abstract)
 					{
 						object[] msgParams = { MessageUtils.convertElementDeclToString(decl) };
-						throw new XBRLDimensionException(1, msgParams, new object[] { decl });
+						throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_HYPERCUBE_ELEMENT_IS_NOT_ABSTRACT_ERROR, msgParams, new object[] { decl });
 					}
 					if (createdHypercubeDecl.Contains(decl))
 					{
@@ -1103,7 +1103,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			else if (!"true".Equals(summableAttr) && !"false".Equals(summableAttr))
 			{
 				object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldta}:summable = " + summableAttr };
-				throw new XBRLDimensionException(513, msgParams, null);
+				throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 			}
 			bool summable = bool.Parse(summableAttr);
 			string targetRole = userAttrs.getValue("http://xbrl.org/2005/xbrldt", "targetRole");
@@ -1120,7 +1120,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					ElementDecl hypercubeDecl = (ElementDecl) model.ParentRelationLink.Anchor;
 					object[] msgParams = { targetRole, xlinkRole, MessageUtils.convertElementDeclToString(hypercubeDecl), MessageUtils.convertElementDeclToString(dimItemDecl) };
 					object[] detailInfoObjects = { targetRole, xlinkRole, hypercubeDecl, dimItemDecl, model };
-					reportWarning(new XBRLDimensionException(769, msgParams, detailInfoObjects));
+					reportWarning(new XBRLDimensionException(XBRLDimensionException.FJE_CONSECUTIVE_RELATIONSHIP_NOT_FOUND_WARNING, msgParams, detailInfoObjects));
 				}
 			}
 			
@@ -1168,7 +1168,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					{
 						object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(parentDecl), MessageUtils.convertElementDeclToString(childDecl) };
 						object[] detailInfoObjects = { xlinkRole, parentDecl, childDecl, model };
-						reportError(new XBRLDimensionException(21, msgParams, detailInfoObjects));
+						reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TOO_MANY_DEFAULT_MEMBERS_ERROR, msgParams, detailInfoObjects));
 						continue;
 					}
 					dimensionItemDomainMemberDeclMap[parentDecl] = childDecl;
@@ -1289,7 +1289,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 						if (dimensionURIString != null && dimensionURIString.Length > 0)
 						{
 							object[] msgParams = { MessageUtils.convertElementDeclToString(decl) };
-							throw new XBRLDimensionException(11, msgParams, new object[] { decl });
+							throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TYPED_DOMAIN_REF_ERROR, msgParams, new object[] { decl });
 						}
 						continue;
 					}
@@ -1297,7 +1297,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					if (!decl.Abstract)
 					{
 						object[] msgParams = { MessageUtils.convertElementDeclToString(decl) };
-						throw new XBRLDimensionException(9, msgParams, new object[] { decl });
+						throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DIMENSION_ELEMENT_IS_NOT_ABSTRACT_ERROR, msgParams, new object[] { decl });
 					}
 					// An explicit dimension that no arc mentions gets a null role, an empty domain
 					// and no default.
@@ -1377,7 +1377,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					else if (!"true".Equals(usableAttr) && !"false".Equals(usableAttr))
 					{
 						object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:usable = " + usableAttr };
-						throw new XBRLDimensionException(513, msgParams, null);
+						throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 					}
 					bool usable = bool.Parse(usableAttr);
 
@@ -1397,7 +1397,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 							ElementDecl parentDecl = (ElementDecl) link.Anchor;
 							object[] msgParams = { targetRole, xlinkRole, MessageUtils.convertElementDeclToString(parentDecl), MessageUtils.convertElementDeclToString(childDecl) };
 							object[] detailInfoObjects = { targetRole, xlinkRole, parentDecl, childDecl, model };
-							reportWarning(new XBRLDimensionException(769, msgParams, detailInfoObjects));
+							reportWarning(new XBRLDimensionException(XBRLDimensionException.FJE_CONSECUTIVE_RELATIONSHIP_NOT_FOUND_WARNING, msgParams, detailInfoObjects));
 						}
 					}
 			
@@ -1445,7 +1445,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			if (dimensionURI.Length == 0)
 			{
 				object[] msgParams = { dimensionURI, MessageUtils.convertElementDeclToString(decl) };
-				throw new XBRLDimensionException(12, msgParams, new object[] { dimensionURI, decl });
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TYPED_DIMENSION_ERROR, msgParams, new object[] { dimensionURI, decl });
 			}
 			string docPath = "";
 			string fragID = null;
@@ -1469,19 +1469,19 @@ namespace Pelvitia.XML.XBRL.Dimension
 					if (fragID == null || (fragID.Length == 0))
 					{
 						object[] msgParams = { specifiedURIString, MessageUtils.convertElementDeclToString(decl) };
-						throw new XBRLDimensionException(13, msgParams, new object[] { specifiedURIString, decl });
+						throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TYPED_DIMENSION_URI_ERROR, msgParams, new object[] { specifiedURIString, decl });
 					}
 				}
 				else
 				{
 					object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:typedDomainRef = " + specifiedURIString };
-					throw new XBRLDimensionException(513, msgParams, null);
+					throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 				}
 			}
 			catch (MalformedURIException)
 			{
 				object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:typedDomainRef = " + specifiedURIString };
-				throw new XBRLDimensionException(513, msgParams, null);
+				throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 			}
 
 			string declBaseURI = getBaseURI(decl);
@@ -1544,7 +1544,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			if (xmlSchema == null)
 			{
 				object[] msgParams = { specifiedURIString, MessageUtils.convertElementDeclToString(decl) };
-				throw new XBRLDimensionException(10, msgParams, new object[] { specifiedURIString, decl });
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_OUT_OF_DTS_SCHEMA_ERROR, msgParams, new object[] { specifiedURIString, decl });
 			}
 
 			ElementDecl typedDecl = xmlSchema.getElementDeclById(fragID);
@@ -1553,7 +1553,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			if (typedDecl == null || typedDecl.Abstract)
 			{
 				object[] msgParams = { specifiedURIString, MessageUtils.convertElementDeclToString(decl) };
-				throw new XBRLDimensionException(12, msgParams, new object[] { specifiedURIString, decl });
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TYPED_DIMENSION_ERROR, msgParams, new object[] { specifiedURIString, decl });
 			}
 
 			return new TypedDimensionItemImpl(decl, typedDecl, dimensionURI);
@@ -1759,7 +1759,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				ElementDecl fromDecl = (ElementDecl) model.ParentRelationLink.Anchor;
 				object[] msgParams = { nextRoleURI, MessageUtils.convertElementDeclToString(fromDecl), MessageUtils.convertElementDeclToString(decl) };
 				object[] detailInfoObjects = { nextRoleURI, fromDecl, decl, model };
-				throw new XBRLDimensionException(8, msgParams, detailInfoObjects);
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DRS_DIRECTED_CYCLE_ERROR, msgParams, detailInfoObjects);
 			}
 			elementDeclStack.Push(xlinkRoleAndElementDecl);
 			processedElementDecls.Add(decl);
@@ -1774,11 +1774,11 @@ namespace Pelvitia.XML.XBRL.Dimension
 				{
 					object[] msgParams = { nextXLinkRole, MessageUtils.convertElementDeclToString(decl) };
 					object[] detailInfoObjects = { nextXLinkRole, decl, itt.next() };
-					throw new XBRLDimensionException(17, msgParams, detailInfoObjects);
+					throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DOMAIN_MEMBER_SOURCE_ERROR, msgParams, detailInfoObjects);
 				}
 				object[] noChildMsgParams = { nextXLinkRole, MessageUtils.convertElementDeclToString(decl) };
 				object[] noChildDetailInfoObjects = { nextXLinkRole, decl, model };
-				throw new XBRLDimensionException(18, noChildMsgParams, noChildDetailInfoObjects);
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DOMAIN_MEMBER_TARGET_ERROR, noChildMsgParams, noChildDetailInfoObjects);
 			}
 
 			DomainMemberImpl parent = new DomainMemberImpl(dimTax, link, nextXLinkRole, usable, arcAttrs);
@@ -1800,7 +1800,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 					else if (!"true".Equals(usableAttr) && !"false".Equals(usableAttr))
 					{
 						object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:usable = " + usableAttr };
-						throw new XBRLDimensionException(513, msgParams, null);
+						throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 					}
 					bool childUsable = bool.Parse(usableAttr);
 					// A child arc with a targetRole continues the tree in that role. A missing
@@ -1815,7 +1815,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 						{
 							object[] msgParams = { targetRole, nextXLinkRole, MessageUtils.convertElementDeclToString(decl), MessageUtils.convertElementDeclToString(childDecl) };
 							object[] detailInfoObjects = { targetRole, nextXLinkRole, decl, childDecl, childModel };
-							reportWarning(new XBRLDimensionException(769, msgParams, detailInfoObjects));
+							reportWarning(new XBRLDimensionException(XBRLDimensionException.FJE_CONSECUTIVE_RELATIONSHIP_NOT_FOUND_WARNING, msgParams, detailInfoObjects));
 						}
 						DomainMemberImpl child = createDomainMemberSub(dimTax, childModel, childLink, targetRole, elementDeclStack, childUsable, childUserAttrs, processedElementDecls);
 						parent.addChildInternal(child);
@@ -1863,13 +1863,13 @@ namespace Pelvitia.XML.XBRL.Dimension
 				if (!new URI(targetRole).Valid && !new URI(Pelvitia.XML.XBRL.XWand.Util.Utils.toEscapedURIString(targetRole)).Valid)
 				{
 					object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:targetRole = " + targetRole };
-					throw new XBRLDimensionException(513, msgParams, null);
+					throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 				}
 			}
 			catch (MalformedURIException)
 			{
 				object[] msgParams = { "Invalid attribute value : {http://xbrl.org/2005/xbrldt}:targetRole = " + targetRole };
-				throw new XBRLDimensionException(513, msgParams, null);
+				throw new XBRLDimensionException(XBRLDimensionException.XML_SCHEMA_ERROR, msgParams, null);
 			}
 
 			// The standard link role needs no roleType declaration.
@@ -1897,7 +1897,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				ElementDecl childDecl = (ElementDecl) model.ChildRelationLink.Anchor;
 				object[] msgParams = { targetRole, xlinkRole, MessageUtils.convertElementDeclToString(parentDecl), MessageUtils.convertElementDeclToString(childDecl) };
 				object[] detailInfoObjects = { targetRole, xlinkRole, parentDecl, childDecl, model };
-				throw new XBRLDimensionException(7, msgParams, detailInfoObjects);
+				throw new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TARGET_ROLE_NOT_RESOLVED_ERROR, msgParams, detailInfoObjects);
 			}
 
 			//9.3.1.2.
@@ -1911,7 +1911,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 				ElementDecl childDecl = (ElementDecl) model.ChildRelationLink.Anchor;
 				object[] msgParams = { targetRole, xlinkRole, MessageUtils.convertElementDeclToString(parentDecl), MessageUtils.convertElementDeclToString(childDecl) };
 				object[] detailInfoObjects = { targetRole, xlinkRole, parentDecl, childDecl, model };
-				reportError(new XBRLDimensionException(7, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_TARGET_ROLE_NOT_RESOLVED_ERROR, msgParams, detailInfoObjects));
 				return;
 			}
 		}
@@ -2098,7 +2098,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 
 		private XBRLDimensionException createExceptionInErrorHandlerException(System.Exception t)
 		{
-			return new XBRLDimensionException(1026, new object[] { t.GetType().FullName }, null, t);
+			return new XBRLDimensionException(XBRLDimensionException.FJE_EXCEPTION_IN_ERROR_HANDLER, new object[] { t.GetType().FullName }, null, t);
 		}
 
 		/// <summary>
@@ -2194,7 +2194,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(parentDecl) };
 				object[] detailInfoObjects = { xlinkRole, parentDecl, model };
-				reportError(new XBRLDimensionException(4, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_HAS_HYPERCUBE_SOURCE_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			ElementDecl hypercubeDecl = (ElementDecl)model.ChildRelationLink.Anchor;
@@ -2202,7 +2202,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(hypercubeDecl) };
 				object[] detailInfoObjects = { xlinkRole, hypercubeDecl, model };
-				reportError(new XBRLDimensionException(5, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_HAS_HYPERCUBE_TARGET_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			return valid;
@@ -2218,7 +2218,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(parentDecl) };
 				object[] detailInfoObjects = { xlinkRole, parentDecl, model };
-				reportError(new XBRLDimensionException(2, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_HYPERCUBE_DIMENSION_SOURCE_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			RelationLink childLink = model.ChildRelationLink;
@@ -2227,7 +2227,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(childDecl) };
 				object[] detailInfoObjects = { xlinkRole, childDecl, model };
-				reportError(new XBRLDimensionException(3, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_HYPERCUBE_DIMENSION_TARGET_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			return valid;
@@ -2243,7 +2243,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(parentDecl) };
 				object[] detailInfoObjects = { xlinkRole, parentDecl, model };
-				reportError(new XBRLDimensionException(14, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DIMENSION_DOMAIN_SOURCE_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			RelationLink childLink = model.ChildRelationLink;
@@ -2252,7 +2252,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(childDecl) };
 				object[] detailInfoObjects = { xlinkRole, childDecl, model };
-				reportError(new XBRLDimensionException(15, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DIMENSION_DOMAIN_TARGET_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			return valid;
@@ -2267,7 +2267,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(parentDecl) };
 				object[] detailInfoObjects = { xlinkRole, parentDecl, model };
-				reportError(new XBRLDimensionException(19, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DIMENSION_DEFAULT_SOURCE_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			RelationLink childLink = model.ChildRelationLink;
@@ -2276,7 +2276,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			{
 				object[] msgParams = { xlinkRole, MessageUtils.convertElementDeclToString(childDecl) };
 				object[] detailInfoObjects = { xlinkRole, childDecl, model };
-				reportError(new XBRLDimensionException(20, msgParams, detailInfoObjects));
+				reportError(new XBRLDimensionException(XBRLDimensionException.XBRLDTE_DIMENSION_DEFAULT_TARGET_ERROR, msgParams, detailInfoObjects));
 				valid = false;
 			}
 			return valid;

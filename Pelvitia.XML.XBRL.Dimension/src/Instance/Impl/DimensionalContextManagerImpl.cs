@@ -235,7 +235,7 @@ namespace Pelvitia.XML.XBRL.Dimension.Instance.Impl
 						// An explicit member that names an unknown or typed dimension is rejected
 						// with the numeric code 261. The typed branch below uses 260 for the
 						// mirror case.
-						throw new XBRLDimensionException(261, new System.String[]{c.Id}, c, e);
+						throw new XBRLDimensionException(XBRLDimensionException.XBRLDIE_EXPLICIT_MEMBER_NOT_EXPLICIT_DIMENSION_ERROR, new System.String[]{c.Id}, c, e);
 					}
 					return new ExplicitMemberElementImpl(dimItem.ElementDecl, elemDecl, e);
 				}
@@ -245,7 +245,7 @@ namespace Pelvitia.XML.XBRL.Dimension.Instance.Impl
 					XmlDocument ownerDoc = e.OwnerDocument;
 					if (dimItem == null || dimItem.Type == DimensionItemType.EXPLICIT)
 					{
-						throw new XBRLDimensionException(260, new System.String[]{c.Id}, c, e);
+						throw new XBRLDimensionException(XBRLDimensionException.XBRLDIE_TYPED_MEMBER_NOT_TYPED_DIMENSION, new System.String[]{c.Id}, c, e);
 					}
 					TypedDimensionItem typedDimItem = (TypedDimensionItem) dimItem;
 					TaxonomySet taxoSet = dimItem.ElementDecl.OwnerXMLSchema.OwnerTaxonomySet;
