@@ -295,9 +295,9 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			// An infinite factor raises error 16 and a NaN factor raises error 15; both are tested
 			// before toDecimal, which could not represent them.
 			if(double.IsInfinity(val))
-				throw new XPathDataModelException(16, null, new ArrayItemIterator(new Item[]{this, numericValue}));
+				throw new XPathDataModelException(XPathDataModelException.OVERFLOW_UNDERFLOW_IN_DURATION_OPERATION, null, new ArrayItemIterator(new Item[]{this, numericValue}));
 			if(double.IsNaN(val))
-				throw new XPathDataModelException(15, null, numericValue.toItemIterator());
+				throw new XPathDataModelException(XPathDataModelException.NaN_OPERAND, null, numericValue.toItemIterator());
 			decimal totalSeconds = TotalSeconds;
 			// The product is taken in decimal seconds and then split back into days, hours,
 			// minutes and seconds.
@@ -339,7 +339,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			
 			// Otherwise, it is illegal.
-			throw new XPathDataModelException(14, null,
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null,
 	        					new ArrayItemIterator(new Item[]{this, quantity}));
 		}
 	
@@ -370,7 +370,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 					return new AtomicDayTimeDurationValue(toXSDuration(decimal.Add(TotalSeconds, dayTimeDuration.TotalSeconds)));
 				}
 			}
-			throw new XPathDataModelException(14, null,
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null,
 											new ArrayItemIterator(new Item[]{this, quantity}));
 		}
 	
@@ -408,7 +408,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 					return new AtomicDayTimeDurationValue(toXSDuration(decimal.Subtract(TotalSeconds, dayTimeDuration.TotalSeconds)));
 				}
 			}
-			throw new XPathDataModelException(14, null,
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null,
 				new ArrayItemIterator(new Item[]{this, scalar}));
 		}
 

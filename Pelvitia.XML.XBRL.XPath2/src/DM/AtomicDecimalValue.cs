@@ -276,7 +276,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		        return null;
 		    }
 
-		    throw new XPathDataModelException(14, null, 
+		    throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, 
 		        			new ArrayItemIterator(new Item[]{this, quantity}));
 		}
 

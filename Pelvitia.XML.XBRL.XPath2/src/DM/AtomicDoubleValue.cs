@@ -278,7 +278,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
 			if(quantity.IsNumeric())
 			    return new AtomicDoubleValue(m_value/((AtomicNumericValue) quantity).toDouble());
-			throw new XPathDataModelException(14, null, 
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, 
 				new ArrayItemIterator(new Item[]{this, quantity}));
 		}
 		

@@ -102,7 +102,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			catch (OverflowException e)
 			{
-				throw new XPathDataModelException(1, new string[0], null, e);
+				throw new XPathDataModelException(XPathDataModelException.INSTANTIATING_DECIMAL_WITH_NaN_OR_INF, new string[0], null, e);
 			}
 		}
 
@@ -116,7 +116,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			catch (OverflowException e)
 			{
-				throw new XPathDataModelException(2, new string[0], null, e);
+				throw new XPathDataModelException(XPathDataModelException.INSTANTIATING_INTEGER_WITH_NaN_OR_INF, new string[0], null, e);
 			}
 		}
 
@@ -181,7 +181,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			// Only a numeric divisor is accepted; any other quantity raises error 14 carrying both
 			// operands.
-			throw new XPathDataModelException(14, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
 		}
 
 		public override AtomicNumericValue _add(AtomicNumericValue numericValue)

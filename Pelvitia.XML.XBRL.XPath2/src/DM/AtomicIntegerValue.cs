@@ -77,7 +77,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			catch (SchemaValidatorException)
 			{
-				throw new XPathDataModelException(4, new [] { text }, null, null);
+				throw new XPathDataModelException(XPathDataModelException.DATATYPE_VALIDATION_ERROR, new [] { text }, null, null);
 			}
 			return valueOf(((XSDecimal)((AtomicTypedValue)stvi.TypedValue).Value).Value);
 		}
@@ -165,7 +165,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 				// div 2 gives 3.5 rather than 3.
 				return AtomicDecimalValue.valueOf(decimal.Parse(m_value.ToString())).divide(numericValue);
 			}
-			throw new XPathDataModelException(14, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
 		}
 
 		public override AtomicNumericValue _add(AtomicNumericValue numericValue)

@@ -231,7 +231,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		public AtomicScalar add(AtomicQuantity quantity)
 		{
 			if(!quantity.IsNumeric())
-				throw new XPathDataModelException(14, null, 
+				throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, 
 					new ArrayItemIterator(new Item[]{this, quantity}));
 			return _add((AtomicNumericValue) quantity);
 		}
@@ -248,7 +248,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		public AtomicScalar subtract(AtomicScalar quantity, int unused)
 		{
 			if(!quantity.IsNumeric())
-				throw new XPathDataModelException(14, null, 
+				throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, 
 					new ArrayItemIterator(new Item[]{this, quantity}));
 			return _subtract((AtomicNumericValue) quantity);
 		}

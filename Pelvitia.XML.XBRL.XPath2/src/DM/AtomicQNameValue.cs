@@ -209,7 +209,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
             try
             { valid.validate(qname, VANILLA_QNAME_TYPE, stvi, nsmap); }
             catch (Pelvitia.XML.XBRL.Xsc.SchemaValidatorException e)
-            { throw new XPathDataModelException(4, new System.String[]{qname}, null, e); }
+            { throw new XPathDataModelException(XPathDataModelException.DATATYPE_VALIDATION_ERROR, new System.String[]{qname}, null, e); }
 
             // The stored name comes from the validator's typed result rather than the raw text, so
             // prefix resolution and lexical checks have already been applied.

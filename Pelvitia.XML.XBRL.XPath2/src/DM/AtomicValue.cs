@@ -165,7 +165,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 				{
 					// A validation failure becomes data-model error 4, carrying the offending
 					// text.
-					throw new XPathDataModelException(4, new string[]{validatableObject.ToString()}, toItemIterator(), null);
+					throw new XPathDataModelException(XPathDataModelException.DATATYPE_VALIDATION_ERROR, new string[]{validatableObject.ToString()}, toItemIterator(), null);
 				}
 			}
 		}
@@ -413,7 +413,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
 			int t = m_corpus.getTypeOfSchema(m_schema, m_xpathPrimTypeId);
 			
-			throw new XPathDataModelException(11, new string[]{StringValue, m_corpus.getNameOfType(t), "numeric"}, toItemIterator(), null);
+			throw new XPathDataModelException(XPathDataModelException.CAST_NOT_SUPPORTED, new string[]{StringValue, m_corpus.getNameOfType(t), "numeric"}, toItemIterator(), null);
 		}
 		
 		/// <summary>
@@ -431,7 +431,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
 			int t = m_corpus.getTypeOfSchema(m_schema, m_xpathPrimTypeId);
 			
-			throw new XPathDataModelException(6, new string[]{StringValue, m_corpus.getNameOfType(t)}, toItemIterator(), null);
+			throw new XPathDataModelException(XPathDataModelException.ATOMIC_TO_BOOLEAN_ERROR, new string[]{StringValue, m_corpus.getNameOfType(t)}, toItemIterator(), null);
 		}
 		
 		/// <summary>
@@ -506,7 +506,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                                 ((sourceValueType == -1)
                                 ? "untypedAtomic"
                                 : targetCorpus.getNameOfType(sourceValueType));
-                            throw new XPathDataModelException(11,
+                            throw new XPathDataModelException(XPathDataModelException.CAST_NOT_SUPPORTED,
                                 new string[]
                                 {
                                     sourceValue.StringValue, typeName,
@@ -528,7 +528,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                         {
                             // A lexical mismatch becomes error 9, with the validator's exception
                             // kept as the cause.
-                            throw new XPathDataModelException(9, new string[] { sourceValue.StringValue },
+                            throw new XPathDataModelException(XPathDataModelException.CAST_VALIDATION_ERROR, new string[] { sourceValue.StringValue },
                                 sourceValue.toItemIterator(), exception);
                         }
 
@@ -563,7 +563,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                         catch (SchemaValidatorException exception)
                         {
                             // A facet failure, such as a value out of range, also becomes error 9.
-                            throw new XPathDataModelException(9, new string[] { primitiveValue.StringValue },
+                            throw new XPathDataModelException(XPathDataModelException.CAST_VALIDATION_ERROR, new string[] { primitiveValue.StringValue },
                                 primitiveValue.toItemIterator(), exception);
                         }
 
@@ -707,7 +707,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                                 {
                                     // A numeric that has no decimal form, such as NaN or INF,
                                     // gives error 10.
-                                    throw new XPathDataModelException(10, new string[] { sourceValue.StringValue },
+                                    throw new XPathDataModelException(XPathDataModelException.CAST_ERROR, new string[] { sourceValue.StringValue },
                                         sourceValue.toItemIterator(), exception);
                                 }
 
@@ -735,7 +735,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                                 }
                                 catch (XPathException exception)
                                 {
-                                    throw new XPathDataModelException(10, new string[] { sourceValue.StringValue },
+                                    throw new XPathDataModelException(XPathDataModelException.CAST_ERROR, new string[] { sourceValue.StringValue },
                                         sourceValue.toItemIterator(), exception);
                                 }
                                 
@@ -1079,7 +1079,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
                         
                     }
 
-                    throw new XPathDataModelException(11,
+                    throw new XPathDataModelException(XPathDataModelException.CAST_NOT_SUPPORTED,
                         new string[]
                         {
                             sourceValue.StringValue,
@@ -1182,7 +1182,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			
 			// error
-			throw new XPathDataModelException(3, new string[]{StringValue}, toItemIterator(), null);
+			throw new XPathDataModelException(XPathDataModelException.TYPE_GENERALIZATION_ERROR, new string[]{StringValue}, toItemIterator(), null);
 		}
 
 		// protocol for this

@@ -78,11 +78,11 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 			}
 			if (double.IsInfinity(multiplier))
 			{
-				throw new XPathDataModelException(16, null, new ArrayItemIterator(new Item[] { this, numericValue }), null);
+				throw new XPathDataModelException(XPathDataModelException.OVERFLOW_UNDERFLOW_IN_DURATION_OPERATION, null, new ArrayItemIterator(new Item[] { this, numericValue }), null);
 			}
 			if (double.IsNaN(multiplier))
 			{
-				throw new XPathDataModelException(15, null, numericValue.toItemIterator(), null);
+				throw new XPathDataModelException(XPathDataModelException.NaN_OPERAND, null, numericValue.toItemIterator(), null);
 			}
 			// The product is rounded on the magnitude, with halves rounded away from zero, and the
 			// sign is restored afterwards; 5 months × 1.5 = 7.5, which gives 8.
@@ -116,11 +116,11 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 				double mm = ((AtomicNumericValue)quantity).toDouble();
 				if (double.IsNaN(mm))
 				{
-					throw new XPathDataModelException(15, null, ((AtomicNumericValue)quantity).toItemIterator(), null);
+					throw new XPathDataModelException(XPathDataModelException.NaN_OPERAND, null, ((AtomicNumericValue)quantity).toItemIterator(), null);
 				}
 				if (mm == 0)
 				{
-					throw new XPathDataModelException(16, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
+					throw new XPathDataModelException(XPathDataModelException.OVERFLOW_UNDERFLOW_IN_DURATION_OPERATION, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
 				}
 				int i = TotalMonths;
 				// A zero or NaN divisor is reported above, before the division.
@@ -154,7 +154,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 				var d = AtomicDecimalValue.valueOf(new decimal(ymd.TotalMonths));
 				return n.divide(d);
 			}
-			throw new XPathDataModelException(14, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
 		}
 
 		public AtomicScalar add(AtomicQuantity quantity)
@@ -169,7 +169,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 					return new AtomicYearMonthDurationValue(toXSDuration(n));
 				}
 			}
-			throw new XPathDataModelException(14, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, new ArrayItemIterator(new Item[] { this, quantity }), null);
 		}
 
 		public AtomicScalar subtract(AtomicScalar scalar, int fallbackTimeZone)
@@ -189,7 +189,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 					return new AtomicYearMonthDurationValue(toXSDuration(n));
 				}
 			}
-			throw new XPathDataModelException(14, null, new ArrayItemIterator(new Item[] { this, scalar }), null);
+			throw new XPathDataModelException(XPathDataModelException.INVALID_OPERAND, null, new ArrayItemIterator(new Item[] { this, scalar }), null);
 		}
 
 		public bool isZero()

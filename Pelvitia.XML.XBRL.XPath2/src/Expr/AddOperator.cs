@@ -36,7 +36,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				}
 			}
 			// 型が数値でなかったら exceptionを投げる
-			XPathExprException xe = new XPathExprException(23, new String[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), ex);
+			XPathExprException xe = new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS, new String[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), ex);
 			xe.report(context);
 			// The error is reported through the context, and evaluation continues with an empty
 			// sequence.

@@ -15,7 +15,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		{
 			if (!item.IsNode())
 			{
-				XPathExprException e = new XPathExprException(1, new String[]{item.StringValue}, item.toItemIterator(), null);
+				XPathExprException e = new XPathExprException(XPathExprException.ITEM_NOT_A_NODE, new String[]{item.StringValue}, item.toItemIterator(), null);
 				e.report(context);
 				return NullItemIterator.Instance;
 			}

@@ -52,7 +52,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 						Pelvitia.XML.XBRL.Xsc.VanillaSchema.SchemaCorpus);
 			}
 			catch (XPathException ex) {
-				XPathExprException	exprEx = new XPathExprException(9, 
+				XPathExprException	exprEx = new XPathExprException(XPathExprException.CAST_ERROR, 
 					new string[]{operand1.StringValue}, 
 					ex.QNameValue, operand1.toItemIterator(), ex);
 				// A failed cast is reported to the context, not thrown, and yields the empty
@@ -68,7 +68,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 							Pelvitia.XML.XBRL.Xsc.VanillaSchema.SchemaCorpus);
 				}
 				catch (XPathException ex) {
-					XPathExprException	exprEx = new XPathExprException(9, 
+					XPathExprException	exprEx = new XPathExprException(XPathExprException.CAST_ERROR, 
 						new string[]{operand2.StringValue}, 
 						ex.QNameValue, operand2.toItemIterator(), ex);
 					exprEx.report(context);

@@ -60,7 +60,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					return castTo(value);
 				}
 			}
-			throw new XPathExprException(10, new string[] { value.StringValue, m_corpus.getNameOfType(m_tp) },
+			throw new XPathExprException(XPathExprException.ATOMIC_TYPE_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, new string[] { value.StringValue, m_corpus.getNameOfType(m_tp) },
 				item.toItemIterator(), null);
 		}
 
@@ -72,7 +72,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			}
 			catch (XPathDataModelException e)
 			{
-				throw new XPathExprException(10, new string[] { value.StringValue, m_corpus.getNameOfType(m_tp) },
+				throw new XPathExprException(XPathExprException.ATOMIC_TYPE_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, new string[] { value.StringValue, m_corpus.getNameOfType(m_tp) },
 					value.toItemIterator(), e);
 			}
 		}

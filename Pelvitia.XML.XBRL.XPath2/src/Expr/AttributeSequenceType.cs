@@ -61,7 +61,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					}
 				}
 			}
-			throw new XPathExprException(11, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.ATTRIBUTE_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			// A non-node context item is reported and gives an empty sequence.
 			if (!item.IsNode())
 			{
-				new XPathExprException(1, new string[] { item.StringValue }, item.toItemIterator(), null).report(context);
+				new XPathExprException(XPathExprException.ITEM_NOT_A_NODE, new string[] { item.StringValue }, item.toItemIterator(), null).report(context);
 				return NullItemIterator.Instance;
 			}
 			return ((Node) item).Children;

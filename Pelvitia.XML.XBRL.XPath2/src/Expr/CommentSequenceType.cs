@@ -13,7 +13,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			{
 				return item.toItemIterator();
 			}
-			throw new XPathExprException(12, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.COMMENT_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			// instead of throwing.
 			if (!item.IsNode())
 			{
-				XPathExprException e = new XPathExprException(1, new string[]{item.StringValue}, item.toItemIterator(), null);
+				XPathExprException e = new XPathExprException(XPathExprException.ITEM_NOT_A_NODE, new string[]{item.StringValue}, item.toItemIterator(), null);
 				e.report(context);
 				return NullItemIterator.Instance;
 			}

@@ -32,7 +32,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					}
 					else if (XPathErrors.QNAME_FOAR0001.Equals(e.QNameValue))
 					{
-						new XPathExprException(49, new string[]{v1.StringValue}, new ArrayItemIterator(new Item[]{v1, v2}), e).report(context);
+						new XPathExprException(XPathExprException.DIVISION_BY_ZERO, new string[]{v1.StringValue}, new ArrayItemIterator(new Item[]{v1, v2}), e).report(context);
 						return NullItemIterator.Instance;
 					}
 					else
@@ -43,7 +43,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			}
 			// Reached when either operand is not a quantity, or when the division raised the type
 			// error. The error is reported and the result is empty.
-			new XPathExprException(23, new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), exc).report(context);
+			new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS, new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), exc).report(context);
 			return NullItemIterator.Instance;
 		}
 	}

@@ -33,7 +33,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				                // A second element child raises the error right away. With no
 				                // element child the method returns null rather than a sequence.
 				                if(++elementCount > 1)
-				                    throw new XPathExprException(13, null, item.toItemIterator(), null);
+				                    throw new XPathExprException(XPathExprException.DOCUMENT_NODE_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 				                // The result is ignored here; a mismatch of the child shows up
 				                // only if matches throws.
 				                m_subSequenceType.matches(child, context);
@@ -46,7 +46,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				    return item.toItemIterator();
 				}
 			}
-			throw new XPathExprException(13, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.DOCUMENT_NODE_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

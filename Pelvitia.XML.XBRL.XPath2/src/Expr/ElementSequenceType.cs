@@ -38,7 +38,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				    {
                         Name name = node.Name;
                         if(!m_elementName.Equals(name))
-                            throw new XPathExprException(14, null,
+                            throw new XPathExprException(XPathExprException.ELEMENT_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null,
                                                          item.toItemIterator(), null);
 				    }
 
@@ -83,7 +83,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			}
 			// Reached by non-elements, by elements with an unknown schema node or type, or when
 			// the type chain never reaches the required type.
-			throw new XPathExprException(14, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.ELEMENT_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
             }
             else
             {
-                new XPathExprException(2, new System.String[]{name.LocalPart, name.Namespace}, new AtomicQNameValue(name).toItemIterator(), null).report(context);
+                new XPathExprException(XPathExprException.FUNCTION_NOT_FOUND, new System.String[]{name.LocalPart, name.Namespace}, new AtomicQNameValue(name).toItemIterator(), null).report(context);
                 return new ItemIteratorVariant(NullItemIterator.Instance).makePermanent();
             }
         }

@@ -28,7 +28,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
             // A non-node context item is reported and gives an empty result instead of throwing.
             if (!item.IsNode())
             {
-                new XPathExprException(1, new System.String[]{item.StringValue}, item.toItemIterator(), null).report(context);
+                new XPathExprException(XPathExprException.ITEM_NOT_A_NODE, new System.String[]{item.StringValue}, item.toItemIterator(), null).report(context);
                 return NullItemIterator.Instance;
             }
             

@@ -55,7 +55,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             }
                             catch (XPathDataModelException e)
                             {
-                                new XPathExprException(9, new System.String[]{val1.StringValue}, e.QNameValue, val1.toItemIterator(), e).report(context);
+                                new XPathExprException(XPathExprException.CAST_ERROR, new System.String[]{val1.StringValue}, e.QNameValue, val1.toItemIterator(), e).report(context);
                                 continue;
                             }
                         }
@@ -68,7 +68,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             }
                             catch (XPathDataModelException e)
                             {
-                                new XPathExprException(9, new System.String[]{val2.StringValue}, e.QNameValue, val2.toItemIterator(), e).report(context);
+                                new XPathExprException(XPathExprException.CAST_ERROR, new System.String[]{val2.StringValue}, e.QNameValue, val2.toItemIterator(), e).report(context);
                                 continue;
                             }
                         }
@@ -115,7 +115,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             }
                             catch (XPathDataModelException e)
                             {
-                                new XPathExprException(9, new System.String[]{val1.StringValue}, e.QNameValue, val1.toItemIterator(), e).report(context);
+                                new XPathExprException(XPathExprException.CAST_ERROR, new System.String[]{val1.StringValue}, e.QNameValue, val1.toItemIterator(), e).report(context);
                                 continue;
                             }
                         }
@@ -128,7 +128,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             }
                             catch (XPathException e)
                             {
-                                new XPathExprException(9, new System.String[]{val2.StringValue}, e.QNameValue, val2.toItemIterator(), e).report(context);
+                                new XPathExprException(XPathExprException.CAST_ERROR, new System.String[]{val2.StringValue}, e.QNameValue, val2.toItemIterator(), e).report(context);
                                 continue;
                             }
                         }

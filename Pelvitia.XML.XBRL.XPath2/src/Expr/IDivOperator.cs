@@ -27,12 +27,12 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                     // the empty sequence; other data-model errors are rethrown.
                     if (XPathErrors.QNAME_FOAR0001.Equals(e.QNameValue))
                     {
-                        new XPathExprException(49, new System.String[]{v1.StringValue}, new ArrayItemIterator(new Item[]{v1, v2}), e).report(context);
+                        new XPathExprException(XPathExprException.DIVISION_BY_ZERO, new System.String[]{v1.StringValue}, new ArrayItemIterator(new Item[]{v1, v2}), e).report(context);
                         return NullItemIterator.Instance;
                     }
                     else if (XPathErrors.QNAME_FOAR0002.Equals(e.QNameValue))
                     {
-                        XPathExprException xe = new XPathExprException(35, new System.String[]{m_mnemonic}, e.ItemIterator, e);
+                        XPathExprException xe = new XPathExprException(XPathExprException.OVERFLOW_UNDERFLOW, new System.String[]{m_mnemonic}, e.ItemIterator, e);
 						// Keeps the original error QName so reports show FOAR0002 rather than the
 						// code's own default.
 						xe.setQNameValue(e.QNameValue);
@@ -48,7 +48,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
             else
             {
                 // A non-numeric operand is reported as a type error and gives an empty result.
-                new XPathExprException(23, new System.String[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), null).report(context);
+                new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS, new System.String[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), null).report(context);
                 return NullItemIterator.Instance;
             }
         }

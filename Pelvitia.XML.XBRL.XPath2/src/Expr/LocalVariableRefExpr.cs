@@ -20,7 +20,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
             // instead of throwing.
             if ((val = context.getVariableValue(m_name, item)) == null)
             {
-                new XPathExprException(3, new System.String[]{m_name.LocalPart, m_name.Namespace}, new AtomicQNameValue(m_name).toItemIterator(), null).report(context);
+                new XPathExprException(XPathExprException.VARIABLE_NOT_DEFINED, new System.String[]{m_name.LocalPart, m_name.Namespace}, new AtomicQNameValue(m_name).toItemIterator(), null).report(context);
                 return new ItemIteratorVariant(NullItemIterator.Instance).makePermanent();
             }
             return val;

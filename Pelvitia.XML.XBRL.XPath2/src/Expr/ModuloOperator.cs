@@ -18,7 +18,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		{
 			if (!v1.IsNumeric() || !v2.IsNumeric())
 			{
-				new XPathExprException(23, new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), null).report(context);
+				new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS, new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), null).report(context);
 				return NullItemIterator.Instance;
 			}
 			AtomicNumericValue n1 = (AtomicNumericValue) v1;
@@ -33,7 +33,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				default:
 					if (n2.isZero())
 					{
-						new XPathExprException(49, new string[]{v1.StringValue}, new ArrayItemIterator(new Item[]{v1, v2}), null).report(context);
+						new XPathExprException(XPathExprException.DIVISION_BY_ZERO, new string[]{v1.StringValue}, new ArrayItemIterator(new Item[]{v1, v2}), null).report(context);
 						return NullItemIterator.Instance;
 					}
 					decimal r = n1.toDecimal() % n2.toDecimal();

@@ -31,7 +31,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					exc = e;
 				}
 			}
-			new XPathExprException(23, new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), exc).report(context);
+			new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS, new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), exc).report(context);
 			return NullItemIterator.Instance;
 		}
 	}

@@ -13,7 +13,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			{
 				return item.toItemIterator();
 			}
-			throw new XPathExprException(15, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.NODE_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

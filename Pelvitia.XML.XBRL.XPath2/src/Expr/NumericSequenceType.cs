@@ -24,12 +24,12 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				}
 				catch (XPathDataModelException e)
 				{
-					throw new XPathExprException(16, null, item.toItemIterator(), e);
+					throw new XPathExprException(XPathExprException.NUMERIC_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), e);
 				}
 			}
 			if (!value.IsNumeric())
 			{
-				throw new XPathExprException(16, null, item.toItemIterator(), null);
+				throw new XPathExprException(XPathExprException.NUMERIC_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 			}
 			return item.toItemIterator();
 		}

@@ -33,7 +33,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				}
 			}
 			// Any other item fails the check with an exception instead of being skipped.
-			throw new XPathExprException(17, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.PI_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			}
 			else if (!((AtomicValue) item).IsQuantity())
 			{
-				throw new XPathExprException(21, null, item.toItemIterator(), null);
+				throw new XPathExprException(XPathExprException.QUANTITY_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 			}
 			return item.toItemIterator();
 		}

@@ -76,7 +76,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 				}
 			}
 			// Failure to match is an exception.
-			throw new XPathExprException(19, null, item.toItemIterator(), null);
+			throw new XPathExprException(XPathExprException.SCHEMA_ELEMENT_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 			
 			// Non-scalar operands and type mismatches are reported with both operands attached,
 			// giving an empty result.
-			XPathExprException e1 = new XPathExprException(23,
+			XPathExprException e1 = new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS,
 				new string[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), e);
 			e1.report(context);
 			return NullItemIterator.Instance;

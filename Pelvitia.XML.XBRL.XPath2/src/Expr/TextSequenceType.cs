@@ -26,7 +26,7 @@ internal sealed class TextSequenceType: SequenceType
         }
 
         // Error 20 carries the offending item so the report can show what failed to match.
-        throw new XPathExprException(20, null, item.toItemIterator(), null);
+        throw new XPathExprException(XPathExprException.TEXT_SEQUENCE_TYPE_MISMATCH_ITEM_TYPE, null, item.toItemIterator(), null);
     }
 }
 }

@@ -29,7 +29,7 @@ internal class UnaryMinusOperator: ArithmeticOperator
 
         // Error 25 names the operator through m_mnemonic; after it is reported, an empty sequence
         // is returned instead of a throw.
-        XPathExprException ex = new XPathExprException(25, new System.String[]{m_mnemonic}, v1.toItemIterator(), null);
+        XPathExprException ex = new XPathExprException(XPathExprException.INVALID_UNARY_OPERAND, new System.String[]{m_mnemonic}, v1.toItemIterator(), null);
         ex.report(context);
         return NullItemIterator.Instance;
     }

@@ -26,7 +26,7 @@ internal class UnaryPlusOperator: ArithmeticOperator
         }
 
         // A non-numeric operand is reported and yields an empty sequence rather than an exception.
-        XPathExprException ex = new XPathExprException(25, new System.String[]{m_mnemonic}, v1.toItemIterator(), null);
+        XPathExprException ex = new XPathExprException(XPathExprException.INVALID_UNARY_OPERAND, new System.String[]{m_mnemonic}, v1.toItemIterator(), null);
         ex.report(context);
         return NullItemIterator.Instance;
     }

@@ -212,7 +212,7 @@ internal class ValueRelationCompareExclusive : ValueRelation
 
         // Error 23 reports both operands and the operator name; null tells callers that no result
         // exists.
-        XPathExprException ex = new XPathExprException(23, new System.String[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), null);
+        XPathExprException ex = new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS, new System.String[]{m_mnemonic}, new ArrayItemIterator(new Item[]{v1, v2}), null);
         ex.report(context);
         return null;
     }

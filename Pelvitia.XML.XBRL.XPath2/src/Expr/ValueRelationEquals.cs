@@ -146,7 +146,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                     }
                     break;
             } }
-            XPathExprException ex = new XPathExprException(23,
+            XPathExprException ex = new XPathExprException(XPathExprException.INVALID_COMBINATION_OF_OPERANDS,
                 new string[]{m_mnemonic}, new ArrayItemIterator(new Item[] {v1, v2}), null);
             // In reporting mode the error is only reported and null is returned, so callers must
             // handle a null result as "no result".

@@ -127,7 +127,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 				}
 			}
 			// An unbound prefix throws rather than yielding a name with no namespace.
-			throw new XPathDataModelException(0, new System.String[]{name.Substring(0, (colon) - (0))}, null, null);
+			throw new XPathDataModelException(XPathDataModelException.PREFIX_NOT_BOUND, new System.String[]{name.Substring(0, (colon) - (0))}, null, null);
 		}
 
 		public virtual Name expandElementTypeName(System.String name)
@@ -156,7 +156,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 					return m_nameTable.createName(name, bindings[i + 1]);
 				}
 			}
-			throw new XPathDataModelException(0, new System.String[]{name.Substring(0, (colon) - (0))}, null, null);
+			throw new XPathDataModelException(XPathDataModelException.PREFIX_NOT_BOUND, new System.String[]{name.Substring(0, (colon) - (0))}, null, null);
 		}
 
 		public virtual Name expandFunctionName(System.String name)
@@ -185,7 +185,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Util
 					return m_nameTable.createName(name, bindings[i + 1]);
 				}
 			}
-			throw new XPathDataModelException(0, new System.String[]{name.Substring(0, (colon) - (0))}, null, null);
+			throw new XPathDataModelException(XPathDataModelException.PREFIX_NOT_BOUND, new System.String[]{name.Substring(0, (colon) - (0))}, null, null);
 		}
 
 		/// <summary>
