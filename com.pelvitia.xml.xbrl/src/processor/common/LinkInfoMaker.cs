@@ -124,7 +124,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 					PresentationArc pArc  = (PresentationArc)xlDeclInfo.createArc(XBRLArcType.ARC_TYPE_PRESENTATION);
 					string order = DOMUtils.normalizeSpace(def.GetAttribute("order"));
 					if (order.Length == 0)
-						com.pelvitia.xml.xbrl.util.XBRLErrorHandlerUtil.error( errHandler, new XBRLProcessorException( 12298,
+						com.pelvitia.xml.xbrl.util.XBRLErrorHandlerUtil.error( errHandler, new XBRLProcessorException( XBRLProcessorException.ERROR_ORDER_ATTRIBUTE_NOT_FOUND,
 																					new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 																					new object[]{ def })
 															);
@@ -137,7 +137,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 						double orderValue = order.Length > 0 ? Double.Parse( order, NumberFormatInfo.InvariantInfo ) : 1;
 						if( orderValue < 0 || Double.IsInfinity( orderValue ) || Double.IsNaN( orderValue ) )
 						{
-							xbrlHelper.throwFatalError( 16421,
+							xbrlHelper.throwFatalError( XBRLProcessorException.FATAL_ERROR_ORDER_MUST_BE_NON_NEGATIVE_DECIMAL,
 							                            new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 							                            new object[]{ def } 
 							                          );
@@ -146,7 +146,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 					}
 					catch( System.FormatException )
 					{
-						xbrlHelper.throwFatalError( 16421,
+						xbrlHelper.throwFatalError( XBRLProcessorException.FATAL_ERROR_ORDER_MUST_BE_NON_NEGATIVE_DECIMAL,
 						                            new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 						                            new object[]{ def }
 						                          );
@@ -158,7 +158,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 					CalculationArc cArc = (CalculationArc)xlDeclInfo.createArc(XBRLArcType.ARC_TYPE_CALCULATION);
 					string weight = DOMUtils.normalizeSpace(def.GetAttribute("weight"));
 					if (weight.Length == 0)
-						com.pelvitia.xml.xbrl.util.XBRLErrorHandlerUtil.error( errHandler, new XBRLProcessorException( 12299,
+						com.pelvitia.xml.xbrl.util.XBRLErrorHandlerUtil.error( errHandler, new XBRLProcessorException( XBRLProcessorException.ERROR_WEIGHT_ATTRIBUTE_NOT_FOUND,
 																					new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 																					new object[]{ def })
 															);
@@ -176,7 +176,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 					}
 					catch ( System.FormatException )
 					{
-						xbrlHelper.throwFatalError(16430, 
+						xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_WEIGHT_MUST_BE_DECIMAL, 
 												   new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 												   new Object[]{ def });
 					}
@@ -204,7 +204,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 				}
 				else
 				{
-					xbrlHelper.throwFatalError( 16422,
+					xbrlHelper.throwFatalError( XBRLProcessorException.FATAL_ERROR_UNKNOWN_LINK_TYPE,
 					                            new string[]{ linkType.ToString(NumberFormatInfo.InvariantInfo), xlDeclInfo.OwnerDocumentInformation.SystemId },
 					                            new object[]{ arc.Definition }
 					                          );
@@ -222,7 +222,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 				}
 				catch (System.FormatException)
 				{
-					xbrlHelper.throwFatalError(16431, 
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_PRIORITY_MUST_BE_INTEGER, 
 							                   new string[]{ xlDeclInfo.OwnerDocumentInformation.SystemId },
 											   new object[]{ def });
 				}
@@ -235,7 +235,7 @@ namespace com.pelvitia.xml.xbrl.processor.common
 				{
 					if ( !useSet.ContainsKey( use ) )
 					{
-						xbrlHelper.throwFatalError( 16436,
+						xbrlHelper.throwFatalError( XBRLProcessorException.FATAL_ERROR_UNKNOWN_USE,
 						                            new string[]{ use, xlDeclInfo.OwnerDocumentInformation.SystemId },
 						                            new object[]{ def }
 						                          );

@@ -151,7 +151,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
             /* -- checking inpusource is null or not -- */
             if (source.SystemId == null || source.SystemId.Length == 0) {
                 Object[] subStr = { source };
-                throwFatalError(16452, (String[])null, subStr);
+                throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_SOURCE, (String[])null, subStr);
             } // if
 
             /* -- get absolute URL-String from source -- */
@@ -162,7 +162,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
             // starts.
             String[] repStr = { absoluteURLStr };
             XBRLErrorHandlerUtil.message(errHandler,
-                       new XBRLProcessorException(4099, repStr, null));
+                       new XBRLProcessorException(XBRLProcessorException.MESSAGE_LOAD_DOCUMENT, repStr, null));
 
             /* -- making InputSource -- */
             InputSource is_Renamed = new InputSource();
@@ -373,7 +373,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                         arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                     };
                     Object[] supObj = { arc.Definition };
-                    throwFatalError(16425, repStr, supObj);
+                    throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, repStr, supObj);
                 }
                 // The title names the starting-resource locator label, which identifies where the
                 // reverse arc leads.
@@ -403,7 +403,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                         arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                     };
                     Object[] supObj = { arc.Definition };
-                    throwFatalError(16425, repStr, supObj);
+                    throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, repStr, supObj);
                 }
                 cArcInfo.Title = "calculation: go up to "
                     + srLocInfo.Label;
@@ -428,7 +428,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                         arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                     };
                     Object[] supObj = { arc.Definition };
-                    throwFatalError(16425, repStr, supObj);
+                    throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, repStr, supObj);
                 }
                 cArcInfo.Title = "definition: go up to "
                     + srLocInfo.Label;
@@ -445,7 +445,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                         arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                     };
                     Object[] supObj = { arc.Definition };
-                    throwFatalError(16425, repStr, supObj);
+                    throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, repStr, supObj);
                 }
                 cArcInfo.Title = "label: go up to "
                     + srLocInfo.Label;
@@ -466,7 +466,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                         arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                     };
                     Object[] supObj = { arc.Definition };
-                    throwFatalError(16425, repStr, supObj);
+                    throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, repStr, supObj);
                 }
                 cArcInfo.Title = "reference: go up to "
                     + srLocInfo.Label;
@@ -483,7 +483,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                         arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                     };
                     Object[] supObj = { arc.Definition };
-                    throwFatalError(16425, repStr, supObj);
+                    throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, repStr, supObj);
                 }
                 cArcInfo.Title = "footnote: go up to "
                     + srLocInfo.Label;
@@ -492,7 +492,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                     arcInfo.OwnerXLinkDecl.OwnerDocumentInformation.SystemId
                 };
                 Object[] supObj = { arc.Definition };
-                throwFatalError(16422, repStr, supObj);
+                throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_LINK_TYPE, repStr, supObj);
             }
 
             cArcInfo.Priority = arcInfo.Priority;
@@ -526,7 +526,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
             Object[] supObjs = { linkData };
 
             XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(
-                                               8197, repStrs, supObjs));
+                                               XBRLProcessorException.WARNING_ROOT_NOT_SPECIFIED, repStrs, supObjs));
         }
 
         /// <summary>
@@ -550,7 +550,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                                              element.OwnerTaxonomyInformation.SystemId };
                         Object[] supObjs = { linkData };
                         XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(
-                                                           8198, repStrs, supObjs));
+                                                           XBRLProcessorException.WARNING_ROOT_SPECIFIED, repStrs, supObjs));
                         return;   
                     }
                 }
@@ -572,7 +572,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                                              element.OwnerTaxonomyInformation.SystemId };
                         Object[] supObjs = { linkData };
                         XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(
-                                                           8198, repStrs, supObjs));
+                                                           XBRLProcessorException.WARNING_ROOT_SPECIFIED, repStrs, supObjs));
                         return;   
                     }
                 
@@ -601,7 +601,7 @@ namespace com.pelvitia.xml.xbrl.processor.common {
                 String[] repStr = { getLinkTree(loopChecker) };
 
                 // throwFatalError always throws, so a cycle ends the whole recursive check here.
-                throwFatalError(16433, repStr, supObjs);
+                throwFatalError(XBRLProcessorException.FATAL_ERROR_LOOP_OF_LINK, repStr, supObjs);
             }
             
             // A fully searched subtree already proved acyclic from this node, so it is skipped.

@@ -304,7 +304,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance
 							if (locStep.Position != 1
 							    || ! XBRLStringManager.isXbrlInsNsURI(locStep.NamespaceURI)
 							    || ! (XBRLStringManager.isNameGroup(locStep.LocalName) || XBRLStringManager.isNameXBRL(locStep.LocalName)))
-								throw new XBRLProcessorException(16641,
+								throw new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_INVALID_LOCATION_STEP,
 										new string[]{ "{" + locStep.NamespaceURI + "}:" + locStep.LocalName + "[" + locStep.Position + "]" },
 										new object[]{ item, context, xpath });
 							embedItem(xbrlDoc, item, context, xpath, tgtElem, itemElem, taxInfoSet, nsPrefixSet,
@@ -542,12 +542,12 @@ namespace com.pelvitia.xml.xbrl.processor.instance
 
 						if (valueOrFootnoteSet.ContainsKey(srcLoc) && valueOrFootnoteSet[srcLoc] != (object) val) {
 							String[] tmp = {srcLoc.Label, docInfo.SystemId};
-							throw new XBRLProcessorException(16449, tmp,
+							throw new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED, tmp,
 									new object[]{ srcLoc });
 						}
 						if (valueOrFootnoteSet.ContainsKey(destLoc) && valueOrFootnoteSet[destLoc] != (object) fn) {
 							String[] tmp = {destLoc.Label, docInfo.SystemId};
-							throw new XBRLProcessorException(16449, tmp,
+							throw new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED, tmp,
 									new object[]{ destLoc });
 						}
 
@@ -1008,7 +1008,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance
 			if (!(XBRLStringManager.isXbrlInsNsURI(nsURI) && (XBRLStringManager.isNameGroup(localName) || XBRLStringManager.isNameXBRL(localName)))) {
 				TaxonomyInformation taxInfo = (TaxonomyInformation) taxInfoSet[nsURI];
 				if (taxInfo == null) {
-					throw new XBRLProcessorException(16641,
+					throw new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_INVALID_LOCATION_STEP,
 							new string[]{ "{" + nsURI + "}:" + localName + "[" + position + "]" },
 							new object[]{ item, context, xpath });
 				}
@@ -1016,7 +1016,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance
 				XBRLElement elem = xbrlDoc.getElementByName(taxInfo, localName);
 				if (elem == null || elem.ElementType != XBRLElementType.ELEMENT_TYPE_TUPLE
 				    || elem.Abstract) {
-					throw new XBRLProcessorException(16641,
+					throw new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_INVALID_LOCATION_STEP,
 							new string[]{ "{" + nsURI + "}:" + localName + "[" + position + "]" },
 							new object[]{ item, context, xpath });
 				}

@@ -154,7 +154,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 						|| !XBRLStringManager.isXbrlInsNsURI(docElem.NamespaceURI)
 						|| (!XBRLStringManager.isNameGroup(docElem.LocalName)
 							&& !XBRLStringManager.isNameXBRL(docElem.LocalName)))
-					xbrlHelper.throwFatalError(16445, new[] { sysId }, new object[] { insDoc });
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_DOCUMENT_IS_NOT_INSTANCE, new[] { sysId }, new object[] { insDoc });
 
 				var tmpStr = docElem.GetAttribute("schemaLocation",
 					"http://www.w3.org/2001/XMLSchema-instance");
@@ -162,7 +162,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				// schemaLocation holds namespace/location pairs, so an odd token count means it is
 				// malformed. For example, 4 tokens give 2 schema URLs taken from indexes 1 and 3.
 				if (schemaLocAttrs.Length % 2 != 0)
-					xbrlHelper.throwFatalError(16411, new[] { sysId }, new object[] { docElem });
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_INVALID_SCHEMA_LOCATION_ATTRIBUTE, new[] { sysId }, new object[] { docElem });
 
 				var schemaUrls = new Source[schemaLocAttrs.Length / 2];
 				for (var i = 0; i < schemaLocAttrs.Length / 2; i++)
@@ -174,7 +174,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				xbrlDoc = this.taxProc.loadTaxonomy(schemaUrls);
 				xbrlDoc = loadInstance(xbrlDoc, insDomRes);
 			} catch (XBRLDataException ex) {
-				xbrlHelper.throwFatalError(16448, new[] { ex.Message }, new object[] { ex });
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_DATAMODEL_CREATION_ERROR, new[] { ex.Message }, new object[] { ex });
 			} finally {
 				// This runs after the nested loadInstance has also processed the instance
 				// contents.
@@ -207,10 +207,10 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 						|| !XBRLStringManager.isXbrlInsNsURI(docElem.NamespaceURI)
 						|| (!XBRLStringManager.isNameGroup(docElem.LocalName)
 							&& !XBRLStringManager.isNameXBRL(docElem.LocalName)))
-					xbrlHelper.throwFatalError(16445, new[] { sysId }, null);
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_DOCUMENT_IS_NOT_INSTANCE, new[] { sysId }, null);
 				processInstance(xbrlDoc, insDoc, sysId);
 			} catch (XBRLDataException ex) {
-				xbrlHelper.throwFatalError(16448, new[] { ex.Message }, new object[] { ex });
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_DATAMODEL_CREATION_ERROR, new[] { ex.Message }, new object[] { ex });
 			} finally {
 				// The XLink processor lives only for one load. pushMessage and embedFootnotes
 				// depend on it being set during processInstance.
@@ -221,7 +221,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 		}
 
 		private void processInstance(XBRLDocument xbrlDoc, XmlDocument insDoc, string sysId) {
-			XBRLErrorHandlerUtil.message(this.errHandler, new XBRLProcessorException(4114, null, null));
+			XBRLErrorHandlerUtil.message(this.errHandler, new XBRLProcessorException(XBRLProcessorException.MESSAGE_EMBED_INSTANCE, null, null));
 
 			var infoInins = xbrlDoc.InstanceInformation ?? xbrlDoc.createInstanceInformation();
 			infoInins.SystemId = sysId;
@@ -236,10 +236,10 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 			if (procFootnoteLink) {
 				string[] ss = { res.getString("footnote") };
 				XBRLErrorHandlerUtil.message(this.errHandler,
-						new XBRLProcessorException(4104, ss, null));
+						new XBRLProcessorException(XBRLProcessorException.MESSAGE_CREATE_LINK_DATA, ss, null));
 				ss = new[] { sysId };
 				XBRLErrorHandlerUtil.message(this.errHandler,
-						new XBRLProcessorException(4112, ss, null));
+						new XBRLProcessorException(XBRLProcessorException.MESSAGE_ANALYZE_LINKS_OF_INSTANCE, ss, null));
 				try {
 					this.xlProc.createXLinkDataSet(insDoc, Utils.toEscapedURI(sysId));
 				} catch (com.pelvitia.xml.xbrl.processor.common.XBRLRuntimeException rex) {
@@ -276,14 +276,14 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 		public void saveInstance(XBRLDocument xbrlDoc, Result result) {
 			var infoInIns = xbrlDoc.InstanceInformation;
 			if (infoInIns == null)
-				xbrlHelper.throwFatalError(16386, null, new object[] { xbrlDoc });
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_INSTANCE_INFORMATION, null, new object[] { xbrlDoc });
 
 			if (infoInIns.SystemId == null || infoInIns.SystemId.Length == 0)
-				xbrlHelper.throwFatalError(16389, null, new object[] { infoInIns });
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_INSTANCE, null, new object[] { infoInIns });
 			try {
 				string[] ss = { infoInIns.SystemId };
 				XBRLErrorHandlerUtil.message(this.errHandler,
-						new XBRLProcessorException(4102, ss, null));
+						new XBRLProcessorException(XBRLProcessorException.MESSAGE_SAVE_INSTANCE, ss, null));
 				var insDocMaker = new InstanceDocumentMaker(parser) {DocumentElementName = docElemName};
 				var insDoc = insDocMaker.process(xbrlDoc);
 				// A SAX result or null is replaced by a file stream at the instance's system id.
@@ -325,13 +325,13 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				// id, precision and cwa are all required after whitespace normalisation. A blank
 				// value is fatal.
 				if (id.Length == 0)
-					xbrlHelper.throwFatalError(16412, new[] { infoInins.SystemId },
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_ID_ATTRIBUTE_IN_NUMERIC_CONTEXT, new[] { infoInins.SystemId },
 						new object[] { conElem });
 				if (precision.Length == 0)
-					xbrlHelper.throwFatalError(16413, new[] { id, infoInins.SystemId },
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_PRECISION_ATTRIBUTE_IN_NUMERIC_CONTEXT, new[] { id, infoInins.SystemId },
 						new object[] { conElem });
 				if (cwa.Length == 0)
-					xbrlHelper.throwFatalError(16414, new[] { id, infoInins.SystemId },
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_CWA_ATTRIBUTE_IN_NUMERIC_CONTEXT, new[] { id, infoInins.SystemId },
 						new object[] { conElem });
 
 				// Set Context infomation
@@ -344,12 +344,12 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 					// cannot be parsed all give the same fatal error.
 					var prec = int.Parse(precision, System.Globalization.NumberFormatInfo.InvariantInfo);
 					if (prec < 1)
-						xbrlHelper.throwFatalError(16432, new[] { id, infoInins.SystemId },
+						xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_PRECISION_MUST_BE_POSITIVE_INTEGER, new[] { id, infoInins.SystemId },
 							new object[] { conElem });
 
 					context.Precision = prec;
 				} catch (FormatException) {
-					xbrlHelper.throwFatalError(16432, new[] { id, infoInins.SystemId },
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_PRECISION_MUST_BE_POSITIVE_INTEGER, new[] { id, infoInins.SystemId },
 						new object[] { conElem });
 				}
 				// Only the boolean spellings true, 1, false and 0 are accepted, and case matters.
@@ -358,7 +358,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				else if (cwa.Equals("false") || cwa.Equals("0"))
 					context.CWA = false;
 				else
-					xbrlHelper.throwFatalError(16446, new[] { id, infoInins.SystemId },
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_CWA_MUST_BE_TRUE_OR_FALSE, new[] { id, infoInins.SystemId },
 						new object[] { conElem });
 
 				embedContexts_sub(xbrlDoc, conElem, context);
@@ -377,7 +377,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				var id = conElem.GetAttribute("id");
 				id = DOMUtils.normalizeSpace(id);
 				if (id.Length == 0)
-					xbrlHelper.throwFatalError(16415, new[] { infoInins.SystemId },
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_ID_ATTRIBUTE_IN_NON_NUMERIC_CONTEXT, new[] { infoInins.SystemId },
 						new object[] { conElem });
 
 				// Set Context infomation
@@ -409,7 +409,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 			if (unit != null)
 				context.Unit = unit;
 			else if (context.ContextType == XBRLContextType.CONTEXT_TYPE_NUMERIC)
-				xbrlHelper.throwFatalError(16397,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_UNIT_ELEMENT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { conElem });
 
@@ -426,7 +426,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 			var entityElem = (XmlElement) DOMUtils.getFirstNode(DOMUtils.
 				getChildElementsByTagNameNS(conElem, "http://www.xbrl.org/2001/instance", "entity"));
 			if (entityElem == null)
-				xbrlHelper.throwFatalError(16393,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_ENTITY_ELEMENT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { conElem });
 
@@ -434,7 +434,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				getFirstNode(DOMUtils.getChildElementsByTagNameNS(entityElem, "http://www.xbrl.org/2001/instance",
 					"identifier"));
 			if (identifierElem == null)
-				xbrlHelper.throwFatalError(16394,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_IDENTIFIER_ELEMENT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { entityElem });
 
@@ -468,7 +468,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 			var periodElem = (XmlElement) DOMUtils.getFirstNode(DOMUtils.
 				getChildElementsByTagNameNS(conElem, "http://www.xbrl.org/2001/instance", "period"));
 			if (periodElem == null)
-				xbrlHelper.throwFatalError(16396,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_PERIOD_ELEMENT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { conElem });
 
@@ -522,7 +522,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 					&& endDateElem == null && durationElem == null) {
 				period = context.createPeriod(XBRLPeriodType.PERIOD_TYPE_EMPTY);
 			} else
-				xbrlHelper.throwFatalError(16419,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_INVALID_PERIOD_FORMAT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { periodElem });
 			return period;
@@ -552,7 +552,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				// XBRLUnitType.UNIT_TYPE_OPERATOR
 				unit = createOperator(operatorElem, context);
 			} else
-				xbrlHelper.throwFatalError(16420,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_INVALID_UNIT_FORMAT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { unitElem });
 			return unit;
@@ -579,14 +579,14 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				// The operator name must be one of those registered in nameSet: divide or
 				// multiply.
 				if (!nameSet.ContainsKey(opName))
-					xbrlHelper.throwFatalError(16437,
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_OPERATOR_NAME,
 						new[] { opName, context.OwnerInstanceInformation.SystemId },
 						new object[] { operatorElem });
 				op.Name = opName;
 				op.First = left;
 				op.Second = right;
 			} else
-				xbrlHelper.throwFatalError(16420,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_INVALID_UNIT_FORMAT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { operatorElem });
 			return op;
@@ -603,11 +603,11 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				} else if (opElem.LocalName == "operator") {
 					unit = createOperator(opElem, context);
 				} else
-					xbrlHelper.throwFatalError(16420,
+					xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_INVALID_UNIT_FORMAT,
 						new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 						new object[] { opElem });
 			} else
-				xbrlHelper.throwFatalError(16420,
+				xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_INVALID_UNIT_FORMAT,
 					new[] { context.Id, context.OwnerInstanceInformation.SystemId },
 					new object[] { opElem });
 			return unit;
@@ -700,7 +700,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 					if (context.ContextType != conType) {
 						XBRLErrorHandlerUtil.
 							error(this.errHandler,
-								new XBRLProcessorException(12294,
+								new XBRLProcessorException(XBRLProcessorException.ERROR_CONTEXT_TYPE_NOT_IDENTICAL,
 								new[] { elem.Name, cont, infoInIns.SystemId },
 									new object[] { elem }));
 					}
@@ -738,14 +738,14 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 					} else {
 						XBRLErrorHandlerUtil.
 							error(this.errHandler,
-								new XBRLProcessorException(12295,
+								new XBRLProcessorException(XBRLProcessorException.ERROR_ITEM_NOT_DEFINED,
 								new[] { elem.Name, infoInIns.SystemId },
 									new object[] { elem }));
 					}
 				} else {
 					XBRLErrorHandlerUtil.
 						error(this.errHandler,
-							new XBRLProcessorException(12296,
+							new XBRLProcessorException(XBRLProcessorException.ERROR_CONTEXT_ID_NOT_FOUND,
 							new[] { cont, infoInIns.SystemId },
 								new object[] { elem }));
 				}
@@ -753,7 +753,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				if (itemSet.ContainsKey(qn))
 					XBRLErrorHandlerUtil.
 						error(this.errHandler,
-							new XBRLProcessorException(12300,
+							new XBRLProcessorException(XBRLProcessorException.ERROR_ID_REFERENCE_NOT_FOUND,
 								new[] { elem.Name, infoInIns.SystemId },
 								new object[] { elem }));
 				for (var n = elem.FirstChild; n != null; n = n.NextSibling)
@@ -793,7 +793,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 						var arc = arcList.item(j);
 						var arcType = xbrlHelper.getLinkType(arc);
 						if (arcType == XBRLHelper.LINK_TYPE_INVALID)
-							xbrlHelper.throwFatalError(16425,
+							xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE,
 								new[] { arc.Arcrole, infoInIns.SystemId },
 								new object[] { arc.Definition });
 						// Arcs of any valid type other than 100 are skipped here. Only that type
@@ -817,7 +817,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 								}
 								string[] ss = { arc.From, arc.To, infoInIns.SystemId };
 								XBRLErrorHandlerUtil.warning(this.errHandler,
-										new XBRLProcessorException(8195, ss,
+										new XBRLProcessorException(XBRLProcessorException.WARNING_NO_COUNTER_ARC, ss,
 												new object[] { arc.Definition }));
 							} else
 								counterArcInfo = null;
@@ -838,7 +838,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 								if (href != null) {
 									string[] ss = { Utils.fromEscapedURI(href.EncodedAbsoluteURI) };
 									XBRLErrorHandlerUtil.message(this.errHandler,
-										new XBRLProcessorException(4113, ss, null));
+										new XBRLProcessorException(XBRLProcessorException.MESSAGE_APPEND_RESOURCE, ss, null));
 									try {
 										this.xlProc.appendToXLinkDataSet(href.EncodedAbsoluteURI);
 									} catch (com.pelvitia.xml.xbrl.processor.common.XBRLRuntimeException rex) {
@@ -891,7 +891,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 								string[] ss = { locInfo.Label, infoInIns.SystemId };
 								XBRLErrorHandlerUtil.
 									error(this.errHandler,
-									new XBRLProcessorException(12297, ss,
+									new XBRLProcessorException(XBRLProcessorException.ERROR_FOOTNOTE_NOT_LINKED, ss,
 										new object[] { srcLoc.Definition }));
 							}
 						}
@@ -920,11 +920,11 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 					else
 						ss[0] = parm1;
 					XBRLErrorHandlerUtil.
-						error(this.errHandler, new XBRLProcessorException(12302, ss, inserts));
+						error(this.errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_XLINK_ERROR, ss, inserts));
 				} else {
 					ss[0] = parm1;
 					XBRLErrorHandlerUtil.
-						error(this.errHandler, new XBRLProcessorException(12302, ss, inserts));
+						error(this.errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_XLINK_ERROR, ss, inserts));
 				}
 			} catch (XBRLProcessorException ex) {
 				throw new com.pelvitia.xml.xbrl.processor.common.XBRLRuntimeException(ex);

@@ -69,7 +69,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					{
 						// unexpected error
 						System.String[] arg = new System.String[]{startingResourceLocator.Label};
-						xbrlHelper.throwFatalError(16405, arg, null);
+						xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_CAN_NOT_GET_LINKBASE_INFORMATION, arg, null);
 					}
 					XLinkDeclaration decl = startingResourceLocator.Parent;
 					XBRLXLinkDecl xd = linkInfoMaker.getXBRLXLinkDecl(decl, linkbaseInfo);
@@ -85,7 +85,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 							System.String[] args = new System.String[]{arc.Arcrole, linkbaseInfo.SystemId};
 							System.Object[] args2 = new System.Object[]{arc.Definition
 																																				};
-							xbrlHelper.throwFatalError(16425, args, args2);
+							xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, args, args2);
 						}
 						// Only arcs of link type 2 turn into calculation relationships. Any other
 						// valid type is skipped before a counter arc is looked up.
@@ -120,7 +120,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								System.String[] args = new System.String[]{arc.From, arc.To, linkbaseInfo.SystemId};
 								System.Object[] args2 = new System.Object[]{arc.Definition
 																																					};
-								XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8195, args, args2));
+								XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(XBRLProcessorException.WARNING_NO_COUNTER_ARC, args, args2));
 							}
 							else
 							{
@@ -148,7 +148,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								{
 									// [W007] warn404
 									System.String[] args = new System.String[]{com.pelvitia.xml.xbrl.util.Utils.fromEscapedURI(addr.EncodedAbsoluteURI)};
-									XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(4113, args, null));
+									XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(XBRLProcessorException.MESSAGE_APPEND_RESOURCE, args, null));
 									xlProc.appendToXLinkDataSet(addr.EncodedAbsoluteURI);
 									resources = endingResourceLocator.Resources;
 								}
@@ -167,14 +167,14 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 										System.String[] args = new System.String[]{linkbaseInfo.SystemId};
 										System.Object[] args2 = new System.Object[]{endingResourceLocator.Definition
 																																							};
-										xbrlHelper.throwFatalError(16406, args, args2);
+										xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_LOCATOR_HAS_NO_HREF_ATTRIBUTE, args, args2);
 									}
 									else
 									{
 										System.String[] args = new System.String[]{addr.URI, addr.FragmentIdentifier, addr.URI, linkbaseInfo.SystemId};
 										System.Object[] args2 = new System.Object[]{endingResourceLocator.Definition
 																																							};
-										xbrlHelper.throwFatalError(16407, args, args2);
+										xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_LOCATED_RESOURCE_NOT_FOUND, args, args2);
 									}
 								}
 								// A concept that is not an item is reported once per locator, and
@@ -186,7 +186,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 									{
 										// concept hierarchy must be element.
 										System.String[] args = new System.String[]{fromElement.Name, linkbaseInfo.SystemId};
-										XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(12293, args, null));
+										XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_INVALID_CALCULATION_ELEMENT, args, null));
 										messageReportedLocator[fromLocator] = fromLocator;
 									}
 								}
@@ -196,7 +196,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 									{
 										// concept hierarchy must be element.
 										System.String[] args = new System.String[]{toElement.Name, linkbaseInfo.SystemId};
-										XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(12293, args, null));
+										XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_INVALID_CALCULATION_ELEMENT, args, null));
 										messageReportedLocator[toLocator] = toLocator;
 									}
 								}

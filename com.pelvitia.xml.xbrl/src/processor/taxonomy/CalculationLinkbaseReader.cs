@@ -112,7 +112,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
             if (!table.ContainsKey(srcLocator))
             {
               System.String[] args = { element.Name, srcLocator.OwnerXLinkDecl.OwnerDocumentInformation.SystemId };
-              XBRLErrorHandlerUtil.error(xbrlErrHandler, new XBRLProcessorException(12293, args, null));
+              XBRLErrorHandlerUtil.error(xbrlErrHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_INVALID_CALCULATION_ELEMENT, args, null));
               table[srcLocator] = srcLocator;
             }
           }
@@ -129,7 +129,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
             if (!table.ContainsKey(destLocator))
             {
               System.String[] args = { element.Name, destLocator.OwnerXLinkDecl.OwnerDocumentInformation.SystemId };
-              XBRLErrorHandlerUtil.error(xbrlErrHandler, new XBRLProcessorException(12293, args, null));
+              XBRLErrorHandlerUtil.error(xbrlErrHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_INVALID_CALCULATION_ELEMENT, args, null));
               table[destLocator] = destLocator;
             }
           }

@@ -82,7 +82,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					if (baseLbInfo == null)
 					{
 						System.String[] args = {locator.Label};
-                        xbrlHelper.throwFatalError(16405, args, null);
+                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_CAN_NOT_GET_LINKBASE_INFORMATION, args, null);
           }
 					
 					//xlink:extended element
@@ -108,7 +108,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						{
 							System.String[] args = {arc.Arcrole, baseLbInfo.SystemId};
 							object[] arg1 = {arc.Definition};
-							xbrlHelper.throwFatalError(16425, args, arg1);
+							xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, args, arg1);
 						}
 						
 						// Only link type 3 is built into definition relationships; other valid
@@ -147,7 +147,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								// counter arc came from arcInfoSet.
 								System.String[] args = {arc.From, arc.To, baseLbInfo.SystemId};
 								object[] arg1 = {arc.Definition};
-								XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8195, args, arg1));
+								XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(XBRLProcessorException.WARNING_NO_COUNTER_ARC, args, arg1));
 							}
 							else
 							{
@@ -181,7 +181,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								if (address != null)
 								{
 									System.String[] args = {Utils.fromEscapedURI(address.EncodedAbsoluteURI)};
-									XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(4113, args, null));
+									XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(XBRLProcessorException.MESSAGE_APPEND_RESOURCE, args, null));
 									xlProc.appendToXLinkDataSet(address.EncodedAbsoluteURI);
 									resources = destLocator.Resources;
 								}
@@ -201,13 +201,13 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 									{
 										System.String[] args = {baseLbInfo.SystemId};
 										object[] arg1 = {destLocator.Definition};
-                                        xbrlHelper.throwFatalError(16406, args, arg1);
+                                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_LOCATOR_HAS_NO_HREF_ATTRIBUTE, args, arg1);
 									}
 									else
 									{
 										System.String[] args = {address.URI, address.FragmentIdentifier, address.URI, baseLbInfo.SystemId};
 										object[] arg1 = {destLocator.Definition};
-                                        xbrlHelper.throwFatalError(16407, args, arg1);
+                                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_LOCATED_RESOURCE_NOT_FOUND, args, arg1);
 									}
 								}
 								

@@ -86,7 +86,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					if (baseLbInfo == null)
 					{
 						System.String[] args = {locator.Label};
-                        xbrlHelper.throwFatalError(16405, args, null);
+                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_CAN_NOT_GET_LINKBASE_INFORMATION, args, null);
           }
 					
 					//xlink:extended element
@@ -110,7 +110,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						{
 							System.String[] args = {arc.Arcrole, baseLbInfo.SystemId};
 							object[] arg1 = {arc.Definition};
-							xbrlHelper.throwFatalError(16425, args, arg1);
+							xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, args, arg1);
 						}
 						
 						// Only link type 4 is built into label relationships; other valid types
@@ -145,7 +145,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								
 								System.String[] args = {arc.From, arc.To, baseLbInfo.SystemId};
 								object[] arg1 = {arc.Definition};
-								XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(8195, args, arg1));
+								XBRLErrorHandlerUtil.warning(errHandler, new XBRLProcessorException(XBRLProcessorException.WARNING_NO_COUNTER_ARC, args, arg1));
 							}
 							else
 							{
@@ -178,7 +178,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								if (address != null)
 								{
 									System.String[] args = {Utils.fromEscapedURI(address.EncodedAbsoluteURI)};
-									XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(4113, args, null));
+									XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(XBRLProcessorException.MESSAGE_APPEND_RESOURCE, args, null));
 									xlProc.appendToXLinkDataSet(address.EncodedAbsoluteURI);
 									resources = destLocator.Resources;
 								}

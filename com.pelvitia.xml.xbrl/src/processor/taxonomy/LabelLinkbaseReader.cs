@@ -111,7 +111,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					if (labelArcCache.ContainsKey(arcCachekey) && labelArcCache[arcCachekey] != arc) {
 						String[] args = new String[] { srcLabel, destLabel, lbInfo.SystemId };
 					    Object[] params_Renamed = new Object[] { linkInfo };
-						SAXException se = new SAXException(new XBRLProcessorException(16450, args, params_Renamed));
+						SAXException se = new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCS_HAVE_SAME_FROM_AND_TO, args, params_Renamed));
 						throw se;
 					}
 					labelArcCache[arcCachekey] = arc;
@@ -122,7 +122,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						if (counterArcSetCache.ContainsKey(counterArcKey) && counterArcSetCache[counterArcKey] != counterArc) {
 							String[] args = new String[] { destLabel, srcLabel, lbInfo.SystemId };
 						    Object[] params_Renamed = new Object[] { linkInfo };
-							SAXException se = new SAXException(new XBRLProcessorException(16450, args, params_Renamed));
+							SAXException se = new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCS_HAVE_SAME_FROM_AND_TO, args, params_Renamed));
 							throw se;
 						}
 						counterArcSetCache[counterArcKey] = counterArc;
@@ -158,7 +158,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			if (label == null || label.Length == 0) {
 				String[] args = new String[] { lbInfo.SystemId };
 				Object[] params_Renamed = new Object[] { locInfo };
-				throw new SAXException(new XBRLProcessorException(16398,
+				throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_LABEL_OF_RESOURCE_IS_NULL,
 						args, params_Renamed));
 			}
 			Attributes atts = new Attributes ();
@@ -193,7 +193,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				if (elem.Id == null || elem.Id.Length == 0) {
 					String[] args = new String[] { elem.Name, elem.OwnerTaxonomyInformation.SystemId};
 					Object[] params_Renamed = new Object[] { elem };
-					throw new SAXException(new XBRLProcessorException(16427,
+					throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_ID_ATTRIBUTE_IN_ELEMENT,
 							args, params_Renamed));
 				}
 			}
@@ -216,7 +216,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					LinkInformation linkInfo = labelLinkData.getLinkInformation(element, label);
 					if (linkInfo == null) {
 						Object[] params_Renamed = new Object[] { labelLinkData };
-						throw new SAXException(new XBRLProcessorException(16644,
+						throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_LINK_INFORMATION,
 								(String[]) null, params_Renamed));
 					}
 					XBRLArc arc = linkInfo.Arc;
@@ -229,13 +229,13 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						if (elementOrLabelSet.ContainsKey(src) && elementOrLabelSet[src] != element) {
 							String[] args = new String[] { src.Label, lbInfo.SystemId };
 							Object[] params_Renamed = new Object[] { src };
-							throw new SAXException(new XBRLProcessorException(16449,
+							throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED,
 									args, params_Renamed));
 						}
 						if (elementOrLabelSet.ContainsKey(dest) && elementOrLabelSet[dest] != label) {
 							String[] args = new String[] { dest.Label, lbInfo.SystemId };
 							Object[] params_Renamed = new Object[] { dest };
-							throw new SAXException(new XBRLProcessorException(16449,
+							throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED,
 									args, params_Renamed));
 						}
 						// Bound only after both checks pass, so a failed check leaves the maps

@@ -129,10 +129,10 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                     if (domR.SystemId == null || domR.SystemId.Length == 0)
                     {
                         // unexpected error
-                        xbrlHelper.throwFatalError(16387, null, null);
+                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_TAXONOMY, null, null);
                     }
                     System.String[] args = new System.String[]{domR.SystemId};
-                    XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(4110, args, null));
+                    XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(XBRLProcessorException.MESSAGE_ANALYZE_LINKS_OF_TAXONOMY, args, null));
                     appendToXLinkDataSet(domR);
                 }
                 Hashtable domHash = new Hashtable();
@@ -146,7 +146,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                     if (lbDomR.SystemId == null || lbDomR.SystemId.Length == 0)
                     {
                         // unexpected error
-                        xbrlHelper.throwFatalError(16388, null, null);
+                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_LINKBASE, null, null);
                     }
                     System.String[] args = new System.String[]{lbDomR.SystemId};
                     // The root element must be linkbase in the 2001 xbrllinkbase namespace.
@@ -155,7 +155,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                     {
                         // not linkbase
                         System.Object[] args2 = new System.Object[]{doc};
-                        xbrlHelper.throwFatalError(16444, args, args2);
+                        xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_DOCUMENT_IS_NOT_LINKBASE, args, args2);
                     }
                     // if no schemaLocation attribute is found, do nothing
                     if (schemaLocation.Length > 0)
@@ -165,7 +165,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                         domHash.Add(lbDomR.Document, schemaLocation);
                     }
                     // create error message
-                    XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(4111, args, null));
+                    XBRLErrorHandlerUtil.message(errHandler, new XBRLProcessorException(XBRLProcessorException.MESSAGE_ANALYZE_LINKS_OF_LINKBASE, args, null));
                     appendToXLinkDataSet(lbDomR);
                 }
 
@@ -259,7 +259,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                 {
                     // unexpected problem!
                     System.String[] args = new System.String[]{systemID};
-                    xbrlHelper.throwFatalError(16409, args, null);
+                    xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_TAXONOMY_INFORMATION_NOT_FOUND, args, null);
                 }
                 docToTaxaRelHash[doc] = sysToDomRelHash[systemID];
             }
@@ -300,7 +300,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                 {
                     // unexpected problem!
                     System.String[] args = new System.String[]{systemID};
-                    xbrlHelper.throwFatalError(16410, args, null);
+                    xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_LINKBASE_INFORMATION_NOT_FOUND, args, null);
                 }
                 docToLBIRelHash[doc] = sysToLBIRelHash[systemID];
             }
@@ -429,20 +429,20 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                     {
                         // has href attribute
                         System.String[] args2 = new System.String[]{parm1 + " (xlink:href=\"" + href + "\")"};
-                        XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(12302, args2 , args));
+                        XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_XLINK_ERROR, args2 , args));
                     }
                     else
                     {
                         // has no href attribute (no href is illegal.)
                         System.String[] args2 = new System.String[]{parm1};
-                        XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(12302, args2, args));
+                        XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_XLINK_ERROR, args2, args));
                     }
                 }
                 else
                 {
                     // not element
                     System.String[] args2 = new System.String[]{parm1};
-                    XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(12302, args2, args));
+                    XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.ERROR_XLINK_ERROR, args2, args));
                 }
             }
             catch (XBRLProcessorException e)

@@ -136,13 +136,13 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				if (!(tInfo.SystemId != null && tInfo.SystemId.Length > 0))
 				{
 				    object[] obj = { tInfo };
-					throw new org.xml.sax.SAXException(new XBRLProcessorException(16387, null, obj));
+					throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_TAXONOMY, null, obj));
 				}
 			}
 			if (!(lbInfo.SystemId != null && lbInfo.SystemId.Length > 0))
 			{
 			    object[] obj = { lbInfo };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16388, null, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_LINKBASE, null, obj));
 			}
 			
 			// If no ContentHandler is registered, this call reaches the reader's own
@@ -207,7 +207,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			{
 			    string[] str = { lbInfo.SystemId };
 			    object[] obj = { locInfo };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16399, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_LABEL_OF_LOCATOR_IS_NULL, str, obj));
 			}
 			
 			Attributes atts = new Attributes();
@@ -257,7 +257,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			{
 			    string[] str = { lbInfo.SystemId };
 			    object[] obj = { arcInfo };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16400, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCROLE_OF_ARC_IS_NULL, str, obj));
 			}
 			if (arcFlg)
 			{
@@ -265,7 +265,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				{
 				    string[] str = { arcRole, lbInfo.SystemId };
 				    object[] obj = { linkInfo };
-					throw new org.xml.sax.SAXException(new XBRLProcessorException(16453, str, obj));
+					throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCROLE_DOES_NOT_CONFORM_TO_ARC_DIRECTION, str, obj));
 				}
 			}
 			else
@@ -274,20 +274,20 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				{
 				    string[] str = { arcRole, lbInfo.SystemId };
 				    object[] obj = { linkInfo };
-					throw new org.xml.sax.SAXException(new XBRLProcessorException(16453, str, obj));
+					throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCROLE_DOES_NOT_CONFORM_TO_ARC_DIRECTION, str, obj));
 				}
 			}
 			if (!(from != null && from.Length > 0))
 			{
 			    string[] str = { lbInfo.SystemId };
 			    object[] obj = { fromLocInfo };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16399, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_LABEL_OF_LOCATOR_IS_NULL, str, obj));
 			}
 			if (!(to != null && to.Length > 0))
 			{
 			    string[] str = { lbInfo.SystemId };
 			    object[] obj = { toLocInfo };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16399, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_LABEL_OF_LOCATOR_IS_NULL, str, obj));
 			}
 			// An arc whose from and to labels are equal would link a locator to itself, so it is
 			// rejected.
@@ -295,7 +295,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			{
 			    string[] str = { from };
 			    object[] obj = { linkInfo };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16442, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_FROM_AND_TO_OF_ARC_ARE_SAME, str, obj));
 			}
 			Attributes atts = new Attributes();
 			atts.addAttribute("http://www.w3.org/1999/xlink", "type", "xlink:type", "CDATA", "arc");

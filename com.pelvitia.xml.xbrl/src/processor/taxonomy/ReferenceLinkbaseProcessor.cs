@@ -88,7 +88,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						= (LinkbaseInformation)relLBInfoSet[srcLoc.Definition.OwnerDocument];
 					if (toLBInfo == null) {
 						String[] tmp_args = new String[] { srcLoc.Label };
-						xbrlHelper.throwFatalError(16405, tmp_args, null);
+						xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_CAN_NOT_GET_LINKBASE_INFORMATION, tmp_args, null);
 					}
 					XLinkDeclaration xlDecl = srcLoc.Parent;
 					XBRLXLinkDecl xbrlXlDecl = infoMaker.getXBRLXLinkDecl(xlDecl, toLBInfo);
@@ -100,7 +100,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						if (linkType == XBRLHelper.LINK_TYPE_INVALID) {
 							String[] tmp_args = new String[] { arc.Arcrole, toLBInfo.SystemId };
 							Object[] params_Renamed = new Object[] { arc.Definition };
-							xbrlHelper.throwFatalError(16425, tmp_args, params_Renamed);
+							xbrlHelper.throwFatalError(XBRLProcessorException.FATAL_ERROR_UNKNOWN_ARCROLE, tmp_args, params_Renamed);
 						}
 						// Only arcs of link type 5 are handled here; other valid types are
 						// skipped.
@@ -123,7 +123,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								String[] tmp_args = new String[] { arc.From, arc.To, toLBInfo.SystemId };
 								Object[] params_Renamed = new Object[] { arc.Definition };
 								XBRLErrorHandlerUtil.warning(errHandler, 
-										new XBRLProcessorException(8195, tmp_args, params_Renamed));
+										new XBRLProcessorException(XBRLProcessorException.WARNING_NO_COUNTER_ARC, tmp_args, params_Renamed));
 							}
 						} else {
 							counterArcInfo = infoMaker.getArc(counterArc, linkType, xbrlXlDecl);
@@ -138,7 +138,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								if (href != null) {
 									String[] tmp_args = new String[] { Utils.fromEscapedURI (href.EncodedAbsoluteURI) };
 									XBRLErrorHandlerUtil.message(errHandler, 
-											new XBRLProcessorException(4113, tmp_args, null));
+											new XBRLProcessorException(XBRLProcessorException.MESSAGE_APPEND_RESOURCE, tmp_args, null));
 									xlProc.appendToXLinkDataSet (href.EncodedAbsoluteURI);
 									resources = destLoc.Resources;
 								}

@@ -108,7 +108,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 								 };
 
 						throw new org.xml.sax.SAXException(
-							new XBRLProcessorException(16450, arg, null));
+							new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCS_HAVE_SAME_FROM_AND_TO, arg, null));
 					}
 
 					outputRefInfos[str] = arcInfo;
@@ -128,7 +128,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 									 };
 
 							throw new org.xml.sax.SAXException(
-								new XBRLProcessorException(16450, arg, null));
+								new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCS_HAVE_SAME_FROM_AND_TO, arg, null));
 						}
 
 						outputArcInfos[temp] = counterArcInfo;
@@ -173,7 +173,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				object[] arg2 = { locInfo };
 
 				throw new org.xml.sax.SAXException(
-					new XBRLProcessorException(16398, arg, arg2));
+					new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_LABEL_OF_RESOURCE_IS_NULL, arg, arg2));
 			}
 
 			// The linkbase namespace is seeded with an empty prefix, so parts in it are written
@@ -232,7 +232,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					object[] arg2 = { part };
 
 					throw new org.xml.sax.SAXException(
-						new XBRLProcessorException(16434,
+						new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_LOCAL_NAME_IN_PART_ELEMENT,
 												   arg, arg2));
 				}
 
@@ -300,7 +300,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					object[] arg2 = { element };
 
 					throw new org.xml.sax.SAXException(
-						new XBRLProcessorException(16427, arg,
+						new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_ID_ATTRIBUTE_IN_ELEMENT, arg,
 												   arg2));
 				}
 			}
@@ -326,7 +326,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					{
 						object[] arg2 = { refLinkData };
 						throw new org.xml.sax.SAXException(
-							new XBRLProcessorException(16644, null,
+							new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_LINK_INFORMATION, null,
 													   arg2));
 					}
 
@@ -349,7 +349,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 							object[] arg2 = { srcLocInfo };
 
 							throw new org.xml.sax.SAXException(
-								new XBRLProcessorException(16449,
+								new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED,
 														   arg, arg2));
 						}
 
@@ -359,7 +359,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 							object[] arg2 = { destLocInfo };
 
 							throw new org.xml.sax.SAXException(
-								new XBRLProcessorException(16449,
+								new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED,
 														   arg, arg2));
 						}
 

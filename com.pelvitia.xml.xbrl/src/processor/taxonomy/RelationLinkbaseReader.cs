@@ -168,7 +168,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					if (arcFromToSet.ContainsKey(arcFromTo) && arcFromToSet[arcFromTo] != arcInfo)
 					{
 					    string[] str = { from, to, lbInfo.SystemId };
-						throw new org.xml.sax.SAXException(new XBRLProcessorException(16450, str, null));
+						throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCS_HAVE_SAME_FROM_AND_TO, str, null));
 					}
 					arcFromToSet[arcFromTo] = arcInfo;
 					
@@ -181,7 +181,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						if (cArcFromToSet.ContainsKey(cArcFromTo) && cArcFromToSet[cArcFromTo] != cArcInfo)
 						{
 						    string[] str = { to, from, lbInfo.SystemId };
-							throw new org.xml.sax.SAXException(new XBRLProcessorException(16450, str, null));
+							throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ARCS_HAVE_SAME_FROM_AND_TO, str, null));
 						}
 						cArcFromToSet[cArcFromTo] = cArcInfo;
 					}
@@ -235,13 +235,13 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			if (element == null)
 			{
 			    object[] obj = { relLinkData };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16642, null, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_ELEMENT_NOT_FOUND_IN_LINK_DATA, null, obj));
 			}
 			if (!(element.Id != null && element.Id.Length > 0))
 			{
 			    string[] str = { element.Name, element.OwnerTaxonomyInformation.SystemId};
 			    object[] obj = { element };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16427, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_ID_ATTRIBUTE_IN_ELEMENT, str, obj));
 			}
 			// An element may occupy only one node across all roots. Reaching the same node again
 			// is allowed.
@@ -249,7 +249,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			{
 			    string[] str = { element.Name };
 			    object[] obj = { element };
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16643, str, obj));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_ELEMENT_IS_USED_IN_DIFFERENT_LINK_DATA, str, obj));
 			}
 			relLinkDataSet[element] = relLinkData;
 			
@@ -327,7 +327,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				if (!itr.MoveNext())
 				{
 				    object[] obj = { relLinkData };
-					throw new org.xml.sax.SAXException(new XBRLProcessorException(16644, null, obj));
+					throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_LINK_INFORMATION, null, obj));
 				}
 				itr = relLinkData.getLinkInformation(childRelLinkData);
 				while (itr.MoveNext())
@@ -347,13 +347,13 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						{
 						    string[] str = { srcLocInfo.Label, lbInfo.SystemId };
 						    object[] obj = { srcLocInfo };
-							throw new org.xml.sax.SAXException(new XBRLProcessorException(16449, str, obj));
+							throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED, str, obj));
 						}
 						if (elementSet.ContainsKey(destLocInfo) && elementSet[destLocInfo] != childRelLinkData.Element)
 						{
 						    string[] str = { destLocInfo.Label, lbInfo.SystemId };
 						    object[] obj = { destLocInfo };
-							throw new org.xml.sax.SAXException(new XBRLProcessorException(16449, str, obj));
+							throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_SAME_LOCATOR_IS_USED, str, obj));
 						}
 						elementSet[srcLocInfo] = relLinkData.Element;
 						elementSet[destLocInfo] = childRelLinkData.Element;

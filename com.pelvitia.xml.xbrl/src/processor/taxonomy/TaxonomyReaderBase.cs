@@ -192,7 +192,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			// attribute or element event is sent.
 			if (!(lbInfo.SystemId != null && lbInfo.SystemId.Length > 0))
 			{
-				throw new org.xml.sax.SAXException(new XBRLProcessorException(16388, null, new object[]{lbInfo}));
+				throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_LINKBASE, null, new object[]{lbInfo}));
 			}
 			
 			// The href is made relative to the SystemId of the document being written, not kept
@@ -224,7 +224,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 			// This is reached when no other ContentHandler has been registered, because the
 			// constructor makes this object the default handler. The first output event then fails
 			// instead of writing back into this reader.
-			throw new org.xml.sax.SAXException(new XBRLProcessorException(16439, null, null));
+			throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_CONTENT_HANDLER_NOT_SET, null, null));
 		}
 
 		/// <summary>
@@ -234,7 +234,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 		/// </summary>
 		public virtual void  endDocument()
 		{
-			throw new org.xml.sax.SAXException(new XBRLProcessorException(16439, null, null));
+			throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_CONTENT_HANDLER_NOT_SET, null, null));
 		}
 
 		/// <summary>
@@ -246,7 +246,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 		{
 			// This has the same guard as startDocument: element events have no consumer until a
 			// handler is registered.
-			throw new org.xml.sax.SAXException(new XBRLProcessorException(16439, null, null));
+			throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_CONTENT_HANDLER_NOT_SET, null, null));
 		}
 
 		/// <summary>
@@ -256,7 +256,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 		/// </summary>
 		public virtual void  endElement(string namespaceURI, string localName, string qName)
 		{
-			throw new org.xml.sax.SAXException(new XBRLProcessorException(16439, null, null));
+			throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_CONTENT_HANDLER_NOT_SET, null, null));
 		}
 
 		/// <summary>
@@ -266,7 +266,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 		/// </summary>
 		public virtual void  characters(char[] ch, int start, int length)
 		{
-			throw new org.xml.sax.SAXException(new XBRLProcessorException(16439, null, null));
+			throw new org.xml.sax.SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_CONTENT_HANDLER_NOT_SET, null, null));
 		}
 	}
 }

@@ -39,13 +39,13 @@ public override void parse()
     // A system id and a target namespace are required, because relative import paths and the
     // targetNamespace attribute are built from them.
     if (taxInfo.SystemId == null || taxInfo.SystemId.Length == 0)
-        throw new SAXException(new XBRLProcessorException(16387, null, new object[] { taxInfo }));
+        throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_SYSTEM_ID_OF_TAXONOMY, null, new object[] { taxInfo }));
     if (taxInfo.TargetNamespace == null || taxInfo.TargetNamespace.Length == 0)
-        throw new SAXException(new XBRLProcessorException(16390, new string[] { taxInfo.SystemId }, new object[] { taxInfo }));
+        throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_TARGET_NAMESPACE_OF_TAXONOMY, new string[] { taxInfo.SystemId }, new object[] { taxInfo }));
     // The taxonomy must be registered in the document, since elements are matched to it by owner
     // below.
     if (!(xbrlDoc.containsTaxonomyInformation(taxInfo)))
-        throw new SAXException(new XBRLProcessorException(16402, new string[] { taxInfo.SystemId }, new object[] { taxInfo }));
+        throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_TAXONOMY_INFORMATION, new string[] { taxInfo.SystemId }, new object[] { taxInfo }));
 
     conHandler.startDocument();
     // The leading comment is written only when a lexical handler is attached.
@@ -118,7 +118,7 @@ private void outputSchemaImports()
 	if (schemaImport.Namespace == null || schemaImport.SchemaLocation == null ||
 		schemaImport.Namespace.Length == 0 || schemaImport.SchemaLocation.Length == 0)
         {
-            throw new SAXException(new XBRLProcessorException(16391, new string[] { taxInfo.SystemId }, new object[] { schemaImport }));
+            throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_NAMESPACE_OR_SCHEMA_LOCATION_ATTRIBUTE, new string[] { taxInfo.SystemId }, new object[] { schemaImport }));
         }
 	curURI = taxInfo.SystemId;
 	// The import location is resolved against this schema's system id and made relative again, so
@@ -158,7 +158,7 @@ private void outputElements()
 	if (element.Name == null || element.Name.Length == 0)
         {
             // Every declaration needs a name, and one missing name stops the whole document.
-            throw new SAXException(new XBRLProcessorException(16428, new string[] { taxInfo.SystemId }, new object[] { element }));
+            throw new SAXException(new XBRLProcessorException(XBRLProcessorException.FATAL_ERROR_NO_NAME_ATTRIBUTE_IN_ELEMENT, new string[] { taxInfo.SystemId }, new object[] { element }));
         }
 	atts.addAttribute("", "name", "name", "CDATA", element.Name);
 	// id

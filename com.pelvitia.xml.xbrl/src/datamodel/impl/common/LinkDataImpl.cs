@@ -45,7 +45,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.common
 			if(ownerDoc != this.OwnerDocument)
 			{
 				// An arc from another document is rejected with 12289.
-				throw new XBRLDataException(12289, null, null);
+				throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
 			}							
 			LinkInformationImpl impl = new LinkInformationImpl(
 					arcInfo,

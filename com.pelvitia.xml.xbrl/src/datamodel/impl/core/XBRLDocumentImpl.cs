@@ -131,7 +131,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                         // Only link data owned by this document is accepted, as created by this
                         // document's createLinkData.
                         if (value.OwnerDocument !=this) {
-                            throw new XBRLDataException(12289, null, null);
+                            throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
                         }
                         labelLinkData = value;
                     }
@@ -169,7 +169,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                     } else {
                         // Only link data owned by this document is accepted.
                         if (value.OwnerDocument !=this) {
-                            throw new XBRLDataException(12289, null, null);
+                            throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
                         }
                         refLinkData = value;
                     }
@@ -207,7 +207,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                     } else {
                         // Only link data owned by this document is accepted.
                         if (value.OwnerDocument !=this) {
-                            throw new XBRLDataException(12289, null, null);
+                            throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
                         }
                         footnoteLinkData = value;
                     }
@@ -280,7 +280,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
                                 // from its instance information. Any non-null value must be owned
                                 // by this document.
                                 if (value != null && value.OwnerDocument != this) {
-                                        throw new XBRLDataException(12289, null, null);
+                                        throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
                                 }
                                 // Setting the same instance information again is a no-op and skips
                                 // the context check below.
@@ -390,7 +390,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // away before the list is touched. A null argument fails here when OwnerDocument is
             // read, not with the documented XBRLDataException.
             if (presLinkData.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             // Inserting an entry that is already in the list moves it. It is taken out first, so
             // the list never holds the same object twice.
@@ -495,7 +495,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // an entry already present is moved, a self-reference is a no-op, and a null reference
             // appends.
             if (calLinkData.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             if (calLinkDataList.Contains(calLinkData) && (calLinkDataRef == null || calLinkDataList.Contains(calLinkDataRef))) {
                 if (calLinkData == calLinkDataRef) {
@@ -584,7 +584,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // is checked, an entry already present is moved, a self-reference is a no-op, and a
             // null reference appends.
             if (defLinkData.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             if (defLinkDataList.Contains(defLinkData) && (defLinkDataRef == null || defLinkDataList.Contains(defLinkDataRef))) {
                 if (defLinkData == defLinkDataRef) {
@@ -747,7 +747,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // also already be registered here through insertTaxonomyInformation, or the element is
             // rejected.
             if (elem.OwnerTaxonomyInformation.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             // This keeps the rule that every element in elemList has its OwnerTaxonomyInformation
             // in taxInfoList. removeTaxonomyInformation relies on that rule.
@@ -1052,7 +1052,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // also come from the very instance information currently set on this document.
             // Contexts from a detached instance information are refused.
             if (context.OwnerInstanceInformation.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             if (insInfo != context.OwnerInstanceInformation) {
                 String[] args = { context.Id };
@@ -1224,7 +1224,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
         /// <param name="taxInfoRef">XBRLInfo object after insert it</param>
         public void insertTaxonomyInformation(TaxonomyInformation taxInfo, TaxonomyInformation taxInfoRef) {
             if (taxInfo.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             // Re-inserting a taxonomy information already present moves it. Placing it before
             // itself is a no-op.
@@ -1379,7 +1379,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // Contexts may only be created from an instance information owned by this document.
             // Creating a context does not add it; insertContext must still be called.
             if (insInfo.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             // Only the numeric and non-numeric kinds are built. Any other value is rejected below.
             switch (type) {
@@ -1413,7 +1413,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.core{
             // Elements may only be created from a taxonomy information owned by this document.
             // Creating an element does not register it; insertElement must still be called.
             if (taxInfo.OwnerDocument != this) {
-                throw new XBRLDataException(12289, null, null);
+                throw new XBRLDataException(XBRLDataException.NO_MODIFIABLE_XBRLDOC_FOR_ELEMENT, null, null);
             }
             switch (type) {
                 case XBRLElementType.ELEMENT_TYPE_ITEM:

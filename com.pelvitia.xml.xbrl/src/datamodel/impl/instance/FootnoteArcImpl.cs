@@ -30,7 +30,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.instance {
                 if (value != null && ! arcroleSet.ContainsKey(value)) {
                     String[] strs0 = {value};
                     Object[] objs0 = new Object[] {this, value};
-                    throw new XBRLDataException(4107, strs0, objs0);
+                    throw new XBRLDataException(XBRLDataException.IN_ARG_IS_INVALID_VALUE, strs0, objs0);
                 }
                 base.ArcRole = value;
             }

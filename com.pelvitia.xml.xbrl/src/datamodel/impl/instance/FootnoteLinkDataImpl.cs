@@ -72,7 +72,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.instance {
                 // entry fails the whole call.
                 if (newInfos == null) {
                     Object[] objs0 = new Object[] {this};
-                    throw new XBRLDataException(4097, (String[])null, objs0);
+                    throw new XBRLDataException(XBRLDataException.ILG_VALUE_FOR_LINK_PROCESS_1, (String[])null, objs0);
                 }
                 Footnote oldFt = (Footnote)resolvedInfos[newLang];
                 if (oldFt == null) {
@@ -191,7 +191,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.instance {
             if (linkInfo.Arc.ArcType != XBRLArcType.ARC_TYPE_FOOTNOTE) {
                 String[] strs0 = {res.getString("footnote")};
                 Object[] objs0 = null;
-                throw new XBRLDataException(24578, strs0, objs0);
+                throw new XBRLDataException(XBRLDataException.TAX_ILLEGAL_LINKDATA_INSERT_2, strs0, objs0);
             }
             if (linkInfo.OwnerLinkData != this) {
                 throw new XBRLDataException(12294, (String[])null, (Object[])null);

@@ -132,7 +132,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 				String[] sValues = new String[1];
 				sValues[0] = element.Name;
 				object[] oValues = null;
-				throw new XBRLDataException(8193, sValues, oValues);
+				throw new XBRLDataException(XBRLDataException.ARG_ELEMENT_IS_NOT_EXIST_IN_XBRLDOC, sValues, oValues);
 			}
 			ArrayList refs = (ArrayList) refMap[element];
 			if (refs == null)
@@ -234,7 +234,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 				if (curLinkInfo == null)
 				{
 					object[] oValues = new object[]{this};
-					throw new com.pelvitia.xml.xbrl.datamodel.common.XBRLDataException(4097, null, oValues);
+					throw new com.pelvitia.xml.xbrl.datamodel.common.XBRLDataException(XBRLDataException.ILG_VALUE_FOR_LINK_PROCESS_1, null, oValues);
 				}
 				Reference mapRef = (Reference) resolvedRefs[curLang];
 				if (mapRef == null)
@@ -328,7 +328,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			{
 				String[] sValues = new String[]{res.getString("reference")};
 				object[] oValues = null;
-				throw new XBRLDataException(24578, sValues, oValues);
+				throw new XBRLDataException(XBRLDataException.TAX_ILLEGAL_LINKDATA_INSERT_2, sValues, oValues);
 			}
 			if (linkInfo.OwnerLinkData != this)
 			{

@@ -22,7 +22,7 @@ namespace com.pelvitia.xml.xbrl.datamodel.impl.taxonomy
 			get { return base.ArcRole; }
 			set
 			{
-				if (value!=null && !arcroleSet.ContainsKey(value)) throw new XBRLDataException(4107,new string[] {value},new object[]{this,value});
+				if (value!=null && !arcroleSet.ContainsKey(value)) throw new XBRLDataException(XBRLDataException.IN_ARG_IS_INVALID_VALUE,new string[] {value},new object[]{this,value});
 				base.ArcRole=value;
 			}
 		}
