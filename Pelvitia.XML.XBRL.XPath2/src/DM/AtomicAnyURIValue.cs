@@ -33,14 +33,14 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		static AtomicAnyURIValue()
 		{
 			EMPTY = new AtomicAnyURIValue("", m_vanillaCorpus, 
-				m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, 18));
+				m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, XPathPrimitiveType.ANY_URI));
 		}
 		
 		
 		
 		/// <summary> Constructor</summary>
 		public AtomicAnyURIValue(string uri):base(m_vanillaCorpus, 
-			m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, 18), uri)
+			m_vanillaCorpus.getTypeOfSchema(AtomicValue.m_vanillaSchema, XPathPrimitiveType.ANY_URI), uri)
 		{
 			this.m_uri = uri;
 		}

@@ -19,7 +19,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		private readonly float m_value;
 
 		private AtomicFloatValue(float val)
-			: this(val, m_vanillaCorpus, m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 5))
+			: this(val, m_vanillaCorpus, m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.FLOAT))
 		{
 		}
 

@@ -1246,11 +1246,11 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		/// </summary>
 		protected internal static int m_vanillaSchema =    m_vanillaCorpus.getSchema(0);
 		protected internal static SimpleTypeValidator m_vanillaValidator =    m_vanillaCorpus.SimpleTypeValidator;
-		protected internal static int VANILLA_INTEGER_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 30);
-		protected internal static int VANILLA_DECIMAL_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 4);
-		protected internal static int VANILLA_DOUBLE_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 6);
-		protected internal static int VANILLA_STRING_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 2);
-		protected internal static int VANILLA_QNAME_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 19);
+		protected internal static int VANILLA_INTEGER_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.INTEGER);
+		protected internal static int VANILLA_DECIMAL_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.DECIMAL);
+		protected internal static int VANILLA_DOUBLE_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.DOUBLE);
+		protected internal static int VANILLA_STRING_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.STRING);
+		protected internal static int VANILLA_QNAME_TYPE =    m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.QNAME);
 		private sealed class XscNamespacePrefixMap:Pelvitia.XML.XBRL.Xsc.NamespacePrefixMap
 		{
 			public string DefaultNamespace

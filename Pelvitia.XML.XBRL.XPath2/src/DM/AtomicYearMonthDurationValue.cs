@@ -8,7 +8,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 	/// </summary>
 	public sealed class AtomicYearMonthDurationValue : AtomicDurationValue, AtomicQuantity, AtomicScalar, AbstractAtomicValue, Item
 	{
-		private static readonly int m_vanillaYearMonthDuration = m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, 47);
+		private static readonly int m_vanillaYearMonthDuration = m_vanillaCorpus.getTypeOfSchema(m_vanillaSchema, XPathPrimitiveType.YEAR_MONTH_DURATION);
 		private static readonly AtomicYearMonthDurationValue ZERO = new AtomicYearMonthDurationValue(new XSYearMonthDuration(false, 0, 0), m_vanillaCorpus, m_vanillaYearMonthDuration);
 
 		internal AtomicYearMonthDurationValue(XSYearMonthDuration val)
@@ -201,7 +201,7 @@ namespace Pelvitia.XML.XBRL.XPath2.DM
 		{
 			// A year-month duration has no day or time part, so the result is always a zero
 			// day-time duration.
-			int atomicType = m_corpus.getTypeOfSchema(m_schema, 48);
+			int atomicType = m_corpus.getTypeOfSchema(m_schema, XPathPrimitiveType.DAY_TIME_DURATION);
 			return new AtomicDayTimeDurationValue(new XSDayTimeDuration(false, 0, 0, 0, 0), m_corpus, atomicType);
 		}
 

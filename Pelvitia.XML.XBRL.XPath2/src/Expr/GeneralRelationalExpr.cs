@@ -51,7 +51,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             SchemaCorpus corpus = val2.SchemaCorpus;
                             try
                             {
-                                val1 = val1.cast(corpus.getTypeOfSchema(corpus.getSchema(0), 6), corpus);
+                                val1 = val1.cast(corpus.getTypeOfSchema(corpus.getSchema(0), XPathPrimitiveType.DOUBLE), corpus);
                             }
                             catch (XPathDataModelException e)
                             {
@@ -64,7 +64,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             SchemaCorpus corpus = val1.SchemaCorpus;
                             try
                             {
-                                val2 = val2.cast(corpus.getTypeOfSchema(corpus.getSchema(0), 6), corpus);
+                                val2 = val2.cast(corpus.getTypeOfSchema(corpus.getSchema(0), XPathPrimitiveType.DOUBLE), corpus);
                             }
                             catch (XPathDataModelException e)
                             {
@@ -77,7 +77,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             SchemaCorpus corpus = val2.SchemaCorpus;
                             try
                             {
-                                val1 = val1.cast(corpus.getTypeOfSchema(corpus.getSchema(0), 2), corpus);
+                                val1 = val1.cast(corpus.getTypeOfSchema(corpus.getSchema(0), XPathPrimitiveType.STRING), corpus);
                             }
                             catch (XPathException)
                             {
@@ -88,7 +88,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             SchemaCorpus corpus = val1.SchemaCorpus;
                             try
                             {
-                                val2 = val2.cast(corpus.getTypeOfSchema(corpus.getSchema(0), 2), corpus);
+                                val2 = val2.cast(corpus.getTypeOfSchema(corpus.getSchema(0), XPathPrimitiveType.STRING), corpus);
                             }
                             catch (XPathException)
                             {
@@ -99,8 +99,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
                             SchemaCorpus corpus = VanillaSchema.SchemaCorpus;
                             try
                             {
-                                val1 = val1.cast(corpus.getTypeOfSchema(corpus.getSchema(0), 2), corpus);
-                                val2 = val2.cast(corpus.getTypeOfSchema(corpus.getSchema(0), 2), corpus);
+                                val1 = val1.cast(corpus.getTypeOfSchema(corpus.getSchema(0), XPathPrimitiveType.STRING), corpus);
+                                val2 = val2.cast(corpus.getTypeOfSchema(corpus.getSchema(0), XPathPrimitiveType.STRING), corpus);
                             }
                             catch (XPathException)
                             {

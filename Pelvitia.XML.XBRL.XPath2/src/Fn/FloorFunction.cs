@@ -52,17 +52,17 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						case 2:
 							return
 								new AtomicDecimalValue(s,
-                                s.getTypeOfSchema(sid, 4),
+                                s.getTypeOfSchema(sid, XPathPrimitiveType.DECIMAL),
 								new System.Decimal(f)).toItemIterator();
 						case 4:
 							return
 								new AtomicDoubleValue(s,
-								s.getTypeOfSchema(sid, 6),
+								s.getTypeOfSchema(sid, XPathPrimitiveType.DOUBLE),
 								(double) f).toItemIterator();
 						case 3:
 							return
 								new AtomicFloatValue(s,
-								s.getTypeOfSchema(sid, 5),
+								s.getTypeOfSchema(sid, XPathPrimitiveType.FLOAT),
 								(float) f).toItemIterator();
 					}
 				}

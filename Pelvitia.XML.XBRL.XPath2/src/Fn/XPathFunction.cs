@@ -621,11 +621,11 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						case 1:
 							return numValue.toItemIterator();
 						case 2:
-							return new AtomicDecimalValue( corpus, corpus.getTypeOfSchema(schema,4), (decimal)result ).toItemIterator();
+							return new AtomicDecimalValue( corpus, corpus.getTypeOfSchema(schema,XPathPrimitiveType.DECIMAL), (decimal)result ).toItemIterator();
 						case 4:
-							return new AtomicDoubleValue( corpus, corpus.getTypeOfSchema(schema,6), result ).toItemIterator();
+							return new AtomicDoubleValue( corpus, corpus.getTypeOfSchema(schema,XPathPrimitiveType.DOUBLE), result ).toItemIterator();
 						case 3:
-							return new AtomicFloatValue( corpus, corpus.getTypeOfSchema(schema,5), (float)result ).toItemIterator();
+							return new AtomicFloatValue( corpus, corpus.getTypeOfSchema(schema,XPathPrimitiveType.FLOAT), (float)result ).toItemIterator();
 					}
 				}
 				
