@@ -40,13 +40,13 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					AtomicStringValue sval = se.eval(item, context);
 					if( sval != null )
 					{
-						xpException = new XPathFuncException(47, new string[] {sval.StringValue}, sval.toItemIterator(), null);
+						xpException = new XPathFuncException(XPathExprException.COLLECTION_FUNCTION_INVALID_ARGUMENT, new string[] {sval.StringValue}, sval.toItemIterator(), null);
 						xpException.report(context);            
 						return NullItemIterator.Instance;
 					}
 				}
 				
-				xpException = new XPathFuncException(48, null, NullItemIterator.Instance, null);
+				xpException = new XPathFuncException(XPathExprException.COLLECTION_FUNCTION_NO_DEFAULT_COLLECTION, null, NullItemIterator.Instance, null);
 				xpException.report(context);            
 				return NullItemIterator.Instance;
 			}

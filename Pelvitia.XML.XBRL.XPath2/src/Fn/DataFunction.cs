@@ -47,7 +47,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						{
 							// A node with no typed value reports error 33 and is skipped, so the
 							// rest of the sequence is still atomized.
-							XPathFuncException xpException = new XPathFuncException(33, null, item.toItemIterator(), null);
+							XPathFuncException xpException = new XPathFuncException(XPathExprException.NODE_WITH_NO_TYPED_VALUE, null, item.toItemIterator(), null);
 							xpException.report(context);
 							continue;
 						}

@@ -57,7 +57,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 				{
 					if( ! timezone1.vEquals(timezone2) )
 					{
-						XPathFuncException xpException = new XPathFuncException(42, null, new ArrayItemIterator(new Item[]{date, time}), null);
+						XPathFuncException xpException = new XPathFuncException(XPathExprException.TIMEZONE_CONFLICT, null, new ArrayItemIterator(new Item[]{date, time}), null);
 						xpException.report(context);
 						timezone1 = null;
 					}

@@ -52,7 +52,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						case 7:	// dynamic error
 						case 8:	// dynamic error
 							XPathFuncException e =
-								new XPathFuncException(45, null, xee, xee);
+								new XPathFuncException(XPathExprException.EXACTLY_ONE_ERROR, null, xee, xee);
 							e.report(context);
 							break;
 						default:

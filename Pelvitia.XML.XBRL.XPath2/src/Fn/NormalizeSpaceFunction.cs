@@ -53,7 +53,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                 else
                 {
                     ex = new XPathFuncException(
-                        31, null, null, null);
+                        XPathExprException.CONTEXT_ITEM_UNDEFINED, null, null, null);
                     ex.report(context);
                     return null;
                 }

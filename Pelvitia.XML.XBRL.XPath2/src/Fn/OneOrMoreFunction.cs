@@ -56,7 +56,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                     if (e.Code == 8)
                     {
                         ex = new XPathFuncException(
-                                44,
+                                XPathExprException.ONE_OR_MORE_ERROR,
                                 null,
                                 NullItemIterator.Instance,
                                 e);

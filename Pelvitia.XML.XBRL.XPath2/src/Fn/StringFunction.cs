@@ -44,7 +44,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
                 {
                     // Calling string() with no argument and no context item reports an error, then
                     // carries on with an empty input.
-                    new XPathFuncException(31, null, null, null).report(context);
+                    new XPathFuncException(XPathExprException.CONTEXT_ITEM_UNDEFINED, null, null, null).report(context);
                     iter = NullItemIterator.Instance;
                 }
                 else

@@ -74,7 +74,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 							// An add that fails, such as adding incompatible quantity types, is
 							// reported with code 24.
 							XPathFuncException xfe
-									= new XPathFuncException(24,
+									= new XPathFuncException(XPathExprException.INVALID_ARGUMENT_TYPE,
 															new string[] {"sum",
 																	   NamespaceConstants.XPATH_BUILTIN_FUNCTIONS_URI},
 															ai.toItemIterator(), null);

@@ -85,7 +85,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 				{
 					// XQuery: FORX0002 (invalid regular expression syntax),
 					// XPath2: FORX0002 (invalid regular expression syntax)
-					XPathFuncException xfe = new XPathFuncException(26,
+					XPathFuncException xfe = new XPathFuncException(XPathExprException.INVALID_REGEXP,
 															new string[] {patternStr.StringValue},
 															patternStr.toItemIterator(), e);
 					xfe.report(context);
@@ -102,7 +102,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 				catch(RegexException e)
 				{
 					// XQuery: FORX0003 (if the regular expression can match a zero-length string)
-					XPathFuncException xfe = new XPathFuncException(27,
+					XPathFuncException xfe = new XPathFuncException(XPathExprException.REGEXP_MATCHES_ZERO_LENGTH_STRING,
 															new string[] {patternStr.StringValue},
 															patternStr.toItemIterator(), e);
 					xfe.report(context);

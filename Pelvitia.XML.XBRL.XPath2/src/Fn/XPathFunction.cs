@@ -161,7 +161,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						// The exception's iterator carries the offending timezone, and its string
 						// form becomes the message argument.
 						AtomicDayTimeDurationValue v = (AtomicDayTimeDurationValue) e.ItemIterator.next();
-						XPathFuncException e2 = new XPathFuncException(38, new String[]{v.StringValue}, e.ItemIterator, e);
+						XPathFuncException e2 = new XPathFuncException(XPathExprException.INVALID_TIMEZONE_VALUE, new String[]{v.StringValue}, e.ItemIterator, e);
 						e2.report(context);
 					}
 					else
@@ -239,7 +239,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					if (e.QNameValue.Equals(XPathErrors.QNAME_FODT0003))
 					{
 						AtomicDayTimeDurationValue v = (AtomicDayTimeDurationValue) e.ItemIterator.next();
-						XPathFuncException e2 = new XPathFuncException(38, new String[]{v.StringValue}, e.ItemIterator, e);
+						XPathFuncException e2 = new XPathFuncException(XPathExprException.INVALID_TIMEZONE_VALUE, new String[]{v.StringValue}, e.ItemIterator, e);
 						e2.report(context);
 					}
 					else
@@ -324,7 +324,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					if (e.QNameValue.Equals(XPathErrors.QNAME_FODT0003))
 					{
 						AtomicDayTimeDurationValue v = (AtomicDayTimeDurationValue) e.ItemIterator.next();
-						XPathFuncException e2 = new XPathFuncException(38, new String[]{v.StringValue}, e.ItemIterator, e);
+						XPathFuncException e2 = new XPathFuncException(XPathExprException.INVALID_TIMEZONE_VALUE, new String[]{v.StringValue}, e.ItemIterator, e);
 						e2.report(context);
 					}
 					else
@@ -450,7 +450,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						// The error is reported against "sum" with the item that failed to add.
 						// The sum is then reset, so the result is empty rather than a partial
 						// average.
-						XPathFuncException e = new XPathFuncException(24, new String[]{"sum", NamespaceConstants.XPATH_BUILTIN_FUNCTIONS_URI}, av.toItemIterator(), null);
+						XPathFuncException e = new XPathFuncException(XPathExprException.INVALID_ARGUMENT_TYPE, new String[]{"sum", NamespaceConstants.XPATH_BUILTIN_FUNCTIONS_URI}, av.toItemIterator(), null);
 						e.report(context);
 						sum = null;
 						break;
@@ -509,7 +509,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 				}
 				else if (item == null)
 				{
-					XPathFuncException e = new XPathFuncException(31, null, null, null);
+					XPathFuncException e = new XPathFuncException(XPathExprException.CONTEXT_ITEM_UNDEFINED, null, null, null);
 					e.report(context);
 					i = NullItemIterator.Instance;
 				}

@@ -349,7 +349,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					if (7 == xe.Code)
 					{
 						XPathFuncException wEx = new XPathFuncException(
-							43, null, xe, xe);
+							XPathExprException.ZERO_OR_ONE_ERROR, null, xe, xe);
 						wEx.report(context);
 						return NullItemIterator.Instance;
 					}
