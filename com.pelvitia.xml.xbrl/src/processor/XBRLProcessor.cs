@@ -1152,9 +1152,9 @@ namespace com.pelvitia.xml.xbrl.processor
 		/////// Private methods /////////
 		private void throwFatalError(System.String msg)
 		{
-			XBRLProcessorException ieppe = new XBRLProcessorException(msg);
-			com.pelvitia.xml.xbrl.util.XBRLErrorHandlerUtil.fatalError(errHandler, ieppe);
-			throw ieppe;
+			XBRLProcessorException exception = new XBRLProcessorException(msg);
+			com.pelvitia.xml.xbrl.util.XBRLErrorHandlerUtil.fatalError(errHandler, exception);
+			throw exception;
 		}
 		
 		private void throwFatalError(int code, System.String[] repStrs,

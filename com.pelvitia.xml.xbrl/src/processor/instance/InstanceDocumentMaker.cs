@@ -758,7 +758,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance
 								xbrlDoc.InstanceInformation.SystemId }, new object[]{ context });
 			
 				String ident = entity.Identifier;
-				String schem = entity.Scheme;			
+				String scheme = entity.Scheme;			
 
 				XmlElement entityNode = tgtDoc.CreateElement("entity", "http://www.xbrl.org/2001/instance");
 				ctxElem.AppendChild(entityNode);
@@ -766,7 +766,7 @@ namespace com.pelvitia.xml.xbrl.processor.instance
 				XmlElement identNode  = tgtDoc.CreateElement("identifier", "http://www.xbrl.org/2001/instance");
 				entityNode.AppendChild(identNode);
 				identNode.AppendChild(tgtDoc.CreateTextNode(ident));
-				DOMUtils.SetAttribute(tgtDoc, identNode, "scheme",   "", Utils.toEscapedURI(schem));
+				DOMUtils.SetAttribute(tgtDoc, identNode, "scheme",   "", Utils.toEscapedURI(scheme));
 		
 				if (entity.Segment != null)
 					embedSegment(entityNode, entity.Segment);

@@ -514,10 +514,10 @@ namespace com.pelvitia.xml.xbrl.processor.instance {
 				period = sdPeriod;
 			} else if (durationElem != null && endDateElem != null && instantElem == null
 					&& foreverElem == null && startDateElem == null) {
-				var deDeriod = (DEPeriod) context.createPeriod(XBRLPeriodType.PERIOD_TYPE_DURATION_END);
-				deDeriod.Duration = DOMUtils.getString(durationElem);
-				deDeriod.EndDate = DOMUtils.getString(endDateElem);
-				period = deDeriod;
+				var dePeriod = (DEPeriod) context.createPeriod(XBRLPeriodType.PERIOD_TYPE_DURATION_END);
+				dePeriod.Duration = DOMUtils.getString(durationElem);
+				dePeriod.EndDate = DOMUtils.getString(endDateElem);
+				period = dePeriod;
 			} else if (instantElem == null && foreverElem == null && startDateElem == null
 					&& endDateElem == null && durationElem == null) {
 				period = context.createPeriod(XBRLPeriodType.PERIOD_TYPE_EMPTY);

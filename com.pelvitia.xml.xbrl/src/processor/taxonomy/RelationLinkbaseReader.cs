@@ -122,8 +122,8 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 				
 				// These tables are reset for each extended link. A locator or arc is written once
 				// within a link, but a locator used in two links is written in each.
-				// outputedLocatorSet holds both locators and arcs.
-				Hashtable outputedLocatorSet = new Hashtable();
+				// outputtedLocatorSet holds both locators and arcs.
+				Hashtable outputtedLocatorSet = new Hashtable();
 				Hashtable arcFromToSet = new Hashtable();
 				Hashtable cArcFromToSet = new Hashtable();
 				
@@ -137,7 +137,7 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					XBRLLocator destLocInfo = linkInfo.DestLocator;
 					string from = srcLocInfo.Label;
 					string to = destLocInfo.Label;
-					if (!outputedLocatorSet.ContainsKey(srcLocInfo))
+					if (!outputtedLocatorSet.ContainsKey(srcLocInfo))
 					{
 						// Every locator reaching this point was stored in elementSet by
 						// embedLinkInformation. checkElements has already required the element to
@@ -149,16 +149,16 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 						// give "item.xsd#elm1".
 						string fullHref = href + '#' + ownerElement.Id;
 						outputLocator(srcLocInfo, fullHref);
-						outputedLocatorSet[srcLocInfo] = srcLocInfo;
+						outputtedLocatorSet[srcLocInfo] = srcLocInfo;
 					}
-					if (!outputedLocatorSet.ContainsKey(destLocInfo))
+					if (!outputtedLocatorSet.ContainsKey(destLocInfo))
 					{
 						XBRLElement ownerElement = (XBRLElement) elementSet[destLocInfo];
 						TaxonomyInformation tInfo = ownerElement.OwnerTaxonomyInformation;
 						string href = toRelativeURI(lbInfo.SystemId, tInfo.SystemId);
 						string fullHref = href + '#' + ownerElement.Id;
 						outputLocator(destLocInfo, fullHref);
-						outputedLocatorSet[destLocInfo] = destLocInfo;
+						outputtedLocatorSet[destLocInfo] = destLocInfo;
 					}
 					
 					// The key joins the two labels with '^', so from "a" and to "b" give "a^b".
@@ -189,15 +189,15 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
 					// Locators are always written before the arcs that refer to them. Forward arcs
 					// pass arcFlg true and counter arcs pass false, which selects the arcrole
 					// table that outputArc checks.
-					if (!outputedLocatorSet.ContainsKey(arcInfo))
+					if (!outputtedLocatorSet.ContainsKey(arcInfo))
 					{
 						outputArc(linkInfo, arcInfo, arcName, srcLocInfo, destLocInfo, "replace", true);
-						outputedLocatorSet[arcInfo] = arcInfo;
+						outputtedLocatorSet[arcInfo] = arcInfo;
 					}
-					if (cArcInfo != null && outputedLocatorSet.ContainsKey(cArcInfo) == false)
+					if (cArcInfo != null && outputtedLocatorSet.ContainsKey(cArcInfo) == false)
 					{
 						outputArc(linkInfo, cArcInfo, arcName, destLocInfo, srcLocInfo, "replace", false);
-						outputedLocatorSet[cArcInfo] = cArcInfo;
+						outputtedLocatorSet[cArcInfo] = cArcInfo;
 					}
 				}
 				conHandler.endElement("http://www.xbrl.org/2001/XLink/xbrllinkbase", xlinkDeclName, xlinkDeclName);

@@ -1245,21 +1245,18 @@ namespace com.pelvitia.xml.xbrl.processor.taxonomy
                 // an element, its xlink:href is added to help find the failing reference.
                 if ((parm2 == null) ||
                     (parm2.NodeType != XmlNodeType.Element)) {
-                    String[] parm3 = { parm1 };
-                    String[] parmStr = parm3;
+                    String[] parmStr = { parm1 };
                     parm = obj;
                     XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.WarnMessageId.MES12W10_TAXONOMY_LOADER_ERROR, parmStr, parm));
                 } else {
                     XmlElement linkbaseRefElem = (XmlElement)parm2;
                     String href = DOMUtils.normalizeSpace(linkbaseRefElem.GetAttribute("href", "http://www.w3.org/1999/xlink"));
                     if (href.Length > 0) {
-                        String[] parm3 = { parm1 + " (xlink:href=\"" + href + "\")" };
-                        String[] parmStr = parm3;
+                        String[] parmStr = { parm1 + " (xlink:href=\"" + href + "\")" };
                         parm = obj;
                         XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.WarnMessageId.MES12W10_TAXONOMY_LOADER_ERROR, parmStr, parm));
                     } else {
-                        String[] parm4 = { parm1 };
-                        String[] parmStr = parm4;
+                        String[] parmStr = { parm1 };
                         parm = obj;
                         XBRLErrorHandlerUtil.error(errHandler, new XBRLProcessorException(XBRLProcessorException.WarnMessageId.MES12W10_TAXONOMY_LOADER_ERROR, parmStr, parm));
                     }
