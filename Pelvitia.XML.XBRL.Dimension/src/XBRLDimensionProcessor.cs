@@ -525,14 +525,14 @@ namespace Pelvitia.XML.XBRL.Dimension
 			RelationLink link = dm.RelationLink;
 
 			PrimaryItemImpl pi = null;
-			HasHypercubeRelationshipListImpl hhhList = null;
+			HasHypercubeRelationshipListImpl hasHypercubeList = null;
 
 			// A member under an existing primary item always becomes a primary item itself, even
 			// without its own has-hypercube arcs, so that it can inherit its parent's hypercubes.
 			if (parentPrimaryItem != null)
 			{
 				pi = new PrimaryItemImpl(dimTax, link, xlinkRole, dm.Usable, dm.UserAttrList);
-				hhhList = new HasHypercubeRelationshipListImpl();
+				hasHypercubeList = new HasHypercubeRelationshipListImpl();
 			}
 
 			// Has-hypercube arcs are read only for members that lie in the role being processed.
@@ -563,18 +563,18 @@ namespace Pelvitia.XML.XBRL.Dimension
 						if (pi == null)
 						{
 							pi = new PrimaryItemImpl(dimTax, link, xlinkRole, dm.Usable, dm.UserAttrList);
-							hhhList = new HasHypercubeRelationshipListImpl();
+							hasHypercubeList = new HasHypercubeRelationshipListImpl();
 						}
 
 						if (isArcroleOfModel)
 						{
 							HasHypercubeRelationship hasHypercube = createHypercubeRef(dimTax, pi, model, hypercubeSet, domainMemberSet, HasHypercubeRelationshipType.ALL);
-							hhhList.add(hasHypercube);
+							hasHypercubeList.add(hasHypercube);
 						}
 						else if (isArcroleOfModelNegated)
 						{
 							HasHypercubeRelationship hasHypercube = createHypercubeRef(dimTax, pi, model, hypercubeSet, domainMemberSet, HasHypercubeRelationshipType.NOT_ALL);
-							hhhList.add(hasHypercube);
+							hasHypercubeList.add(hasHypercube);
 						}
 					}
 				}
@@ -602,7 +602,7 @@ namespace Pelvitia.XML.XBRL.Dimension
 			}
 			else
 			{
-				pi.HasHypercubeRelationships = hhhList;
+				pi.HasHypercubeRelationships = hasHypercubeList;
 				
 				// A map value is in one of three states: absent, a single PrimaryItem, or an IList
 				// once the element appears a second time. Example: a third occurrence appends to

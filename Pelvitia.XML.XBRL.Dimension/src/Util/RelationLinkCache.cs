@@ -112,21 +112,21 @@ namespace Pelvitia.XML.XBRL.Dimension.Util
 		}
 		processedRelationLinks.Add(link);
 		LinkModelList allModels = link.getChildModels(RelationLink_Fields.FILTER_DO_NOTHING, null, null);
-		LinkModelList filterdModels = (filter != null) ? filter.filter(allModels, null, null) : allModels;
-		relationLinkChildModelsMap[link] = filterdModels;
+		LinkModelList filteredModels = (filter != null) ? filter.filter(allModels, null, null) : allModels;
+		relationLinkChildModelsMap[link] = filteredModels;
 		HashSetSupport filteredLinkInformations;
 		// When the filter removed nothing, the set stays null and every model counts as kept,
 		// which skips building a set.
-		if (allModels.size() == filterdModels.size())
+		if (allModels.size() == filteredModels.size())
 		{
 			filteredLinkInformations = null;
 		}
 		else
 		{
-			filteredLinkInformations = new HashSetSupport(filterdModels.size());
-			for (int i = 0, size = filterdModels.size(); i < size; i++)
+			filteredLinkInformations = new HashSetSupport(filteredModels.size());
+			for (int i = 0, size = filteredModels.size(); i < size; i++)
 			{
-				filteredLinkInformations.Add(filterdModels.get(i).LinkInformation);
+				filteredLinkInformations.Add(filteredModels.get(i).LinkInformation);
 			}
 		}
 		LinkModelList parentModels = null;

@@ -81,13 +81,13 @@ namespace Pelvitia.XML.XBRL.Dimension.Util
 		private void extractRootRelationLinksSub(RelationLink link, string curXLinkRole, string curArcrole, HashSetSupport processedLinkInfos)
 		{
 		LinkModelList allModels = link.getChildModels(RelationLink_Fields.FILTER_DO_NOTHING, null, null);
-		LinkModelList filterdModels = (filter != null) ? filter.filter(allModels, null, null) : allModels;
+		LinkModelList filteredModels = (filter != null) ? filter.filter(allModels, null, null) : allModels;
 		// Always built, even when nothing was filtered, so membership decides whether an edge is
 		// kept.
-		HashSetSupport filteredLinkInformations = new HashSetSupport(filterdModels.size());
-		for (int i = 0, size = filterdModels.size(); i < size; i++)
+		HashSetSupport filteredLinkInformations = new HashSetSupport(filteredModels.size());
+		for (int i = 0, size = filteredModels.size(); i < size; i++)
 		{
-			filteredLinkInformations.Add(filterdModels.get(i).LinkInformation);
+			filteredLinkInformations.Add(filteredModels.get(i).LinkInformation);
 		}
 		for (int i = 0, size = allModels.size(); i < size; i++)
 		{

@@ -261,22 +261,22 @@ namespace Pelvitia.XML.XBRL.Dimension.Instance.Impl
                     {
                         continue;
                     }
-                    XmlElement typedMemache = (XmlElement)node;
-                    if (XWandUtils.getElementDecl(taxoSet, typedMemache.NamespaceURI
-                        , typedMemache.LocalName) == null)
+                    XmlElement typedMemberValue = (XmlElement)node;
+                    if (XWandUtils.getElementDecl(taxoSet, typedMemberValue.NamespaceURI
+                        , typedMemberValue.LocalName) == null)
                     {
                         // Rule 2.3.2 (Xbrl Instance Validation --Version 2.1 Recommendation Draft for Public Review, 2007-03-02)
                         // If the dimensional element has children element (other than the explicitMember or typedMember)
                         // If its namespace does not match that of the typed dimension, or the element name does not match the information provided by dimensionItem/domain attribute
-                        throw new XBRLDimensionException(XBRLDimensionException.IL_UNKNOWN,new String[]{"No element declaration found : element = {" + typedMemache.NamespaceURI +"}:" + typedMemache.LocalName}, null);
+                        throw new XBRLDimensionException(XBRLDimensionException.IL_UNKNOWN,new String[]{"No element declaration found : element = {" + typedMemberValue.NamespaceURI +"}:" + typedMemberValue.LocalName}, null);
                     }
                     // Only one element child is accepted, and it must carry the target namespace
                     // of the schema that includes the domain declaration plus the domain's name. A
                     // matching namespace and a different local name still fails here.
-                    if (!validElementNamespace.Equals(typedMemache.NamespaceURI) ||
-                        !validElementName.Equals(typedMemache.LocalName))
+                    if (!validElementNamespace.Equals(typedMemberValue.NamespaceURI) ||
+                        !validElementName.Equals(typedMemberValue.LocalName))
                     {
-                        throw new XBRLDimensionException(XBRLDimensionException.IC_INVALIDVALUE_TYPEDMEMBER, new System.String[] { c.Id, typedMemache.Name }, c, typedMemache);
+                        throw new XBRLDimensionException(XBRLDimensionException.IC_INVALIDVALUE_TYPEDMEMBER, new System.String[] { c.Id, typedMemberValue.Name }, c, typedMemberValue);
                     }
                     // Reached by a second element child that passed the name checks. Together with
                     // the check after the loop, this means exactly one typed member value.
@@ -290,7 +290,7 @@ namespace Pelvitia.XML.XBRL.Dimension.Instance.Impl
                     // XBRLDimensionException, so in non-validating mode it also falls back to a
                     // plain sub-element.
                     XmlDocumentFragment df = ownerDoc.CreateDocumentFragment();
-                    df.AppendChild(ownerDoc.ImportNode(typedMemache, true));
+                    df.AppendChild(ownerDoc.ImportNode(typedMemberValue, true));
                     try
                     {
                         // The scratch segment is shared by every call and is overwritten each
