@@ -680,8 +680,7 @@ namespace AccountingProject
                 {
                     if (reader1["balance"].GetType() != typeof(System.DBNull))
                     {
-                        decimal balance = Convert.ToDecimal(reader1["balance"]);
-                        return balance;
+                        return Convert.ToDecimal(reader1["balance"]);
                     }
                     else
                     {

@@ -102,8 +102,7 @@ namespace AccountingProject
         /// </summary>
         public SaleItem Clone()
         {
-            SaleItem shallow = (SaleItem)this.MemberwiseClone();
-            return shallow;
+            return (SaleItem)this.MemberwiseClone();
         }
 
         /// <summary>

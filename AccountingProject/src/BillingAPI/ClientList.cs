@@ -78,8 +78,7 @@ namespace BillingAPI
             
             
             // The buffer is decoded with UTF-8, the same encoding the writer was given.
-            string strRequest = Encoding.UTF8.GetString(str.GetBuffer(), 0, (int)str.Length);
-            return strRequest;            
+            return Encoding.UTF8.GetString(str.GetBuffer(), 0, (int)str.Length);
         }
     }
 }

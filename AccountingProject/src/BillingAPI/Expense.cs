@@ -80,8 +80,7 @@ namespace BillingAPI
 
             // Flush so everything written is in the stream before it is decoded.
             txtwriter.Flush();
-            string strRequest = Encoding.UTF8.GetString(str.GetBuffer(), 0, (int)str.Length);
-            return strRequest;            
+            return Encoding.UTF8.GetString(str.GetBuffer(), 0, (int)str.Length);
         }
 
         /// <summary>

@@ -292,8 +292,7 @@ namespace Harvest
             // Load the XML response.
             xmlDoc.LoadXml(response);    
             // Retrieve the nodes with the name we area looking for.
-            XmlNodeList oList = xmlDoc.GetElementsByTagName(listItem);
-            return oList;
+            return xmlDoc.GetElementsByTagName(listItem);
 
         }
  

@@ -297,8 +297,7 @@ namespace Highrise
             // With no resolver, DTDs and external entities are not fetched while parsing.
             listResponse.XmlResolver = null;
             listResponse.LoadXml(response);
-            XmlNodeList nodeResults = listResponse.GetElementsByTagName(listItem);
-            return nodeResults;
+            return listResponse.GetElementsByTagName(listItem);
         }
 
         #endregion

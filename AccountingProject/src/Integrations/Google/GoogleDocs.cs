@@ -74,8 +74,7 @@ namespace AccountingProject.Integrations.Google
             }
             try
             {
-                DocumentEntry newEntry = service.UploadDocument(file, null);
-                return newEntry;
+                return service.UploadDocument(file, null);
             }
             catch (ArgumentException)
             {
