@@ -51,8 +51,7 @@ namespace AccountingProject
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		void IStyleConnector.Connect(int connectionId, object target)
 		{
-			int num = connectionId;
-			switch (num)
+			switch (connectionId)
 			{
 			case 249:
 				((Button)target).Click += this.dataGridCards_AddressClick;
