@@ -108,10 +108,10 @@ namespace AccountingProject
                         result = "Tax code must be 3 letters long";
                     //count matching codes in the full list, so a duplicate is detected
                     //even when several rows are added in quick succession
-                     int num= ((App)System.Windows.Application.Current).TaxCodes.Select(str => str == code).Select(boolean => Convert.ToInt32(boolean)).Sum();
+                     int matches= ((App)System.Windows.Application.Current).TaxCodes.Select(str => str == code).Select(boolean => Convert.ToInt32(boolean)).Sum();
                      // One match is tolerated because this row's own code is among those counted.
                      // A second match means another row shares the code.
-                     if (num > 1)
+                     if (matches > 1)
                          result = "Tax code already exists: " + code;
                 }
                 else if (columnName == "desc")

@@ -808,16 +808,16 @@ namespace AccountingProject
                 Message.ShowInfo("Please select employee from the drop down list first");
                 return;
             }
-            String cb1 = (String)cbemployees.SelectedItem;
+            String employeeName = (String)cbemployees.SelectedItem;
 
-            if (!globalvars.cards.ContainsKey(cb1))
+            if (!globalvars.cards.ContainsKey(employeeName))
             {
-                throw new Exception("Could not locate employee:" + cb1 + " in employee map");
+                throw new Exception("Could not locate employee:" + employeeName + " in employee map");
             }
-            string str2 = globalvars.cards[cb1];
+            string cardId = globalvars.cards[employeeName];
 
-            Cards card = globalvars.loadCardById(Convert.ToInt32(str2));
-            Employee emp = globalvars.getEmployeebyId(Convert.ToInt32(str2));
+            Cards card = globalvars.loadCardById(Convert.ToInt32(cardId));
+            Employee emp = globalvars.getEmployeebyId(Convert.ToInt32(cardId));
 
             Identifiers_TaxFileNumber_Identifier.Text = emp.textTFN;
 

@@ -55,9 +55,9 @@ namespace AccountingProject
         {
             MessageBox.Show(content, "Info", MessageBoxButton.OK, MessageBoxImage.Information);
         }
-        static public MessageBoxResult Show(string str1, string str2, MessageBoxButton button, MessageBoxImage image)
+        static public MessageBoxResult Show(string content, string caption, MessageBoxButton button, MessageBoxImage image)
         {
-            return MessageBox.Show(str1, str2, button, image);
+            return MessageBox.Show(content, caption, button, image);
         }
         static public void ShowInfo(string content, string header)
         {
