@@ -196,7 +196,7 @@ namespace AccountingProject
                 Message.Show("Error creating a new GL record",exc.Message);
             }
         }
-        private void button4_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void buttonAddTaxCode_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             CommonFunctions.recordUserAction("Tax", "add", "", "added new tax code");
             try {

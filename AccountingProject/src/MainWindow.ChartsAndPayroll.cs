@@ -386,7 +386,7 @@ namespace AccountingProject
             }
 
         }
-        private void button1_Click(object sender, RoutedEventArgs e)
+        private void buttonSaveStaticAccounts_Click(object sender, RoutedEventArgs e)
         {
             try
             {

@@ -217,7 +217,7 @@ namespace AccountingProject
         internal AccountingProject.Portlets.topviewControl topViewControl;
 
         internal TabItem tabLedger;
-        internal Button button10;
+        internal Button buttonExportLedger;
         internal Button buttonPrintLedger;
         /// <summary>
         /// Each date-range tab gets its own UserControl1 instance, so the Ledger, Register,
@@ -245,7 +245,7 @@ namespace AccountingProject
 
         internal TabItem tabInvoices;
         internal Xceed.Wpf.DataGrid.DataGridControl datagridInvoices;
-        internal Button button12;
+        internal Button buttonExportInvoices;
         internal Button buttonPrintInvoices;
         internal Label label1;
         internal UserControl1 dateRangeInvoice;
@@ -278,8 +278,8 @@ namespace AccountingProject
         internal Button buttonExportTaxCodes;
         internal Button buttonPrintTaxCodes;
         internal Label label116;
-        internal Button button14;
-        internal Button button5;
+        internal Button buttonAddTaxCode;
+        internal Button buttonDeleteTaxCode;
         internal Xceed.Wpf.DataGrid.DataGridControl datagridTaxCodes;
 
         internal TabItem tabLeaveType;
@@ -697,7 +697,7 @@ namespace AccountingProject
 
             // Ledger
             tabLedger = AddContentTab("Ledger", out body, out toolBar, nameof(tabLedger));
-            button10 = AddToolButton(toolBar, "Export", button10_Click);
+            buttonExportLedger = AddToolButton(toolBar, "Export", buttonExportLedger_Click);
             buttonPrintLedger = AddToolButton(toolBar, "Print", button_PrintGrid);
             dateRangeLedger = new UserControl1();
             dateRangeLedger.DateRangeChanged += dateRangeLedger_DateRangeChanged;
@@ -713,7 +713,7 @@ namespace AccountingProject
             tabRegister.Loaded += tabRegister_Loaded;
             datagridRegister = AddDataGrid(body);
             datagridRegister.MouseDoubleClick += dataGridRegister_MouseDoubleClick;
-            buttonExportRegister = AddToolButton(toolBar, "Export", button11_Click);
+            buttonExportRegister = AddToolButton(toolBar, "Export", buttonExportRegister_Click);
             buttonPrintRegister = AddToolButton(toolBar, "Print", button_PrintGrid);
             label19 = AddToolLabel(toolBar, "Account:");
             comboBoxAccount = new ComboBox { MinWidth = 150 };
@@ -733,7 +733,7 @@ namespace AccountingProject
             tabInvoices = AddContentTab("Invoices", out body, out toolBar, nameof(tabInvoices));
             datagridInvoices = AddDataGrid(body);
             datagridInvoices.MouseDoubleClick += dataGridInvoices_MouseDoubleClick;
-            button12 = AddToolButton(toolBar, "Export", button12_Click);
+            buttonExportInvoices = AddToolButton(toolBar, "Export", buttonExportInvoices_Click);
             buttonPrintInvoices = AddToolButton(toolBar, "Print", button_PrintGrid);
             label1 = AddToolLabel(toolBar, "Invoices");
             dateRangeInvoice = new UserControl1();
@@ -795,8 +795,8 @@ namespace AccountingProject
             buttonExportTaxCodes = AddToolButton(toolBar, "Export", buttonExportTaxCodes_Click);
             buttonPrintTaxCodes = AddToolButton(toolBar, "Print", button_PrintGrid);
             label116 = AddToolLabel(toolBar, "Tax Codes");
-            button14 = AddToolButton(toolBar, "Add", button4_Click);
-            button5 = AddToolButton(toolBar, "Delete", buttonDeleteTaxCode_Click);
+            buttonAddTaxCode = AddToolButton(toolBar, "Add", buttonAddTaxCode_Click);
+            buttonDeleteTaxCode = AddToolButton(toolBar, "Delete", buttonDeleteTaxCode_Click);
             datagridTaxCodes = AddDataGrid(body);
             datagridTaxCodes.AddHandler(Xceed.Wpf.DataGrid.Cell.EditEndedEvent, new RoutedEventHandler(datagridTaxCodes_EditEnded));
             datagridTaxCodes.AddHandler(Xceed.Wpf.DataGrid.Cell.EditEndingEvent, new Xceed.Wpf.DataGrid.CancelRoutedEventHandler(datagridTaxCodes_EditEnding));

@@ -579,7 +579,7 @@ namespace AccountingProject {
         #region export xml data
 
 
-        private void button10_Click(object sender, RoutedEventArgs e) {
+        private void buttonExportLedger_Click(object sender, RoutedEventArgs e) {
             // save xml
             CommonFunctions.recordUserAction("Journal", "export", "", "export records to excel");
             try {
@@ -605,7 +605,7 @@ namespace AccountingProject {
             }
         }
 
-        private void button11_Click(object sender, RoutedEventArgs e) {
+        private void buttonExportRegister_Click(object sender, RoutedEventArgs e) {
             //save xml
             CommonFunctions.recordUserAction("Bank", "export", "", "exported bank records to excel");
             try {
@@ -657,7 +657,7 @@ namespace AccountingProject {
             }
         }
 
-        private void button12_Click(object sender, RoutedEventArgs e) {
+        private void buttonExportInvoices_Click(object sender, RoutedEventArgs e) {
             //save xml
             CommonFunctions.recordUserAction("Sales", "export", "", "export sales to excel");
             try {
