@@ -609,7 +609,7 @@ namespace AccountingProject
 
                 // Register ids must lie in 40000–50000, both ends included.
                 if (columnName == "id")
-                    if (this.id < 40000 || this.id >50000) result = "Please enter a valid register id, in range 40000-50000";
+                    if (this.id < Register.firstRegisterId || this.id >50000) result = "Please enter a valid register id, in range 40000-50000";
 
                 if (columnName == "account")
                     if (String.IsNullOrEmpty(account)) result = "Please select a valid account";
