@@ -217,8 +217,8 @@ namespace AccountingProject
             {
                 WinTextDialog ui = new WinTextDialog(false);
                 ui.AnswerText = "Enter advisor email address:";
-                var result1 = ui.ShowDialog();
-                if (result1 == false)
+                var result = ui.ShowDialog();
+                if (result == false)
                     return;
 
                 string emailAddress = ui.ResponseText;
