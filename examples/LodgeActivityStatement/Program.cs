@@ -1,6 +1,6 @@
-// Does the activity statement wizard's part (011 WinBASWizard) without WPF: opens the keystore (001), builds
-// the activity statement with the XBRL document API (014) from a few values, validates it, and sends it as a
-// PreLodge and then as a Lodge request through the service clients (013), printing the service's answers.
+// Does the activity statement wizard's part (WinBASWizard) without WPF: opens the keystore (valvovel.aldetix.auth), builds
+// the activity statement with the XBRL document API (ValvoVel.Dradatix.Xbrl) from a few values, validates it, and sends it as a
+// PreLodge and then as a Lodge request through the service clients (Dradatix.Core), printing the service's answers.
 // usage: LodgeActivityStatement <keystore.xml> <password> <alias> [service URL]
 // The service URL defaults to the appSetting Dradatix.ServiceUrl, else the reporting service stand-in on
 // 127.0.0.1:8088.
