@@ -85,6 +85,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Tests
         [InlineData("//item[2] | //item", "apple|pear")]
         [InlineData("/order/element(item)", "apple|pear")]
         [InlineData("//item intersect //item except //item[1]", "pear")]
+        [InlineData("(10, 20, 30)[1.5], (10, 20, 30)[2.0]", "20")]
         // arithmetic
         [InlineData("1 + 2 * 3", "7")]
         [InlineData("7 idiv 2, 7 mod 2, 10 div 4", "3|1|2.5")]

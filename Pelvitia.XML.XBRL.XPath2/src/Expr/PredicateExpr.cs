@@ -40,10 +40,9 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 					// through to the effective boolean value.
 					if (secondItem == null)
 					{
-						// The number is converted with toInt before the comparison, e.g. [2] keeps
-						// only position 2.
-						int i = ((AtomicNumericValue)v).toInt();
-						return AtomicBooleanValue.valueOf(context.Position == i);
+						// The number is compared as a number with the position, e.g. [2] keeps
+						// only position 2, and [1.5] keeps none.
+						return AtomicBooleanValue.valueOf(AtomicNumericValue.numericEqual((AtomicNumericValue)v, AtomicIntegerValue.valueOf(context.Position)));
 					}
 				}
 			}
