@@ -19,9 +19,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
 		{
 			get
 			{
-				// The node type reported here is ELEMENT, while matches accepts only attribute
-				// nodes.
-				return Node_Fields.ELEMENT;
+				return Node_Fields.ATTRIBUTE;
 			}
 			
 		}
