@@ -105,10 +105,10 @@ namespace AccountingProject.Windows
             try
             {
                 Replicate rep = new Replicate("signup_user", "REGISTRATION_PASSWORD_PLACEHOLDER", "", this.Dispatcher);
-                string param = "business=" + business + "&";
-                param += "login=" + username + "&";
-                param += "password=" + password + "&";
-                param += "abn=" + abn + "&";
+                string param = "business=" + Uri.EscapeDataString(business) + "&";
+                param += "login=" + Uri.EscapeDataString(username) + "&";
+                param += "password=" + Uri.EscapeDataString(password) + "&";
+                param += "abn=" + Uri.EscapeDataString(abn) + "&";
                 dynamic results = rep.ExecuteAPICall("GET", "registeration/?" + param, null);
                 if (results.GetType() == typeof(string))
                 {
