@@ -154,12 +154,15 @@ namespace AccountingProject {
                 WaitForPage();
                 //4. if no transactions found in this page - wait until they appear
                 bool isProcessed = true;
+                int n = 0;
                 do {
-                    // The loop polls every half second until the loading text is gone; it has no
-                    // time limit, so it never ends if that text stays on the page.
+                    // The loop polls every half second until the loading text is gone, for at most
+                    // ten seconds; text still there after that fails the download.
                     isProcessed = _doc.documentElement.innerText.Contains("Loading transactions...");
                     System.Threading.Thread.Sleep(500);
-                } while (isProcessed); //just wait, transactions should be loaded especially if this is the second page
+                    n++;
+                } while (isProcessed && n < 20); //just wait, transactions should be loaded especially if this is the second page
+                if (isProcessed) return new ResponsePair(false, "Transactions did not finish loading: " + account);
                 tx.AddRange(GetTransactionsFromPage(account));
 
                 //navigation - if link "next>" is present - click it else break
