@@ -619,7 +619,7 @@ namespace AccountingProject
                     if (order.OrderStatus == "Canceled" || order.OrderStatus == "Created")
                         continue;
 
-                    // Roles that match no case open no window, but they are still counted below.
+                    // Roles that match no case open no window and are not counted.
                     switch (order.UserRole)
                     {
                         case "Transfer":
@@ -718,6 +718,9 @@ namespace AccountingProject
                             }
                             showExpenseDialog(order);
                             break;
+
+                        default:
+                            continue;
                     }
                     // The count reports orders processed, not records saved, because each dialog
                     // can be closed without saving.
