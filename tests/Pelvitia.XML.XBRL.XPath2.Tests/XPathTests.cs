@@ -98,6 +98,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Tests
         // functions: string, numeric, boolean, sequence, node, date and duration
         [InlineData("concat('a', 'b'), substring('hello', 2, 3), upper-case('ab'), string-length('abc')", "ab|ell|AB|3")]
         [InlineData("abs(-2), round(2.5), floor(2.7)", "2|3|2")]
+        [InlineData("floor(12345678901234567.5), ceiling(12345678901234567.5)", "12345678901234567|12345678901234568")]
         [InlineData("round(xs:float('-0.3')), round-half-to-even(2.5e0) instance of xs:double", "-0|true")]
         [InlineData("not(false()), contains('abc', 'b'), exists(//p:note)", "true|true|true")]
         [InlineData("count((1, 2, 3)), reverse((1, 2)), distinct-values((1, 1, 2))", "3|2|1|1|2")]

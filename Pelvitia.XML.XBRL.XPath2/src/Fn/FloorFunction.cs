@@ -40,8 +40,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					AtomicNumericValue val = (AtomicNumericValue) item;
 					SchemaCorpus s = val.SchemaCorpus;
 					int sid = s.getSchema(0);
-					// The value goes through a double, so a decimal beyond double precision can
-					// lose digits before rounding down.
+					// A decimal is rounded down as a decimal, so it keeps its digits; the double
+					// serves the float and double types.
 					double f = Math.Floor(val.toDouble());
 					switch (val.NumericType)
 					{
@@ -53,7 +53,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 							return
 								new AtomicDecimalValue(s,
                                 s.getTypeOfSchema(sid, XPathPrimitiveType.DECIMAL),
-								new System.Decimal(f)).toItemIterator();
+								decimal.Floor(val.toDecimal())).toItemIterator();
 						case 4:
 							return
 								new AtomicDoubleValue(s,

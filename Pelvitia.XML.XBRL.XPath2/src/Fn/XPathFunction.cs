@@ -610,8 +610,8 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 					AtomicNumericValue numValue = (AtomicNumericValue) item;
 					SchemaCorpus corpus = numValue.SchemaCorpus;
 					int schema = corpus.getSchema(0);
-					// The ceiling is computed in double for every numeric type, so decimal inputs
-					// can lose precision beyond the range of double.
+					// The ceiling is computed in double for float and double, and in decimal for a
+					// decimal, so it keeps its digits.
 					double result = System.Math.Ceiling( numValue.toDouble() );
 					switch (numValue.NumericType)
 					{
@@ -621,7 +621,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Fn
 						case 1:
 							return numValue.toItemIterator();
 						case 2:
-							return new AtomicDecimalValue( corpus, corpus.getTypeOfSchema(schema,XPathPrimitiveType.DECIMAL), (decimal)result ).toItemIterator();
+							return new AtomicDecimalValue( corpus, corpus.getTypeOfSchema(schema,XPathPrimitiveType.DECIMAL), decimal.Ceiling(numValue.toDecimal()) ).toItemIterator();
 						case 4:
 							return new AtomicDoubleValue( corpus, corpus.getTypeOfSchema(schema,XPathPrimitiveType.DOUBLE), result ).toItemIterator();
 						case 3:
