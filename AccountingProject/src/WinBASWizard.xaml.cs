@@ -819,9 +819,8 @@ namespace AccountingProject
                 gridToUse = lodgeGrid;
             }
             // This keeps child 0, the caption TextBlock from the XAML, and clears every control
-            // added by earlier runs. The count passed is one larger than what remains, so this
-            // relies on RemoveRange accepting it.
-            gridToUse.Children.RemoveRange(1,gridToUse.Children.Count);
+            // added by earlier runs.
+            gridToUse.Children.RemoveRange(1,gridToUse.Children.Count - 1);
             XDocument loaded = XDocument.Load(filename);
             parseSBDMHeader(loaded);
 
