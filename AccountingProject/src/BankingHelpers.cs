@@ -145,6 +145,7 @@ namespace AccountingProject
                 if (background || Message.ShowInfo("Loaded: " + txs.Count + " transactions, would you like to import them now?", "Import", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     int skippedrecords = 0;
+                    List<BasicTransaction> added = new List<BasicTransaction>();
                     for (int i = 0; i < txs.Count; i++)//Dump to the database
                     {
                         BasicTransaction b = txs[i];
@@ -159,7 +160,9 @@ namespace AccountingProject
                                 b.Category = category;
                             }
                             //filter out by exsisting entries from db
-                            if (!isTxExistInDb(b) || isTxExistWithinCurrentList(b, txs, i))
+                            // A repeat of a row inserted earlier in this import is a transaction of
+                            // its own; a repeat of a row that was already there is skipped as well.
+                            if (!isTxExistInDb(b) || isTxExistWithinCurrentList(b, added, added.Count))
                             {
                                 // The insert relies on the column order of AS_BANKREGISTER
                                 // matching this value list.
@@ -174,6 +177,7 @@ namespace AccountingProject
                                 cmd2.Parameters.AddWithValue("@payee", b.Payee);
                                 cmd2.Parameters.AddWithValue("@account", accountId);
                                 cmd2.ExecuteNonQuery();
+                                added.Add(b);
                             }
                             else
                             {
