@@ -246,7 +246,7 @@ namespace AccountingProject
                 // INCOME, EQUITY and LIABILITY accounts are credit-normal, and every other group
                 // is debit-normal, so amounts come out positive in the usual direction. AC_GROUP
                 // has to be in the GROUP BY for this CASE to be valid. #ACCOUNT# is inserted
-                // inside quotes, so a name containing a quote breaks the SQL.
+                // inside quotes, and WinChart doubles any quote in the name first.
                 string str1 = "select #DATEGROUP# as \"Date\", case when AC_GROUP in ('INCOME','EQUITY','LIABILITY') then sum(tx_credit-tx_debit) else sum(tx_debit-tx_credit) end as \"Amount\" "+
                   "  from as_ledger l, as_accounts a  where a.ac_id=l.ac_id and tx_date>='#STARTDT#' and tx_date<='#ENDDT#' " +
                   "  and ac_name='#ACCOUNT#' group by 1,AC_GROUP ";
