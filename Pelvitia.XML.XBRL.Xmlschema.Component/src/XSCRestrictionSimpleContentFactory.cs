@@ -193,15 +193,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 
 			if (localName.Equals("simpleType"))
 			{
-				// Only one nested simpleType is allowed. The flag is set before the order check,
-				// so a misplaced simpleType still counts as the single one.
+				// Only one nested simpleType is allowed. The flag is set after the order check,
+				// so a misplaced simpleType, reported and skipped, leaves no nested type to read.
 				if (m_simpleExist)
 				{
 					m_context.m_parser.OnError(6133, m_context.m_locator);
 					setNullContentHandler();
 					return;
 				}
-				m_simpleExist = true;
 				// The numeric states here are the base class's own scale, and differ from the
 				// complex content constants: annotation 1, simpleType 2, facets in between,
 				// attributes 4, anyAttribute 5.
@@ -211,6 +210,7 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					setNullContentHandler();
 					return;
 				}
+				m_simpleExist = true;
 				m_contentExist = 2;
 				if (m_simpleFactory == null)
 				{

@@ -187,6 +187,19 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component.Tests
 		}
 
 		[Fact]
+		public void ReportsASimpleTypeAfterAFacetInSimpleContentRestriction()
+		{
+			Errors errors = new Errors();
+			XSCSchema schema = load(
+				"<xs:complexType name='Amount'><xs:simpleContent><xs:extension base='xs:decimal'/></xs:simpleContent></xs:complexType>" +
+				"<xs:complexType name='Small'><xs:simpleContent><xs:restriction base='t:Amount'><xs:maxInclusive value='5'/>" +
+				"<xs:simpleType><xs:restriction base='xs:decimal'/></xs:simpleType></xs:restriction></xs:simpleContent></xs:complexType>", errors);
+
+			Assert.Equal(6132, Assert.Single(errors.Reported).Code);
+			Assert.NotNull(schema.getTypeDefinition(NS, "Small"));
+		}
+
+		[Fact]
 		public void ResolvesComponentsOfAnImportedSchema()
 		{
 			string imported = Path.Combine(Path.GetTempPath(), "xsc-import-" + System.Guid.NewGuid().ToString("N") + ".xsd");
