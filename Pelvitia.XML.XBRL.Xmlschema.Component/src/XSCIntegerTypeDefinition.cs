@@ -240,12 +240,12 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
         {
             XSCIntegerTypeDefinition baseSimpleTypeDefinition = new XSCIntegerTypeDefinition(namespaceNameList);
             // The copy becomes the derived type. Its base is this instance and its primitive is
-            // integer.
+            // decimal, as for integer itself.
             baseSimpleTypeDefinition.Clone(this);
 
             // AnyType this-Noto pointer seen from the base simple type definition
             baseSimpleTypeDefinition.m_basetype = this;
-            baseSimpleTypeDefinition.m_primitiveTypeDefinition = namespaceNameList.integerTypeInstance;
+            baseSimpleTypeDefinition.m_primitiveTypeDefinition = namespaceNameList.decimalTypeInstance;
 
             // Property derived by restriction is set to true.
             baseSimpleTypeDefinition.m_derivedByUser = true;

@@ -92,6 +92,17 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component.Tests
 		}
 
 		[Fact]
+		public void ARestrictionOfIntegerKeepsDecimalAsItsPrimitiveType()
+		{
+			Errors errors = new Errors();
+			XSCSchema schema = load("<xs:simpleType name='Count'><xs:restriction base='xs:integer'/></xs:simpleType>", errors);
+
+			Assert.Empty(errors.Reported);
+			XSCSimpleTypeDefinition count = (XSCSimpleTypeDefinition) schema.getTypeDefinition(NS, "Count");
+			Assert.Equal("decimal", count.getPrimitiveTypeDefinition().getName());
+		}
+
+		[Fact]
 		public void RefusesNumbersWithGroupingSignsOrTheRuntimesInfinityWord()
 		{
 			Errors errors = new Errors();
