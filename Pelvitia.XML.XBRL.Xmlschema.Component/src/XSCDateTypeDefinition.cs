@@ -52,14 +52,14 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 		/// <summary>
 		/// <!--
 		/// Get whether the cardinality is countable.
-		/// @return The return value for which the infinite is countable (FINITE(1))
+		/// @return The return value for which the infinite is countable (FINITE(2))
 		///  ,(cardinality < C0) Infinite. NONE(0) <:- block qupte="xml" -->
 		/// <p< summary ><bodyEp
 		/// <summary>
 		/// </summary>
 		public override int getCardinality()
 		{
-			// A date bounded on both sides returns 2 instead of 1.
+			// A date bounded on both sides is FINITE (2); any other is COUNTABLY_INFINITE (1).
 			if ((m_minInclusive != null || m_minExclusive != null) && (m_maxInclusive != null || m_maxExclusive != null))
 			{
 				return 2;

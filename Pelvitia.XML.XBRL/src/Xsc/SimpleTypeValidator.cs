@@ -1891,7 +1891,8 @@ namespace Pelvitia.XML.XBRL.Xsc
 			{
 				XSDecimal nd = (XSDecimal) validatableObject;
 				int nfrDigit = nd.FractionDigits;
-				// integEnd = 10^totalDigits. The integral part must stay below it, and the
+				// integEnd = 10^totalDigits. IntegralValue, the digits with the point removed (1234
+				// for 12.34), must stay below it, and the
 				// fraction digits must not exceed totalDigits. For example, with totalDigits 3,
 				// 999 passes and 1000 fails.
 				decimal integEnd = new decimal(1);
