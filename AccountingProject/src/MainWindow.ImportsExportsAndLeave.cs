@@ -566,7 +566,7 @@ namespace AccountingProject
                                 break;
                         case "StartDate":
                                 DateTime newStartDate = (DateTime)((Xceed.Wpf.DataGrid.Cell)e.OriginalSource).Content;
-                                lvRecord.Hours = Payroll.BusinessDaysInRange(lvRecord.StartDate, lvRecord.EndDate) * Main.Default.HoursInWeek / 5;
+                                lvRecord.Hours = Payroll.BusinessDaysInRange(newStartDate, lvRecord.EndDate) * Main.Default.HoursInWeek / 5;
                                 lvRecord.StartDate = newStartDate;
                                 // Only the date part is stored, so any time of day from the editor
                                 // is dropped.
