@@ -204,20 +204,23 @@ namespace AccountingProject
             }
             if (isUpdate)
             {
-                // On update the earlier entry under txid is deleted before the insert. If
-                // insertLedgerRecord then returns false, the window stays open and the old entry
-                // is already gone.
+                // On update the earlier entry under txid is deleted before the insert, in one
+                // transaction. If insertLedgerRecord then returns false, the delete is rolled back
+                // and the window stays open.
+                DbAccess.BeginTransaction();
                 GLedger.deleteGLedgerById(txid);
             }
             if (GLedger.insertLedgerRecord(textBoxTags.Text, records.ToList<GLrecord>(), datePicker1.SelectedDate.Value, txid.ToString(),
                     textMemo.Text, textRef.Text, recordSource))
             {
+                if (isUpdate) DbAccess.EndTransaction();
                 // Only a successful save remembers the date, and InitWin uses it as the default
                 // for the next new entry.
                 globalvars.lastDate = datePicker1.Text;
                 DialogResult = true;
                 Close();
             }
+            else if (isUpdate) DbAccess.RollbackTransaction();
         }
 
         private void updateTotals()
