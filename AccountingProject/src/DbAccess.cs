@@ -2262,7 +2262,7 @@ namespace AccountingProject
                 Message.Show("Error while updating leave types\n", ex.Message);
             }
         }
-        public static void CreateEmployee(int cardId, Employee employeeDetails)
+        public static bool CreateEmployee(int cardId, Employee employeeDetails)
         {
             try
             {
@@ -2276,12 +2276,14 @@ namespace AccountingProject
                                                                     ",  " + employeeDetails.cbTaxScale + ", " + Convert.ToInt32(employeeDetails.isHELP) + ", " + Convert.ToInt32(employeeDetails.isSFSS)
                                                                     + ", NULL, '" + globalvars.quote(employeeDetails.textTFN) + "', " + employeeDetails.textSuperRate + ", '" + globalvars.quote(employeeDetails.textSuperName) + "', '" + globalvars.quote(employeeDetails.textSuperMember)
                                                                     + "' )";
-                FbCommand cmd = new FbCommand(cmdstr, globalvars.connection);
+                FbCommand cmd = new FbCommand(cmdstr, globalvars.connection, transaction);
                 cmd.ExecuteNonQuery();
+                return true;
             }
             catch (Exception ex)
             {
                 Message.Show("Error while saving employee record", ex.Message);
+                return false;
             }
         }
         public static void DeleteEmployee(int employeeId)
@@ -2289,7 +2291,7 @@ namespace AccountingProject
             try
             {
                 string cmdstr = "delete from as_employee where em_id=" + employeeId;
-                FbCommand cmd = new FbCommand(cmdstr, globalvars.connection);
+                FbCommand cmd = new FbCommand(cmdstr, globalvars.connection, transaction);
                 cmd.ExecuteNonQuery();
             }
             catch (Exception ex)

@@ -265,11 +265,17 @@ namespace AccountingProject
                     managerId = globalvars.convertCardToId(managerCard);
                 }
 
-                // The record is saved by deleting then recreating under the same id, so a failure
-                // in CreateEmployee after the delete leaves no record; the error is shown and the
-                // window stays open.
+                // The record is saved by deleting then recreating under the same id, in one
+                // transaction, so a failure in CreateEmployee rolls the delete back; the error is
+                // shown and the window stays open.
+                DbAccess.BeginTransaction();
                 DbAccess.DeleteEmployee(this.employeeDetails.textEmpId);
-                DbAccess.CreateEmployee(managerId, this.employeeDetails);
+                if (!DbAccess.CreateEmployee(managerId, this.employeeDetails))
+                {
+                    DbAccess.RollbackTransaction();
+                    return;
+                }
+                DbAccess.EndTransaction();
 
                 Close();
             }

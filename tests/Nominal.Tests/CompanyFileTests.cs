@@ -108,5 +108,20 @@ namespace Nominal.Tests
             Register.deleteRegisterbyRef("TR:" + id);
             Assert.Empty(DbAccess.LoadRegister("01.01.2024", "31.12.2024", "Cheque Account"));
         }
+
+        [Fact]
+        public void EmployeeSaveIsUndoneByARollback()
+        {
+            Assert.True(DbAccess.CreateDabasefile(file));
+            DbAccess.CreateTablesAndData();
+            new FirebirdSql.Data.FirebirdClient.FbCommand("insert into as_employee (em_id, em_title) values (5, 'Clerk')", globalvars.connection).ExecuteNonQuery();
+
+            // Saving an employee deletes and recreates its row in one transaction, so when the
+            // recreation fails the rollback brings the old row back.
+            DbAccess.BeginTransaction();
+            DbAccess.DeleteEmployee(5);
+            DbAccess.RollbackTransaction();
+            Assert.Equal("Clerk", new FirebirdSql.Data.FirebirdClient.FbCommand("select em_title from as_employee where em_id=5", globalvars.connection).ExecuteScalar());
+        }
     }
 }
