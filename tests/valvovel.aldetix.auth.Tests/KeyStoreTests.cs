@@ -5,6 +5,8 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Xml.Linq;
+using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Pkcs;
 using valvovel.aldetix.auth.CryptoOps.Exceptions;
 using valvovel.aldetix.auth.KeyStore;
@@ -57,6 +59,15 @@ namespace valvovel.aldetix.auth.Tests
             byte[] data = Encoding.UTF8.GetBytes("lodgement");
             byte[] signature = certificate.GetRSAPrivateKey().SignData(data, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             Assert.True(certificate.GetRSAPublicKey().VerifyData(data, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+        }
+
+        [Fact]
+        public void ProtectsTheStoredPrivateKeyWithManyIterations()
+        {
+            string stored = XDocument.Load(Make(FarExpiry)).Descendants(XName.Get("protectedPrivateKey", KeyStoreNamespace)).Single().Value;
+
+            EncryptedPrivateKeyInfo key = CryptoOps.Util.ConvertFromP8(Convert.FromBase64String(stored));
+            Assert.True(Pkcs12PbeParams.GetInstance(key.EncryptionAlgorithm.Parameters).Iterations.IntValue >= 100000);
         }
 
         [Fact]

@@ -16,7 +16,8 @@ namespace valvovel.aldetix.auth.CryptoOps
 {
 	internal static class SecurePasswordOperations
 	{
-		private static readonly int STOREKEY_ITERATION_COUNT = 1024;
+		// each protected key holds the count it was made with, so keys made with a lower count still open
+		private static readonly int STOREKEY_ITERATION_COUNT = 100000;
 
 		/// <summary>
 		/// Checks character array to see if they match a password strength policy;
