@@ -7,6 +7,7 @@ using com.pelvitia.xml.xbrl.datamodel.core;
 using com.pelvitia.xml.xbrl.datamodel.instance;
 using com.pelvitia.xml.xbrl.datamodel.taxonomy;
 using com.pelvitia.xml.xbrl.processor;
+using com.pelvitia.xml.xbrl.util;
 using Pelvitia.XML.XBRL.Jaxp.Transform.Stream;
 using Xunit;
 
@@ -215,6 +216,26 @@ namespace com.pelvitia.xml.xbrl.Tests
 			Assert.Equal("100", value(back, "Revenue"));
 			Assert.Equal("en:Sales revenue|ja:売上高", labels(back, "Revenue"));
 			Assert.Equal("Revenue,Cost", childNames(back.getRootCalculationLinkData(0)));
+		}
+
+		[Fact]
+		public void DeserializeDocument_MakesNoObjectOfATypeOutsideTheDocument()
+		{
+			MemoryStream buffer = new MemoryStream();
+			SupportClass.Serialize(new BinaryWriter(buffer), new Note());
+
+			XBRLProcessorException e = Assert.Throws<XBRLProcessorException>(() => proc.deserializeDocument(new MemoryStream(buffer.ToArray())));
+			Assert.Equal(XBRLProcessorException.FATAL_ERROR_SERIALIZED_DATA_IS_NOT_XBRL_DOCUMENT, e.Code);
+			Assert.False(Note.Made);
+		}
+
+		[Serializable]
+		private sealed class Note
+		{
+			public static bool Made;
+
+			[System.Runtime.Serialization.OnDeserialized]
+			private void made(System.Runtime.Serialization.StreamingContext context) { Made = true; }
 		}
 
 		[Fact]

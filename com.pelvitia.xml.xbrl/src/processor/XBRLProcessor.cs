@@ -480,6 +480,11 @@ namespace com.pelvitia.xml.xbrl.processor
 			{
 				throwFatalError(INVALID_INS_DOC_OBJECT, null, null);
 			}
+			catch (System.Runtime.Serialization.SerializationException e) when (e.InnerException is System.InvalidCastException)
+			{
+				// a type that no document holds, refused by the formatter before it is made
+				throwFatalError(INVALID_INS_DOC_OBJECT, null, null);
+			}
 			binReader.Close();
 			return xbrlDoc;
 		}
