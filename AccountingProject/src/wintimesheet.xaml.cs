@@ -198,7 +198,7 @@ namespace AccountingProject
                         // Get customer number as in database
                         int accountId = globalvars.convertAccountToId(t.account.str1);
                         // An unknown account rolls the transaction back before returning.
-                        if (accountId == -1) { dbTransaction.Rollback(); return; }
+                        if (accountId == -1) { DbAccess.RollbackTransaction(); return; }
                         // These indexer lookups throw KeyNotFoundException if item or customer is
                         // not in the maps, which rolls the transaction back below.
                         int itemId = globalvars.items[t.item].id;
@@ -234,14 +234,14 @@ namespace AccountingProject
                     }
                 }
 
-                dbTransaction.Commit();
+                DbAccess.EndTransaction();
                 isUpdated = false;
             }
 
             catch (Exception err) when (err is FbException || err is KeyNotFoundException)
             {
                 Message.Show("Error while saving time sheet\n", err.Message);
-                dbTransaction.Rollback();
+                DbAccess.RollbackTransaction();
             }
         }
 
@@ -467,14 +467,14 @@ namespace AccountingProject
                 // clear screen
                 records.Clear();
 
-                dbTransaction.Commit();
+                DbAccess.EndTransaction();
                 isUpdated = false;
             }
 
             catch (FbException err)
             {
                 Message.Show("Error while deleting time sheet\n", err.Message);
-                dbTransaction.Rollback();
+                DbAccess.RollbackTransaction();
             }
         }
 
