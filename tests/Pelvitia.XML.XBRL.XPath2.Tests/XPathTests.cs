@@ -82,6 +82,7 @@ namespace Pelvitia.XML.XBRL.XPath2.Tests
         [InlineData("//item[@qty > 2]", "pear")]
         [InlineData("/order/p:note", "x")]
         [InlineData("/order/item[1]/following-sibling::*", "pear|x")]
+        [InlineData("/order/@id/following::*", "apple|pear|x")]
         [InlineData("//item[2] | //item", "apple|pear")]
         [InlineData("/order/element(item)", "apple|pear")]
         [InlineData("//item intersect //item except //item[1]", "pear")]

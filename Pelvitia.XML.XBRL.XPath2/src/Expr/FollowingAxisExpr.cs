@@ -26,10 +26,13 @@ namespace Pelvitia.XML.XBRL.XPath2.Expr
     {
         public FollowingNodeIterator(Node node)
         {
-            // An attribute has no siblings, so the walk starts from its owner element.
+            // An attribute has no siblings, so the walk starts with its owner element's children,
+            // which follow the attribute in document order.
             if (node.Type == Node_Fields.ATTRIBUTE)
             {
-                node = node.Parent;
+                parent = node.Parent;
+                iter = parent.Children;
+                return;
             }
             
             parent = node.Parent;
