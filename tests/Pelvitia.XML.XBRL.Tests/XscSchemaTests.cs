@@ -108,5 +108,20 @@ namespace Pelvitia.XML.XBRL.Tests
             Assert.ThrowsAny<System.Exception>(() =>
                 compiler.compile(new InputSource(TestData.Uri("no-such.xsd")), new XMLSchemaPool()));
         }
+
+        [Fact]
+        public void AUnionReportsOnlyTheValueOfTheMemberThatMatched()
+        {
+            InputSource source = new InputSource("file:///schemas/u.xsd");
+            source.setByteStream(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(
+                "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='http://example.com/o'>" +
+                "<xs:simpleType name='small'><xs:union><xs:simpleType><xs:restriction base='xs:int'><xs:maxInclusive value='10'/></xs:restriction></xs:simpleType>" +
+                "<xs:simpleType><xs:restriction><xs:simpleType><xs:list itemType='xs:int'/></xs:simpleType><xs:minLength value='2'/></xs:restriction></xs:simpleType>" +
+                "<xs:simpleType><xs:restriction base='xs:string'/></xs:simpleType></xs:union></xs:simpleType></xs:schema>")));
+            SchemaCorpus corpus = new SchemaCompiler().compile(source, new XMLSchemaPool());
+            SimpleTypeValidationInfo info = new SimpleTypeValidationInfo();
+            corpus.SimpleTypeValidator.validate("50", Type(corpus, "small"), info);
+            Assert.Equal("50", ((AtomicTypedValue) info.TypedValue).Value);
+        }
     }
 }

@@ -432,10 +432,14 @@ namespace Pelvitia.XML.XBRL.Xsc
 						++memberIndex)
 					{
 						bool keep = true;
+						// Each member is validated into a value of its own, which joins listValue
+						// only once the member has matched, so a member that fails leaves nothing.
+						ListTypedValue memberValue = new ListTypedValue(m_schema);
+						memberValue.setType(listValue.Type);
 						try
 						{
 							retnorm =
-								validate(text, m_schema.getMemberTypeOfSimpleType(stype, memberIndex), listValue, npm);
+								validate(text, m_schema.getMemberTypeOfSimpleType(stype, memberIndex), memberValue, npm);
 
 							int enumFacetCount = m_schema.getEnumerationFacetCountOfSimpleType(stype);
 							if (enumFacetCount > 0)
@@ -449,7 +453,7 @@ namespace Pelvitia.XML.XBRL.Xsc
 									// LastAtomicValue is the value appended by the member
 									// validation that just succeeded. The union's own enumeration
 									// facets are compared against it.
-									atomicValue = listValue.LastAtomicValue;
+									atomicValue = memberValue.LastAtomicValue;
 									validateValueEnumeration(retnorm, atomicValue.Value, stype, atomicValue.PrimTypeId,
 										enumFacetCount);
 								}
@@ -459,6 +463,11 @@ namespace Pelvitia.XML.XBRL.Xsc
 								}
 							}
 
+							for (int v = 0; v < memberValue.AtomicValueCount; v++)
+							{
+								listValue.appendAtomicValue(memberValue.getAtomicValue(v));
+							}
+							listValue.setType(memberValue.Type);
 							return retnorm;
 						}
 						catch (SchemaValidatorException exc)
