@@ -539,8 +539,9 @@ namespace Pelvitia.XML.XBRL.Xmlschema.Component
 					try
 					{
 						XSCWildcard bwc = bctd.getAttributeWildcard();
-						// The local wildcard is checked as a subset of the base wildcard before it
-						// is intersected with the group wildcards.
+						// The base wildcard is checked as a subset of the local wildcard
+						// (isSubset tests its argument) before the local one is intersected with
+						// the group wildcards.
 						if( null != bwc && !m_wildcard.isSubset( bwc ) )
 						{
 							parser.OnError( ERR_ATTRWC_NOT_SUBSET, m_locator );
