@@ -78,6 +78,16 @@ namespace ValvoVel.Dradatix.Xbrl.Tests
         }
 
         [Fact]
+        public void StoredFileMeetsReportsCachedOnlyInMemory()
+        {
+            string file = Path.Combine(NewTempDir(), "stored.xml");
+            File.WriteAllText(file, "<SdkXbrlApiProperties><Report reportName=\"TST Memory.v1\" taxonomySet=\"m.xsd\" poolSize=\"0\"/></SdkXbrlApiProperties>");
+            DRADATIXSession.SetReportProperties(DRADATIXSession.CreateReportProperties("TST Memory.v1", "m.xsd"), null);
+            DRADATIXSession.Init(file); // first store: the file's report takes the memory-only one's place
+            Assert.Equal(file, DRADATIXSession.GetReportProperties(file)["TST Memory.v1"].PropertiesFilePath);
+        }
+
+        [Fact]
         public void SerialisedTaxonomyIsWrittenAndReadBack()
         {
             string taxonomy = Path.Combine(TestReport.Home, "dradatix_au_reports/tst/tst_0001/tst.0001.request.02.00.report.xsd");

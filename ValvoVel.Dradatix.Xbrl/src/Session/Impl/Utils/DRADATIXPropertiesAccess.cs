@@ -384,7 +384,8 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 					{
 						// This is the first time this file is stored. A report name already cached
 						// from another file is an error. An existing entry with no file path,
-						// which was saved only in memory, raises no error here.
+						// which was saved only in memory, raises no error here and is replaced
+						// by the file's report below.
 						foreach (KeyValuePair<string, DRADATIXReportProperties> loadedReportProperty in loadedReportPropertiesMap)
 						{
 							string loadedReportName = loadedReportProperty.Key;
@@ -403,7 +404,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 					}
 					foreach (KeyValuePair<string, DRADATIXReportProperties> entry in loadedReportPropertiesMap)
 					{
-						allReportProperties.Add(entry.Key, entry.Value);
+						allReportProperties[entry.Key] = entry.Value;
 					}
 					loadedPropertiesFiles[filepath] = loadedReportPropertiesMap;
 				}
