@@ -84,6 +84,8 @@ namespace ValvoVel.Dradatix.Xbrl.Tests
             File.WriteAllText(file, "<SdkXbrlApiProperties><Report reportName=\"TST Memory.v1\" taxonomySet=\"m.xsd\" poolSize=\"0\"/></SdkXbrlApiProperties>");
             DRADATIXSession.SetReportProperties(DRADATIXSession.CreateReportProperties("TST Memory.v1", "m.xsd"), null);
             DRADATIXSession.Init(file); // first store: the file's report takes the memory-only one's place
+            DRADATIXSession.SetReportProperties(DRADATIXSession.CreateReportProperties("TST Memory.v2", "m.xsd"), null);
+            DRADATIXSession.Init(file); // stored again while a memory-only report is cached
             Assert.Equal(file, DRADATIXSession.GetReportProperties(file)["TST Memory.v1"].PropertiesFilePath);
         }
 

@@ -373,7 +373,7 @@ namespace ValvoVel.Dradatix.Xbrl.Session.Impl.Utils
 						foreach (KeyValuePair<string, DRADATIXReportProperties> currLoadedProperty in new List<KeyValuePair<string, DRADATIXReportProperties>>(allReportProperties))
 						{
 							DRADATIXReportProperties currReportProperties = currLoadedProperty.Value;
-							if (currReportProperties.PropertiesFilePath.Equals(filepath))
+							if (filepath.Equals(currReportProperties.PropertiesFilePath))
 							{
 								allReportProperties.Remove(currReportProperties.ReportName);
 							}
