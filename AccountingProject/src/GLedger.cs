@@ -351,6 +351,8 @@ namespace AccountingProject
 				return false;
 
 			bool Istransaction = true;
+			// Cached balances as they were before this call, put back when the lines are not saved.
+			Dictionary<int, decimal> oldBalances = new Dictionary<int, decimal>();
 			try
 			{
 			  if(DbAccess.transaction == null)
@@ -369,6 +371,7 @@ namespace AccountingProject
 						{
 							DbAccess.RollbackTransaction();
 						}
+						foreach (KeyValuePair<int, decimal> old in oldBalances) setAccountBalanceById(old.Key, old.Value);
 						return false;
 					}
 					
@@ -391,6 +394,7 @@ namespace AccountingProject
 					Account act = getAccountById(accountId);
 					decimal balance = act.balance;
 					string group = act.group;
+					oldBalances.TryAdd(accountId, balance);
 
 					//balance = debit - credit
 					if (group == "ASSET" || group == "EXPENSE" || group == "COS")
@@ -444,6 +448,7 @@ namespace AccountingProject
 			{
 				if(Istransaction == false)
 				DbAccess.RollbackTransaction();
+				foreach (KeyValuePair<int, decimal> old in oldBalances) setAccountBalanceById(old.Key, old.Value);
 				Message.Show("Error while inserting to as_ledger\n", ex.Message);
 				return false;
 			}
