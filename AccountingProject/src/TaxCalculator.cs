@@ -453,9 +453,9 @@ namespace AccountingProject
             // scale 6
             scale6.Add(new Threshold(244, 0.0000, 0.0000));
             scale6.Add(new Threshold(571, 0.1513, 36.9231));
-            scale6.Add(new Threshold(606, 0.1796, 36.9231));
-            scale6.Add(new Threshold(705, 0.2300, 53.0769));
-            scale6.Add(new Threshold(713, 0.3780, 53.0769));
+            scale6.Add(new Threshold(606, 0.1796, 53.0769));
+            scale6.Add(new Threshold(705, 0.2300, 83.6193));
+            scale6.Add(new Threshold(713, 0.3780, 187.9593));
             scale6.Add(new Threshold(955, 0.3355, 157.7892));
             scale6.Add(new Threshold(1291, 0.3405, 162.5662));
             scale6.Add(new Threshold(1532, 0.3125, 126.3923));
