@@ -2665,20 +2665,21 @@ namespace AccountingProject
                 return t;
             }
         }
-        public static void UpdateInvoiceSetPaid(decimal updatedPaid, string invoiceId)
+        public static bool UpdateInvoiceSetPaid(decimal updatedPaid, string invoiceId)
         {
             try
             {
                 string update1 = "update as_sales set sa_paid=" + updatedPaid.ToString()
                                                                        + " where sa_invoiceid=cast(@invoiceid as varchar(512))";
-                FbCommand cmd = new FbCommand(update1, globalvars.connection);
+                FbCommand cmd = new FbCommand(update1, globalvars.connection, transaction);
                 cmd.Parameters.Add("@invoiceid", invoiceId ?? string.Empty);
                 cmd.ExecuteNonQuery();
-
+                return true;
             }
             catch (Exception ex)
             {
                 Message.Show("Error while updating \n", ex.Message);
+                return false;
             }
         }
 

@@ -101,6 +101,8 @@ namespace AccountingProject
                 return;
             }
 
+            // The invoices, their ledger entries and the credit note are saved together or not at all.
+            DbAccess.BeginTransaction();
             try
             {
                 // One transaction id is shared by the ledger entries of every invoice touched in
@@ -116,7 +118,11 @@ namespace AccountingProject
                         // below is the invoice's total paid so far and not just this credit. For
                         // example, sale 300, due 200, applied 50 gives due 150 and paid 150.
                         decimal amountpaid = p.saleAmount - (p.dueAmount - p.appliedAmount);
-                        DbAccess.UpdateInvoiceSetPaid(amountpaid, p.invoiceID);
+                        if (!DbAccess.UpdateInvoiceSetPaid(amountpaid, p.invoiceID))
+                        {
+                            DbAccess.RollbackTransaction();
+                            return;
+                        }
                         // Debit invoice amount from the client trade account
                         // GL Ledger
                         List<GLrecord> glrecords = new List<GLrecord>();
@@ -127,6 +133,7 @@ namespace AccountingProject
                         if (GLedger.insertLedgerRecord("", glrecords, datePayment.SelectedDate.Value, txId.ToString(), textMemo.Text, "CN" + p.invoiceID.PadLeft(5, '0'), "CN") == false)
                         {
                             Message.Show("Error while trying to insert a GL record applying credit please contact support@helpdesk.example", "");
+                            DbAccess.RollbackTransaction();
                             return;
                         }
 
@@ -135,11 +142,17 @@ namespace AccountingProject
                 // Update the credit notice paid amount
                 updateTotals();
                 decimal creditpaid = origtotalPaid - Convert.ToDecimal(textTotalApplied.Text);
-                DbAccess.UpdateInvoiceSetPaid(creditpaid, creditId.ToString());
+                if (!DbAccess.UpdateInvoiceSetPaid(creditpaid, creditId.ToString()))
+                {
+                    DbAccess.RollbackTransaction();
+                    return;
+                }
+                DbAccess.EndTransaction();
             }
-            catch (FbException fbe)
+            catch (Exception fbe)
             {
                 Message.Show("Error while applying credit\n", fbe.Message);
+                DbAccess.RollbackTransaction();
                 return;
             }
 

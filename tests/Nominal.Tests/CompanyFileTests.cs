@@ -110,18 +110,22 @@ namespace Nominal.Tests
         }
 
         [Fact]
-        public void EmployeeSaveIsUndoneByARollback()
+        public void EmployeeSaveAndAppliedCreditAreUndoneByARollback()
         {
             Assert.True(DbAccess.CreateDabasefile(file));
             DbAccess.CreateTablesAndData();
             new FirebirdSql.Data.FirebirdClient.FbCommand("insert into as_employee (em_id, em_title) values (5, 'Clerk')", globalvars.connection).ExecuteNonQuery();
+            new FirebirdSql.Data.FirebirdClient.FbCommand("insert into as_sales (sa_invoiceid, sa_paid) values (7, 0)", globalvars.connection).ExecuteNonQuery();
 
             // Saving an employee deletes and recreates its row in one transaction, so when the
             // recreation fails the rollback brings the old row back.
             DbAccess.BeginTransaction();
             DbAccess.DeleteEmployee(5);
+            // Applying a credit marks invoices paid inside its transaction too.
+            Assert.True(DbAccess.UpdateInvoiceSetPaid(50m, "7"));
             DbAccess.RollbackTransaction();
             Assert.Equal("Clerk", new FirebirdSql.Data.FirebirdClient.FbCommand("select em_title from as_employee where em_id=5", globalvars.connection).ExecuteScalar());
+            Assert.Equal(0m, new FirebirdSql.Data.FirebirdClient.FbCommand("select sa_paid from as_sales where sa_invoiceid=7", globalvars.connection).ExecuteScalar());
         }
     }
 }
