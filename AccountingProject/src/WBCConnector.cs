@@ -69,23 +69,22 @@ namespace AccountingProject {
             if (_doc.links.length == 0) {
                 Thread.Sleep(2000);
             }
-            bool linkFound = false;
+            IHTMLElement linkFound = null;
             foreach (IHTMLElement l in _doc.links) {
                 if (l.innerText != null) {                
                     // A link matches on trimmed equality or on a prefix, so "Accounts" also
-                    // matches longer link text starting with it, and every match is clicked.
-                    if (l.innerText.Trim() == link || l.innerText.StartsWith(link)) {
-                        var type = (l as IHTMLElement).GetType().Name;
-                        {
-                            l.click();
-                            Thread.Sleep(1000);
-                            linkFound = true;
-                        }
+                    // matches longer link text starting with it. Only one link is clicked: the
+                    // first exact match, or else the first prefix match.
+                    if (l.innerText.Trim() == link || (linkFound == null && l.innerText.StartsWith(link))) {
+                        linkFound = l;
+                        if (l.innerText.Trim() == link) break;
                     }
                 }
             }
 
-            if (linkFound) {
+            if (linkFound != null) {
+                linkFound.click();
+                Thread.Sleep(1000);
                 return new ResponsePair(true);
             }else
                 return new ResponsePair(false, "can't find link: " + link + "\n" + message);
