@@ -1426,7 +1426,6 @@ namespace AccountingProject
 
                 DRADATIXDocument doc2 = doc.CopyToNewDocument(nDoc);
 
-                int count = 0;
                 for (int i = 0; i < prefillGrid.Children.Count; i++)
                 {
                     if (prefillGrid.Children[i].GetType() == typeof(TextBox))
@@ -1440,11 +1439,9 @@ namespace AccountingProject
                                 throw new Exception("Couldn't find payg parent tuple in output document");
                             }
                             DRADATIXElement paygTuple = doc2.ElementsMap[t1.BaseTupleNamesString];
-                            // PAYG withholding fields are matched to tuple occurrences by
-                            // position: the Nth non-empty editable withholding box fills the Nth
-                            // occurrence. The counter only advances when a box has text, so an
-                            // empty box shifts every later value down by one occurrence.
-                            DRADATIXElement paygTuple2 = paygTuple.Occurrences[count];
+                            // Each PAYG withholding box fills the occurrence its own tuple had
+                            // in the response it was shown from, so an empty box shifts nothing.
+                            DRADATIXElement paygTuple2 = paygTuple.Occurrences[t1.ParentTuple.OccurrenceIndex];
                             DRADATIXElement paygTupleChild = paygTuple2.ChildElementsMap[t1.QualifiedName];
                             if (!t.IsReadOnly && t.Text.Length > 0)
                             {
@@ -1452,7 +1449,6 @@ namespace AccountingProject
                                 paygTupleChild.Precision = "INF";
                                 Decimal val = Convert.ToDecimal(t.Text);
                                 paygTupleChild.NumericValue = val;
-                                count++;
                             }
                         }
                         else
@@ -1636,7 +1632,6 @@ namespace AccountingProject
 
                 DRADATIXDocument doc2 = doc.CopyToNewDocument(nDoc);
 
-                int count = 0;
                 // The pure unit is given to non-monetary numeric facts below. Monetary facts keep
                 // their own unit.
                 DRADATIXSimpleUnit x = doc2.CreateSimpleUnit("pure", DRADATIXUnit_StandardMeasure.XBRLI_PURE);
@@ -1657,16 +1652,13 @@ namespace AccountingProject
                                 throw new Exception("Couldn't find payg parent tuple in output document");
                             }
                             DRADATIXElement paygTuple = doc2.ElementsMap[t1.BaseTupleNamesString];
-                            // This uses the same positional matching as prelodge. The Nth
-                            // non-empty withholding box goes into the Nth occurrence of the tuple,
-                            // and Occurrences[count] throws if there are more filled boxes than
-                            // occurrences.
-                            DRADATIXElement paygTuple2 = paygTuple.Occurrences[count];
+                            // As in prelodge, the box fills the occurrence its own tuple had in
+                            // the prelodge response.
+                            DRADATIXElement paygTuple2 = paygTuple.Occurrences[t1.ParentTuple.OccurrenceIndex];
                             DRADATIXElement paygTupleChild = paygTuple2.ChildElementsMap[t1.QualifiedName];
                             paygTupleChild.IsNil = false;
                             Decimal val = Convert.ToDecimal(t.Text);
                             paygTupleChild.NumericValue = val;
-                            count++;
                         }
                         else
                         {
