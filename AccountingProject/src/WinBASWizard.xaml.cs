@@ -1559,19 +1559,19 @@ namespace AccountingProject
                 write.Write(text);
                 write.Close();
 
+                String requestFile = prelodgereq;
                 if (checkBox1.IsChecked.Value)
                 {
                     Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
                     Nullable<bool> result = dlg.ShowDialog();
                     if (result == false)
                         return;
-                    // The chosen path replaces the field for the rest of the window's life. Later
-                    // runs then write into the chosen file rather than the temp file.
-                    prelodgereq = dlg.FileName;
+                    // The chosen file is sent this run only; later runs write the temp file again.
+                    requestFile = dlg.FileName;
                 }
 
 
-                StandardBusinessDocumentMessageType prelodge = submitSBRrequest(Dradatix.Core.Services.ServiceType.Prelodge, "as.0001.prelodge.request.02.00", clientCertificate,prelodgereq);
+                StandardBusinessDocumentMessageType prelodge = submitSBRrequest(Dradatix.Core.Services.ServiceType.Prelodge, "as.0001.prelodge.request.02.00", clientCertificate,requestFile);
                 if (prelodge.StandardBusinessDocumentHeader == null)
                     return;
                 // write the response xml to the temp folder
