@@ -1223,6 +1223,7 @@ namespace AccountingProject
             FormToPrint.Postcode = AddressDetails_Postcode_Text.Text;
             FormToPrint.StateOrTerritory = AddressDetails_StateOrTerritory_Code.Text;
 
+            if (PersonDemographicDetails_Birth_Date.SelectedDate != null)
             FormToPrint.Birth_Date = (DateTime)PersonDemographicDetails_Birth_Date.SelectedDate;
 
             if (Period_Start_Date.SelectedDate!=null)
