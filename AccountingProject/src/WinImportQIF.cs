@@ -878,9 +878,9 @@ namespace AccountingProject
                     return;
                 }
 
-                // The count is the rows currently shown. DeleteBankRegister is given the date
-                // range and account, not these rows.
-                if(Message.ShowInfo("Are you sure you want to delete: " + datagridrecords.Items.Count +" records from Bank Register?", "Delete", MessageBoxButton.YesNo) !=  MessageBoxResult.Yes)
+                // The count is every line DeleteBankRegister removes for the date range and
+                // account, including lines hidden by "Hide matched".
+                if(Message.ShowInfo("Are you sure you want to delete: " + DbAccess.LoadBasicTransactions(dateRangeBank.dateFromStr, dateRangeBank.dateToStr, (string)cbBankAccount.SelectedItem).Count +" records from Bank Register?", "Delete", MessageBoxButton.YesNo) !=  MessageBoxResult.Yes)
                     return;
                                     
                 string df = dateRangeBank.dateFromStr;
