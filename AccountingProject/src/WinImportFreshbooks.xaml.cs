@@ -452,11 +452,13 @@ namespace AccountingProject
                 int addedCategories = 0;
 
 
-                Account parent = new Account();
+                Account parent = new Account() { id = Convert.ToInt32(globalvars.accounts[comboBoxExpenseContainer.Text]) };
                 // A false return is reported as an existing category and is not counted.
                 foreach (Category category in dataGridCategories.SelectedItems)
                 {   if (!GLedger.createNewAccountInParent(new Account()
                     {
+                        id = -1,
+                        parent = parent.id,
                         balance = 0,
                         group = "EXPENSE",
                         name = category.category,
