@@ -14,7 +14,7 @@ namespace AccountingProject
         {
             this.InitializeComponent();
             // Filled once when the window opens.
-            comboBoxExpenseContainer.ItemsSource = globalvars.getAccountIncomeContainers();
+            comboBoxExpenseContainer.ItemsSource = globalvars.getAccountExpenseContainers();
 
         }
 
@@ -283,12 +283,15 @@ namespace AccountingProject
                     return;
                 }
                 int count = 0;
-                // The parent is passed by name only, taken from the combo box text.
+                // The parent is the account named by the combo box text.
                 Account parent = new Account();
                 parent.name = this.comboBoxExpenseContainer.Text;
+                parent.id = Convert.ToInt32(globalvars.accounts[parent.name]);
                 foreach (Highrise.Category invCat in dataGridCategories.SelectedItems)
                 {
                     Account Account = new Account();
+                    Account.id = -1;
+                    Account.parent = parent.id;
                     Account.balance = 0;
                     Account.group = "EXPENSE";
                     Account.name = invCat.name;
