@@ -75,9 +75,12 @@ namespace AccountingProject {
                     // A link matches on trimmed equality or on a prefix, so "Accounts" also
                     // matches longer link text starting with it. Only one link is clicked: the
                     // first exact match, or else the first prefix match.
-                    if (l.innerText.Trim() == link || (linkFound == null && l.innerText.StartsWith(link))) {
+                    if (l.innerText.Trim() == link) {
                         linkFound = l;
-                        if (l.innerText.Trim() == link) break;
+                        break;
+                    }
+                    if (linkFound == null && l.innerText.StartsWith(link)) {
+                        linkFound = l;
                     }
                 }
             }
